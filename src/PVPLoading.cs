@@ -1,0 +1,3 @@
+using FairyGUI;
+using SLua;
+using ProtocolBuffers;

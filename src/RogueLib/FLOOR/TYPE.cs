@@ -1,0 +1,19 @@
+namespace RogueLib.FLOOR {
+	/// <summary>
+	///	層の利用タイプ
+	/// </summary>
+	public enum TYPE : byte {
+		/// 未入力
+		NONE = 0,
+		/// 床
+		FLOOR = 1,
+		/// 水
+		WATER = 2,
+        /// 壁
+        WALL = 16,
+        /// 岩壁
+        ROCKWALL = 48,
+        /// ドア
+        DOOR = 5,
+	}
+}

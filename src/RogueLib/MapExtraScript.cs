@@ -1,0 +1,11 @@
+namespace RogueLib
+{
+
+	/// <summary>
+	/// Holds no members, so it carries no data of its own.
+	/// </summary>
+	public class MapExtraScript
+	{
+	}
+
+}

@@ -1,0 +1,10 @@
+namespace RogueLib.SpecialItems
+{
+    [SpecialItemID("change")]
+    internal class Change : SpecialItem
+    {
+        public override void Execute()
+        {
+        }
+    }
+}

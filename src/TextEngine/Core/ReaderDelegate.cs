@@ -1,0 +1,7 @@
+namespace TextEngine.Core
+{
+    /// <summary>
+    /// リーダーのデリゲート
+    /// </summary>
+    internal delegate bool ReaderDelegate(Reader reader);
+}

@@ -1,0 +1,7 @@
+namespace TextEngine
+{
+    /// <summary>
+    /// オブジェクトプールのハンドラ
+    /// </summary>
+    internal delegate void ObjectPoolHandler(PoolableObject obj);
+}
