@@ -438,6 +438,17 @@ return lib
             o = (T)checkVar(l, p, typeof(T));
         }
 
+        /// <summary>Reads the arguments from index p to the last as the elements of a params array.</summary>
+        public static void checkParams<T>(IntPtr l, int p, out T[] pars)
+        {
+            int n = Math.Max(0, Lua.FromIntPtr(l).GetTop() - p + 1);
+            pars = new T[n];
+            for (int i = 0; i < n; i++)
+            {
+                pars[i] = (T)checkVar(l, p + i, typeof(T));
+            }
+        }
+
         /// <summary>Whether the arguments from index from up to total are exactly as many as t and each can be read as its type.</summary>
         public static bool matchType(IntPtr l, int total, int from, params Type[] t)
         {
