@@ -5,7 +5,6 @@ using UnityEngine;
 using UniRx;
 using RenriRia.CS;
 using Newtonsoft.Json.Linq;
-using UnityEngine.UI;
 
 // アビリティマージ画面
 public class ArmamentAddAbilityManager : FrameWindowBase

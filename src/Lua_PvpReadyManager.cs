@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UniRx;
 using LuaInterface;
 using System.Collections;
-using UnityEngine.EventSystems;
 using Type = System.Type;
 public class Lua_PvpReadyManager : LuaObject {
 	/// <summary>

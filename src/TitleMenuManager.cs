@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using UIExtension;
 using Pellevo;
 using Pellevo.ModelV2;

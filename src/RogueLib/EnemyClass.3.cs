@@ -5,7 +5,6 @@ using Master;
 using RogueLib;
 using RenriRia.CS;
 using UnityEngine;
-using UnityEngine.Rendering;
 using Object = UnityEngine.Object;
 namespace RogueLib
 {

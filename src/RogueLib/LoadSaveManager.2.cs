@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 using System;
 using System.IO;
 using Ionic.Zlib;

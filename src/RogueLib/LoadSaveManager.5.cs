@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
 using UnityEngine;
-using UnityEngine.Events;
 using Object = System.Object;
 using RogueLib.Utils;
 using RogueLib;

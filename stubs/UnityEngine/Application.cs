@@ -151,7 +151,7 @@ namespace UnityEngine
         static readonly string[] builtin = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
 
         // Layers beyond the built-in ones are named in the project settings, which are not in the repository.
-        public static int NameToLayer(string layerName) { return Array.IndexOf(builtin, layerName); }
+        public static int NameToLayer(string layerName) { return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(builtin, layerName); }
 
         public static string LayerToName(int layer) { return layer >= 0 && layer < builtin.Length ? builtin[layer] : ""; }
     }
