@@ -36,11 +36,13 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        readonly Dictionary<string, object> properties = new Dictionary<string, object>();
+        Dictionary<string, object> properties = new Dictionary<string, object>();
 
         public Material(Material source) { name = source.name; shader = source.shader; properties = new Dictionary<string, object>(source.properties); }
         public Material(Shader shader) { this.shader = shader; }
         internal Material() { }
+
+        internal override void Copied() { properties = new Dictionary<string, object>(properties); }
 
         public Shader shader { get; set; }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }

@@ -45,7 +45,14 @@ namespace UnityEngine
 
     public class Animation : Behaviour, IEnumerable
     {
-        readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+        Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+
+        internal override void Copied()
+        {
+            var own = new Dictionary<string, AnimationState>();
+            foreach (var s in states) own[s.Key] = new AnimationState { name = s.Value.name, clip = s.Value.clip, speed = s.Value.speed };
+            states = own;
+        }
 
         public AnimationClip clip { get; set; }
         public bool playAutomatically { get; set; } = true;

@@ -82,7 +82,7 @@ namespace UnityEngine
                 if (!go.activeInHierarchy) continue;
                 if (type == typeof(GameObject)) return go;
                 foreach (Component c in go.components)
-                    if (type.IsInstanceOfType(c) && !c.destroyed && (!(c is Behaviour b) || b.enabled)) return c;
+                    if (type.IsInstanceOfType(c) && !c.destroyed) return c;
             }
             return null;
         }
@@ -110,7 +110,11 @@ namespace UnityEngine
             var copy = (Object)MemberwiseClone();
             copy.instanceId = nextId++;
             copy.destroyed = false;
+            copy.Copied();
             return copy;
         }
+
+        // An engine object copied by Instantiate takes its own copy of state it keeps in collections.
+        internal virtual void Copied() { }
     }
 }

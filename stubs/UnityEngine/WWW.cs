@@ -9,7 +9,8 @@ namespace UnityEngine
 {
     public class WWW : CustomYieldInstruction, IDisposable
     {
-        static readonly HttpClient client = new HttpClient();
+        // Cookies are the scripts' own business, as with the engine's WWW.
+        static readonly HttpClient client = new HttpClient(new HttpClientHandler { UseCookies = false });
         readonly Task task;
         byte[] body = new byte[0];
         string failure;
