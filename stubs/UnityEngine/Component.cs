@@ -61,7 +61,7 @@ namespace UnityEngine
             if (this is Transform) { owner.DestroyNow(); return; }
             if (this is MonoBehaviour mb)
             {
-                if (mb.enabled && mb.awoken && owner.activeInHierarchy) Lifecycle.Call(mb, "OnDisable");
+                Lifecycle.Disable(mb);
                 if (mb.awoken) Lifecycle.Call(mb, "OnDestroy");
                 mb.StopAllCoroutines();
             }

@@ -64,7 +64,21 @@ namespace UnityEngine
             if (deferred != null) { deferred.Add(mb); return; }
             mb.awoken = true;
             Call(mb, "Awake");
-            if (mb.enabled && !mb.destroyed && mb.owner.activeInHierarchy) Call(mb, "OnEnable");
+            if (mb.enabled && !mb.destroyed && mb.owner.activeInHierarchy) Enable(mb);
+        }
+
+        internal static void Enable(MonoBehaviour mb)
+        {
+            if (mb.live) return;
+            mb.live = true;
+            Call(mb, "OnEnable");
+        }
+
+        internal static void Disable(MonoBehaviour mb)
+        {
+            if (!mb.live) return;
+            mb.live = false;
+            Call(mb, "OnDisable");
         }
 
         internal static void HierarchyActiveChanged(GameObject go, bool active)
@@ -75,11 +89,11 @@ namespace UnityEngine
                 if (active)
                 {
                     if (!mb.awoken) Awaken(mb);
-                    else if (mb.enabled) Call(mb, "OnEnable");
+                    else if (mb.enabled) Enable(mb);
                 }
                 else
                 {
-                    if (mb.awoken && mb.enabled) Call(mb, "OnDisable");
+                    Disable(mb);
                     mb.StopAllCoroutines();
                 }
             }
@@ -90,7 +104,7 @@ namespace UnityEngine
         internal static void EnabledChanged(MonoBehaviour mb, bool enabled)
         {
             if (!mb.awoken) { Awaken(mb); return; }
-            Call(mb, enabled ? "OnEnable" : "OnDisable");
+            if (enabled) Enable(mb); else Disable(mb);
         }
     }
 

@@ -225,9 +225,8 @@ namespace UnityEngine
         {
             if (destroyed) return;
             foreach (Transform child in transform.children.ToArray()) child.owner.DestroyNow();
-            if (activeInHierarchy)
-                foreach (Component c in components.ToArray())
-                    if (c is MonoBehaviour mb && mb.enabled && mb.awoken) Lifecycle.Call(mb, "OnDisable");
+            foreach (Component c in components.ToArray())
+                if (c is MonoBehaviour mb) Lifecycle.Disable(mb);
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour mb && mb.awoken) Lifecycle.Call(mb, "OnDestroy");
             foreach (Component c in components) { c.destroyed = true; (c as MonoBehaviour)?.StopAllCoroutines(); }

@@ -9,6 +9,8 @@ namespace UnityEngine
     {
         internal bool awoken;
         internal bool started;
+        // Between OnEnable and OnDisable.
+        internal bool live;
 
         public bool useGUILayout { get; set; } = true;
 
