@@ -1,0 +1,15 @@
+// Stand-in for NGUI's UIPopupList: the list of choices and the one chosen.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIPopupList : MonoBehaviour
+{
+    public List<string> items = new List<string>();
+    [SerializeField] string mSelectedItem;
+
+    public string value
+    {
+        get { return mSelectedItem; }
+        set { mSelectedItem = value; }
+    }
+}
