@@ -115,7 +115,13 @@ public class TweenPosition : UITweener
 
     public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
     {
+        return Begin(go, duration, pos, false);
+    }
+
+    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos, bool worldSpace)
+    {
         TweenPosition comp = Begin<TweenPosition>(go, duration);
+        comp.worldSpace = worldSpace;
         comp.from = comp.value;
         comp.to = pos;
         comp.EndIfInstant();
