@@ -35,14 +35,14 @@ public class FangListManager2 : LuaFrameWindow
 
 	[System.NonSerialized] UniRx.Subject<MonsterFang> onFangSelect = new UniRx.Subject<MonsterFang>();
 	[System.NonSerialized] UniRx.Subject<UniRx.Unit> onClose = new UniRx.Subject<UniRx.Unit>();
-	public UniRx.IObservable<MonsterFang> OnFangSelect
+	public System.IObservable<MonsterFang> OnFangSelect
 	{
 		get {
 			return onFangSelect.AsObservable();
 		}
 	}
 
-	public UniRx.IObservable<UniRx.Unit> OnClose
+	public System.IObservable<UniRx.Unit> OnClose
 	{
 		get {
 			return onClose.AsObservable();
@@ -55,7 +55,7 @@ public class FangListManager2 : LuaFrameWindow
 	public UILabel sortLabel;
 	public UILabel filterAssertLabel;
 
-	public override UniRx.IObservable<UniRx.Unit> OnFrameStart(FrameOption opt)
+	public override System.IObservable<UniRx.Unit> OnFrameStart(FrameOption opt)
 	{
 		opt.Background = "default";
 		

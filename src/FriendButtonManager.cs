@@ -698,7 +698,7 @@ public class FangButtonManager : MonoBehaviour
 	/// <summary>
 	/// 長押し時に発火するストリーム。
 	/// </summary>
-	public UniRx.IObservable<FangButtonManager> onLongTap {
+	public System.IObservable<FangButtonManager> onLongTap {
 		get {
 			return longTapSubject;
 		}

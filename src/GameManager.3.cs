@@ -492,7 +492,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 		Application.targetFrameRate = 60;
     }
 
-	public UniRx.IObservable<GameObject> LoadEnemyPrefab(int kind){
+	public System.IObservable<GameObject> LoadEnemyPrefab(int kind){
 		return Observable.Create<GameObject> (observer => {
 			// Loaded prefabs are cached in _enemyPrefab, so each kind is only loaded once.
 			if (_enemyPrefab [kind] == null) {
@@ -518,7 +518,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 		});
 	}
 
-	public UniRx.IObservable<object> LoadEnemyPrefabL(int kind){
+	public System.IObservable<object> LoadEnemyPrefabL(int kind){
 		return LoadEnemyPrefab (kind).Select (o => (object)o);
 	}
 

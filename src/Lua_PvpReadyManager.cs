@@ -35,7 +35,7 @@ public class Lua_PvpReadyManager : LuaObject {
 			PvpReadyManager self=(PvpReadyManager)checkSelf(l);
 			FrameOption option;
 			checkType<FrameOption>(l,2,out option);
-			UniRx.IObservable<UniRx.Unit> o;
+			System.IObservable<UniRx.Unit> o;
 			// The observable is returned without being subscribed. Nothing in it runs from this
 			// call; whatever OnFrameStart defers happens only when the Lua side subscribes.
 			o=self.OnFrameStart(option);
@@ -51,7 +51,7 @@ public class Lua_PvpReadyManager : LuaObject {
 	static public int OnFrameActivate(IntPtr l) {
 		try {
 			PvpReadyManager self=(PvpReadyManager)checkSelf(l);
-			UniRx.IObservable<UniRx.Unit> o;
+			System.IObservable<UniRx.Unit> o;
 			// Same as OnFrameStart: the caller owns the subscription to the returned observable.
 			o=self.OnFrameActivate();
 			pushValue(l,true);
@@ -66,7 +66,7 @@ public class Lua_PvpReadyManager : LuaObject {
 	static public int OnFrameFinish(IntPtr l) {
 		try {
 			PvpReadyManager self=(PvpReadyManager)checkSelf(l);
-			UniRx.IObservable<UniRx.Unit> o;
+			System.IObservable<UniRx.Unit> o;
 			// Same as OnFrameStart: the caller owns the subscription to the returned observable.
 			o=self.OnFrameFinish();
 			pushValue(l,true);

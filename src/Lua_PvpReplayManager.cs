@@ -43,7 +43,7 @@ public class Lua_PvpReplayManager : SLua.LuaObject {
 			SLua.LuaObject.checkType<FrameOption>(l,2,out a1);
 			// The observable is handed to Lua as is. Nothing here subscribes to it, so any work it
 			// defers runs only when the Lua side subscribes.
-			UniRx.IObservable<UniRx.Unit> ret=self.OnFrameStart(a1);
+			System.IObservable<UniRx.Unit> ret=self.OnFrameStart(a1);
 			SLua.LuaObject.pushValue(l,true);
 			SLua.LuaObject.pushValue(l,ret);
 			return 2;
@@ -58,7 +58,7 @@ public class Lua_PvpReplayManager : SLua.LuaObject {
 			PvpReplayManager self=(PvpReplayManager)SLua.LuaObject.checkSelf(l);
 			// Same contract as OnFrameStart, but without an argument: the flag plus the
 			// observable, two values in all.
-			UniRx.IObservable<UniRx.Unit> ret=self.OnFrameActivate();
+			System.IObservable<UniRx.Unit> ret=self.OnFrameActivate();
 			SLua.LuaObject.pushValue(l,true);
 			SLua.LuaObject.pushValue(l,ret);
 			return 2;
@@ -71,7 +71,7 @@ public class Lua_PvpReplayManager : SLua.LuaObject {
 	static public int OnFrameFinish(System.IntPtr l) {
 		try {
 			PvpReplayManager self=(PvpReplayManager)SLua.LuaObject.checkSelf(l);
-			UniRx.IObservable<UniRx.Unit> ret=self.OnFrameFinish();
+			System.IObservable<UniRx.Unit> ret=self.OnFrameFinish();
 			SLua.LuaObject.pushValue(l,true);
 			SLua.LuaObject.pushValue(l,ret);
 			return 2;

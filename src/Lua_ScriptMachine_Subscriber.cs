@@ -32,7 +32,7 @@ public class Lua_ScriptMachine_Subscriber : LuaObject {
     try {
       System.Object a1;
       checkType(l,1,out a1);
-      UniRx.IObservable<System.Object> o;
+      System.IObservable<System.Object> o;
       o=ScriptMachine.Subscriber.Convert(a1);
       pushValue(l,true);
       pushValue(l,o);

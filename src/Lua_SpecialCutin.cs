@@ -63,7 +63,7 @@ public class Lua_SpecialCutin : LuaObject {
 		try {
 			Master.SpecialCutinOption arg0;
 			checkType<Master.SpecialCutinOption>(l, 1, out arg0);
-			UniRx.IObservable<UniRx.Unit> o = SpecialCutin.Open(arg0);
+			System.IObservable<UniRx.Unit> o = SpecialCutin.Open(arg0);
 			pushValue(l, true);
 			// The observable is handed to Lua as a userdata; the script must subscribe to it to
 			// learn when the cut-in finishes.
@@ -81,7 +81,7 @@ public class Lua_SpecialCutin : LuaObject {
 			checkType<Master.SpecialCutinOption>(l, 1, out arg0);
 			// OpenL yields Object values rather than Unit, which gives scripts a result they can
 			// inspect.
-			UniRx.IObservable<System.Object> o = SpecialCutin.OpenL(arg0);
+			System.IObservable<System.Object> o = SpecialCutin.OpenL(arg0);
 			pushValue(l, true);
 			pushValue(l, o);
 			return 2;

@@ -637,7 +637,7 @@ public class Lua_UserData : SLua.LuaObject {
 			// UseItem reads the item from slot 2 and a boolean from slot 3. Both are required, and
 			// checkType raises an error if slot 3 is not a boolean.
 			SLua.LuaObject.checkType(l,3,out a2);
-			UniRx.IObservable<System.Boolean> ret=self.UseItem(a1,a2);
+			System.IObservable<System.Boolean> ret=self.UseItem(a1,a2);
 			SLua.LuaObject.pushValue(l,true);
 			// The IObservable is handed to Lua unsubscribed. Whatever the item use does happens
 			// only when the script subscribes to it.
@@ -750,7 +750,7 @@ public class Lua_UserData : SLua.LuaObject {
 		try {
 			UserData self=(UserData)SLua.LuaObject.checkSelf(l);
 			// As with UseItem, the Unit observable is returned without a subscription.
-			UniRx.IObservable<UniRx.Unit> ret=self.SaveFriendFangs();
+			System.IObservable<UniRx.Unit> ret=self.SaveFriendFangs();
 			SLua.LuaObject.pushValue(l,true);
 			SLua.LuaObject.pushValue(l,ret);
 			return 2;

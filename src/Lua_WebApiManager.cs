@@ -163,7 +163,7 @@ public class Lua_WebApiManager : SLua.LuaObject {
                 SLua.LuaObject.checkType<Newtonsoft.Json.Linq.JToken>(l,2,out a2);
                 // Request_s returns an observable of JToken rather than taking callbacks. The Lua
                 // caller must subscribe to it to get the response.
-                UniRx.IObservable<Newtonsoft.Json.Linq.JToken> o = WebApiManager.Request(a1,a2);
+                System.IObservable<Newtonsoft.Json.Linq.JToken> o = WebApiManager.Request(a1,a2);
                 SLua.LuaObject.pushValue(l,true);
                 SLua.LuaObject.pushValue(l,o);
                 return 2;
@@ -182,7 +182,7 @@ public class Lua_WebApiManager : SLua.LuaObject {
                 SLua.LuaObject.checkType<Newtonsoft.Json.Linq.JToken>(l,2,out a2);
                 // RequestL_s and RequestStrL_s return observables of Object. RequestStrL_s takes
                 // its body as a string instead of a JToken.
-                UniRx.IObservable<System.Object> o = WebApiManager.RequestL(a1,a2);
+                System.IObservable<System.Object> o = WebApiManager.RequestL(a1,a2);
                 SLua.LuaObject.pushValue(l,true);
                 SLua.LuaObject.pushValue(l,o);
                 return 2;
@@ -199,7 +199,7 @@ public class Lua_WebApiManager : SLua.LuaObject {
                 SLua.LuaObject.checkType(l,1,out a1);
                 System.String a2;
                 SLua.LuaObject.checkType(l,2,out a2);
-                UniRx.IObservable<System.Object> o = WebApiManager.RequestStrL(a1,a2);
+                System.IObservable<System.Object> o = WebApiManager.RequestStrL(a1,a2);
                 SLua.LuaObject.pushValue(l,true);
                 SLua.LuaObject.pushValue(l,o);
                 return 2;

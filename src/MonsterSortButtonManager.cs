@@ -14,7 +14,7 @@ public class MonsterSortButtonManager : FrameWindowBase
     public SortOption Option;
 
     public Action<MonsterSortButtonManager> OnClose;
-    public override UniRx.IObservable<Unit> OnFrameStart(FrameOption opt)
+    public override System.IObservable<Unit> OnFrameStart(FrameOption opt)
     {
         var viewName = opt.urlParam["title"];
         TitleLabel.text = StringManager.T("System:FANG_SORT_FILTER_TITLE", viewName);
@@ -47,7 +47,7 @@ public class MonsterSortButtonManager : FrameWindowBase
         return Observable.Return(Unit.Default);
     }
 
-    public override UniRx.IObservable<Unit> OnFrameFinish()
+    public override System.IObservable<Unit> OnFrameFinish()
     {
         if (OnClose != null)
         {

@@ -125,7 +125,7 @@ public class OptionManager : FrameWindowBase
     }
     #endregion
 
-    public override UniRx.IObservable<UniRx.Unit> OnFrameDeactivate()
+    public override System.IObservable<UniRx.Unit> OnFrameDeactivate()
     {
         float volumeBgm = PlayerPrefs.GetFloat(keyVolumeBgm, SoundManager.Instance.DefaultVolumes[VOLUME_TYPE.BGM]);
         float volumeSeSlider = PlayerPrefs.GetFloat(keyVolumeSe, SoundManager.Instance.DefaultVolumes[VOLUME_TYPE.SE]);
@@ -145,7 +145,7 @@ public class OptionManager : FrameWindowBase
         volumeVoiceSlider.value = SoundManager.Instance.DefaultVolumes[VOLUME_TYPE.VOICE];
 	}
 
-    public override UniRx.IObservable<UniRx.Unit> OnFrameActivate()
+    public override System.IObservable<UniRx.Unit> OnFrameActivate()
     {
         // setting init
         this.isChanged = false;

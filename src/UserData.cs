@@ -1425,7 +1425,7 @@ public class UserData : Singleton<UserData>
     {
         Missions.Add(mission);
     }
-    public UniRx.IObservable<bool> UseItem(StackItem item, bool confirm = true)
+    public System.IObservable<bool> UseItem(StackItem item, bool confirm = true)
     {
         var onFinished = new AsyncSubject<bool>();
 
@@ -1748,7 +1748,7 @@ public class UserData : Singleton<UserData>
             ).ToArray();
     }
 
-    public UniRx.IObservable<Unit> SaveFriendFangs()
+    public System.IObservable<Unit> SaveFriendFangs()
     {
         return Observable.Return(Unit.Default);
     }
