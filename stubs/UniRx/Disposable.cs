@@ -1,0 +1,10 @@
+// Stands in for UniRx's Disposable helpers; the work is System.Reactive's.
+using System;
+
+namespace UniRx
+{
+    public static class Disposable
+    {
+        public static readonly IDisposable Empty = System.Reactive.Disposables.Disposable.Empty;
+    }
+}
