@@ -1,5 +1,6 @@
 using UnityEngine;
 using RenriRia.CS;
+using System;
 using UniRx;
 
 /// <summary>

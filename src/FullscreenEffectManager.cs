@@ -1,4 +1,5 @@
 using UnityEngine;
+using System;
 using UniRx;
 
 public class FullscreenEffectManager : FrameWindowBase {

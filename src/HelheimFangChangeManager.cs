@@ -1,4 +1,5 @@
 using RogueLib;
+using System;
 using UniRx;
 using UnityEngine;
 

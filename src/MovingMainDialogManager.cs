@@ -2,6 +2,7 @@ using UnityEngine;
 
 using Newtonsoft.Json.Linq;
 using RenriRia.CS;
+using System;
 using UniRx;
 
 public class MovingMainDialogManager : FrameWindowBase

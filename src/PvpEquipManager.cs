@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Pellevo;
 using RenriRia.CS;
+using System;
 using UniRx;
 
 /// <summary>

@@ -4,6 +4,7 @@ using Newtonsoft.Json.Linq;
 using Pellevo;
 using RenriRia.CS;
 using UnityEngine;
+using System;
 using UniRx;
 
 /// <summary>

@@ -1,5 +1,6 @@
 using Pellevo;
 using UnityEngine;
+using System;
 using UniRx;
 
 /// <summary>

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System;
 using UniRx;
 using Newtonsoft.Json.Linq;
 using Master;

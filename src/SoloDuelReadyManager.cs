@@ -2,6 +2,7 @@ using System.Collections;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
+using System;
 using UniRx;
 using SLua;
 using Master;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Cfs;
 using UnityEngine;
+using System;
 using UniRx;
 
 namespace FileManager
