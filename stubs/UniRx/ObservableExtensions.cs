@@ -20,11 +20,6 @@ namespace UniRx
             return System.ObservableExtensions.Subscribe(source, onNext, onError);
         }
 
-        public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action onCompleted)
-        {
-            return System.ObservableExtensions.Subscribe(source, onNext, onCompleted);
-        }
-
         public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action<Exception> onError, Action onCompleted)
         {
             return System.ObservableExtensions.Subscribe(source, onNext, onError, onCompleted);
