@@ -34,7 +34,7 @@ public class Lua_PvpReadyManager : LuaObject {
 			PvpReadyManager self=(PvpReadyManager)checkSelf(l);
 			FrameOption option;
 			checkType<FrameOption>(l,2,out option);
-			UniRx.IObservable<UniRx.Unit> o;
+			System.IObservable<UniRx.Unit> o;
 			// The observable is returned without being subscribed. Nothing in it runs from this
 			// call; whatever OnFrameStart defers happens only when the Lua side subscribes.
 			o=self.OnFrameStart(option);
@@ -50,7 +50,7 @@ public class Lua_PvpReadyManager : LuaObject {
 	static public int OnFrameActivate(IntPtr l) {
 		try {
 			PvpReadyManager self=(PvpReadyManager)checkSelf(l);
-			UniRx.IObservable<UniRx.Unit> o;
+			System.IObservable<UniRx.Unit> o;
 			// Same as OnFrameStart: the caller owns the subscription to the returned observable.
 			o=self.OnFrameActivate();
 			pushValue(l,true);
@@ -65,7 +65,7 @@ public class Lua_PvpReadyManager : LuaObject {
 	static public int OnFrameFinish(IntPtr l) {
 		try {
 			PvpReadyManager self=(PvpReadyManager)checkSelf(l);
-			UniRx.IObservable<UniRx.Unit> o;
+			System.IObservable<UniRx.Unit> o;
 			// Same as OnFrameStart: the caller owns the subscription to the returned observable.
 			o=self.OnFrameFinish();
 			pushValue(l,true);
