@@ -7,7 +7,7 @@ using UnityEngine;
 using Newtonsoft.Json.Linq;
 using RenriRia.CS;
 using UniRx;
-using ExcelSoundLists;
+using static ExcelSoundLists;
 using PlayerPrefs = RenriRia.CS.PlayerPrefs;
 
 public class OptionManager : FrameWindowBase
