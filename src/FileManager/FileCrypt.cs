@@ -1,5 +1,10 @@
 using System.IO;
-using System.Security.Cryptography;
+using Org.BouncyCastle.Crypto;
+using Org.BouncyCastle.Crypto.Engines;
+using Org.BouncyCastle.Crypto.IO;
+using Org.BouncyCastle.Crypto.Modes;
+using Org.BouncyCastle.Crypto.Paddings;
+using Org.BouncyCastle.Crypto.Parameters;
 
 namespace FileManager
 {
@@ -48,13 +53,10 @@ namespace FileManager
 
         public static byte[] EncryptAES(byte[] bytes, string encKey, string encIV)
         {
-            RijndaelManaged aesManager = new RijndaelManaged();
-            aesManager.Padding = PaddingMode.PKCS7;
-            aesManager.Mode = CipherMode.CBC;
-            aesManager.KeySize = 256;
-            // A 256-bit block is Rijndael, not standard AES, and the IV must also be 32 bytes.
-            // Output only matches a decryptor with the same settings.
-            aesManager.BlockSize = 256;
+            // PKCS7 padding, CBC mode, 256-bit key. A 256-bit block is Rijndael, not standard AES
+            // (.NET refuses it, so BouncyCastle's Rijndael engine does the work), and the IV must
+            // also be 32 bytes. Output only matches a decryptor with the same settings.
+            IBufferedCipher aesManager = new PaddedBufferedBlockCipher(new CbcBlockCipher(new RijndaelEngine(256)), new Pkcs7Padding());
             byte[] byeKey = new byte[32];
             // Each char becomes one byte. Convert.ToByte throws on chars above 255, and more than
             // 32 chars overflows the array. Shorter keys are padded with zeros.
@@ -67,31 +69,15 @@ namespace FileManager
             {
                 keyIV[i] = System.Convert.ToByte(encIV[i]);
             }
-            ICryptoTransform cryptoTransform = aesManager.CreateEncryptor(byeKey, keyIV);
+            aesManager.Init(true, new ParametersWithIV(new KeyParameter(byeKey), keyIV));
 
-            using (MemoryStream outStream = new MemoryStream())
-            {
-                using (CryptoStream cryptor = new CryptoStream(outStream, cryptoTransform, CryptoStreamMode.Write))
-                {
-                    cryptor.Write(bytes, 0, bytes.Length);
-                    // The final block must be flushed before reading, or the PKCS7 padding block
-                    // would be missing from the output.
-                    cryptor.FlushFinalBlock();
-                    outStream.Position = 0;
-                    byte[] retByte = new byte[outStream.Length];
-                    outStream.Read(retByte, 0, retByte.Length);
-                    return retByte;
-                }
-            }
+            // DoFinal writes the last block with its PKCS7 padding.
+            return aesManager.DoFinal(bytes);
         }
 
         public static byte[] DecryptAES(byte[] bytes, string encKey, string encIV)
         {
-            RijndaelManaged aesManager = new RijndaelManaged();
-            aesManager.Padding = PaddingMode.PKCS7;
-            aesManager.Mode = CipherMode.CBC;
-            aesManager.KeySize = 256;
-            aesManager.BlockSize = 256;
+            IBufferedCipher aesManager = new PaddedBufferedBlockCipher(new CbcBlockCipher(new RijndaelEngine(256)), new Pkcs7Padding());
             byte[] byeKey = new byte[32];
             for (int i = 0; i < encKey.Length; ++i)
             {
@@ -102,30 +88,15 @@ namespace FileManager
             {
                 byeIV[i] = System.Convert.ToByte(encIV[i]);
             }
-            ICryptoTransform cryptoTransform = aesManager.CreateDecryptor(byeKey, byeIV);
+            aesManager.Init(false, new ParametersWithIV(new KeyParameter(byeKey), byeIV));
 
-            using (MemoryStream outStream = new MemoryStream())
-            {
-                using (CryptoStream cryptor = new CryptoStream(outStream, cryptoTransform, CryptoStreamMode.Write))
-                {
-                    cryptor.Write(bytes, 0, bytes.Length);
-                    // A wrong key or IV, or a bad padding, throws here.
-                    cryptor.FlushFinalBlock();
-                    outStream.Position = 0;
-                    byte[] retByte = new byte[outStream.Length];
-                    outStream.Read(retByte, 0, retByte.Length);
-                    return retByte;
-                }
-            }
+            // A wrong key or IV, or a bad padding, throws here.
+            return aesManager.DoFinal(bytes);
         }
 
         public static Stream DecryptAESStream(Stream input, string encKey, string encIV)
         {
-            RijndaelManaged aesManager = new RijndaelManaged();
-            aesManager.Padding = PaddingMode.PKCS7;
-            aesManager.Mode = CipherMode.CBC;
-            aesManager.KeySize = 256;
-            aesManager.BlockSize = 256;
+            IBufferedCipher aesManager = new PaddedBufferedBlockCipher(new CbcBlockCipher(new RijndaelEngine(256)), new Pkcs7Padding());
             byte[] byeKey = new byte[32];
             for (int i = 0; i < encKey.Length; ++i)
             {
@@ -136,11 +107,11 @@ namespace FileManager
             {
                 byeIV[i] = System.Convert.ToByte(encIV[i]);
             }
-            ICryptoTransform cryptoTransform = aesManager.CreateDecryptor(byeKey, byeIV);
+            aesManager.Init(false, new ParametersWithIV(new KeyParameter(byeKey), byeIV));
 
             // The caller owns the returned stream and must dispose it. Reading from it decrypts
             // the input as the data is read.
-            return new CryptoStream(input, cryptoTransform, CryptoStreamMode.Read);
+            return new CipherStream(input, aesManager, null);
         }
     }
 }
