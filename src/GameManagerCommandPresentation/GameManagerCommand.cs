@@ -4,7 +4,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using RogueLib.MESSAGE;
 using RogueLib.PLAYER.DATA;
-using RogueLib.FANG;
 using RenriRia.CS;
 using UniRx;
 

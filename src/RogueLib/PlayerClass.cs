@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System.Linq;
-using PathFinder;
 using RoguePVP;
 
 namespace RogueLib{

@@ -4,7 +4,6 @@ using System.Linq;
 using System;
 using RogueLib;
 using RogueLib.MENU;
-using RogueLib.ITEM;
 using RogueLib.SAVE;
 using RogueLib.COMMAND;
 using RogueLib.RESULT;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using PathFinder;
 using Ionic.Zlib;
 using RogueLib;
 using System.Linq;

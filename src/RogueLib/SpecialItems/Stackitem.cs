@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using RogueLib.COMMAND;
 using RogueLib.PLAYER;
-using Util;
 
 namespace RogueLib.SpecialItems
 {

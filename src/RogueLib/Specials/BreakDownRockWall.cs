@@ -1,5 +1,4 @@
 using Newtonsoft.Json.Linq;
-using RogueEngine;
 using System.Collections.Generic;
 using RenriRia.CS;
 

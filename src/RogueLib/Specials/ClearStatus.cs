@@ -1,5 +1,4 @@
 using Newtonsoft.Json.Linq;
-using RogueEngine;
 using RenriRia.CS;
 
 namespace RogueLib.Specials

@@ -1,5 +1,4 @@
 using Newtonsoft.Json.Linq;
-using RogueEngine;
 using System;
 using System.Linq;
 using System.Reflection;

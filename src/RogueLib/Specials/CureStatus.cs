@@ -1,6 +1,4 @@
 using Newtonsoft.Json.Linq;
-using RogueEngine;
-using RogueEngine.Skill;
 using System.Linq;
 using RenriRia.CS;
 
