@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using UniRx;
-using Master = MasterDataTable;
 
 public class PVPResultDialogManager : MonoBehaviour {
 	public UILabel labelWinLose;

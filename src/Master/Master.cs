@@ -10,7 +10,7 @@ namespace Master {
   /// that point gets null rather than a schema object.
   /// </summary>
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-  public static class Master {
+  public static class MasterProto {
     #region Static variables
     /// <summary>
     /// Each message type has two slots that travel together: a MessageDescriptor describing its

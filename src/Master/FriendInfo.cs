@@ -1,0 +1,9 @@
+namespace Master
+{
+    public class FriendInfo
+    {
+        public int Id;
+        public FriendStatus Status;
+        public MonsterFang[] Fangs;
+    }
+}
