@@ -1,12 +1,16 @@
 #!/usr/bin/env python3
 """Master data tool. Reads the schema src/Master/Master.proto (the one place that holds the
 message fields and their numbers) and either
-  master.py            writes the binary tables of data/master/*.json into data/ (.pb, .pbx)
+  master.py [dir]      writes the content store's bucket (default data/cfs/local): the tables of
+                       data/master/*.json as binary files, the other files there as they are, and
+                       index.json listing them (the build of tests/Game.Tests runs this)
   master.py cs         regenerates src/Master/Messages.cs, the message classes (as protoc would)
-A *.json file holding a list is a .pb table: its rows, as length-delimited messages in order;
-one holding {"message": ..., "rows": {key: row}} is a .pbx file: a varint-delimited PbxHeader
-indexing each row's bytes by int or string key; "message": "tmx" rows are map layouts."""
-import json, os, re, struct, sys
+A *.json file holding a list is a .pb table named after its message ("fang_template.json", or a
+part "main-fang_template.json"): its rows as length-delimited messages, in order. One holding
+{"message": ..., "rows": {key: row}} is a .pbx file: a varint-delimited PbxHeader indexing each
+row's bytes by int (or, with "key": "string", string) key; "message": "tmx" rows are map layouts
+in StageDataManager.DecodeTmx's binary form."""
+import hashlib, json, os, re, struct, sys
 
 HERE = os.path.dirname(os.path.abspath(__file__))
 ROOT = os.path.dirname(HERE)
@@ -196,30 +200,35 @@ def tmx(row):
     return bytes(out)
 
 def build(msgs, out_dir):
+    """Writes every table into out_dir, other files of data/master/ as they are, and the
+    content store's index.json of them all."""
+    os.makedirs(out_dir, exist_ok=True)
+    names = {re.sub(r'(?<!^)(?=[A-Z])', '_', k).lower(): k for k in msgs if '.' not in k}
+    names['room'] = 'RoomInfo'
+    index = []
     for fn in sorted(os.listdir(os.path.join(HERE, 'master'))):
-        if not fn.endswith('.json'): continue
-        name, table = fn[:-5], json.load(open(os.path.join(HERE, 'master', fn), encoding='utf-8'))
-        if isinstance(table, list):
-            message = name.split('-')[-1]
-            full = next(k for k in msgs if re.sub(r'(?<!^)(?=[A-Z])', '_', k).lower() == message or k == table_message.get(message))
-            data = b''.join(varint(len(e)) + e for e in (encode(msgs, full, r) for r in table))
-            ext = '.pb'
-        else:
-            index, bodies = {}, bytearray()
-            for key, row in table['rows'].items():
-                body = tmx(row) if table['message'] == 'tmx' else encode(msgs, table['message'], row)
+        data = open(os.path.join(HERE, 'master', fn), 'rb').read()
+        if fn.endswith('.json'):
+            name, table = fn[:-5], json.loads(data)
+            if isinstance(table, list):
+                full = names[name.split('-')[-1]]
+                data = b''.join(varint(len(e)) + e for e in (encode(msgs, full, r) for r in table))
+                fn = name + '.pb'
+            else:
+                entries, bodies = {}, bytearray()
                 kind = 'string_index' if table.get('key') == 'string' else 'int_index'
-                index.setdefault(kind, []).append({'key': key if kind == 'string_index' else int(key), 'offset': len(bodies), 'size': len(body)})
-                bodies += body
-            header = encode(msgs, 'PbxHeader', index)
-            data = varint(len(header)) + header + bytes(bodies)
-            ext = '.pbx'
-        open(os.path.join(out_dir, name + ext), 'wb').write(data)
-
-# tables whose file name isn't the message name in snake case
-table_message = {}
+                for key, row in table['rows'].items():
+                    body = tmx(row) if table['message'] == 'tmx' else encode(msgs, table['message'], row)
+                    entries.setdefault(kind, []).append({'key': key if kind == 'string_index' else int(key), 'offset': len(bodies), 'size': len(body)})
+                    bodies += body
+                header = encode(msgs, 'PbxHeader', entries)
+                data = varint(len(header)) + header + bytes(bodies)
+                fn = name + '.pbx'
+        open(os.path.join(out_dir, fn), 'wb').write(data)
+        index.append({'Filename': fn, 'Hash': hashlib.md5(data).hexdigest(), 'Size': len(data), 'Attr': 0})
+    json.dump(index, open(os.path.join(out_dir, 'index.json'), 'w'), indent=0)
 
 if __name__ == '__main__':
     msgs = parse(open(PROTO, encoding='utf-8').read())
     if sys.argv[1:] == ['cs']: gen_cs(msgs)
-    else: build(msgs, sys.argv[1] if len(sys.argv) > 1 else HERE)
+    else: build(msgs, sys.argv[1] if len(sys.argv) > 1 else os.path.join(HERE, 'cfs', 'local'))
