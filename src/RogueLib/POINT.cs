@@ -1,6 +1,128 @@
 namespace RogueLib
 {
     /// <summary>
+    /// 座標を表すデータ型。x, yはマップ配列の添字で、北がy-1、東がx+1。
+    /// 比較(==, Equals)とハッシュは座標の値で行う。
+    /// </summary>
+    [SLua.CustomLuaClass]
+    public class POINT : System.ICloneable
+    {
+        protected int _x;
+        protected int _y;
+
+        public POINT() : this(0, 0) { }
+        public POINT(POINT p) : this(p._x, p._y) { }
+        public POINT(int x, int y)
+        {
+            _x = x;
+            _y = y;
+        }
+
+        public int x { get { return _x; } set { _x = value; } }
+        public int y { get { return _y; } set { _y = value; } }
+
+        /// <summary>(0,0)は未設定を表す</summary>
+        public bool IsZero { get { return _x == 0 && _y == 0; } }
+
+        public void Set(POINT p)
+        {
+            _x = p._x;
+            _y = p._y;
+        }
+        public void Set(int x, int y)
+        {
+            _x = x;
+            _y = y;
+        }
+
+        public void Clear()
+        {
+            _x = 0;
+            _y = 0;
+        }
+
+        public bool Equals(POINT p)
+        {
+            return !ReferenceEquals(p, null) && _x == p._x && _y == p._y;
+        }
+        public bool Equals(int x, int y)
+        {
+            return _x == x && _y == y;
+        }
+        public override bool Equals(object obj)
+        {
+            return Equals(obj as POINT);
+        }
+        /// <summary>マップの範囲では座標ごとに異なる値になる</summary>
+        public override int GetHashCode()
+        {
+            return (_x << 16) ^ (_y & 0xFFFF);
+        }
+
+        public bool InMapPoint()
+        {
+            return POINTHelper.InMapPoint(_x, _y);
+        }
+        public bool InMapArray()
+        {
+            return POINTHelper.InMapArray(_x, _y);
+        }
+
+        /// <summary>DirectionHelper.vec8[index]の分だけ進める</summary>
+        public void AddDirectionVec8(int index)
+        {
+            _x += DirectionHelper.vec8[index, 0];
+            _y += DirectionHelper.vec8[index, 1];
+        }
+
+        public object Clone()
+        {
+            return new POINT(_x, _y);
+        }
+
+        public override string ToString()
+        {
+            return "(" + _x + "," + _y + ")";
+        }
+
+        /// <summary>差のベクトル</summary>
+        public static POINT operator -(POINT a, POINT b)
+        {
+            return new POINT(a._x - b._x, a._y - b._y);
+        }
+        public static POINT operator +(POINT a, POINT b)
+        {
+            return new POINT(a._x + b._x, a._y + b._y);
+        }
+        /// <summary>dの方向に1マス進んだ座標</summary>
+        public static POINT operator +(POINT a, DIRECTION d)
+        {
+            return a + d.ToPos();
+        }
+        public static bool operator ==(POINT a, POINT b)
+        {
+            if (ReferenceEquals(a, null))
+            {
+                return ReferenceEquals(b, null);
+            }
+            return a.Equals(b);
+        }
+        public static bool operator !=(POINT a, POINT b)
+        {
+            return !(a == b);
+        }
+
+        /// <summary>原点からの直線距離</summary>
+        public float Length()
+        {
+            return (float)System.Math.Sqrt(_x * _x + _y * _y);
+        }
+    }
+}
+
+namespace RogueLib
+{
+    /// <summary>
     /// POINTINT is a POINT that carries an int Value. Set copies position and value together.
     /// </summary>
     [SLua.CustomLuaClass]

@@ -1,0 +1,27 @@
+namespace RogueLib
+{
+    /// <summary>射線判定(IsLineOfFireTarget)の結果。射線が無いときはNONE</summary>
+    public static class LINETYPE
+    {
+        public const DIRECTION NONE = DIRECTION.NONE;
+    }
+
+    /// <summary>シーン名</summary>
+    public static class SceneName
+    {
+        public const string DUNGEON = "03_Game";
+    }
+
+    /// <summary>
+    /// 文字列連結の書き出し。Sbt.iは空文字で、連結をここから始める。
+    /// </summary>
+    public class StringBufferTemporary
+    {
+        public static readonly StringBufferTemporary Sbt = new StringBufferTemporary();
+
+        public string i
+        {
+            get { return string.Empty; }
+        }
+    }
+}
