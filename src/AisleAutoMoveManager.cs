@@ -96,7 +96,7 @@ public class AisleAutoMoveManager : MonoBehaviour
 			}
 			// Neighbours are checked in a fixed order, orthogonal first, then diagonal; the first
 			// without floorBit 1 and with no enemy sets the prompt side.
-			MAP.FLOOR floor = instance.mapArray[current.x + 1, current.y];
+			RogueLib.MAP.FLOOR floor = instance.mapArray[current.x + 1, current.y];
 			if (floor.floorBit != 1 && floor.enemyNo == 0)
 			{
 				firstStepDir = DIRECTION.EAST;

@@ -795,7 +795,7 @@ public class EnemyManager : MonoBehaviour
 	public void SetHit(string hitEffectName, int damage, bool is_critical = false, int wait_frame = 0)
 	{
 		// Shortcut for plain damage with no element and no flags.
-		this.SetHit(hitEffectName, new RogueLib.DamageInfo(damage, 1f, ELEMENT.TYPE.NONE, true, false, false, string.Empty, false, false, 0, false), is_critical, wait_frame);
+		this.SetHit(hitEffectName, new RogueLib.DamageInfo(damage, 1f, RogueLib.ELEMENT.TYPE.NONE, true, false, false, string.Empty, false, false, 0, false), is_critical, wait_frame);
 	}
 
 		public void SetHit(string hitEffectName, RogueLib.DamageInfo damage, bool is_critical = false, int wait_frame = 0)
@@ -819,7 +819,7 @@ public class EnemyManager : MonoBehaviour
 		// no gauge change.
 		if (damage.Num < 0)
 		{
-			this.makeHitDamage(new RogueLib.DamageInfo(-1, 1, ELEMENT.TYPE.NONE, true, false, false, string.Empty, false, false, 0, false));
+			this.makeHitDamage(new RogueLib.DamageInfo(-1, 1, RogueLib.ELEMENT.TYPE.NONE, true, false, false, string.Empty, false, false, 0, false));
 			return;
 		}
 
@@ -878,7 +878,7 @@ public class EnemyManager : MonoBehaviour
 
 		if (damage.Num < 0)
 		{
-			this.makeHitDamage(new RogueLib.DamageInfo(-1, 1, ELEMENT.TYPE.NONE, true, false, false, string.Empty, false, false, 0, false));
+			this.makeHitDamage(new RogueLib.DamageInfo(-1, 1, RogueLib.ELEMENT.TYPE.NONE, true, false, false, string.Empty, false, false, 0, false));
 			return;
 		}
 

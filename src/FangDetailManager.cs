@@ -1161,7 +1161,7 @@ public class FangDetailManager : MonoBehaviour
 		// カスタムソウル数だけarmament生成
 		foreach (int customSoulId in fang.CustomSoulIds)
 		{
-			var df = Master.MasterDataManager.Instance.GetFangDataBySoul(customSoulId);
+			var df = MasterDataManager.Instance.GetFangDataBySoul(customSoulId);
 			Transform jewelRoot = widgetJewel.transform.FindChild("Sprite(JewelInfo)/Sprite(PlateJewel" + ismj + ")");
 
 			if (jewelRoot == null)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using RogueLib;
-using RogueLib.MAP.Spawn.Enemys;
+using static RogueLib.MAP.Spawn.Enemys;
 
 /// <summary>
 /// 入手狼の管理

@@ -44,7 +44,7 @@ public class FootOnButtonManager : MonoBehaviour
 			// The bag counts as full only when the item count equals the maximum exactly.
 			bool is_full = GameManager.Instance._itemManager.GetItemCount () == GameManager.Instance._itemManager.GetItemMaxCount ();
 
-			MAP.ITEM.DATA itemData = MapManager.Instance.itemDict [itemNo];
+			RogueLib.MAP.ITEM.DATA itemData = MapManager.Instance.itemDict [itemNo];
 			Master.Item masterItem = ExcelDataManager.Instance.GetItemData (itemData.excelId);
 					
 			// Gold, arrows below their cap, and extra stacking items can be picked up even with a

@@ -415,7 +415,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 			}
 			maxStageNo = RogueEngine.Instance.GetStageCount (dungeonNo);
 			stageNo = RogueEngine.Instance.GetFloorNo ();
-			STRUCT.STAGE param;
+			RogueLib.STRUCT.STAGE param;
 			param = new RogueLib.STRUCT.STAGE ();
 			param.dungeonId = dungeonNo;
 			param.stageId = RogueEngine.Instance.Stage.stageId;
@@ -559,7 +559,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 			}
 			maxStageNo = RogueEngine.Instance.GetStageCount (dungeonNo);
 			stageNo = Int32.Parse (Regex.Replace (RogueEngine.Instance.GetStageTitle (), "[^\\d]", String.Empty));
-			STRUCT.STAGE param;
+			RogueLib.STRUCT.STAGE param;
 			param = new RogueLib.STRUCT.STAGE ();
 			param.dungeonId = dungeonNo;
 			param.stageId = RogueEngine.Instance.Stage.stageId;
@@ -591,7 +591,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 	/// <summary>
 	/// ダンジョンのフロアをリセットする
 	/// </summary>
-	public virtual void floorResetP (STRUCT.STAGE param)
+	public virtual void floorResetP (RogueLib.STRUCT.STAGE param)
 	{
 		SingletonMonoBehaviour<MapChipManager>.Instance.ClearMap ();
 		if (SingletonMonoBehaviour<MapBGManager>.Instance != null) {

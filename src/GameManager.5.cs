@@ -71,7 +71,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 			int itemNo = MapManager.Instance.mapArray [player.position.x, player.position.y].itemNo;
 			// Exact equality counts as full here. IsFullItem uses >= for the same test.
 			bool is_full = _itemManager.GetItemCount () == _itemManager.GetItemMaxCount ();
-			MAP.ITEM.DATA item = MapManager.Instance.itemDict [itemNo];
+			RogueLib.MAP.ITEM.DATA item = MapManager.Instance.itemDict [itemNo];
 			Master.Item item_master = ExcelDataManager.Instance.GetItemData (item.excelId);
 			// A full bag still allows a pickup when gold or arrows are below their cap, or for
 			// ex_stack_item, since these do not take a new slot.
@@ -199,7 +199,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 		}
 
 		// 取り付けた牙
-		foreach(PLAYER.FANG eqFang in PlayerManager.Instance.playerClass.equippedFangs) {
+		foreach(RogueLib.PLAYER.FANG eqFang in PlayerManager.Instance.playerClass.equippedFangs) {
 			if(eqFang.fang != null) {
 				// An equipped fang keeps its enemy prefab, indexed by EnemyNo.
 				flagPreserve[eqFang.fang.EnemyNo] = 2;
@@ -411,13 +411,13 @@ public partial class GameManager : MonoSingleton<GameManager>
 		};
 	}
 	// 指定位置のマップデータ
-	public MAP.FLOOR GetMapData(int x, int y)
+	public RogueLib.MAP.FLOOR GetMapData(int x, int y)
 	{
 		// The map is 42 by 68. Out-of-range coordinates return a fresh default FLOOR instead of
 		// throwing.
 		if( x < 0 || 42 <= x ||
 		    y < 0 || 68 <= y ) {
-			return new MAP.FLOOR();
+			return new RogueLib.MAP.FLOOR();
 		}
 
 		return MapManager.Instance.mapArray [x, y];
@@ -605,7 +605,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 		// The default rule counts the bag as full when it is at or over capacity. Gold and arrows
 		// instead check whether this stack would overflow their cap.
 		bool is_full_item = _itemManager.GetItemCount() >= _itemManager.GetItemMaxCount();
-		MAP.ITEM.DATA item = mapManager.itemDict[item_no];
+		RogueLib.MAP.ITEM.DATA item = mapManager.itemDict[item_no];
 		Master.Item item_master = ExcelDataManager.Instance.GetItemData(item.excelId);
 		if (item_master.FittingType.Contains ("money")) {
 			is_full_item = player.IsOverMaxGold(item.stackCount);
@@ -621,7 +621,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 	public bool IsStackItem(int item_no)
 	{
 		MapManager mapManager = MapManager.Instance;
-		MAP.ITEM.DATA item = mapManager.itemDict[item_no];
+		RogueLib.MAP.ITEM.DATA item = mapManager.itemDict[item_no];
 		Master.Item item_master = ExcelDataManager.Instance.GetItemData(item.excelId);
 		// A substring match, so "ex_stack_item" also counts as a stack item.
 		if (item_master.FittingType.Contains ("stack_item") ||
@@ -635,7 +635,7 @@ public partial class GameManager : MonoSingleton<GameManager>
     public string GetItemFittingType(int item_no)
     {
         MapManager mapManager = MapManager.Instance;
-        MAP.ITEM.DATA item = mapManager.itemDict[item_no];
+        RogueLib.MAP.ITEM.DATA item = mapManager.itemDict[item_no];
         Master.Item item_master = ExcelDataManager.Instance.GetItemData(item.excelId);
         return item_master.FittingType;
     }
@@ -645,9 +645,9 @@ public partial class GameManager : MonoSingleton<GameManager>
     {
         // Returns the first bag item that is not a stack, scale or folder, or -1 when there is
         // none.
-        PLAYER.BAG[] itemNoArray = PlayerManager.Instance.FindItemInBagAll();
+        RogueLib.PLAYER.BAG[] itemNoArray = PlayerManager.Instance.FindItemInBagAll();
         if (itemNoArray != null)
-            foreach (PLAYER.BAG b in itemNoArray)
+            foreach (RogueLib.PLAYER.BAG b in itemNoArray)
             {
                 Master.Item item_master = ExcelDataManager.Instance.GetItemData(b.excelId);
                 if (!item_master.FittingType.Contains("stack_item") &&
@@ -662,9 +662,9 @@ public partial class GameManager : MonoSingleton<GameManager>
     // 装着した牙にスタック自動使用があるか
     public bool IsAutoStackItem()
     {
-        PLAYER.FANG[] fangArray = PlayerManager.Instance.playerClass.equippedFangs;
+        RogueLib.PLAYER.FANG[] fangArray = PlayerManager.Instance.playerClass.equippedFangs;
 
-        foreach (PLAYER.FANG fang in fangArray)
+        foreach (RogueLib.PLAYER.FANG fang in fangArray)
         {
             if (fang.fang != null && fang.fang.AutoType != null)
                 foreach (string type in fang.fang.AutoType)
@@ -678,9 +678,9 @@ public partial class GameManager : MonoSingleton<GameManager>
     // スキル使用
     public bool IsAutoUseSkill()
     {
-        PLAYER.FANG[] fangArray = PlayerManager.Instance.playerClass.equippedFangs;
+        RogueLib.PLAYER.FANG[] fangArray = PlayerManager.Instance.playerClass.equippedFangs;
 
-        foreach (PLAYER.FANG fang in fangArray)
+        foreach (RogueLib.PLAYER.FANG fang in fangArray)
         {
             if (fang.fang != null && fang.fang.AutoType != null)
                 foreach (string type in fang.fang.AutoType)
@@ -697,12 +697,12 @@ public partial class GameManager : MonoSingleton<GameManager>
        		return -1;
        	}
 
-        PLAYER.FANG[] fangArray = PlayerManager.Instance.playerClass.equippedFangs;
+        RogueLib.PLAYER.FANG[] fangArray = PlayerManager.Instance.playerClass.equippedFangs;
 
         // The index counts only non-null entries, so it matches the fang's position among the
         // equipped fangs that exist. Only a fang whose skill is ready is returned.
         int i = 0;
-        foreach (PLAYER.FANG fang in fangArray)
+        foreach (RogueLib.PLAYER.FANG fang in fangArray)
         {
 	        if (fang != null) {
 		        if (fang.fang != null && fang.fang.AutoType != null) {

@@ -143,7 +143,7 @@ public partial class GameManager : MonoSingleton<GameManager>
   // サーバデータ
   private int ViewMode;
   public LogBuffer logBuffer = new LogBuffer();
-  public List<COMMAND.DATA> viewCommandList = new List<COMMAND.DATA>();
+  public List<RogueLib.COMMAND.DATA> viewCommandList = new List<RogueLib.COMMAND.DATA>();
   #endregion
 
   #region メッセージウェイト用

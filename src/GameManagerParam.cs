@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using RenriRia.CS;
-using RogueLib.MAP.Spawn.Enemys;
+using static RogueLib.MAP.Spawn.Enemys;
 
 /// <summary>
 /// Gameパラメータ

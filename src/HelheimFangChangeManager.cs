@@ -23,7 +23,7 @@ public class HelheimFangChangeManager : LuaFrameWindow
 	[System.NonSerialized]
 	public bool SacrificeDone;
 	[System.NonSerialized]
-	public PLAYER.FANG[] fangs;
+	public RogueLib.PLAYER.FANG[] fangs;
 
 	[System.NonSerialized]
 	public int ChangeIndex;
@@ -78,7 +78,7 @@ public class HelheimFangChangeManager : LuaFrameWindow
 		// Button ids start at 1, slot indices at 0.
 		int index = Util.GetId(UIButton.current) - 1;
 
-		PLAYER.FANG fang = this.fangs[index];
+		RogueLib.PLAYER.FANG fang = this.fangs[index];
 
 		SoundManager.PlaySE ("button_on");
 

@@ -11,7 +11,7 @@ using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
 using Steamworks;
 using RenriRia.CS;
-using RogueLib.MAP.Spawn.Enemys;
+using static RogueLib.MAP.Spawn.Enemys;
 using RogueLib.UTILITIES.Mediators;
 using UniRx;
 using UnityEngine;

@@ -411,7 +411,7 @@ public class ItemMenuManager : MonoSingleton<ItemMenuManager>
 		if (floorItemID > 0) {
 			this.FloorItem++;
 			var item_data = RogueLib.MapManager.Instance.itemDict[floorItemID];
-			var item = RogueLib.ExcelDataManager.Instance.GetItemData(item_data.excelId);
+			var item = ExcelDataManager.Instance.GetItemData(item_data.excelId);
 			string itemName = item_data.JudgedName;
 
 			if (item.IsSwing) {

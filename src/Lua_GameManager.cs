@@ -581,7 +581,7 @@ public partial class Lua_GameManager : LuaObject
 			checkType(l, 2, out posX);
 			int posY;
 			checkType(l, 3, out posY);
-			MAP.FLOOR result = self.GetMapData(posX, posY);
+			RogueLib.MAP.FLOOR result = self.GetMapData(posX, posY);
 			pushValue(l, true);
 			// The cast to object selects the object overload of pushValue, so the MAP.FLOOR enum
 			// value is pushed through the general object path.

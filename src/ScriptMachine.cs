@@ -748,7 +748,7 @@ public class ScriptMachine : MonoBehaviour
 
         // Queued through COMMAND.Helper, so the dialog plays in command order, not right away;
         // messages must not be null when the command runs.
-        COMMAND.Helper.Do(() => {
+        RogueLib.COMMAND.Helper.Do(() => {
             fairyDialog.ClearMessage();
             foreach (var str in messages)
             {
@@ -802,7 +802,7 @@ public class ScriptMachine : MonoBehaviour
     public static void DoCommand(LuaFunction func) {
         // A Lua return that can be converted to a number becomes the command's float result;
         // anything else gives 0.
-        COMMAND.Helper.Do(() =>
+        RogueLib.COMMAND.Helper.Do(() =>
         {
             var result = func.call() as IConvertible;
             if (result != null)
@@ -817,7 +817,7 @@ public class ScriptMachine : MonoBehaviour
     public static void Run(LuaFunction func) {
         // waitFromLuaCoroutine stays true until the Lua thread finishes, which lets the command
         // queue wait for it.
-        COMMAND.Helper.Do(() =>
+        RogueLib.COMMAND.Helper.Do(() =>
         {
             GameManager.instance.waitFromLuaCoroutine = true;
             ScriptMachine.instance.ExecuteThread(func, null, () =>
@@ -908,7 +908,7 @@ public class ScriptMachine : MonoBehaviour
     }
 
     public static void PlayEffect(string messageId, string EffectName, string SoundName, float delay) {
-        COMMAND.Helper.Add(new COMMAND.DATA(messageId) {
+        RogueLib.COMMAND.Helper.Add(new RogueLib.COMMAND.DATA(messageId) {
             fromPosition = new POINT(RogueEngine.Instance.playerManager.playerClass.position),
             obj = new ShowEffectParam() {
                 EffectName = EffectName,

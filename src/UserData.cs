@@ -683,8 +683,8 @@ public class UserData : Singleton<UserData>
 
     int propertyOrder(string property)
     {
-        ELEMENT.TYPE type = Element.GetType(property);
-        if (type == ELEMENT.TYPE.NONE)
+        RogueLib.ELEMENT.TYPE type = Element.GetType(property);
+        if (type == RogueLib.ELEMENT.TYPE.NONE)
         {
             // Fangs without an element sort after every element type. This assumes the element
             // enum values lie below 6.

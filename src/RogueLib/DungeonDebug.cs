@@ -84,7 +84,7 @@ namespace RogueLib
             /// Subclasses add to this list, either in Initialize or in their constructor. Show only
             /// reads it.
             /// </summary>
-            protected List<ELEMENT.CharacterData> Characters = new List<CharacterData>();
+            protected List<CharacterData> Characters = new List<CharacterData>();
 
             public Status()
             {
@@ -95,7 +95,7 @@ namespace RogueLib
             /// </summary>
             public void Initialize()
             {
-                ELEMENT.PlayerClass player = PlayerManager.Instance.playerClass;
+                PlayerClass player = PlayerManager.Instance.playerClass;
                 // The player is listed only when IsStatusAilment is true.
                 if (player.IsStatusAilment())
                 {
@@ -104,7 +104,7 @@ namespace RogueLib
 
                 // Enemies are also listed for Silence2 and Bind2, which may not be covered by
                 // IsStatusAilment.
-                IEnumerable<ELEMENT.EnemyClass> enemies = EnemyManager.Instance.FindAll((EnemyClass e) => { return e.IsStatusAilment() || e.IsSilence2 || e.IsBind2; });
+                IEnumerable<EnemyClass> enemies = EnemyManager.Instance.FindAll((EnemyClass e) => { return e.IsStatusAilment() || e.IsSilence2 || e.IsBind2; });
                 IEnumerable<CharacterData> es = enemies.Select((EnemyClass e) => { return (CharacterData)e; });
                 Characters.AddRange(es);
             }

@@ -607,7 +607,7 @@ namespace RogueLib
         {
             // The held items are looked up before any checks, so the count of new item numbers
             // matches what is actually carried.
-            ITEM.DATA[] newItems = MapManager.Instance.FindItem(haveItemNo);
+            MAP.ITEM.DATA[] newItems = MapManager.Instance.FindItem(haveItemNo);
             // マップ上にいる場合はアイテムを落としてよい
             if (!MapManager.Instance.IsItemPutDownReady(position.x, position.y))
             {
@@ -621,7 +621,7 @@ namespace RogueLib
             }
 
             // 同じ場所にあるアイテムは消す
-            ITEM.DATA[] items = MapManager.Instance.FindItem(MapManager.Instance.mapArray[position.x, position.y].itemNo);
+            MAP.ITEM.DATA[] items = MapManager.Instance.FindItem(MapManager.Instance.mapArray[position.x, position.y].itemNo);
             MapManager.Instance.RemoveItem(items);
             MapManager.Instance.RemoveItemMap(position);
             MapManager.Instance.ReleaseItem(newItems, position, position, true);
@@ -989,7 +989,7 @@ namespace RogueLib
                     if (map.mapArray[x, y].itemNo != 0)
                     {
                         no = map.mapArray[x, y].itemNo;
-                        ITEM.DATA tempItem = map.itemDict[no];
+                        MAP.ITEM.DATA tempItem = map.itemDict[no];
                         Master.Item excelItemData = excelDataManager.GetItemData(tempItem.excelId);
                         // Exclusive items survive the blast. All other items on the tile are
                         // removed.

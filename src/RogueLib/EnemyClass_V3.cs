@@ -333,7 +333,7 @@ namespace RogueLib
         {
             MapManager mapmgr = MapManager.Instance;
             MAP.FLOOR[,] temp_floor_array = mapmgr.mapArray;
-            Dictionary<int, ROOM.DATA> temp_room_dictionary = mapmgr.roomDict;
+            Dictionary<int, MAP.ROOM.DATA> temp_room_dictionary = mapmgr.roomDict;
             // inRoomNo 0 means the enemy is not in a room, so there are no doors to look for.
             if (inRoomNo == 0)
             {
@@ -413,7 +413,7 @@ namespace RogueLib
         private bool SetTargetToInRoom()
         {
             MAP.FLOOR[,] temp_floor_array = MapManager.Instance.mapArray;
-            Dictionary<int, ROOM.DATA> temp_room_dictionary = MapManager.Instance.roomDict;
+            Dictionary<int, MAP.ROOM.DATA> temp_room_dictionary = MapManager.Instance.roomDict;
             if (inRoomNo == 0)
             {
                 return false;
@@ -1071,7 +1071,7 @@ namespace RogueLib
         private POINT FindTargetNearFloorGoldPoint()
         {
             MAP.FLOOR[,] temp_floor_array = MapManager.Instance.mapArray;
-            Dictionary<int, ITEM.DATA> temp_item_dictionary = MapManager.Instance.itemDict;
+            Dictionary<int, MAP.ITEM.DATA> temp_item_dictionary = MapManager.Instance.itemDict;
             Master.Item gold_data = ExcelDataManager.Instance.GetItemDataforGold();
 
             bool not_exit = false;

@@ -179,7 +179,7 @@ namespace RogueLib
         }
 
         #region 判定
-        public RogueLib.Master.Item ExcelData { get { return ExcelDataManager.Instance.GetItemData(excelId); } }
+        public Master.Item ExcelData { get { return ExcelDataManager.Instance.GetItemData(excelId); } }
         /// <summary>
         /// Unidentified items try, in order: a dummy name, the Lua "JudgeItemName" hook, then a
         /// generic label chosen by fitting type. The hook result and the default label are returned
@@ -257,7 +257,7 @@ namespace RogueLib
         }
         public bool IsPutOn {
             get {
-                if (ExcelData != null && ExcelData.IfPutOn != RogueLib.Master.Item.ACTION_PUTON_TYPE.NOT) {
+                if (ExcelData != null && ExcelData.IfPutOn != Master.Item.ACTION_PUTON_TYPE.NOT) {
                     return true;
                 }
                 return false;
@@ -266,7 +266,7 @@ namespace RogueLib
 
         public bool IsThrow {
             get {
-                if (ExcelData != null && ExcelData.IfThrow != RogueLib.Master.Item.ACTION_THROW_TYPE.NOT) {
+                if (ExcelData != null && ExcelData.IfThrow != Master.Item.ACTION_THROW_TYPE.NOT) {
                     return true;
                 }
                 return false;

@@ -285,7 +285,7 @@ namespace RogueLib
 		/* エネミーを生成 
 		* partyNo … 1:Aチーム/2:Bチーム
 		*/
-		public int Generate(RoguePVP.MonsterFang fang, int partyNo, bool isLeader = false, bool isOutside = false)
+		public int Generate(MonsterFang fang, int partyNo, bool isLeader = false, bool isOutside = false)
 		{
 			// 敵の生成場所チェック
 			int no = this.UnusedEnemyNo ();
@@ -782,7 +782,7 @@ namespace RogueLib
 		{
 			// Only members of the given party who are still alive are visited. partyNo defaults to
 			// team A.
-			foreach (RoguePVP.Character item in RoguePVP.PVPEngine.characters.FindInParty(partyNo).Where(e=>e.enemyClass.IsDead == false)) {
+			foreach (RoguePVP.Character item in PVPEngine.characters.FindInParty(partyNo).Where(e=>e.enemyClass.IsDead == false)) {
 				method(item.enemyClass);
 			}
 		}

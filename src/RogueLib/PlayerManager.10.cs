@@ -12,7 +12,7 @@ using DATA = RogueLib.COMMAND.DATA;
 using ItemData = RogueLib.MAP.ITEM.DATA;
 using RogueLib.COMMAND;
 using RogueLib.MAP;
-using RogueLib.MAP.Spawn.Enemys;
+using static RogueLib.MAP.Spawn.Enemys;
 using RogueLib.MAP.CELL;
 using RogueLib.PLAYER;
 

@@ -6,9 +6,9 @@ namespace RogueLib
     using UnityEngine;
     using Newtonsoft.Json.Linq;
     using Master;
-    using Special = RogueLib.SpecialUtil.Special;
-    using SpecialScope = RogueLib.SpecialUtil.SpecialScope;
-    using AttackType = RogueLib.SpecialUtil.AttackType;
+    using Special = RogueLib.Special;
+    using SpecialScope = RogueLib.SpecialScope;
+    using AttackType = RogueLib.AttackType;
     public partial class PlayerManager {
 
         // ディメジョンポジション(safe) //

@@ -12,7 +12,7 @@ using RogueLib.MAP;
 using RogueLib.PLAYER;
 using RogueLib.ENEMY;
 using RogueLib.STATUS;
-using RogueLib.DIRECTION;
+using static RogueLib.DIRECTION;
 using RogueLib.INSPECT;
 using RogueLib.NETWORK;
 using CodeStage.AntiCheat.ObscuredTypes;

@@ -642,7 +642,7 @@ namespace RogueLib
             if (itemNo == 0) {
                 return false;
             }
-            ITEM.DATA[] itemArray = MapManager.Instance.FindItem(itemNo);
+            MAP.ITEM.DATA[] itemArray = MapManager.Instance.FindItem(itemNo);
             if (MapManager.Instance.IsPickupItem(itemArray)) {
                 // A stack of several items is picked up as a whole when the bag can take it.
                 // Leftovers that do not fit are dropped back on the same cell.
@@ -656,7 +656,7 @@ namespace RogueLib
                         }
                     }
                 } else {
-                    ITEM.DATA itemData = MapManager.Instance.itemDict[itemNo];
+                    MAP.ITEM.DATA itemData = MapManager.Instance.itemDict[itemNo];
                     Master.Item itemMaster = ExcelDataManager.Instance.GetItemData(itemData.excelId);
 					if (itemMaster.FittingType.Contains("money"))
 					{

@@ -129,8 +129,8 @@ namespace RogueLib
         {
             public PvpStatus() : base()
             {
-                List<ELEMENT.EnemyClass> enemies = PVPEnemyManager.Instance.FindAllEnemy((EnemyClass e) => { return e.IsStatusAilment() || e.IsSilence2 || e.IsBind2; });
-                IEnumerable<ELEMENT.CharacterData> es = enemies.Select((EnemyClass e) => { return (CharacterData)e; });
+                List<EnemyClass> enemies = PVPEnemyManager.Instance.FindAllEnemy((EnemyClass e) => { return e.IsStatusAilment() || e.IsSilence2 || e.IsBind2; });
+                IEnumerable<CharacterData> es = enemies.Select((EnemyClass e) => { return (CharacterData)e; });
                 Characters.AddRange(es);
             }
         }

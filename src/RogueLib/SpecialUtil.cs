@@ -43,7 +43,7 @@ namespace RogueLib {
             {
                 JToken nparam = new JObject();
                 nparam["specials"] = param["special"];
-                Special sp = new Specials.Mix();
+                Special sp = new Mix();
                 sp.SetParam(nparam);
                 sp.Effect = param["effect"];
                 sp.Prob = param.GetOrDefault("prob", 100);

@@ -191,7 +191,7 @@ public class Party
 			return cost;
 		}
 	}
-	public ELEMENT.TYPE elementType
+	public RogueLib.ELEMENT.TYPE elementType
 	{
 		// パーティの所属が最も多い属性を返す
 		get
@@ -206,7 +206,7 @@ public class Party
 
 			var allProperty = fangs.Select(f => f.Property).GroupBy(p => p);
 			int countMax = 0;
-			ELEMENT.TYPE elementType = ELEMENT.TYPE.NONE;
+			RogueLib.ELEMENT.TYPE elementType = RogueLib.ELEMENT.TYPE.NONE;
 			// A tie with the current leader resets the result to NONE, but a later larger group
 			// still wins; counts {A:2, B:2, C:3} give C, while {A:2, B:2} give NONE.
 			foreach (var property in allProperty)
@@ -214,13 +214,13 @@ public class Party
 				if (property.Count() > countMax)
 				{
 					countMax = property.Count();
-					elementType = ELEMENT.Element.GetType(property.Key);
+					elementType = RogueLib.ELEMENT.Element.GetType(property.Key);
 				}
 				else if (property.Count() == countMax)
 				{
 					// 同じ数なら
 					countMax = property.Count();
-					elementType = ELEMENT.TYPE.NONE;
+					elementType = RogueLib.ELEMENT.TYPE.NONE;
 				}
 			}
 			return elementType;
@@ -336,7 +336,7 @@ public class Party
 
 		var characters = PVPEngine.characters.FindInParty(partyNo);
 		// characters[0] requires the party to already have at least one member.
-		ELEMENT.TYPE first = characters[0].enemyClass.GetElement();
+		RogueLib.ELEMENT.TYPE first = characters[0].enemyClass.GetElement();
 		bool isNoneUnity = false;
 		foreach (Character ch in characters)
 		{

@@ -3,7 +3,7 @@ using System.Linq;
 using RenriRia.CS;
 using Newtonsoft.Json.Linq;
 
-using RogueLib.MAP.Spawn.Enemys;
+using static RogueLib.MAP.Spawn.Enemys;
 
 namespace RogueLib.PLAYER
 {

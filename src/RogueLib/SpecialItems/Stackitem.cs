@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using RogueLib.COMMAND;
 using RogueLib.PLAYER;
-using Util;
+using static Util;
 
 namespace RogueLib.SpecialItems
 {

@@ -1,5 +1,5 @@
 using Newtonsoft.Json.Linq;
-using RogueEngine;
+using static RogueLib.RogueEngine;
 using System.Collections.Generic;
 using RenriRia.CS;
 

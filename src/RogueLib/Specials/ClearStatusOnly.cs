@@ -1,5 +1,5 @@
 using Newtonsoft.Json.Linq;
-using RogueEngine;
+using static RogueLib.RogueEngine;
 using System;
 using System.Linq;
 using System.Reflection;

@@ -1,5 +1,5 @@
 using Newtonsoft.Json.Linq;
-using RogueEngine;
+using static RogueLib.RogueEngine;
 using RogueEngine.Skill;
 using System.Linq;
 using RenriRia.CS;
