@@ -8,7 +8,6 @@ namespace RogueLib
 {
 	public partial class LoadSaveManager : SingletonMonoBehaviour<LoadSaveManager>
 	{
-		private ReadBuffer readBuffer;
 
 		#region GameMain
 		#region LoadBuffer

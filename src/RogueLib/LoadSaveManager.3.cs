@@ -8,7 +8,6 @@ namespace RogueLib
 	public partial class LoadSaveManager : SingletonMonoBehaviour<LoadSaveManager>
 	{
 		// 一時作業用
-		private ReadBuffer readBuffer;
 
 		/// <summary>
 		/// Reads one version 17 save into readBuffer. The sections must be read in exactly the

@@ -8,7 +8,6 @@ namespace RogueLib
 
 	public partial class LoadSaveManager : SingletonMonoBehaviour<LoadSaveManager>
 	{
-		private ReadBuffer readBuffer;
 
 		/// <summary>
 		/// Restores one version-18 save into readBuffer. Fields are read in the exact order and

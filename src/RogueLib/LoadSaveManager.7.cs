@@ -9,7 +9,6 @@ namespace RogueLib {
 
 		public string ErrorMessage { get; private set; }
 
-		private ReadBuffer readBuffer;
 		private static readonly string rgbKey = "ENCRYPTION_KEY_PLACEHOLDER";
 
 		/// <summary>

@@ -21,17 +21,13 @@ namespace RogueLib
 		/// </summary>
 		private byte[] saveData;
 
-		static readonly byte VERSION;
-		static readonly string rgbKey = "YOUR_RGB_KEY";
 		static readonly string xorKey = "YOUR_XOR_KEY";
 
 		/// <summary>
 		/// Time.timeSinceLevelLoad value after which StateSaveWaitTimes may save again.
 		/// </summary>
 		private float nextSaveTime = 0.0f;
-		static readonly float NEXT_SAVE_TIME;
 
-		public bool isEnableSaveFlag = false;
 
 		private partial class ReadBuffer
 		{

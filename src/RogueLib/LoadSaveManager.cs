@@ -8,13 +8,9 @@ namespace RogueLib
     {
         private static readonly byte VERSION = 32;
 
-        private static readonly string rgbKey = @"RGB_KEY_PLACEHOLDER_";
-        private static readonly string xorKey = "XOR_KEY_PLACEHOLDER";
         private static readonly float NEXT_SAVE_TIME = 10f;
 
         private ReadBuffer readBuffer = new ReadBuffer();
-        private byte[] saveData;
-        private float nextSaveTime;
 
         public bool isEnableSaveFlag = true;//セーブ処理を行うかどうかを宣言
         [HideInInspector]

@@ -8,7 +8,6 @@ using RogueLib.LOADSAVE;
 namespace RogueLib {
     public partial class LoadSaveManager : SingletonMonoBehaviour<LoadSaveManager> {
         // Read Buffer 読み込みしたものを保持
-        private ReadBuffer readBuffer;
 
         /// <summary>
         /// Reads one version-16 save stream into readBuffer, section by section, in the exact order
