@@ -249,7 +249,7 @@ public class FilterTutorial : MonoBehaviour
 		}
 
 		// Submit key only counts as a click in the game scene.
-		if (MilerenUtil.GetSceneName() == "03_Game")
+		if (DfangUtil.GetSceneName() == "03_Game")
 		{
 			// クリック
 			if (keyCodeManager.OnKeyDown(InputManager.KEYTYPE.ui_submit))

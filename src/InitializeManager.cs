@@ -345,7 +345,7 @@ public class InitializeManager : MonoSingleton<InitializeManager>
             mainMenu.Show(false);
             var menu = DebugPanel.Create("接続先選択", GameObject.Find(target_camera));
             StartCoroutine(
-                MilerenUtil.HttpRequestInCoroutine("http://static.cdn.example/host_list.txt",
+                DfangUtil.HttpRequestInCoroutine("http://static.cdn.example/host_list.txt",
                 (result) =>
                 {
                     foreach (var line in result.Split('\n'))

@@ -127,7 +127,7 @@ public class LoginBonusManager : MonoBehaviour
         {
             // Runs on HomeManager rather than here, so the download is not tied to this object's
             // active state; the banner stays hidden until the image has loaded.
-            MonoSingleton<HomeManager>.Instance.StartCoroutine(MilerenUtil.LoadHttpImage(bonus.BannerUrl, SpecialBanner, true, delegate
+            MonoSingleton<HomeManager>.Instance.StartCoroutine(DfangUtil.LoadHttpImage(bonus.BannerUrl, SpecialBanner, true, delegate
             {
                 SpecialBanner.name = "BonusBanner" + bonus.AtlasName;
                 SpecialBanner.gameObject.SetActive(true);

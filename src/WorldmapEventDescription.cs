@@ -107,7 +107,7 @@ public class WorldmapEventDescription : MonoBehaviour
 			tex.depth = i;
 
 			HomeManager.Instance.StartCoroutine( 
-				MilerenUtil.LoadHttpImage( locUrl, tex, true, () => {
+				DfangUtil.LoadHttpImage( locUrl, tex, true, () => {
 					newBanner.name = "Area" + data.Id;
 					newBanner.gameObject.SetActive (true);	
 				}) 
@@ -348,7 +348,7 @@ public class WorldmapEventDescription : MonoBehaviour
 					
 					PresentCommand2 present = JsonUtil.Deserialize<PresentCommand2> (jobj ["action"]);
 					
-					string text = StringManager.T ("System:DIALOG_CHALLENGE_CONDITION", MilerenUtil.MissionJsonToString (jobj), present.ToPresentCommand ().ToDescriptionString (false));
+					string text = StringManager.T ("System:DIALOG_CHALLENGE_CONDITION", DfangUtil.MissionJsonToString (jobj), present.ToPresentCommand ().ToDescriptionString (false));
 					
 					this.missionButtons [count] = (GameObject)GameObject.Instantiate (this.MissionBase);
 					this.missionButtons [count].name = "Mission" + count;

@@ -45,7 +45,7 @@ namespace RogueLib
 				// Any scene other than "03_Game" reads the Pvp keys, so each new scene must be
 				// checked against this test. Inside it, IsHelHeim2 chooses the Hell2 keys over the
 				// Game keys. Each getter reads configuration on every access.
-				if(MilerenUtil.GetSceneName() != "03_Game")
+				if(DfangUtil.GetSceneName() != "03_Game")
 					return Configure.GetFloat("Pvp.DamageGradient1",0.33f) ;
 				else
                     if (MonoSingleton<GameManager>.instance.IsHelHeim2)
@@ -62,7 +62,7 @@ namespace RogueLib
 		public static float DAMAGE_GRADIENT_2	
 		{
 			get {			
-				if(MilerenUtil.GetSceneName() != "03_Game")
+				if(DfangUtil.GetSceneName() != "03_Game")
 					return Configure.GetFloat("Pvp.DamageGradient2",1.0f) ;
 				else
                     if (MonoSingleton<GameManager>.instance.IsHelHeim2)
@@ -75,7 +75,7 @@ namespace RogueLib
 		public static float DAMAGE_GRADIENT_3	
 		{
 			get {
-				if(MilerenUtil.GetSceneName() != "03_Game")
+				if(DfangUtil.GetSceneName() != "03_Game")
 					return Configure.GetFloat("Pvp.DamageGradient3",0.33f);
 				else
                     if(MonoSingleton<GameManager>.instance.IsHelHeim2)
@@ -92,7 +92,7 @@ namespace RogueLib
 		public static float DAMAGE_TH_1_2	
 		{																
 			get {
-				if(MilerenUtil.GetSceneName() != "03_Game")
+				if(DfangUtil.GetSceneName() != "03_Game")
 					return Configure.GetFloat("Pvp.DamageTh1_2",0.6f);
 				else
                     if (MonoSingleton<GameManager>.instance.IsHelHeim2)
@@ -105,7 +105,7 @@ namespace RogueLib
 		public static float DAMAGE_TH_2_3	
 		{																
 			get {
-				if(MilerenUtil.GetSceneName() != "03_Game")
+				if(DfangUtil.GetSceneName() != "03_Game")
 					return Configure.GetFloat("Pvp.DamageTh2_3",1.3f);
 				else
                     if (MonoSingleton<GameManager>.instance.IsHelHeim2)

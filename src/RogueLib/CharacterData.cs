@@ -2162,7 +2162,7 @@ namespace RogueLib
             // This is the versus-battle path. It applies outside the "03_Game" scene when an enemy
             // hits an enemy, and it records dealt and received damage in pvpData. Both sides are
             // cast to EnemyClass, so both must be EnemyClass instances.
-            if (MilerenUtil.GetSceneName() != "03_Game"
+            if (DfangUtil.GetSceneName() != "03_Game"
                 && this.Type == CharacterType.Enemy && from.Type == CharacterType.Enemy)
             {
                 (from as EnemyClass).pvpData.yoDamageAdd(damage.Num);

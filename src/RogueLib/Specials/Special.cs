@@ -20,7 +20,7 @@ namespace RogueLib.Specials {
 		{
 			// Stealing only happens in the 03_Game scene. In any other scene this method does
 			// nothing.
-			string sceneName = MilerenUtil.GetSceneName();
+			string sceneName = DfangUtil.GetSceneName();
 			if(sceneName == "03_Game"){
 				// A player stealing from an enemy does not take the enemy's own item. Instead it
 				// creates a new item picked at random from the floor's item pool.
@@ -346,7 +346,7 @@ namespace RogueLib.Specials {
 			DIRECTION dir = isAbsolute ? direction : fromCharacter.direction.Rotate(direction.ToNumber());
 			// Outside PvP, a player's relative move uses saveNewDirection instead of the facing it
 			// had during the action.
-			if(MilerenUtil.GetSceneName() != "05_Pvp" && this.fromCharacter.Type == CharacterType.Player && !isAbsolute) {
+			if(DfangUtil.GetSceneName() != "05_Pvp" && this.fromCharacter.Type == CharacterType.Player && !isAbsolute) {
 				// プレイヤーの場合はゲーム中のキャラクタ向きに依存するため、ゲーム向きで補正を行う
 				// ※プレイヤー・敵が向いてる向きの方向に移動するスキル以外は、向きを補正する必要なし
 				dir = ((PlayerClass)fromCharacter).saveNewDirection.Rotate(direction.ToNumber());
@@ -365,7 +365,7 @@ namespace RogueLib.Specials {
 			if(target.Type == CharacterType.Player){
 				// Puts the player's facing back to saveNewDirection and queues S04 so the display
 				// matches.
-				if(MilerenUtil.GetSceneName() != "05_Pvp" && this.fromCharacter.direction != ((PlayerClass)this.fromCharacter).saveNewDirection){
+				if(DfangUtil.GetSceneName() != "05_Pvp" && this.fromCharacter.direction != ((PlayerClass)this.fromCharacter).saveNewDirection){
 					// 補正
 					((PlayerClass)this.fromCharacter).direction =  ((PlayerClass)this.fromCharacter).saveNewDirection;
 					COMMAND.DATA c = new COMMAND.DATA(COMMAND.ACTION.SYSTEM, "S04");
@@ -421,7 +421,7 @@ namespace RogueLib.Specials {
                 // 03_Game scene. Elsewhere nothing happens.
                 if (param.GetOrDefault<bool>("not_drop", false) == false){
 					var enemy = target as EnemyClass;
-					if(MilerenUtil.GetSceneName() == "03_Game"){
+					if(DfangUtil.GetSceneName() == "03_Game"){
 						// Hit points are set to 0 before the kill is reported.
 						target.hitPoint = 0;
 						PlayerManager.Instance.KilledEnemy(enemy.enemyNo, true, true);
@@ -579,7 +579,7 @@ namespace RogueLib.Specials {
 			bool isTeleportReady = false;
 			// The ready flag is read when the skill runs, not when the staff was used, because a
 			// THROW_POINT attack can move things in between.
-			if(MilerenUtil.GetSceneName() == "03_Game") {
+			if(DfangUtil.GetSceneName() == "03_Game") {
 				isTeleportReady = RogueEngine.Instance.Stage.isTeleportReadyFlag;
 			}
 			else {
