@@ -49,7 +49,7 @@ namespace RogueLib
 			this.tempPlayerDistance[0]		 = new MapDistanceDistribution();	// 0 はWALK用
 			this.tempPlayerDistance[1]		 = new MapDistanceDistribution();	// 1 はFLY用
 
-			this.RoutePathGenerator = new RogueLib.Algorithm.AStar.PathFinder ();	// Aスター法の移動ルート検索設定
+			this.RoutePathGenerator = new PathFinder ();	// Aスター法の移動ルート検索設定
 			// The grid is indexed [x, y], with 42 columns and 68 rows. The loops in Reset must use
 			// the same bounds.
 			this.gridData = new GridData[42, 68];
@@ -615,7 +615,7 @@ namespace RogueLib
 		//-----------------------------------------------------------------------------
 		// PVPではVIEWを表示最適化の関係から行わない為
 		// 敵の移動なので、そっくり元のPVPMap側の方を流用してしまう。
-		private RogueLib.Algorithm.AStar.PathFinder RoutePathGenerator;
+		private PathFinder RoutePathGenerator;
 		public  RogueLib.Algorithm.AStar.GridData[,] gridData;		// 寿命が長いのでここで管理する。
 
 		//-----------------------------------------------------------------------------

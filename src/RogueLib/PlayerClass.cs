@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System.Linq;
-using static RogueLib.Algorithm.AStar.PathFinder;
+using static RogueLib.PathFinder;
 using RoguePVP;
 
 namespace RogueLib{

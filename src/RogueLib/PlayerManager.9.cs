@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using static RogueLib.Algorithm.AStar.PathFinder;
+using static RogueLib.PathFinder;
 using Ionic.Zlib;
 using RogueLib;
 using System.Linq;

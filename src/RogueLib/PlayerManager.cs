@@ -34,7 +34,7 @@ namespace RogueLib
         private bool isPassTillNextTurnFlag = false;
 
         private RogueLib.Algorithm.AStar.GridData[,] gridData = new RogueLib.Algorithm.AStar.GridData[42, 68];
-        private RogueLib.Algorithm.AStar.PathFinder RoutePath = new Algorithm.AStar.PathFinder();
+        private PathFinder RoutePath = new PathFinder();
         
 		// 最強の反射 ゲームオーバー時に使用するスキルを選ぶテーブル
         private List<SkillSoulInvokeTableData> skillSoulInvokeTableData = new List<SkillSoulInvokeTableData>();

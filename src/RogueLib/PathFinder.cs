@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
+using RogueLib.Algorithm.AStar;
 
-namespace RogueLib.Algorithm.AStar
+namespace RogueLib
 {
     /// <summary>
     /// 経路探索。A*(GridDataの格子)と、マス判定の関数で調べる直線・周囲・塗りつぶし・最寄り・一本道。
