@@ -3,7 +3,7 @@ using RogueLib;
 using UnityEngine;
 using System.Collections.Generic;
 using RogueLib.MESSAGE;
-using RogueLib.PLAYER.DATA;
+using static RogueLib.PLAYER.DATA;
 using RenriRia.CS;
 using UniRx;
 
