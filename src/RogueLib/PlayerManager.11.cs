@@ -6,9 +6,6 @@ namespace RogueLib
     using UnityEngine;
     using Newtonsoft.Json.Linq;
     using Master;
-    using Special = RogueLib.Special;
-    using SpecialScope = RogueLib.SpecialScope;
-    using AttackType = RogueLib.AttackType;
     public partial class PlayerManager {
 
         // ディメジョンポジション(safe) //

@@ -2,6 +2,7 @@ namespace RoguePVP {
 
 	using System.Collections.Generic;
     using System.Linq;
+    using RogueLib;
 
     public class Characters {
 		public List<Character> characterlist{ get; private set; }
