@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using RogueLib.COMMAND;
 using RogueLib.PLAYER;
+using static Util;
 
 namespace RogueLib.SpecialItems
 {

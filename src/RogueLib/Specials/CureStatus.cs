@@ -1,4 +1,5 @@
 using Newtonsoft.Json.Linq;
+using static RogueLib.RogueEngine;
 using System.Linq;
 using RenriRia.CS;
 
