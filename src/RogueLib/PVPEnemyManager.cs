@@ -49,7 +49,7 @@ namespace RogueLib
 			this.tempPlayerDistance[0]		 = new MapDistanceDistribution();	// 0 はWALK用
 			this.tempPlayerDistance[1]		 = new MapDistanceDistribution();	// 1 はFLY用
 
-			this.RoutePathGenerator = new RogueLib.Algorithm.AStar.PathFinder ();	// Aスター法の移動ルート検索設定
+			this.RoutePathGenerator = new PathFinder ();	// Aスター法の移動ルート検索設定
 			// The grid is indexed [x, y], with 42 columns and 68 rows. The loops in Reset must use
 			// the same bounds.
 			this.gridData = new GridData[42, 68];
@@ -285,7 +285,7 @@ namespace RogueLib
 		/* エネミーを生成 
 		* partyNo … 1:Aチーム/2:Bチーム
 		*/
-		public int Generate(RoguePVP.MonsterFang fang, int partyNo, bool isLeader = false, bool isOutside = false)
+		public int Generate(MonsterFang fang, int partyNo, bool isLeader = false, bool isOutside = false)
 		{
 			// 敵の生成場所チェック
 			int no = this.UnusedEnemyNo ();
@@ -615,7 +615,7 @@ namespace RogueLib
 		//-----------------------------------------------------------------------------
 		// PVPではVIEWを表示最適化の関係から行わない為
 		// 敵の移動なので、そっくり元のPVPMap側の方を流用してしまう。
-		private RogueLib.Algorithm.AStar.PathFinder RoutePathGenerator;
+		private PathFinder RoutePathGenerator;
 		public  RogueLib.Algorithm.AStar.GridData[,] gridData;		// 寿命が長いのでここで管理する。
 
 		//-----------------------------------------------------------------------------
@@ -782,7 +782,7 @@ namespace RogueLib
 		{
 			// Only members of the given party who are still alive are visited. partyNo defaults to
 			// team A.
-			foreach (RoguePVP.Character item in RoguePVP.PVPEngine.characters.FindInParty(partyNo).Where(e=>e.enemyClass.IsDead == false)) {
+			foreach (RoguePVP.Character item in PVPEngine.characters.FindInParty(partyNo).Where(e=>e.enemyClass.IsDead == false)) {
 				method(item.enemyClass);
 			}
 		}

@@ -6,9 +6,6 @@ namespace RogueLib
     using UnityEngine;
     using Newtonsoft.Json.Linq;
     using Master;
-    using Special = RogueLib.SpecialUtil.Special;
-    using SpecialScope = RogueLib.SpecialUtil.SpecialScope;
-    using AttackType = RogueLib.SpecialUtil.AttackType;
     public partial class PlayerManager {
 
         // ディメジョンポジション(safe) //

@@ -1,6 +1,5 @@
 using Newtonsoft.Json.Linq;
-using RogueEngine;
-using RogueEngine.Skill;
+using static RogueLib.RogueEngine;
 using System.Linq;
 using RenriRia.CS;
 
