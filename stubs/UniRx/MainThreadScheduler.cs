@@ -1,5 +1,6 @@
 // Stands in for UniRx's main-thread scheduler: System.Reactive's time-based operators (Delay)
-// wait on the engine's scaled time (Time.time) in coroutines of the main loop, not on timers.
+// wait on the engine's unscaled frame time (Time.unscaledTime) in coroutines of the main loop, not
+// on timers; the game's own Delay(float) divides by Time.timeScale to follow game time.
 using System;
 using System.Collections;
 using System.Reactive.Concurrency;
@@ -14,7 +15,7 @@ namespace UniRx
 
         public DateTimeOffset Now
         {
-            get { return DateTimeOffset.UnixEpoch + TimeSpan.FromSeconds(Time.time); }
+            get { return DateTimeOffset.UnixEpoch + TimeSpan.FromSeconds(Time.unscaledTime); }
         }
 
         public IDisposable Schedule<TState>(TState state, Func<IScheduler, TState, IDisposable> action)
@@ -27,7 +28,7 @@ namespace UniRx
             return Schedule(state, dueTime - Now, action);
         }
 
-        /// <summary>Runs action on the first frame at which dueTime of scaled time has passed; at once if nothing is left to wait.</summary>
+        /// <summary>Runs action on the first frame at which dueTime of unscaled time has passed; at once if nothing is left to wait.</summary>
         public IDisposable Schedule<TState>(TState state, TimeSpan dueTime, Func<IScheduler, TState, IDisposable> action)
         {
             if (dueTime <= TimeSpan.Zero)
@@ -36,7 +37,7 @@ namespace UniRx
             }
             var cancel = new BooleanDisposable();
             var result = new SingleAssignmentDisposable();
-            MainThreadDispatcher.SendStartCoroutine(Wait(Time.time + (float)dueTime.TotalSeconds, cancel, () => result.Disposable = action(this, state)));
+            MainThreadDispatcher.SendStartCoroutine(Wait(Time.unscaledTime + (float)dueTime.TotalSeconds, cancel, () => result.Disposable = action(this, state)));
             return StableCompositeDisposable.Create(cancel, result);
         }
 
@@ -46,7 +47,7 @@ namespace UniRx
             {
                 yield return null;
             }
-            while (Time.time < until && !cancel.IsDisposed);
+            while (Time.unscaledTime < until && !cancel.IsDisposed);
             if (!cancel.IsDisposed)
             {
                 action();

@@ -1,4 +1,4 @@
-// Stands in for UniRx's engine operators: frame counting, delays on the engine's scaled time,
+// Stands in for UniRx's engine operators: frame counting, delays on the engine's unscaled frame time,
 // and the bridges between streams and coroutines. They run on MainThreadDispatcher's coroutines.
 using System;
 using System.Collections;
@@ -72,7 +72,7 @@ namespace UniRx
             }
         }
 
-        /// <summary>Shifts each value and the completion by dueTime of the engine's scaled time.</summary>
+        /// <summary>Shifts each value and the completion by dueTime of the engine's unscaled frame time.</summary>
         public static IObservable<T> Delay<T>(this IObservable<T> source, TimeSpan dueTime)
         {
             return Rx.Delay(source, dueTime, MainThreadScheduler.Instance);
