@@ -98,6 +98,8 @@ def gen_class(msgs, full, ind):
             freeze.append(var)
             if msg:
                 reads.append('{ var b = %s.CreateBuilder(); input.ReadMessage(b, extensionRegistry); r.%s.Add(b.Build()); }' % (cs, var))
+            elif typ == 'string':
+                reads.append('r.%s.Add(input.ReadString());' % var)
             else:
                 reads.append('input.ReadRepeated(tag, r.%s, i => %s);' % (var, read.replace('input.', 'i.')))
         elif msg:

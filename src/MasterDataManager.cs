@@ -6,6 +6,7 @@ using Ionic.Zlib;
 using Master;
 using Newtonsoft.Json;
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// マスターデータ管理用

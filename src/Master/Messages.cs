@@ -645,7 +645,7 @@ public sealed partial class FangTemplate : pb::GeneratedMessage<FangTemplate, Fa
           case RarityStringFieldNumber: r.rarity_string_ = input.ReadString(); break;
           case MaxLevelFieldNumber: r.max_level_ = input.ReadInt32(); break;
           case PropertyFieldNumber: r.property_ = input.ReadString(); break;
-          case AttributeFieldNumber: input.ReadRepeated(tag, r.attribute_, i => i.ReadString()); break;
+          case AttributeFieldNumber: r.attribute_.Add(input.ReadString()); break;
           case SpeciesNameFieldNumber: r.species_name_ = input.ReadString(); break;
           case EnemyNoFieldNumber: r.enemy_no_ = input.ReadInt32(); break;
           case CostFieldNumber: r.cost_ = input.ReadInt32(); break;
@@ -662,7 +662,7 @@ public sealed partial class FangTemplate : pb::GeneratedMessage<FangTemplate, Fa
           case PvpSoulIdFieldNumber: r.pvp_soul_id_ = input.ReadInt32(); break;
           case WeaponAbilityIdFieldNumber: r.weapon_ability_id_ = input.ReadInt32(); break;
           case ShieldAbilityIdFieldNumber: r.shield_ability_id_ = input.ReadInt32(); break;
-          case LimitBreakTypeFieldNumber: input.ReadRepeated(tag, r.limit_break_type_, i => i.ReadString()); break;
+          case LimitBreakTypeFieldNumber: r.limit_break_type_.Add(input.ReadString()); break;
           case LimitBreakItemFieldNumber: r.limit_break_item_ = input.ReadInt32(); break;
           case LimitBreakOpenAtFieldNumber: r.limit_break_open_at_ = input.ReadString(); break;
           case LimitBreakSkillIdFieldNumber: r.limit_break_skill_id_ = input.ReadInt32(); break;
@@ -680,7 +680,7 @@ public sealed partial class FangTemplate : pb::GeneratedMessage<FangTemplate, Fa
           case SpecialLabelFieldNumber: r.special_label_ = input.ReadString(); break;
           case SpecialTextFieldNumber: r.special_text_ = input.ReadString(); break;
           case AmplifyFieldNumber: r.amplify_ = input.ReadString(); break;
-          case AutoTypeFieldNumber: input.ReadRepeated(tag, r.auto_type_, i => i.ReadString()); break;
+          case AutoTypeFieldNumber: r.auto_type_.Add(input.ReadString()); break;
           case PvpAttribute0FieldNumber: r.pvp_attribute0_ = input.ReadString(); break;
           case PvpAttribute1FieldNumber: r.pvp_attribute1_ = input.ReadString(); break;
           case PvpAttribute2FieldNumber: r.pvp_attribute2_ = input.ReadString(); break;
@@ -1174,7 +1174,7 @@ public sealed partial class LimitBreakType : pb::GeneratedMessage<LimitBreakType
           case HpFieldNumber: input.ReadRepeated(tag, r.hp_, i => i.ReadInt32()); break;
           case AttackFieldNumber: input.ReadRepeated(tag, r.attack_, i => i.ReadInt32()); break;
           case DefenseFieldNumber: input.ReadRepeated(tag, r.defense_, i => i.ReadInt32()); break;
-          case ItemsFieldNumber: input.ReadRepeated(tag, r.items_, i => i.ReadString()); break;
+          case ItemsFieldNumber: r.items_.Add(input.ReadString()); break;
           default: input.SkipField(tag); break;
         }
       }
@@ -2587,7 +2587,7 @@ public sealed partial class EnemyAnimSprite : pb::GeneratedMessage<EnemyAnimSpri
       while (input.ReadTag(out tag)) {
         switch (pb::WireFormat.GetTagFieldNumber(tag)) {
           case IdFieldNumber: r.id_ = input.ReadInt32(); break;
-          case TableFieldNumber: input.ReadRepeated(tag, r.table_, i => i.ReadString()); break;
+          case TableFieldNumber: r.table_.Add(input.ReadString()); break;
           default: input.SkipField(tag); break;
         }
       }
@@ -3350,7 +3350,7 @@ public sealed partial class StageData : pb::GeneratedMessage<StageData, StageDat
           case AnimationNameFieldNumber: r.animation_name_ = input.ReadString(); break;
           case PrimaryBaseNameFieldNumber: r.primary_base_name_ = input.ReadString(); break;
           case TextureNameFieldNumber: r.texture_name_ = input.ReadString(); break;
-          case BgNameFieldNumber: input.ReadRepeated(tag, r.bg_name_, i => i.ReadString()); break;
+          case BgNameFieldNumber: r.bg_name_.Add(input.ReadString()); break;
           case BgmNameFieldNumber: r.bgm_name_ = input.ReadString(); break;
           case StepSoundNameFieldNumber: r.step_sound_name_ = input.ReadString(); break;
           case SeedsFieldNumber: r.seeds_ = input.ReadString(); break;
@@ -3457,7 +3457,7 @@ public sealed partial class GoalSetData : pb::GeneratedMessage<GoalSetData, Goal
       while (input.ReadTag(out tag)) {
         switch (pb::WireFormat.GetTagFieldNumber(tag)) {
           case IdFieldNumber: r.id_ = input.ReadInt32(); break;
-          case ParamsFieldNumber: input.ReadRepeated(tag, r.params_, i => i.ReadString()); break;
+          case ParamsFieldNumber: r.params_.Add(input.ReadString()); break;
           default: input.SkipField(tag); break;
         }
       }

@@ -113,7 +113,7 @@ namespace Google.ProtocolBuffers
         }
 
         /// <summary>
-        /// Reads one element of a repeated scalar field into the list, or all of them when the
+        /// Reads one element of a repeated numeric field into the list, or all of them when the
         /// field comes packed (length-delimited).
         /// </summary>
         public void ReadRepeated<T>(uint tag, ICollection<T> list, Func<CodedInputStream, T> read)
