@@ -16,14 +16,14 @@ namespace GameServer
         const int DpMax = 3;
         const int BoxPitch = 5;
 
-        readonly Master master;
+        readonly MasterRows master;
         readonly string seed;
         readonly Random random = new Random();
         readonly HashSet<string> sessions = new HashSet<string>();
         readonly Dictionary<string, Func<JsonObject, JsonObject>> handlers;
         JsonObject state;
 
-        public Api(Master master, string seed)
+        public Api(MasterRows master, string seed)
         {
             this.master = master;
             this.seed = seed;

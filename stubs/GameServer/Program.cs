@@ -28,7 +28,7 @@ namespace GameServer
                 return 2;
             }
             var seed = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json"));
-            var api = new Api(new Master(Path.Combine(dataDir, "master")), seed);
+            var api = new Api(new MasterRows(Path.Combine(dataDir, "master")), seed);
             var cfsDir = Path.Combine(dataDir, "cfs");
 
             var listener = new HttpListener();

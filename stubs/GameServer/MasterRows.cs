@@ -6,12 +6,12 @@ using System.Text.Json.Nodes;
 
 namespace GameServer
 {
-    public class Master
+    public class MasterRows
     {
         readonly string dir;
         readonly Dictionary<string, JsonArray> tables = new Dictionary<string, JsonArray>();
 
-        public Master(string dir)
+        public MasterRows(string dir)
         {
             this.dir = dir;
         }

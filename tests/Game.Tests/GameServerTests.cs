@@ -1,0 +1,65 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+public class GameServerTests
+{
+    static string DataDir()
+    {
+        for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+        {
+            if (Directory.Exists(Path.Combine(dir.FullName, "data", "master"))) return Path.Combine(dir.FullName, "data");
+        }
+        throw new DirectoryNotFoundException("data/");
+    }
+
+    // The game server stand-in, on a free port of 127.0.0.1; the settings point the client at it.
+    static void StartServer()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        new Thread(() => GameServer.Program.Main(new[] { port.ToString(), DataDir() })) { IsBackground = true }.Start();
+        Thread.Sleep(500);
+        Configure.Parse("Url.WebApi=http://127.0.0.1:" + port);
+        WebApiManager.WEBAPI_URL = Configure.Get("Url.WebApi");
+    }
+
+    [Fact]
+    public void LoginFillsUserDataAndASaleIsSeenInTheNextGetAll()
+    {
+        EngineLoop.SetFolders(DataDir(), Path.Combine(Path.GetTempPath(), "GameServerTests", Guid.NewGuid().ToString("N")));
+        StartServer();
+        new GameObject("SceneChanger").AddComponent<SceneChanger>();
+
+        var loggedIn = false;
+        MonoAutoSingleton<WebApiManager>.Instance.Login(() => loggedIn = true);
+        Assert.True(EngineLoop.RunUntil(() => loggedIn, 3000));
+
+        var user = RenriRia.CS.Singleton<UserData>.Instance;
+        Assert.True(user.IsReady);
+        Assert.Equal(WebApiState.LOGINED, WebApiManager.State);
+        Assert.Equal(100001, user.UserCode);
+        Assert.Equal(5000, user.Gold);
+        Assert.Equal(30, user.StaminaMax);
+        Assert.Equal(30, user.MonsterBoxMax);
+
+        JToken sold = null;
+        WebApiManager.Instance.Request("fangs/sell", new JObject { { "ids", new JArray(4) } }, r => sold = r);
+        Assert.True(EngineLoop.RunUntil(() => sold != null, 3000));
+        Assert.Equal(new[] { 4 }, sold["ids"].Select(t => (int)t).ToArray());
+
+        JToken all = null;
+        WebApiManager.Instance.Request("user/get_all", null, r => all = r);
+        Assert.True(EngineLoop.RunUntil(() => all != null, 3000));
+        Assert.DoesNotContain(4, all["fangs"].Select(f => (int)f["Id"]));
+        Assert.Equal((int)sold["gold"], (int)all["gold"]);
+    }
+}
