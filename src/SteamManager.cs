@@ -2,7 +2,7 @@ using UnityEngine;
 using Steamworks;
 
 /// <summary>
-/// Starts Steam once for the whole run, pumps its callbacks every frame and shuts it down on quit.
+/// Starts Steam once for the whole run and pumps its callbacks every frame.
 /// </summary>
 public class SteamManager : MonoImortalSingleton<SteamManager>
 {
@@ -33,15 +33,6 @@ public class SteamManager : MonoImortalSingleton<SteamManager>
         if (initialized)
         {
             SteamAPI.RunCallbacks();
-        }
-    }
-
-    void OnDestroy()
-    {
-        if (initialized)
-        {
-            SteamAPI.Shutdown();
-            initialized = false;
         }
     }
 
