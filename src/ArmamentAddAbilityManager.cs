@@ -5,6 +5,7 @@ using UnityEngine;
 using UniRx;
 using RenriRia.CS;
 using Newtonsoft.Json.Linq;
+using UnityEngine.UI;
 
 // アビリティマージ画面
 public class ArmamentAddAbilityManager : FrameWindowBase

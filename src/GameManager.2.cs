@@ -7,6 +7,7 @@ using RenriRia.CS;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RogueLib;
+using UnityEngine.UI;
 using UniRx;
 using System;
 using DG.Tweening;

@@ -2,6 +2,7 @@ using UnityEngine;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using DG.Tweening;
+using UnityEngine.UI;
 using RenriRia.CS;
 
 public class HouseObjectManager : MonoBehaviour {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UniRx;
 using LuaInterface;
 using System.Collections;
+using UnityEngine.EventSystems;
 using Type = System.Type;
 public class Lua_PvpReadyManager : LuaObject {
 	/// <summary>

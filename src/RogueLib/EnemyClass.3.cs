@@ -5,6 +5,7 @@ using Master;
 using RogueLib;
 using RenriRia.CS;
 using UnityEngine;
+using UnityEngine.Rendering;
 using Object = UnityEngine.Object;
 namespace RogueLib
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
 using UnityEngine;
+using UnityEngine.Events;
 using Object = System.Object;
 using RogueLib.Utils;
 using RogueLib;
