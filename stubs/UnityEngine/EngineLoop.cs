@@ -32,7 +32,15 @@ namespace UnityEngine
         // Raised each frame after the scripts' Update.
         public static event Action Updating;
 
-        internal static void RaiseUpdate() { Updating?.Invoke(); }
+        internal static void RaiseUpdate()
+        {
+            if (Updating == null) return;
+            foreach (Action handler in Updating.GetInvocationList())
+            {
+                try { handler(); }
+                catch (Exception e) { Debug.LogException(e); }
+            }
+        }
 
         public static void SetFolders(string dataPath, string persistentDataPath, string temporaryCachePath = null)
         {
