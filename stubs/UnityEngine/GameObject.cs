@@ -69,7 +69,7 @@ namespace UnityEngine
             if (componentType == typeof(Transform)) return transform;
             foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (Type required in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (required != null && GetComponent(required) == null) AddComponent(required);
+                    if (required != null && !required.IsAbstract && GetComponent(required) == null) AddComponent(required);
             var c = (Component)Activator.CreateInstance(componentType, true);
             c.owner = this;
             components.Add(c);
