@@ -53,6 +53,10 @@ namespace UnityEngine
             {
                 handlers(condition, stackTrace, type);
             }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("[logMessageReceived] " + e);
+            }
             finally
             {
                 logMessageReceived = handlers;
