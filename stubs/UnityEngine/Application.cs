@@ -5,18 +5,6 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform
-    {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
-        IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16
-    }
-
     public static class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
@@ -26,19 +14,11 @@ namespace UnityEngine
         public static string dataPath { get; internal set; } = Path.Combine(Path.GetTempPath(), "engine", "Data");
         public static string persistentDataPath { get; internal set; } = Path.Combine(Path.GetTempPath(), "engine", "Persistent");
         public static string temporaryCachePath { get; internal set; } = Path.Combine(Path.GetTempPath(), "engine", "Cache");
-        public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
 
         // The piracy check stays in force: this copy is never genuine.
         public static bool genuine { get { return false; } }
-        public static bool genuineCheckAvailable { get { return true; } }
 
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return false; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
-        public static string version { get; set; } = "1.0";
 
         public static void OpenURL(string url) { Console.WriteLine("[OpenURL] " + url); EngineLoop.openedUrls.Add(url); }
 
@@ -68,24 +48,18 @@ namespace UnityEngine
     {
         public int width { get; set; }
         public int height { get; set; }
-        public int refreshRate { get; set; }
-        public override string ToString() { return width + " x " + height + " @ " + refreshRate + "Hz"; }
     }
 
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class Screen
     {
         public static int width { get; private set; } = 1280;
         public static int height { get; private set; } = 720;
-        public static bool fullScreen { get; set; }
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-
-        public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
+        public static int sleepTimeout { get; set; }
 
         public static Resolution[] resolutions
         {
@@ -93,8 +67,8 @@ namespace UnityEngine
             {
                 return new[]
                 {
-                    new Resolution { width = 1280, height = 720, refreshRate = 60 },
-                    new Resolution { width = 1920, height = 1080, refreshRate = 60 }
+                    new Resolution { width = 1280, height = 720 },
+                    new Resolution { width = 1920, height = 1080 }
                 };
             }
         }
@@ -103,7 +77,6 @@ namespace UnityEngine
         {
             Screen.width = width;
             Screen.height = height;
-            fullScreen = fullscreen;
         }
 
         public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate) { SetResolution(width, height, fullscreen); }
@@ -146,7 +119,6 @@ namespace UnityEngine
 
     public static class Cursor
     {
-        public static bool visible { get; set; } = true;
         public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
     }
 
@@ -156,7 +128,5 @@ namespace UnityEngine
 
         // Layers beyond the built-in ones are named in the project settings, which are not in the repository.
         public static int NameToLayer(string layerName) { return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(builtin, layerName); }
-
-        public static string LayerToName(int layer) { return layer >= 0 && layer < builtin.Length ? builtin[layer] : ""; }
     }
 }

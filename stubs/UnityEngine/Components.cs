@@ -15,7 +15,6 @@ namespace UnityEngine
         public AnimationClip clip { get; internal set; }
         public float speed { get; set; } = 1f;
         public bool enabled { get; set; }
-        public float weight { get; set; } = 1f;
         public float length { get { return clip != null ? clip.length : 0f; } }
 
         public float time
@@ -71,11 +70,6 @@ namespace UnityEngine
             return s;
         }
 
-        public void AddClip(AnimationClip clip, string newName)
-        {
-            states[newName] = new AnimationState { name = newName, clip = clip };
-        }
-
         public AnimationClip GetClip(string name) { return State(name).clip; }
 
         public bool isPlaying
@@ -87,8 +81,6 @@ namespace UnityEngine
                 return false;
             }
         }
-
-        public bool IsPlaying(string name) { return states.TryGetValue(name, out AnimationState s) && s.IsRunning; }
 
         public bool Play() { return clip != null ? Play(clip.name) : Play(""); }
 
@@ -107,13 +99,9 @@ namespace UnityEngine
             foreach (AnimationState s in states.Values) { s.playing = false; s.enabled = false; }
         }
 
-        public void Stop(string name) { if (states.TryGetValue(name, out AnimationState s)) { s.playing = false; s.enabled = false; } }
-
         public void Rewind() { foreach (AnimationState s in states.Values) s.time = 0f; }
 
         public void Rewind(string name) { State(name).time = 0f; }
-
-        public void Sample() { }
 
         public IEnumerator GetEnumerator() { return new List<AnimationState>(states.Values).GetEnumerator(); }
     }
@@ -151,25 +139,15 @@ namespace UnityEngine
         }
 
         public void Play() { startTime = Time.time; playing = true; }
-        public void Play(ulong delay) { Play(); }
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
         public void Stop() { playing = false; }
-        public void Pause() { playing = false; }
     }
 
     public sealed class ParticleSystem : Component
     {
-        bool playing;
-
         public Color startColor { get; set; } = Color.white;
-        public bool isPlaying { get { return playing; } }
 
-        public void Play() { playing = true; }
-        public void Play(bool withChildren) { playing = true; }
-        public void Stop() { playing = false; }
-        public void Stop(bool withChildren) { playing = false; }
-        public void Clear() { }
+        // Nothing is drawn.
+        public void Play() { }
     }
 
     public class Collider : Component
@@ -194,22 +172,9 @@ namespace UnityEngine
     // An orthographic camera of orthographicSize half-heights, centred on its transform, filling the screen.
     public sealed class Camera : Behaviour
     {
-        public bool orthographic { get; set; } = true;
         public float orthographicSize { get; set; } = 1f;
         public float aspect { get { return (float)Screen.width / Screen.height; } }
         public RenderTexture targetTexture { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public float depth { get; set; }
-
-        public static Camera main
-        {
-            get
-            {
-                foreach (Object o in FindObjectsOfType(typeof(Camera)))
-                    if (((Camera)o).CompareTag("MainCamera")) return (Camera)o;
-                return null;
-            }
-        }
 
         public Vector3 ViewportToWorldPoint(Vector3 position)
         {
@@ -220,18 +185,6 @@ namespace UnityEngine
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
             return ViewportToWorldPoint(new Vector3(position.x / Screen.width, position.y / Screen.height, position.z));
-        }
-
-        public Vector3 WorldToViewportPoint(Vector3 position)
-        {
-            Vector3 local = transform.InverseTransformPoint(position);
-            return new Vector3((local.x / (orthographicSize * aspect) + 1f) / 2f, (local.y / orthographicSize + 1f) / 2f, local.z);
-        }
-
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            Vector3 v = WorldToViewportPoint(position);
-            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
         }
     }
 }

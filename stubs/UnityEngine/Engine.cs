@@ -114,11 +114,10 @@ namespace UnityEngine
         {
             internal readonly MonoBehaviour target;
             internal readonly string method;
-            internal float time;
-            internal readonly float repeat;
-            internal PendingInvoke(MonoBehaviour target, string method, float time, float repeat)
+            internal readonly float time;
+            internal PendingInvoke(MonoBehaviour target, string method, float time)
             {
-                this.target = target; this.method = method; this.time = time; this.repeat = repeat;
+                this.target = target; this.method = method; this.time = time;
             }
         }
 
@@ -169,8 +168,8 @@ namespace UnityEngine
             foreach (PendingInvoke inv in invokes.ToArray())
             {
                 if (inv.time > Time.time || !invokes.Contains(inv)) continue;
-                if (inv.target.destroyed) { invokes.Remove(inv); continue; }
-                if (inv.repeat > 0f) inv.time += inv.repeat; else invokes.Remove(inv);
+                invokes.Remove(inv);
+                if (inv.target.destroyed) continue;
                 Lifecycle.CallByName(inv.target, inv.method, null, false);
             }
 

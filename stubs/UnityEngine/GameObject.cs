@@ -17,7 +17,6 @@ namespace UnityEngine
         internal bool isAsset;
 
         public int layer { get; set; }
-        public string tag { get; set; } = "Untagged";
 
         public GameObject() : this("New Game Object") { }
 
@@ -91,12 +90,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-                if (c.GetType().Name == type && !c.destroyed) return c;
-            return null;
-        }
 
         public Component[] GetComponents(Type type)
         {
@@ -160,17 +153,6 @@ namespace UnityEngine
 
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
 
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            for (Transform t = transform; t != null; t = t.parentTransform)
-            {
-                if (!includeInactive && !t.owner.activeInHierarchy) continue;
-                foreach (Component c in t.owner.components)
-                    if (c is T tc && !c.destroyed) list.Add(tc);
-            }
-            return list.ToArray();
-        }
 
         // Finds an active object by name, or by a path of names from a root ("A/B/C").
         public static GameObject Find(string name)
@@ -194,8 +176,6 @@ namespace UnityEngine
             return null;
         }
 
-        public bool CompareTag(string tag) { return this.tag == tag; }
-
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
@@ -213,13 +193,6 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            if (!activeInHierarchy) return;
-            SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-            foreach (Transform child in transform.children.ToArray())
-                child.owner.BroadcastMessage(methodName, parameter, options);
-        }
 
         internal override void DestroyNow()
         {

@@ -23,8 +23,6 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; internal set; }
         public static int touchCount { get { return 0; } }
-        public static bool anyKey { get { return current != null; } }
-        public static bool anyKeyDown { get { return current != null && firstFrame; } }
 
         internal static void BeginFrame()
         {
@@ -65,14 +63,11 @@ namespace UnityEngine
             return axes.TryGetValue(axisName, out float v) ? v : 0f;
         }
 
-        public static float GetAxis(string axisName) { return GetAxisRaw(axisName); }
-
         public static Touch GetTouch(int index) { throw new System.ArgumentException("Index out of bounds."); }
     }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
     }
 }

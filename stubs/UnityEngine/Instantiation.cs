@@ -126,7 +126,6 @@ namespace UnityEngine
             var go = new GameObject(source.name, false);
             go.activeSelfFlag = source.activeSelfFlag;
             go.layer = source.layer;
-            go.tag = source.tag;
             go.isBlank = source.isBlank;
             go.blankDepth = source.blankDepth;
             map[source] = go;

@@ -12,8 +12,6 @@ namespace UnityEngine
         // Between OnEnable and OnDisable.
         internal bool live;
 
-        public bool useGUILayout { get; set; } = true;
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
@@ -50,11 +48,6 @@ namespace UnityEngine
                 if (co.owner == this && co.root == routine) co.Stop();
         }
 
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine co in Engine.coroutines.ToArray())
-                if (co.owner == this && co.methodName == methodName) co.Stop();
-        }
 
         public void StopAllCoroutines()
         {
@@ -62,19 +55,8 @@ namespace UnityEngine
                 if (co.owner == this) co.Stop();
         }
 
-        public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.PendingInvoke(this, methodName, Time.time + time, -1f)); }
+        public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.PendingInvoke(this, methodName, Time.time + time)); }
 
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.PendingInvoke(this, methodName, Time.time + time, repeatRate)); }
-
-        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.target == this); }
-
-        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
-
-        public bool IsInvoking() { return Engine.invokes.Exists(i => i.target == this); }
-
-        public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.target == this && i.method == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -87,28 +69,12 @@ namespace UnityEngine
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
         public object Current { get { return null; } }
         public bool MoveNext() { return keepWaiting; }
         public virtual void Reset() { }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return !predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
     }
 
     // A running coroutine: a stack of enumerators (nested IEnumerators run inside their caller).

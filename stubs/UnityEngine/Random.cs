@@ -9,10 +9,6 @@ namespace UnityEngine
 
         public static void InitState(int seed) { generator = new System.Random(seed); }
 
-        public static int seed { set { InitState(value); } }
-
-        public static float value { get { return (float)generator.NextDouble(); } }
-
         public static int Range(int min, int max)
         {
             if (min == max) return min;
@@ -28,18 +24,6 @@ namespace UnityEngine
                 while (true)
                 {
                     var v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-                    if (v.sqrMagnitude <= 1f) return v;
-                }
-            }
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                while (true)
-                {
-                    var v = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
                     if (v.sqrMagnitude <= 1f) return v;
                 }
             }

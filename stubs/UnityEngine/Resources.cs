@@ -6,12 +6,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
-    }
-
     public static class Resources
     {
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
@@ -40,18 +34,13 @@ namespace UnityEngine
             return asset;
         }
 
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+        // Nothing is loaded into memory that could be let go.
+        public static void UnloadUnusedAssets() { }
     }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name { get; internal set; }
-        public bool IsValid() { return name != null; }
-    }
-
     public static class SceneManager
     {
         // Loads at the end of the frame: objects not kept by DontDestroyOnLoad end, the scene's builder runs.
@@ -64,7 +53,5 @@ namespace UnityEngine.SceneManagement
             }
             Engine.pendingScene = sceneName;
         }
-
-        public static Scene GetActiveScene() { return new Scene { name = EngineLoop.CurrentScene }; }
     }
 }

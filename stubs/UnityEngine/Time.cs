@@ -8,20 +8,16 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
 
         internal static void Advance()
         {
             float step = EngineLoop.FrameStep;
             frameCount++;
             unscaledDeltaTime = step;
-            unscaledTime += step;
             realtimeSinceStartup += step;
             deltaTime = step * timeScale;
             time += deltaTime;

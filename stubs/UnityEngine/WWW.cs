@@ -16,15 +16,8 @@ namespace UnityEngine
         string failure;
         Dictionary<string, string> headers = new Dictionary<string, string>();
 
-        public string url { get; }
-
-        public WWW(string url) : this(url, null, null) { }
-
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
-
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
-            this.url = url;
             var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
             if (postData != null) request.Content = new ByteArrayContent(postData);
             if (headers != null)
@@ -71,8 +64,6 @@ namespace UnityEngine
 
         public override bool keepWaiting { get { return !isDone; } }
 
-        public float progress { get { return isDone ? 1f : 0f; } }
-
         public string error { get { return isDone ? failure : null; } }
 
         public byte[] bytes { get { return isDone ? body : new byte[0]; } }
@@ -80,8 +71,6 @@ namespace UnityEngine
         public string text { get { return isDone ? System.Text.Encoding.UTF8.GetString(body) : ""; } }
 
         public Dictionary<string, string> responseHeaders { get { return isDone ? headers : new Dictionary<string, string>(); } }
-
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
 
         public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s.Replace('+', ' ')); }
 
