@@ -36,6 +36,8 @@ namespace UnityEngine
         internal override void Copied() { properties = new Dictionary<string, object>(properties); }
 
 
+        public Texture mainTexture { get; set; }
+
         // Without the shader source every property a script has set counts as present.
         public bool HasProperty(string propertyName) { return properties.ContainsKey(propertyName); }
         public void SetColor(string propertyName, Color color) { properties[propertyName] = color; }

@@ -140,6 +140,9 @@ namespace UnityEngine
 
         public void Play() { startTime = Time.time; playing = true; }
         public void Stop() { playing = false; }
+
+        // Nothing is heard; a one-shot doesn't touch the source's own clip.
+        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 
     public sealed class ParticleSystem : Component

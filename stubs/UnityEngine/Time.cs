@@ -9,6 +9,7 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
+        public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
@@ -18,6 +19,7 @@ namespace UnityEngine
             float step = EngineLoop.FrameStep;
             frameCount++;
             unscaledDeltaTime = step;
+            unscaledTime += step;
             realtimeSinceStartup += step;
             deltaTime = step * timeScale;
             time += deltaTime;
