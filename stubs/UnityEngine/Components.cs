@@ -140,6 +140,7 @@ namespace UnityEngine
 
         public void Play() { startTime = Time.time; playing = true; }
         public void Stop() { playing = false; }
+        public void Pause() { playing = false; }
 
         // Nothing is heard; a one-shot doesn't touch the source's own clip.
         public void PlayOneShot(AudioClip clip, float volumeScale) { }

@@ -41,6 +41,11 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
+    public struct Scene
+    {
+        public string name { get; internal set; }
+    }
+
     public static class SceneManager
     {
         // Loads at the end of the frame: objects not kept by DontDestroyOnLoad end, the scene's builder runs.
@@ -53,5 +58,7 @@ namespace UnityEngine.SceneManagement
             }
             Engine.pendingScene = sceneName;
         }
+
+        public static Scene GetActiveScene() { return new Scene { name = EngineLoop.CurrentScene }; }
     }
 }

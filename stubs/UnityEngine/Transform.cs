@@ -111,6 +111,14 @@ namespace UnityEngine
 
         public Transform GetChild(int index) { return children[index]; }
 
+        public void SetSiblingIndex(int index)
+        {
+            if (parentTransform == null) return;
+            List<Transform> list = parentTransform.children;
+            list.Remove(this);
+            list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
+        }
+
         // Finds a child by name, or a descendant by a path of names ("A/B/C"), inactive ones included.
         public Transform Find(string name) { return FindPath(name, owner.isBlank); }
 
