@@ -6,12 +6,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
-    }
-
     public static class Resources
     {
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
@@ -40,7 +34,8 @@ namespace UnityEngine
             return asset;
         }
 
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+        // Nothing is loaded into memory that could be let go.
+        public static void UnloadUnusedAssets() { }
     }
 }
 
@@ -49,7 +44,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public bool IsValid() { return name != null; }
     }
 
     public static class SceneManager
