@@ -202,7 +202,7 @@ public class FangListManager2 : LuaFrameWindow
 	public void OnFangClick()
 	{
         SoundManager.PlaySE("button_on");
-		var id = Beltelio.Util.GetId(UIButton.current);
+		var id = Util.GetId(UIButton.current);
 		// Yields null when no listed fang has the clicked id, and null is still sent to
 		// subscribers.
 		selectedFang = items.FirstOrDefault(f => f.Id == id);
