@@ -1,7 +1,6 @@
 // Stands in for Steamworks.NET's SteamAPI: Steam can't be had, so Init always succeeds for the one
-// local user (SteamStandIn), Shutdown drops what is still queued, and RunCallbacks hands the results
-// that the stand-in's calls queued to the registered Callback<T> and CallResult<T> objects, in the
-// order they were queued.
+// local user (SteamStandIn), and RunCallbacks hands the results that the stand-in's calls queued to
+// the registered Callback<T> and CallResult<T> objects, in the order they were queued.
 using System;
 using System.Collections.Generic;
 
@@ -15,14 +14,6 @@ namespace Steamworks
         public static bool Init()
         {
             return true;
-        }
-
-        /// <summary>
-        /// Results not yet dispatched are dropped.
-        /// </summary>
-        public static void Shutdown()
-        {
-            pending.Clear();
         }
 
         /// <summary>
