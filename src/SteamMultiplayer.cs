@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Steamworks;
 using Newtonsoft.Json;
 using RenriRia.CS;
+using PlayerPrefs = RenriRia.CS.PlayerPrefs;
 using UnityEngine;
 
 /// <summary>
