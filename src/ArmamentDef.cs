@@ -3,6 +3,8 @@ using System;
 public enum ArmKind
 {
     Weapon,
+    Sword = Weapon,
+    MagicStaff = Weapon,
     Shield,
     Material,
     Stone,

@@ -516,3 +516,21 @@ public class QuestManager : FrameWindowBase {
         }
     }
 }
+
+/// <summary>
+/// One quest (mission) of the user as quests/list sends it: its kind, the stat and number that
+/// achieve it, its status and reward.
+/// </summary>
+public class Quest {
+    public int Id;
+    public int QuestId;
+    public string Title;
+    public string Desc;
+    public string Kind;
+    public string KindName;
+    public string CondStat;
+    public int CondNum;
+    public QuestStatus Status;
+    public string Url;
+    public PresentAction Reward;
+}

@@ -7,7 +7,7 @@ using RenriRia.CS;
 using RenriRia.NG;
 using RogueLib;
 using Master;
-using UserData;
+using static UserData;
 using Random = System.Random;
 
 public class SoloDuelItemBoxManager : MonoBehaviour {

@@ -6,6 +6,7 @@ using UnityEngine;
 using RenriRia.CS;
 using UniRx;
 using Newtonsoft.Json.Linq;
+using Option = ArmamentListManager.Option;
 
 /// <summary>
 /// Scrolling grid of the player's armaments for one Mode; sort and filter settings are cached per

@@ -1644,8 +1644,8 @@ public sealed partial class LoginSheet : pb::GeneratedMessage<LoginSheet, LoginS
   public static LoginSheet DefaultInstance { get { return defaultInstance; } }
 
   public const int IdFieldNumber = 1;
-  private int id_;
-  public int Id { get { return id_; } }
+  private string id_ = "";
+  public string Id { get { return id_; } }
 
   private LoginSheet MakeReadOnly() {
     return this;
@@ -1662,7 +1662,7 @@ public sealed partial class LoginSheet : pb::GeneratedMessage<LoginSheet, LoginS
       uint tag;
       while (input.ReadTag(out tag)) {
         switch (pb::WireFormat.GetTagFieldNumber(tag)) {
-          case IdFieldNumber: r.id_ = input.ReadInt32(); break;
+          case IdFieldNumber: r.id_ = input.ReadString(); break;
           default: input.SkipField(tag); break;
         }
       }
@@ -1676,8 +1676,8 @@ public sealed partial class LoginBonus : pb::GeneratedMessage<LoginBonus, LoginB
   public static LoginBonus DefaultInstance { get { return defaultInstance; } }
 
   public const int SheetIdFieldNumber = 1;
-  private int sheet_id_;
-  public int SheetId { get { return sheet_id_; } }
+  private string sheet_id_ = "";
+  public string SheetId { get { return sheet_id_; } }
   public const int DayFieldNumber = 2;
   private int day_;
   public int Day { get { return day_; } }
@@ -1700,7 +1700,7 @@ public sealed partial class LoginBonus : pb::GeneratedMessage<LoginBonus, LoginB
       uint tag;
       while (input.ReadTag(out tag)) {
         switch (pb::WireFormat.GetTagFieldNumber(tag)) {
-          case SheetIdFieldNumber: r.sheet_id_ = input.ReadInt32(); break;
+          case SheetIdFieldNumber: r.sheet_id_ = input.ReadString(); break;
           case DayFieldNumber: r.day_ = input.ReadInt32(); break;
           case ActionFieldNumber: { var b = global::Master.PresentCommand.CreateBuilder(); input.ReadMessage(b, extensionRegistry); r.action_ = b.Build(); } break;
           default: input.SkipField(tag); break;
@@ -2615,6 +2615,39 @@ public sealed partial class ArmamentTemplate : pb::GeneratedMessage<ArmamentTemp
   public const int HitEffectFieldNumber = 5;
   private string hit_effect_ = "";
   public string HitEffect { get { return hit_effect_; } }
+  public const int RarityFieldNumber = 6;
+  private int rarity_;
+  public int Rarity { get { return rarity_; } }
+  public const int PropertyFieldNumber = 7;
+  private string property_ = "";
+  public string Property { get { return property_; } }
+  public const int MaxLevelFieldNumber = 8;
+  private int max_level_;
+  public int MaxLevel { get { return max_level_; } }
+  public const int GoldFieldNumber = 9;
+  private int gold_;
+  public int Gold { get { return gold_; } }
+  public const int HpFieldNumber = 10;
+  private int hp_;
+  public int Hp { get { return hp_; } }
+  public const int AttackFieldNumber = 11;
+  private int attack_;
+  public int Attack { get { return attack_; } }
+  public const int DefenseFieldNumber = 12;
+  private int defense_;
+  public int Defense { get { return defense_; } }
+  public const int HpUpFieldNumber = 13;
+  private int hp_up_;
+  public int HpUp { get { return hp_up_; } }
+  public const int AttackUpFieldNumber = 14;
+  private int attack_up_;
+  public int AttackUp { get { return attack_up_; } }
+  public const int DefenseUpFieldNumber = 15;
+  private int defense_up_;
+  public int DefenseUp { get { return defense_up_; } }
+  public const int PowerupRateFieldNumber = 16;
+  private int powerup_rate_;
+  public int PowerupRate { get { return powerup_rate_; } }
 
   private ArmamentTemplate MakeReadOnly() {
     return this;
@@ -2636,6 +2669,17 @@ public sealed partial class ArmamentTemplate : pb::GeneratedMessage<ArmamentTemp
           case KindFieldNumber: r.kind_ = input.ReadString(); break;
           case ImageIdFieldNumber: r.image_id_ = input.ReadInt32(); break;
           case HitEffectFieldNumber: r.hit_effect_ = input.ReadString(); break;
+          case RarityFieldNumber: r.rarity_ = input.ReadInt32(); break;
+          case PropertyFieldNumber: r.property_ = input.ReadString(); break;
+          case MaxLevelFieldNumber: r.max_level_ = input.ReadInt32(); break;
+          case GoldFieldNumber: r.gold_ = input.ReadInt32(); break;
+          case HpFieldNumber: r.hp_ = input.ReadInt32(); break;
+          case AttackFieldNumber: r.attack_ = input.ReadInt32(); break;
+          case DefenseFieldNumber: r.defense_ = input.ReadInt32(); break;
+          case HpUpFieldNumber: r.hp_up_ = input.ReadInt32(); break;
+          case AttackUpFieldNumber: r.attack_up_ = input.ReadInt32(); break;
+          case DefenseUpFieldNumber: r.defense_up_ = input.ReadInt32(); break;
+          case PowerupRateFieldNumber: r.powerup_rate_ = input.ReadInt32(); break;
           default: input.SkipField(tag); break;
         }
       }
@@ -2684,8 +2728,35 @@ public sealed partial class AbilityTemplate : pb::GeneratedMessage<AbilityTempla
   public const int LogTextIdFieldNumber = 7;
   private string log_text_id_ = "";
   public string LogTextId { get { return log_text_id_; } }
+  public const int DescFieldNumber = 8;
+  private string desc_ = "";
+  public string Desc { get { return desc_; } }
+  public const int MaxLevelFieldNumber = 9;
+  private int max_level_;
+  public int MaxLevel { get { return max_level_; } }
+  public const int NumsFieldNumber = 10;
+  private pbc::PopsicleList<int> nums_ = new pbc::PopsicleList<int>();
+  public scg::IList<int> NumsList { get { return nums_; } }
+  public int NumsCount { get { return nums_.Count; } }
+  public int GetNums(int index) { return nums_[index]; }
+  public const int ParamFieldNumber = 11;
+  private string param_ = "";
+  public string Param { get { return param_; } }
+  public const int JsonFieldNumber = 12;
+  private string json_ = "";
+  public string Json { get { return json_; } }
+  public const int TypeFieldNumber = 13;
+  private string type_ = "";
+  public string Type { get { return type_; } }
+  public const int LevelUpRateFieldNumber = 14;
+  private int level_up_rate_;
+  public int LevelUpRate { get { return level_up_rate_; } }
+  public const int AppendRateFieldNumber = 15;
+  private int append_rate_;
+  public int AppendRate { get { return append_rate_; } }
 
   private AbilityTemplate MakeReadOnly() {
+    nums_.MakeReadOnly();
     return this;
   }
 
@@ -2707,6 +2778,14 @@ public sealed partial class AbilityTemplate : pb::GeneratedMessage<AbilityTempla
           case SpecialFieldNumber: r.special_ = (global::Master.AbilityTemplate.Types.Special)input.ReadInt32(); break;
           case KindFieldNumber: r.kind_ = input.ReadString(); break;
           case LogTextIdFieldNumber: r.log_text_id_ = input.ReadString(); break;
+          case DescFieldNumber: r.desc_ = input.ReadString(); break;
+          case MaxLevelFieldNumber: r.max_level_ = input.ReadInt32(); break;
+          case NumsFieldNumber: input.ReadRepeated(tag, r.nums_, i => i.ReadInt32()); break;
+          case ParamFieldNumber: r.param_ = input.ReadString(); break;
+          case JsonFieldNumber: r.json_ = input.ReadString(); break;
+          case TypeFieldNumber: r.type_ = input.ReadString(); break;
+          case LevelUpRateFieldNumber: r.level_up_rate_ = input.ReadInt32(); break;
+          case AppendRateFieldNumber: r.append_rate_ = input.ReadInt32(); break;
           default: input.SkipField(tag); break;
         }
       }
