@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using RenriRia.CS;
+using UniRx;
 
 public class ArmamentBoxDispManager : MonoBehaviour {
 

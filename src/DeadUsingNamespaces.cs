@@ -19,6 +19,7 @@ namespace RenriRia.CS.EnumItemAction { }
 namespace RenriRia.CS.Granule { }
 namespace RenriRia.CS.JsonLib { }
 namespace RenriRia.CS.Protocol.Request { }
+namespace RenriRia.CS.Request { }
 namespace RenriRia.CS.Protocol.Response { }
 namespace RenriRia.CS15 { }
 namespace RenriRia.ConfigureManager { }

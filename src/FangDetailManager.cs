@@ -13,6 +13,9 @@ using SLua;
 [CustomLuaClass]
 public class FangDetailManager : MonoBehaviour
 {
+	// Open's mode for a fang just obtained: white fade-in, no auto-rotation.
+	public enum dispMode { REWARD = 4 }
+
 	public UILabel labelName;
 
 	public UILabel labelHP;

@@ -86,7 +86,7 @@ public class FangGetResultManager : MonoBehaviour
 						if(fangs[op] != null && fangs[op].Discovery == true){
 							fangs[op].Discovery = false;
 							footerBlocker.SetActive(true);
-							fangDetail.Open(fangs[op], FangDetailManager.dispMode.REWARD, false, () => {
+							fangDetail.Open(fangs[op], (int)FangDetailManager.dispMode.REWARD, false, () => {
 								footerBlocker.gameObject.SetActive(false);
 							});
 							// Maps fang rarity into sound buckets by integer halving, e.g. rarity
@@ -564,7 +564,7 @@ public class FangGetResultManager : MonoBehaviour
 		if (Input.GetMouseButtonDown(1)) {
 			if(fangs[id] != null ) {
 				footerBlocker.gameObject.SetActive(true);
-				fangDetail.Open(fangs[id], default(FangDetailManager.dispMode), false, () => {
+				fangDetail.Open(fangs[id], (int)default(FangDetailManager.dispMode), false, () => {
 					footerBlocker.gameObject.SetActive(false);
 					if (SelectedResult.IndexOf(id)!=-1 && fangs[id].Protected == true) {
 						SelectedResult.Remove(id);
@@ -583,7 +583,7 @@ public class FangGetResultManager : MonoBehaviour
 		}else{
 			//同時選択可能魔具数を満たした場合、古い順に取り除く
 			if (SelectedResult.Count >= 10){
-				SelectedResult.Pop();
+				SelectedResult.RemoveAt(0);
 			}
 
 		// A selected tile is deselected on press; an unselected one is added only if it is not

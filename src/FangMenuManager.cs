@@ -706,7 +706,7 @@ public class FangMenuManager : MonoBehaviour
                 SoundManager.PlaySE("button_on");
                 _mergeManager.DecideBaseMonsterByUID(uid);
                 SetBaseMonster(uid);
-                _mergeManager.UpdateFeedsPanel();
+                _mergeManager.UpdateFeedsPanel(0);
                 if (_monsterButtonManager[button_no / 3] != null)
                 {
                     _monsterButtonManager[button_no / 3].SetEnable(button_no % 3);

@@ -1025,7 +1025,7 @@ public class FangMergeManager : MonoBehaviour {
 		if (_fangMenuManager.IsLimitBreakMerge)
         {
 			MonsterFang.LimitBreakInfo tLimitBreakValidResult = MonsterFang.ValidateLimitBreak(baseFang, user.Fangs);
-			if ((tLimitBreakValidResult.State & MonsterFang.LimitBreakState.CanAfford) > 0)
+			if ((tLimitBreakValidResult.State & MonsterFang.LimitBreakState.NOT_ENOGH_ITEM) > 0)
 			{
 				this.mergeStart.isEnabled = false;
 				if (_fangMenuManager.IsKyokugenBreak)
@@ -1038,7 +1038,7 @@ public class FangMergeManager : MonoBehaviour {
 				}
 				this.mergeStart.transform.FindChild("Label").gameObject.GetComponent<UILabel>().alpha = 0.4f;
 			}
-			if ((tLimitBreakValidResult.State & MonsterFang.LimitBreakState.HasPair) > 0)
+			if ((tLimitBreakValidResult.State & MonsterFang.LimitBreakState.NO_PARTNER) > 0)
 			{
                 this.mergeStart.isEnabled = false;
                 this.labelNoSameCardId.SetActive(true);
@@ -1051,7 +1051,7 @@ public class FangMergeManager : MonoBehaviour {
 			// from 5 onward, where specific materials are required instead.
 			if (tLimitBreakValidResult.LimitBreakCount >= 3)
 			{
-				if ((tLimitBreakValidResult.State & MonsterFang.LimitBreakState.CanAfford) > 0)
+				if ((tLimitBreakValidResult.State & MonsterFang.LimitBreakState.NOT_ENOGH_ITEM) > 0)
 				{
 					this.labelNeedJuelbow.SetActive(false);
 				}
@@ -1061,7 +1061,7 @@ public class FangMergeManager : MonoBehaviour {
 			}
 			if (Configure.GetBool("LimitBreakJewelDouble", true) && tLimitBreakValidResult.LimitBreakCount >= 6)
 			{
-				if ((tLimitBreakValidResult.State & MonsterFang.LimitBreakState.CanAfford) > 0)
+				if ((tLimitBreakValidResult.State & MonsterFang.LimitBreakState.NOT_ENOGH_ITEM) > 0)
 				{
 					this.labelNeedJuelbow2.SetActive(false);
 				}

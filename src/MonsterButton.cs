@@ -123,9 +123,9 @@ public class MonsterButton : MonoBehaviour
                     // List mode opens the normal detail window; any other mode opens the evolution
                     // one.
                     if (HomeManager.instance._monsterManager.IsListMode())
-                        HomeManager.instance._monsterManager._detailManager.Open(Fang, MonsterDetailManager.WindowType.NORMAL, false);
+                        HomeManager.instance._monsterManager._detailManager.Open(Fang, (int)MonsterDetailManager.WindowType.NORMAL, false);
                     else
-                        HomeManager.instance._monsterManager._detailManager.Open(Fang, MonsterDetailManager.WindowType.EVOLUTION, false);
+                        HomeManager.instance._monsterManager._detailManager.Open(Fang, (int)MonsterDetailManager.WindowType.EVOLUTION, false);
                     isOpenDetail = false;
                 }
             }

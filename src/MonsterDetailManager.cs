@@ -12,6 +12,9 @@ using SLua;
 [CustomLuaClass]
 public class MonsterDetailManager : MonoBehaviour
 {
+	// Open's mode: NORMAL from the fang list (closing returns to it), EVOLUTION from the merge screens.
+	public enum WindowType { NORMAL = 0, EVOLUTION = 7 }
+
 	public UISprite[] bgObject = new UISprite[4];
 	public UILabel labelName;
 	public UILabel labelHP;

@@ -755,7 +755,7 @@ public class MonsterMergeManager : MonoBehaviour
 				baseFang,
 				user.Fangs);
 			// State is a bit set, so each condition is tested on its own.
-			if((info2.State & MonsterFang.LimitBreakInfo.E_STATE.IS_NO_TOPPABO) > 0) {
+			if((info2.State & MonsterFang.LimitBreakState.NOT_ENOGH_ITEM) > 0) {
 				mergeStart.isEnabled = false;
 				if(_monsterManager.IsKyokugenBreak) {
 					labelNoToppabo.SetActive(false);
@@ -765,7 +765,7 @@ public class MonsterMergeManager : MonoBehaviour
 				mergeStart.transform.FindChild ("Label").GetComponent<UILabel> ().alpha = 0.4f;
 			}
 
-			if((info2.State & MonsterFang.LimitBreakInfo.E_STATE.IS_NO_SAME_CARD_ID) > 0) {
+			if((info2.State & MonsterFang.LimitBreakState.NO_PARTNER) > 0) {
 				mergeStart.isEnabled = false;
 				labelNoSameCardId.SetActive(true);
 				mergeStart.transform.FindChild ("Label").GetComponent<UILabel> ().alpha = 0.4f;
@@ -775,7 +775,7 @@ public class MonsterMergeManager : MonoBehaviour
 			
 			//３回以上＝珠必要
 			if (info2.LimitBreakCount >= 3) {
-				if((info2.State & MonsterFang.LimitBreakInfo.E_STATE.IS_NO_TOPPABO) > 0) {
+				if((info2.State & MonsterFang.LimitBreakState.NOT_ENOGH_ITEM) > 0) {
 					labelNeedJuelbow.SetActive(false);
 				} else {
 					labelNeedJuelbow.SetActive(true);
@@ -785,7 +785,7 @@ public class MonsterMergeManager : MonoBehaviour
 			if (Configure.GetBool("LimitBreakJewelDouble", true)) {
 				//6回以上＝珠２個必要
 				if (info2.LimitBreakCount >= 6) {
-					if((info2.State & MonsterFang.LimitBreakInfo.E_STATE.IS_NO_TOPPABO) > 0) {
+					if((info2.State & MonsterFang.LimitBreakState.NOT_ENOGH_ITEM) > 0) {
 						labelNeedJuelbow2.SetActive(false);
 					} else {
 						labelNeedJuelbow2.SetActive(true);

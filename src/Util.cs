@@ -10,7 +10,7 @@ public static class Util
     /// <summary>
     /// The first object named name below root (root itself excluded), depth first; null if none.
     /// </summary>
-    public static GameObject FindByName(GameObject root, string name)
+    public static GameObject FindByName(this GameObject root, string name)
     {
         foreach (Transform child in root.transform)
         {
@@ -27,7 +27,7 @@ public static class Util
         return null;
     }
 
-    public static T FindByName<T>(GameObject root, string name) where T : Component
+    public static T FindByName<T>(this GameObject root, string name) where T : Component
     {
         GameObject found = FindByName(root, name);
         return found == null ? null : found.GetComponent<T>();

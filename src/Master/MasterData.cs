@@ -103,7 +103,7 @@ namespace Master
 
     public partial class EmeraldShopItem
     {
-        public static Dictionary<int, EmeraldShopItem> Dict;
+        public static Dictionary<string, EmeraldShopItem> Dict;
         /// <summary>The shop's items in id order.</summary>
         public static List<EmeraldShopItem> List { get { return Dict.Values.OrderBy(i => i.Id).ToList(); } }
     }
@@ -141,7 +141,7 @@ namespace Master
 
     public partial class LoginSheet
     {
-        public static Dictionary<int, LoginSheet> Dict;
+        public static Dictionary<string, LoginSheet> Dict;
 
         /// <summary>The sheet's bonuses in file order, added by Bind.</summary>
         public List<LoginBonus> Bonuses = new List<LoginBonus>();

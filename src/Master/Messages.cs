@@ -1308,8 +1308,8 @@ public sealed partial class EmeraldShopItem : pb::GeneratedMessage<EmeraldShopIt
   public static EmeraldShopItem DefaultInstance { get { return defaultInstance; } }
 
   public const int IdFieldNumber = 1;
-  private int id_;
-  public int Id { get { return id_; } }
+  private string id_ = "";
+  public string Id { get { return id_; } }
   public const int NameFieldNumber = 2;
   private string name_ = "";
   public string Name { get { return name_; } }
@@ -1344,7 +1344,7 @@ public sealed partial class EmeraldShopItem : pb::GeneratedMessage<EmeraldShopIt
       uint tag;
       while (input.ReadTag(out tag)) {
         switch (pb::WireFormat.GetTagFieldNumber(tag)) {
-          case IdFieldNumber: r.id_ = input.ReadInt32(); break;
+          case IdFieldNumber: r.id_ = input.ReadString(); break;
           case NameFieldNumber: r.name_ = input.ReadString(); break;
           case DescFieldNumber: r.desc_ = input.ReadString(); break;
           case PriceFieldNumber: r.price_ = input.ReadInt32(); break;

@@ -12,7 +12,7 @@ namespace FiveRocksUnity
             Trace.WriteLine(string.Format("FiveRocks event {0}/{1} [{2}]", category, name, parameter1));
         }
 
-        public static void TrackEvent(string category, string name, long parameter1, string parameter2)
+        public static void TrackEvent(string category, string name, string parameter1, string parameter2)
         {
             Trace.WriteLine(string.Format("FiveRocks event {0}/{1} [{2}] [{3}]", category, name, parameter1, parameter2));
         }

@@ -44,6 +44,7 @@ namespace GameServer
                 ["user/extent_fang_box"] = ExtentFangBox,
                 ["user/extent_armament_box"] = ExtentArmamentBox,
                 ["user/set_equip_fangs"] = SetEquipFangs,
+                ["user/set_equip_armaments"] = SetEquipArmaments,
                 ["user/register_invite_id"] = RegisterInviteId,
                 ["user/reset_user"] = ResetUser,
                 ["user_moving/create"] = CreateMovingCode,
@@ -67,6 +68,7 @@ namespace GameServer
                 ["armament/upgrade_soul"] = UpgradeSoul,
                 ["armament/append_soul_by_fang"] = AppendSoulByFang,
                 ["armament/append_soul_by_material"] = AppendSoulByMaterial,
+                ["armament/remove_soul"] = RemoveSoul,
                 ["lot/draw"] = Draw,
                 ["lot/draw_with_friend"] = DrawWithFriend,
                 ["presents/read"] = ReadPresent,
@@ -328,7 +330,7 @@ namespace GameServer
             return Int(rows[random.Next(rows.Count)]["id"]);
         }
 
-        JsonObject NewArmament(int armId, int level = 1)
+        JsonObject NewArmament(int armId, int level = 0)
         {
             var arm = new JsonObject
             {
@@ -375,7 +377,7 @@ namespace GameServer
                 {
                     for (var i = 0; i < Int(info["Num"], 1); i++)
                     {
-                        arms.Add(NewArmament(Int(info["ArmId"]), Math.Max(1, Int(info["Level"]))).DeepClone());
+                        arms.Add(NewArmament(Int(info["ArmId"]), Int(info["Level"])).DeepClone());
                     }
                 }
             }
@@ -472,7 +474,7 @@ namespace GameServer
             {
                 p["name"] = (string)req["name"];
             }
-            // A login bonus waits once a login (the day's row of login_bonus sheet 1).
+            // A login bonus waits once a login (the day's row of login_bonus sheet "normal1").
             p["login_bonus_pending"] = master.Rows("login_bonus").Count > 0;
             return new JsonObject
             {
@@ -531,7 +533,7 @@ namespace GameServer
         JsonObject LoginBonus(JsonObject req)
         {
             var res = new JsonObject { ["HasBonus"] = false, ["LoginSheets"] = new JsonArray(), ["Bonuses"] = new JsonArray() };
-            var rows = master.Rows("login_bonus").OfType<JsonObject>().Where(r => Int(r["sheet_id"]) == 1).ToList();
+            var rows = master.Rows("login_bonus").OfType<JsonObject>().Where(r => (string)r["sheet_id"] == "normal1").ToList();
             if (!(Profile["login_bonus_pending"]?.GetValue<bool>() ?? false) || rows.Count == 0)
             {
                 return res;
@@ -619,6 +621,13 @@ namespace GameServer
         {
             if (req["ids"] != null) state["equip_fangs"] = req["ids"].DeepClone();
             Profile["current_equip_fang_set"] = Int(req["current_equip_fang_set"]);
+            return new JsonObject();
+        }
+
+        JsonObject SetEquipArmaments(JsonObject req)
+        {
+            if (req["ids"] != null) state["equip_armaments"] = req["ids"].DeepClone();
+            Profile["current_equip_arm_set"] = Int(req["current_equip_arm_set"]);
             return new JsonObject();
         }
 
@@ -856,7 +865,7 @@ namespace GameServer
             var arm = Find("armaments", Int(req["base_id"]));
             if (arm == null) return Error("No such armament.");
             var mergeIds = Ids(req["merge_ids"]).Where(id => id != Int(arm["Id"]) && Find("armaments", id) != null).ToList();
-            arm["Level"] = Int(arm["Level"], 1) + mergeIds.Count;
+            arm["Level"] = Int(arm["Level"]) + mergeIds.Count;
             Remove("armaments", mergeIds);
             return new JsonObject { ["arm"] = arm.DeepClone(), ["merge_ids"] = new JsonArray(mergeIds.Select(i => (JsonNode)i).ToArray()) };
         }
@@ -898,6 +907,17 @@ namespace GameServer
             arm["SoulId" + slot] = Int(material["SoulId0"]);
             arm["SoulLevel" + slot] = Int(material["SoulLevel0"], 1);
             Remove("armaments", new[] { Int(material["Id"]) });
+            return new JsonObject { ["arm"] = arm.DeepClone() };
+        }
+
+        /// <summary>Empties a slot: its ability is gone.</summary>
+        JsonObject RemoveSoul(JsonObject req)
+        {
+            var arm = Find("armaments", Int(req["base_id"]));
+            if (arm == null) return Error("No such armament.");
+            var slot = Int(req["slot_idx"]);
+            arm["SoulId" + slot] = 0;
+            arm["SoulLevel" + slot] = 0;
             return new JsonObject { ["arm"] = arm.DeepClone() };
         }
 
@@ -1149,7 +1169,7 @@ namespace GameServer
 
         JsonObject BuyShopItem(JsonObject req)
         {
-            var item = master.Row("emerald_shop_item", Int(req["id"]));
+            var item = master.Rows("emerald_shop_item").OfType<JsonObject>().FirstOrDefault(r => (string)r["id"] == (string)req["id"]);
             if (item == null) return Error("No such item.");
             if (!SpendEmerald(Int(item["price"]))) return Error("Not enough emeralds.");
             return new JsonObject { ["present_result"] = Give(ActionOf(item["action_command"])) };
