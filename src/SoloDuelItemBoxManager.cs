@@ -48,7 +48,7 @@ public class SoloDuelItemBoxManager : MonoBehaviour {
 
 	void ReloadItems()
 	{
-		items = UserData.UserData.Instance.StackItems.Values;
+		items = UserData.Instance.StackItems.Values;
 		Redraw();
 	}
 
