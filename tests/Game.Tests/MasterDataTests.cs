@@ -47,7 +47,7 @@ public class MasterDataTests
         Assert.Equal(new[] { 11002, 11003 }, wolf.LimitBreakUseFangIdsList[0].IdsList);
         Assert.Equal(18, ActionSkill.Dict[1].GetTurn(3));
         Assert.Equal(250, MonsterLevel.List[2].ExpTotal);
-        Assert.Equal(3, LoginSheet.Dict[1].Bonuses.Count);
+        Assert.Equal(3, LoginSheet.Dict["normal1"].Bonuses.Count);
         Assert.Equal(3, UserStatTemplate.DictByName["pvp_win"].Id);
         Assert.Equal("attack2", EnemyAnim.Dict[1].AttackSprite.GetTable(1));
         Assert.Equal(new[] { 1, 4 }, LimitBreakType.Dict["NORMAL"].Items[1]);
