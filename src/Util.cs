@@ -78,13 +78,13 @@ public static class Util
     /// <summary>
     /// The id a button carries after the last ':' of its object's name ("Button:3" gives "3").
     /// </summary>
-    public static string GetStringId(Component button)
+    public static string GetStringId(this Component button)
     {
         string name = button.gameObject.name;
         return name.Substring(name.LastIndexOf(':') + 1);
     }
 
-    public static int GetId(Component button)
+    public static int GetId(this Component button)
     {
         return int.Parse(GetStringId(button));
     }

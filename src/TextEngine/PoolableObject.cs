@@ -1,0 +1,9 @@
+namespace TextEngine
+{
+    /// <summary>
+    /// オブジェクトプールに入れられるオブジェクト(ObjectPoolHandler に渡される)
+    /// </summary>
+    internal class PoolableObject
+    {
+    }
+}
