@@ -71,13 +71,13 @@ public class CommonDialog : MonoAutoSingleton<CommonDialog>
         return go;
     }
 
-    public void Open(string title, string message, Action<int> callback = null, string okLabel = null)
+    public void Open(string title, string message, Action<int> callback = null, string key1 = null)
     {
         TitleLabel.text = title;
         MessageLabel.text = message;
-        if (okLabel != null)
+        if (key1 != null)
         {
-            OkLabel.text = okLabel;
+            OkLabel.text = key1;
         }
         show(true, null, null, null);
         Open(callback);
@@ -92,11 +92,11 @@ public class CommonDialog : MonoAutoSingleton<CommonDialog>
         gameObject.SetActive(true);
     }
 
-    public void Open2(string title, string message, Action<int> callback, string okLabel = null, string cancelLabel = null, string otherLabel = null)
+    public void Open2(string title, string message, Action<int> callback, string key1 = null, string key2 = null, string key3 = null)
     {
         TitleLabel.text = title;
         MessageLabel.text = message;
-        show(false, okLabel, cancelLabel, otherLabel);
+        show(false, key1, key2, key3);
         Open(callback);
     }
 

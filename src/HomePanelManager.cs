@@ -4,7 +4,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 
-using WindowManager;
+using static WindowManager;
 
 using DG.Tweening;
 using UniRx;

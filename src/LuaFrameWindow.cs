@@ -9,7 +9,7 @@ public class LuaFrameWindow : FrameWindowBase
 {
     public override IObservable<Unit> OnFrameStart(FrameOption opt)
     {
-        var lua = GetComponent<LuaBehavihour>();
+        var lua = GetLuaBehaviour();
         if (lua == null)
         {
             return base.OnFrameStart(opt);
@@ -33,9 +33,17 @@ public class LuaFrameWindow : FrameWindowBase
         return Call("OnFrameFinish");
     }
 
+    /// <summary>
+    /// The behaviour that runs this window's script.
+    /// </summary>
+    public LuaBehavihour GetLuaBehaviour()
+    {
+        return GetComponent<LuaBehavihour>();
+    }
+
     private IObservable<Unit> Call(string method)
     {
-        var lua = GetComponent<LuaBehavihour>();
+        var lua = GetLuaBehaviour();
         if (lua == null)
         {
             return Observable.ReturnUnit();

@@ -7,7 +7,7 @@ using RenriRia.CS;
 using RenriRia.NG;
 using RogueLib;
 using Master;
-using UserData;
+using static UserData;
 using Random = System.Random;
 
 public class SoloDuelItemBoxManager : MonoBehaviour {
@@ -48,7 +48,7 @@ public class SoloDuelItemBoxManager : MonoBehaviour {
 
 	void ReloadItems()
 	{
-		items = UserData.UserData.Instance.StackItems.Values;
+		items = UserData.Instance.StackItems.Values;
 		Redraw();
 	}
 

@@ -122,7 +122,7 @@ public class UrlSchemeManager : MonoBehaviour
         if ( PlayerPrefs.HasKey( schemeName ) )
         {
             this.schemeData = PlayerPrefs.GetString( schemeName );
-            MINEBEX.Configure.Condition( "Dev", () =>
+            Configure.Condition( "Dev", () =>
                 {
                     Debug.Log( "urlScheme = " + this.schemeData );
                 });

@@ -19,7 +19,7 @@ public class WindowManager :  MonoSingleton<WindowManager> {
     public Action OnUnlock;
   }
   public interface IFrameWindow {
-    IObservable<Unit> OnFrameStart(FrameOption opt);
+    IObservable<Unit> OnFrameStart(FrameOption opt = null);
     IObservable<Unit> OnFrameActivate();
     IObservable<Unit> OnFrameDeactivate();
     IObservable<Unit> OnFrameFinish();

@@ -165,6 +165,12 @@ namespace DG.Tweening
             }));
         }
 
+        // The same shake with one strength on every axis.
+        public static Tweener DOShakePosition(this Transform target, float duration, float strength, int vibrato = 10, float randomness = 90f, bool snapping = false, bool fadeOut = true)
+        {
+            return target.DOShakePosition(duration, new Vector3(strength, strength, strength), vibrato, randomness, snapping, fadeOut);
+        }
+
         // Moves to endValue while making numJumps hops of jumpPower height, all in duration.
         public static Sequence DOLocalJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping = false)
         {

@@ -19,6 +19,13 @@ namespace RenriRia.CS {
 			return value.ToObject<T>();
 		}
 
+		/// <summary>
+		/// The value under key as T; a missing key throws.
+		/// </summary>
+		public static T Get<T>(this JToken token, string key) {
+			return token[key].ToObject<T>();
+		}
+
 		public static bool Contains(this JToken token, string key) {
 			return token != null && token.Type == JTokenType.Object && ((JObject)token)[key] != null;
 		}
