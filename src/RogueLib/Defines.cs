@@ -25,3 +25,15 @@ namespace RogueLib
         }
     }
 }
+
+namespace RogueLib
+{
+    public static class EnumExtension
+    {
+        /// <summary>列挙値の定義名(例 TYPE.BIND は "BIND")</summary>
+        public static string DefineName(this System.Enum value)
+        {
+            return value.ToString();
+        }
+    }
+}

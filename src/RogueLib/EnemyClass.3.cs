@@ -141,7 +141,7 @@ namespace RogueLib
 							decision.directionAttackDirect = CalcDirectAttackToPlayer();
 							// With no direct attack direction after the skill is cancelled, the
 							// turn ends without attacking.
-							if (decision.directionAttackDirect == DIRECTION.NULL)
+							if (decision.directionAttackDirect == DIRECTION.NONE)
 							{
 								isTurnCompletedAttackCheckFlag = true;
 								return false;
@@ -195,7 +195,7 @@ namespace RogueLib
 							// Fang protection counts only when the enemy is lined up for a direct
 							// attack. The DOUBLE_ATTACK protection applies to the second swing
 							// only.
-							if (DfangUtil.GetSceneName() == "03_Game" && CalcDirectAttackToPlayer() != DIRECTION.NULL)
+							if (DfangUtil.GetSceneName() == "03_Game" && CalcDirectAttackToPlayer() != DIRECTION.NONE)
 							{
 								if (PlayerManager.Instance.FangProtectCheck("ATTACK") > 0)
 								{

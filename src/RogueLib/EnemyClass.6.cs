@@ -17,6 +17,7 @@ using RogueLib.MAP;
 using RogueLib.MAP.ENEMY;
 using RogueLib.MONSTERFANG;
 using RogueLib.COMMAND;
+using DATA = RogueLib.COMMAND.DATA;
 using RogueLib.NAME;
 using RogueLib.PLAYER;
 

@@ -13,7 +13,6 @@ using RenriRia.CS;
 
 namespace RogueLib {
 
-	using COMMAND =  RogueLib.COMMAND;
 
 public	partial class EnemyClass : RogueLib.ENEMY.DATA {
 

@@ -159,6 +159,7 @@ namespace RogueLib
 
 		public enum EnchantType
 		{
+			NONE = 0,
 			SKILL_ON_DIE = 1,
 			SKILL_ON_COUNTER,
 			SKILL_ON_COUNTER_2,

@@ -1,4 +1,5 @@
 using RogueLib.COMMAND;
+using DATA = RogueLib.COMMAND.DATA;
 using Master;
 using Newtonsoft.Json.Linq;
 using RogueDefine;

@@ -6,6 +6,7 @@ using RogueLib;
 using RogueLib.MENU;
 using RogueLib.SAVE;
 using RogueLib.COMMAND;
+using DATA = RogueLib.COMMAND.DATA;
 using RogueLib.RESULT;
 using RogueLib.MAP;
 using RogueLib.PLAYER;

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using RogueLib;
 using RogueLib.COMMAND;
+using DATA = RogueLib.COMMAND.DATA;
 using RogueLib.MAP.TRAP;
 using RogueLib.PLAYER;
 using RenriRia.CS;

@@ -39,6 +39,12 @@ namespace RogueLib.Random
             return list[RangeInt(0, list.Count)];
         }
 
+        /// <summary>リストのstart番目以降から一つを等確率で選ぶ(先頭に見出しを持つリスト用)</summary>
+        public T Lots<T>(ref List<T> list, int start)
+        {
+            return list[RangeInt(start, list.Count)];
+        }
+
         /// <summary>重み付き抽選。選ばれたインデックスを返す。重みが全て0なら0</summary>
         public int ListLots(ref List<int> rates, ref int total)
         {

@@ -1,5 +1,6 @@
 using System.Linq;
 using RogueLib.COMMAND;
+using DATA = RogueLib.COMMAND.DATA;
 using RogueLib.PLAYER;
 
 namespace RogueLib.SpecialItems

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using RogueLib.COMMAND;
+using DATA = RogueLib.COMMAND.DATA;
 using RogueLib.PLAYER;
 using static Util;
 

@@ -290,7 +290,7 @@ namespace RogueLib.MAP.Spawn
 					        	continue;
 									
 			        PVPEngine.enemyManager.enemyClasses[ (int)(MapManager.Instance.mapArray[ point.x, point.y].enemyNo) ].ModifyDriverParams(margedPartyDriverParams[enemyPoints[i].Value]);
-              if (MapManager.Instance.mapArray[ point.x, point.y].enemyDirection != DIRECTION.None )
+              if (MapManager.Instance.mapArray[ point.x, point.y].enemyDirection != DIRECTION.NONE )
               {
 				        PVPEngine.enemyManager.enemyClasses[ (int)(MapManager.Instance.mapArray[ point.x, point.y].enemyNo) ].direction = MapManager.Instance.mapArray[ point.x, point.y].enemyDirection;
               }
@@ -362,7 +362,7 @@ namespace RogueLib.MAP.Spawn
       			// The new enemy is found again through the enemyNo that Create wrote into the map
       			// cell.
       			eneMane.enemyClasses[ (int)(mapMane.mapArray[ point.x, point.y].enemyNo) ].ModifyDriverParams(margedPartyDriverParams[enemyPoints[i].Value]);
-            if (mapMane.mapArray[ point.x, point.y].enemyDirection != DIRECTION.None )
+            if (mapMane.mapArray[ point.x, point.y].enemyDirection != DIRECTION.NONE )
             {
 				      eneMane.enemyClasses[ (int)(mapMane.mapArray[ point.x, point.y].enemyNo) ].direction = mapMane.mapArray[ point.x, point.y].enemyDirection;
             }
@@ -385,7 +385,7 @@ namespace RogueLib.MAP.Spawn
 				        if( !eneMane.Create( point, enemyMaster, 0 ) )
 				        	continue;
 			        eneMane.enemyClasses[ (int)(mapMane.mapArray[ point.x, point.y].enemyNo) ].ModifyDriverParams(margedPartyDriverParams[enemyPoints[i].Value]);
-              if (mapMane.mapArray[ point.x, point.y].enemyDirection != DIRECTION.None )
+              if (mapMane.mapArray[ point.x, point.y].enemyDirection != DIRECTION.NONE )
               {
 				        eneMane.enemyClasses[ (int)(mapMane.mapArray[ point.x, point.y].enemyNo) ].direction = mapMane.mapArray[ point.x, point.y].enemyDirection;
               }
@@ -448,7 +448,7 @@ namespace RogueLib.MAP.Spawn
 				        if( !eneMane.Create( point, enemyMaster, 0 ) )
 				        	continue;
 				      eneMane.enemyClasses[ (int)(mapMane.mapArray[ point.x, point.y].enemyNo) ].ModifyDriverParams(margedPartyDriverParams[enemyPoints[i].Value]);
-              if (mapMane.mapArray[ point.x, point.y].enemyDirection != DIRECTION.None )
+              if (mapMane.mapArray[ point.x, point.y].enemyDirection != DIRECTION.NONE )
               {
 				        eneMane.enemyClasses[ (int)(mapMane.mapArray[ point.x, point.y].enemyNo) ].direction = mapMane.mapArray[ point.x, point.y].enemyDirection;
               }
@@ -524,7 +524,7 @@ namespace RogueLib.MAP.Spawn
 		          if( !eneMane.Create( point, enemyMaster, 0 ) )
 		          	continue;
 		        	eneMane.enemyClasses[ (int)(mapMane.mapArray[ point.x, point.y].enemyNo) ].ModifyDriverParams(margedPartyDriverParams[lotsPoint.Value]);
-              if (mapMane.mapArray[ point.x, point.y].enemyDirection != DIRECTION.None )
+              if (mapMane.mapArray[ point.x, point.y].enemyDirection != DIRECTION.NONE )
               {
 		        		eneMane.enemyClasses[ (int)(mapMane.mapArray[ point.x, point.y].enemyNo) ].direction = mapMane.mapArray[ point.x, point.y].enemyDirection;
               }
