@@ -253,7 +253,7 @@ namespace RogueLib {
             playerClass.isLockDirectionFlag = false;
 
 
-            DATA.AddSE(target.ExcelData.DeadSoundName);
+            Helper.AddSE(target.ExcelData.DeadSoundName);
 
             // The chain is added before CheckBraveSkill at the end, so a kill that reaches a
             // skill's need_brave can trigger that skill in the same call.
@@ -279,7 +279,7 @@ namespace RogueLib {
             // A ROCK enemy only shows its message and counts toward the kill bonus and skills. It
             // grants no experience, gold, drops or drain, and the map death event is not run.
             if (target.IsContainsDriverParam("ROCK")) {
-                DATA.Add(new DATA("P117", StringBufferTemporary.Sbt.i + "{\"0\":\"" + target.Name + "\"}") {
+                Helper.Add(new DATA("P117", StringBufferTemporary.Sbt.i + "{\"0\":\"" + target.Name + "\"}") {
                     targetNo = enemyNo
                 });
                 playerClass.killCountInTurn++;
@@ -309,7 +309,7 @@ namespace RogueLib {
 
             }
             data.FromToDirection(playerClass.position, target.position, playerClass.direction);
-            DATA.Add(data);
+            Helper.Add(data);
 
 
             // Only kills that keep the default P04 message add to the killed-enemy count.
@@ -339,7 +339,7 @@ namespace RogueLib {
             if (num2 > 0 && flag3) {
                 DATA data2 = new DATA(ACTION.NONE, "P05", StringBufferTemporary.Sbt.i + "{\"0\":\"" + num2 + "\"}", string.Empty);
                 data2.FromDirection(playerClass.position, playerClass.direction);
-                DATA.Add(data2);
+                Helper.Add(data2);
             }
 
 
@@ -347,19 +347,19 @@ namespace RogueLib {
                 int num3 = playerClass.AddGold(target.gold);
                 if (num3 > 0) {
                     if (flag2) {
-                        DATA.AddSE("getCoin");
+                        Helper.AddSE("getCoin");
                         DATA data3 = new DATA("P15", StringBufferTemporary.Sbt.i + "{\"0\":\"" + num3 + "\"}");
                         data3.FromDirection(playerClass.position, playerClass.direction);
-                        DATA.Add(data3);
+                        Helper.Add(data3);
                     }
-                    DATA.Add(ACTION.NOTIFICATION, "S13");
+                    Helper.Add(ACTION.NOTIFICATION, "S13");
                 }
             }
             // In this mode every kill adds 1 gold, even when normalFlag is false or the enemy
             // carries no gold.
             if (isHellHeim) {
                 playerClass.AddGold(1);
-                DATA.Add(ACTION.NOTIFICATION, "S13");
+                Helper.Add(ACTION.NOTIFICATION, "S13");
             }
             if (normalFlag && target.haveFangNo > 0) {
                 playerClass.fang++;
@@ -373,8 +373,8 @@ namespace RogueLib {
                 DATA data4 = new DATA("P71");
                 data4.itemNo = target.haveFangNo;
                 data4.FromDirection(playerClass.position, playerClass.direction);
-                DATA.Add(data4);
-                DATA.Add(ACTION.NOTIFICATION, "S13");
+                Helper.Add(data4);
+                Helper.Add(ACTION.NOTIFICATION, "S13");
             }
             // When normalFlag is false, the item is not picked up and only lands on the floor.
             num = target.haveItemNo;
@@ -421,7 +421,7 @@ namespace RogueLib {
                         }
                         playerClass.hitPoint += num4;
                         soulInvoke(fangName, skillName);
-                        DATA.Add("P147", StringBufferTemporary.Sbt.i + "{\"0\":\"" + playerClass.name + "\",\"1\":\"" + num4.ToString() + "\"}");
+                        Helper.Add("P147", StringBufferTemporary.Sbt.i + "{\"0\":\"" + playerClass.name + "\",\"1\":\"" + num4.ToString() + "\"}");
                     }
                 }
             }
@@ -467,7 +467,7 @@ namespace RogueLib {
                         if (!showedMessage) {
                             showedMessage = true;
                             SpecialUtil.ShowMessage("P181", result.Fang.Name, result.Fang.PSkill.Name);
-                            DATA.Do(() => {
+                            Helper.Do(() => {
                                 SoundManager.PlaySE("zone_soul");
                                 MonoSingleton<PlayerDispManager>.instance.SkillSquarePlayer();
                                 return 0f;
@@ -495,7 +495,7 @@ namespace RogueLib {
                     playerClass.braveSkillsInTurn[r.seqID] = true;
 
                     SpecialUtil.ShowMessage("P180", r.Fang.Name, r.PassiveSkill.Name);
-                    DATA.Do(delegate {
+                    Helper.Do(delegate {
                         SoundManager.PlaySE("brave_skill");
                         MonoSingleton<PlayerDispManager>.instance.SetSlash(SlashEffetType.Stand);
                         MonoSingleton<PlayerDispManager>.instance.ZoneSoulSquarePlayer();
@@ -513,7 +513,7 @@ namespace RogueLib {
             int chainCount = playerClass.braveChainCount;
             float chainBonus = playerClass.braveChainBonus();
 
-            DATA.Do(delegate {
+            Helper.Do(delegate {
                 MonoSingleton<PlayerDispManager>.instance.AttackSquarePlayer();
                 SoundManager.PlaySE("brave_charging");
                 MonoSingleton<BraveChainGuage>.instance.Show();
@@ -576,9 +576,9 @@ namespace RogueLib {
                         DATA data = new DATA("E05", StringBufferTemporary.Sbt.i + "{\"0\":\"" + target.Name + "\",\"1\":\"" + target.ExcelData.EnchantAttackName + "\"}");
                         data.targetNo = target.enemyNo;
                         data.FromToDirection(target.position, target.position, target.direction);
-                        DATA.Add(data);
+                        Helper.Add(data);
                     } else {
-                        DATA.Do(delegate {
+                        Helper.Do(delegate {
                             MonoSingleton<GameManager>.instance.AddMessage(string.Format(target.ExcelData.EnchantAttackName, target.Name));
                             return 0f;
                         });
@@ -596,11 +596,11 @@ namespace RogueLib {
                 if (itm.ExcelData.FittingType == "money") {
                     int num = playerClass.AddGold(itm.stackCount);
                     if (num != 0) {
-                        DATA.AddSE("getCoin");
+                        Helper.AddSE("getCoin");
                         DATA data = new DATA("P07", StringBufferTemporary.Sbt.i + "{\"0\":\"" + itm.JudgedName + "\"}");
                         data.FromDirection(playerClass.position, playerClass.direction);
-                        DATA.Add(data);
-                        DATA.Add(ACTION.NOTIFICATION, "S13");
+                        Helper.Add(data);
+                        Helper.Add(ACTION.NOTIFICATION, "S13");
                     }
                     MapManager.Instance.RemoveItem(array);
                     return;
@@ -610,14 +610,14 @@ namespace RogueLib {
                     // the floor drop below.
                     if (playerClass.arrow < 99) {
                         playerClass.AddArrow(itm.stackCount);
-                        DATA.AddSE("getItem");
+                        Helper.AddSE("getItem");
                         DATA data2 = new DATA("P07", StringBufferTemporary.Sbt.i + "{\"0\":\"" + itm.JudgedName + "\"}");
                         data2.FromDirection(playerClass.position, playerClass.direction);
-                        DATA.Add(data2);
+                        Helper.Add(data2);
                         data2 = new DATA("P26", StringBufferTemporary.Sbt.i + "{\"0\":\"" + itm.JudgedName + "\"}");
                         data2.FromDirection(playerClass.position, playerClass.direction);
-                        DATA.Add(data2);
-                        DATA.Add(ACTION.NOTIFICATION, "S13");
+                        Helper.Add(data2);
+                        Helper.Add(ACTION.NOTIFICATION, "S13");
                         MapManager.Instance.RemoveItem(array);
                         return;
                     }
