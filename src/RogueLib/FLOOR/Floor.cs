@@ -2,14 +2,14 @@ namespace RogueLib.FLOOR
 {
     public static class Floor
     {
-        /// <summary>小文字の名前("floor", "water", "wall", "rockwall", "door")の床タイプ。それ以外はNONE</summary>
+        /// <summary>小文字の名前(例 "floor", "water", "wall", "rockwall", "door")の床タイプ。それ以外はNONE</summary>
         public static TYPE GetType(string name)
         {
-            foreach (TYPE t in System.Enum.GetValues(typeof(TYPE)))
+            foreach (string typeName in System.Enum.GetNames(typeof(TYPE)))
             {
-                if (t.ToString().ToLower() == name)
+                if (typeName.ToLower() == name)
                 {
-                    return t;
+                    return (TYPE)System.Enum.Parse(typeof(TYPE), typeName);
                 }
             }
             return TYPE.NONE;

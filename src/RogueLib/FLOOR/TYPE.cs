@@ -15,5 +15,9 @@ namespace RogueLib.FLOOR {
         ROCKWALL = 48,
         /// ドア
         DOOR = 5,
+        /// 飛べるが歩けない床(水と同じ値)。投げたアイテムは落ちると失われる
+        ECTOZONE = 2,
+        /// 入れない区画(壁と同じ値)。投げたアイテムはここで止まる
+        ENTRANCE = 16,
 	}
 }
