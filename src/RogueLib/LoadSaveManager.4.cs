@@ -664,7 +664,7 @@ namespace RogueLib
 						// value 3, but no start point.
 						value = (byte)(value & 0x0F);
 						if (value != 0) {
-							this.readBuffer.goalPointList.Add(new POINTINT(xCounter, yCounter, (RogueLib.MAP.ROOM.GOAL_BIT)value));
+							this.readBuffer.goalPointList.Add(new POINTINT(xCounter, yCounter, (int)(RogueLib.MAP.ROOM.GOAL_BIT)value));
 						}
 					}
 				}

@@ -34,7 +34,7 @@ namespace RogueLib
                 this.y = p.y;
             }
 
-            public static explicit operator P(POINT p)
+            public static implicit operator P(POINT p)
             {
                 return new P(p);
             }
