@@ -613,7 +613,7 @@ public partial class GameManager : MonoSingleton<GameManager>
                         {
                             int searchIndex = MonoSingleton<ItemMenuManager>.instance.selectedItem;
                             MonoSingleton<ItemMenuManager>.instance.vaseItemListManager.OnClose();
-                            MonoSingleton<ItemMenuManager>.instance.PutMode(false);
+                            MonoSingleton<ItemMenuManager>.instance.PutMode(false, -1);
                             MonoSingleton<ItemMenuManager>.instance.itemListManager.SelectItem(searchIndex);
                             return;
                         }
@@ -907,7 +907,7 @@ public partial class GameManager : MonoSingleton<GameManager>
                             {
                                 autoParams.Add(new POINT(Int32.Parse(nextPosistions[i * 2]), Int32.Parse(nextPosistions[i * 2 + 1])));
                             }
-                            this.GetComponent<EffectAutoMoveManager>().Add(ref this.mapObjectArray, ref autoParams);
+                            this.GetComponent<EffectAutoMoveManager>().Add(ref GameManager.mapObjectArray, ref autoParams);
                         }
                     }
                     else if (commandData.messageId == "S12")//NOTIFICATION INFO DELETED
@@ -1979,7 +1979,7 @@ public partial class GameManager : MonoSingleton<GameManager>
                 {
                     if (this.enemyObjectArray[actionNo] != null)
                     {
-                        this.enemyObjectArray[actionNo].GetComponent<EnemyManager>().UpdateStatusIcon(null);
+                        this.enemyObjectArray[actionNo].GetComponent<EnemyManager>().UpdateStatusIcon();
                     }
                 }
                 // The boss gauge stays visible only while a boss is in the player's current room.

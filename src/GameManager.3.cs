@@ -214,7 +214,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 			Debug.LogError ("UpdateEnemyStatusIcon error " + enemyNo);
 			return;
 		}
-		enemyObjectArray [enemyNo].GetComponent<EnemyManager> ().UpdateStatusIcon (null);
+		enemyObjectArray [enemyNo].GetComponent<EnemyManager> ().UpdateStatusIcon ();
 	}
 
 	/// <summary>

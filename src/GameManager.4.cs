@@ -940,9 +940,9 @@ public partial class GameManager : MonoSingleton<GameManager> {
 		validateEnemyTime = Time.time;
 
 		// 魔物の位置チェック
-		foreach( int enemy_no in EnemyManager.Instance.actionList )
+		foreach( int enemy_no in RogueLib.EnemyManager.Instance.actionList )
 		{
-			EnemyClass e = EnemyManager.Instance.enemyClasses[enemy_no];
+			EnemyClass e = RogueLib.EnemyManager.Instance.enemyClasses[enemy_no];
 			int x = e.position.x;
 			int y = e.position.y;
 

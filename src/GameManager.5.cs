@@ -180,10 +180,10 @@ public partial class GameManager : MonoSingleton<GameManager>
 		}
 
 		// モンスター
-		foreach(int enemy_no in EnemyManager.Instance.actionList) {
+		foreach(int enemy_no in RogueLib.EnemyManager.Instance.actionList) {
 			// Dead enemies do not keep their prefab. A living enemy keeps the prefab of its
 			// mimeticExcelId, which is the form it currently shows.
-			EnemyClass enemy = EnemyManager.Instance.enemyClasses[enemy_no];
+			EnemyClass enemy = RogueLib.EnemyManager.Instance.enemyClasses[enemy_no];
 			if(enemy.IsDead) {
 				continue;
 			}
@@ -193,7 +193,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 		}
 
 		// 湧き入りモンスター
-		foreach(int excel_id in EnemyManager.Instance.spawnList) {
+		foreach(int excel_id in RogueLib.EnemyManager.Instance.spawnList) {
 			Master.Enemy enemyData = ExcelDataManager.Instance.GetEnemyData(excel_id);
 			flagPreserve[enemyData.PrefabId] = 2;
 		}
@@ -368,7 +368,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 		}
 	}
 
-	public static PathFinder.Stepable StepWalkableAuto (MapManager map, EnemyManager enemymgr)
+	public static PathFinder.Stepable StepWalkableAuto (MapManager map, RogueLib.EnemyManager enemymgr)
 	{
 		PathFinder.Stepable stepwalkable = map.StepWalkable();
 		return (from, to) => {
@@ -455,7 +455,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 	{
 		List<EnemyClass> retList = new List<EnemyClass> ();
 
-		EnemyManager enemyManager = EnemyManager.Instance;
+		RogueLib.EnemyManager enemyManager = RogueLib.EnemyManager.Instance;
 		for (int i = 0; i < enemyManager.enemyClasses.Length; i++) {
 			// Scans every enemy slot and keeps only those with HP above 0.
 			if (enemyManager.enemyClasses[i].hitPoint > 0){

@@ -24,6 +24,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
         SHORT,
         LONG,
         AUTO,
+        SHOPPING,
     }
 
     // 妖精(助っ人)入れ替え

@@ -292,12 +292,6 @@ public partial class GameManager : MonoSingleton<GameManager>
 
   #region マップ移動
 
-  private enum MOVE_PLAYER_MODE
-  {
-    NONE,
-    SHOPPING,
-  }
-
   private MOVE_PLAYER_MODE movePlayerMode = MOVE_PLAYER_MODE.NONE;
   #endregion
 
