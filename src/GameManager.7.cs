@@ -512,6 +512,12 @@ public partial class GameManager : MonoSingleton<GameManager>
 		});
 	}
 
+	/// <summary>足元のアイテムを拾う</summary>
+	public void pickup()
+	{
+		_itemManager.Pickup();
+	}
+
 	/// <summary>目印。no は 0 から markerObjectArray の数まで</summary>
 	public void makeMarkerObject(int no, int x, int y)
 	{
