@@ -347,6 +347,28 @@ public partial class PVPFangMedalManager : MonoBehaviour
 		StartCoroutine(setFang());
 	}
 
+	/// <summary>
+	/// Binds the slots to the party's characters once the battle's parties are set: each slot
+	/// keeps its character's enemy number and element, and slots without a character are hidden.
+	/// </summary>
+	IEnumerator setFang() {
+		is_ready = false;
+		while(!GameManager.Instance.IsPVPReady) {
+			yield return 0;
+		}
+		List<RoguePVP.Character> characters = IsSupport ? PVPEngine.characters.FindInCoverParty(pvpPartyNo) : PVPEngine.characters.FindInParty(pvpPartyNo);
+		for(int i = 0; i < spriteFangs.Length; i++) {
+			bool has_fang = i < characters.Count && i < enemyNo.Length;
+			spriteFangs[i].gameObject.SetActive(has_fang);
+			if(!has_fang) continue;
+			enemyNo[i] = characters[i].enemyNo;
+			enemyProp[i] = characters[i].fang.Property;
+			skillTurn[i] = -1;
+		}
+		is_ready = true;
+		UpdateSkillText();
+	}
+
 	public void SetEnchantBurst(int no, string prop, string msg) {
 		makeCutinBurst(no, msg);
 	}
@@ -471,15 +493,15 @@ public partial class PVPFangMedalManager : MonoBehaviour
 		labelSouls.gameObject.SetActive(is_disp);
 
 		//パーティー上限10人対応
-		if(GameManager.Instance.IsCoverParty) {
+		if(PVPManager.GetPVPInstance().IsCoverParty) {
 			labelSouls.gameObject.transform.localPosition = new Vector3(-300f, 480f, 0);
 		}
 	}
 
 	//アシストスキル
 	public void OnSwitchAssistSkill() {
-		if(GameManager.Instance.IsGameOverFlag) return;
-		if(!GameManager.Instance.is_play_game) return;
+		if(PVPManager.GetPVPInstance().IsGameOverFlag) return;
+		if(!PVPManager.GetPVPInstance().is_play_game) return;
 
 		// Button names carry a 1-based slot number after a colon, so "Fang:2" means slot 1. A name
 		// without a colon or number throws.
@@ -536,7 +558,7 @@ public partial class PVPFangMedalManager : MonoBehaviour
 		TweenPosition tp = gameObject.GetComponent<TweenPosition>();
 		tp.PlayReverse();
 		// Closing the sword cut-in also unlocks the game's input.
-		GameManager.Instance.OnUnlock(true);
+		PVPManager.GetPVPInstance().OnUnlock(true);
 		labelSecond.gameObject.SetActive(false);
 	}
 	

@@ -5,7 +5,7 @@ using UnityEngine;
 using RogueLib;
 using RenriRia.CS;
 using RenriRia.SL;
-using UserData;
+using static UserData;
 using DG.Tweening;
 using esa.pvp;
 using RoguePVP;
