@@ -192,6 +192,19 @@ namespace Master
         {
             DummyItemNameNo = no;
         }
+
+        /// <summary>Gold on the floor ("money"): counted into the purse, never a bag slot.</summary>
+        public bool IsGold { get { return FittingType.Contains("money"); } }
+
+        /// <summary>An item kept in the extra bag ("ex_stack_item"), not in the bag.</summary>
+        public bool IsInExItem { get { return FittingType.Contains("ex_stack_item"); } }
+
+        /// <summary>The special item command the Param's "action" holds under name ("put_away", "throw_hit", ...); null for none.</summary>
+        public JToken ActionCommand(string name)
+        {
+            if (ParamJson == null || ParamJson["action"] == null) return null;
+            return ParamJson["action"][name];
+        }
     }
 
     public partial class EnemyAnim

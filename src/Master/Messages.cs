@@ -1930,11 +1930,26 @@ public sealed partial class Enemy : pb::GeneratedMessage<Enemy, Enemy.Builder> {
   private int sub_enchant_attack_status_rate_;
   public int SubEnchantAttackStatusRate { get { return sub_enchant_attack_status_rate_; } }
   public const int DropGoldFieldNumber = 27;
-  private int drop_gold_;
-  public int DropGold { get { return drop_gold_; } }
+  private string drop_gold_ = "";
+  public string DropGold { get { return drop_gold_; } }
   public const int DropItem255FieldNumber = 28;
-  private int drop_item255_;
-  public int DropItem255 { get { return drop_item255_; } }
+  private string drop_item255_ = "";
+  public string DropItem255 { get { return drop_item255_; } }
+  public const int HpFieldNumber = 29;
+  private int hp_;
+  public int Hp { get { return hp_; } }
+  public const int AttackFieldNumber = 30;
+  private int attack_;
+  public int Attack { get { return attack_; } }
+  public const int DefenseFieldNumber = 31;
+  private int defense_;
+  public int Defense { get { return defense_; } }
+  public const int LevelFieldNumber = 32;
+  private int level_;
+  public int Level { get { return level_; } }
+  public const int ExpFieldNumber = 33;
+  private int exp_;
+  public int Exp { get { return exp_; } }
 
   private Enemy MakeReadOnly() {
     return this;
@@ -1977,8 +1992,13 @@ public sealed partial class Enemy : pb::GeneratedMessage<Enemy, Enemy.Builder> {
           case SubEnchantAttackCommandFieldNumber: r.sub_enchant_attack_command_ = input.ReadString(); break;
           case SubEnchantAttackSoundNameFieldNumber: r.sub_enchant_attack_sound_name_ = input.ReadString(); break;
           case SubEnchantAttackStatusRateFieldNumber: r.sub_enchant_attack_status_rate_ = input.ReadInt32(); break;
-          case DropGoldFieldNumber: r.drop_gold_ = input.ReadInt32(); break;
-          case DropItem255FieldNumber: r.drop_item255_ = input.ReadInt32(); break;
+          case DropGoldFieldNumber: r.drop_gold_ = input.ReadString(); break;
+          case DropItem255FieldNumber: r.drop_item255_ = input.ReadString(); break;
+          case HpFieldNumber: r.hp_ = input.ReadInt32(); break;
+          case AttackFieldNumber: r.attack_ = input.ReadInt32(); break;
+          case DefenseFieldNumber: r.defense_ = input.ReadInt32(); break;
+          case LevelFieldNumber: r.level_ = input.ReadInt32(); break;
+          case ExpFieldNumber: r.exp_ = input.ReadInt32(); break;
           default: input.SkipField(tag); break;
         }
       }
@@ -2075,6 +2095,9 @@ public sealed partial class Item : pb::GeneratedMessage<Item, Item.Builder> {
   public const int IfThrowFieldNumber = 28;
   private global::Master.Item.ACTION_THROW_TYPE if_throw_;
   public global::Master.Item.ACTION_THROW_TYPE IfThrow { get { return if_throw_; } }
+  public const int IsTakeFromFolderFieldNumber = 29;
+  private bool is_take_from_folder_;
+  public bool IsTakeFromFolder { get { return is_take_from_folder_; } }
 
   private Item MakeReadOnly() {
     return this;
@@ -2119,6 +2142,7 @@ public sealed partial class Item : pb::GeneratedMessage<Item, Item.Builder> {
           case IsPickupFieldNumber: r.is_pickup_ = input.ReadBool(); break;
           case IfPutOnFieldNumber: r.if_put_on_ = (global::Master.Item.ACTION_PUTON_TYPE)input.ReadInt32(); break;
           case IfThrowFieldNumber: r.if_throw_ = (global::Master.Item.ACTION_THROW_TYPE)input.ReadInt32(); break;
+          case IsTakeFromFolderFieldNumber: r.is_take_from_folder_ = input.ReadBool(); break;
           default: input.SkipField(tag); break;
         }
       }
@@ -2756,14 +2780,14 @@ public sealed partial class MapAnimation : pb::GeneratedMessage<MapAnimation, Ma
       private static readonly Anim defaultInstance = new Anim().MakeReadOnly();
       public static Anim DefaultInstance { get { return defaultInstance; } }
 
-      public const int ChipsFieldNumber = 1;
-      private pbc::PopsicleList<int> chips_ = new pbc::PopsicleList<int>();
-      public scg::IList<int> ChipsList { get { return chips_; } }
-      public int ChipsCount { get { return chips_.Count; } }
-      public int GetChips(int index) { return chips_[index]; }
+      public const int ItemsFieldNumber = 1;
+      private pbc::PopsicleList<int> items_ = new pbc::PopsicleList<int>();
+      public scg::IList<int> ItemsList { get { return items_; } }
+      public int ItemsCount { get { return items_.Count; } }
+      public int GetItems(int index) { return items_[index]; }
 
       private Anim MakeReadOnly() {
-        chips_.MakeReadOnly();
+        items_.MakeReadOnly();
         return this;
       }
 
@@ -2778,7 +2802,7 @@ public sealed partial class MapAnimation : pb::GeneratedMessage<MapAnimation, Ma
           uint tag;
           while (input.ReadTag(out tag)) {
             switch (pb::WireFormat.GetTagFieldNumber(tag)) {
-              case ChipsFieldNumber: input.ReadRepeated(tag, r.chips_, i => i.ReadInt32()); break;
+              case ItemsFieldNumber: input.ReadRepeated(tag, r.items_, i => i.ReadInt32()); break;
               default: input.SkipField(tag); break;
             }
           }
@@ -2826,8 +2850,8 @@ public sealed partial class MapAnimation : pb::GeneratedMessage<MapAnimation, Ma
       public static EventAnimationEntry DefaultInstance { get { return defaultInstance; } }
 
       public const int KeyFieldNumber = 1;
-      private string key_ = "";
-      public string Key { get { return key_; } }
+      private int key_;
+      public int Key { get { return key_; } }
       public const int ValueFieldNumber = 2;
       private global::Master.MapAnimation.Types.Anim value_;
       public global::Master.MapAnimation.Types.Anim Value { get { return value_ ?? global::Master.MapAnimation.Types.Anim.DefaultInstance; } }
@@ -2847,7 +2871,7 @@ public sealed partial class MapAnimation : pb::GeneratedMessage<MapAnimation, Ma
           uint tag;
           while (input.ReadTag(out tag)) {
             switch (pb::WireFormat.GetTagFieldNumber(tag)) {
-              case KeyFieldNumber: r.key_ = input.ReadString(); break;
+              case KeyFieldNumber: r.key_ = input.ReadInt32(); break;
               case ValueFieldNumber: { var b = global::Master.MapAnimation.Types.Anim.CreateBuilder(); input.ReadMessage(b, extensionRegistry); r.value_ = b.Build(); } break;
               default: input.SkipField(tag); break;
             }
@@ -3471,8 +3495,8 @@ public sealed partial class StageSetItem : pb::GeneratedMessage<StageSetItem, St
   public static StageSetItem DefaultInstance { get { return defaultInstance; } }
 
   public const int IdFieldNumber = 1;
-  private int id_;
-  public int Id { get { return id_; } }
+  private string id_ = "";
+  public string Id { get { return id_; } }
   public const int NumFieldNumber = 2;
   private int num_;
   public int Num { get { return num_; } }
@@ -3492,7 +3516,7 @@ public sealed partial class StageSetItem : pb::GeneratedMessage<StageSetItem, St
       uint tag;
       while (input.ReadTag(out tag)) {
         switch (pb::WireFormat.GetTagFieldNumber(tag)) {
-          case IdFieldNumber: r.id_ = input.ReadInt32(); break;
+          case IdFieldNumber: r.id_ = input.ReadString(); break;
           case NumFieldNumber: r.num_ = input.ReadInt32(); break;
           default: input.SkipField(tag); break;
         }

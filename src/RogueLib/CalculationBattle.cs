@@ -343,7 +343,7 @@ namespace RogueLib
         /// <summary>
         /// ダメージ計算(プレイヤが被ダメージ)
         /// </summary>
-        public static DamageInfo CalcDamageEnemyToPlayer(EnemyClass enemy, bool isCritical)
+        public static DamageInfo CalcDamageEnemyToPlayer(EnemyClass enemy, bool isCritical = false)
         {
             PlayerManager player = PlayerManager.Instance;
             Master.PlayerElementInfo info = Master.PlayerElementInfo.Create();
@@ -420,7 +420,7 @@ namespace RogueLib
         /// <summary>
         /// ダメージ計算(キャラクター間)
         /// </summary>
-        public static DamageInfo CalcDamage(CharacterData from, CharacterData to, bool isCritical)
+        public static DamageInfo CalcDamage(CharacterData from, CharacterData to, bool isCritical = false)
         {
             var randam = RogueDataManager.Random.RangeInt(90, 111);
             if (Configure.GetBool("Game.NoRandom", false))

@@ -25,6 +25,8 @@ namespace RogueLib {
         SOUL    = 0x00000002,
         DSKILL  = 0x00000003,
         OTHER   = 0x00000004,
+        NORMAL  = SKILL,
+        SPECIAL_BOOT = DSKILL,
     };
 
     /// <summary>

@@ -95,7 +95,7 @@ namespace RogueLib
 
         public abstract void UpdateStatusIcon();
 
-        public abstract void SkipTurn(int n);
+        public abstract void SkipTurn(int n = 1);
 
         public abstract void SetDirection(DIRECTION direction);
 

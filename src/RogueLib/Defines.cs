@@ -35,5 +35,15 @@ namespace RogueLib
         {
             return value.ToString();
         }
+
+        /// <summary>listからvaluesにある値をすべて取り除く。valuesがnullなら何もしない</summary>
+        public static void RemoveValues<T>(this System.Collections.Generic.List<T> list, System.Collections.Generic.IEnumerable<T> values)
+        {
+            if (values == null) return;
+            foreach (T value in values)
+            {
+                list.RemoveAll(v => System.Collections.Generic.EqualityComparer<T>.Default.Equals(v, value));
+            }
+        }
     }
 }

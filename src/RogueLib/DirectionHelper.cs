@@ -280,7 +280,7 @@ namespace RogueLib
         }
 
         /// <summary>テンキー文字列の方向をビットで合わせたもの</summary>
-        public static byte Conv10KeyStringToBit(string keys)
+        public static byte Conv10KeyStringToBit(this string keys)
         {
             byte bit = 0;
             foreach (DIRECTION d in Conv10KeyStringToDirections(keys))

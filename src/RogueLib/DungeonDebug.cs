@@ -191,9 +191,9 @@ namespace RogueLib
                     }
                     if (c.IsSleep)
                     {
-                        // Sleep shows the localized name only when the character's Type is SLEEP.
+                        // Sleep shows the localized name only when the character's element is SLEEP.
                         // Any other sleep state is labelled as a nap, using the same counter.
-                        if (ELEMENT.TYPE.SLEEP == c.Type)
+                        if (ELEMENT.TYPE.SLEEP == c.GetElement())
                         {
                             Debugger.Log(string.Format("{0}:{1}ターン", Element.GetStatusName(TYPE.SLEEP.DefineName()), c.sleepRateCount));
                         }

@@ -226,7 +226,7 @@ namespace RogueLib
 										// EMERGENCY is used, and the scan stops there. An exact
 										// "EMERGENCY" param uses Pow or BurstPow as the HP
 										// threshold, with a fixed 30% chance.
-										using (List<PLAYER.FANG>.Enumerator enumerator = PlayerManager.Instance.playerClass.equippedFangs.GetEnumerator())
+										using (IEnumerator<PLAYER.FANG> enumerator = PlayerManager.Instance.playerClass.equippedFangs.AsEnumerable().GetEnumerator())
 										{
 											while (enumerator.MoveNext())
 											{

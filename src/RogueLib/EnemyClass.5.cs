@@ -787,7 +787,7 @@ namespace RogueLib
         /// Returns false when the hit was blocked or turned into a status effect; true only when
         /// hit points were reduced and the E04 message queued.
         /// </summary>
-        public bool AddDamaged(ELEMENT_TYPE elementType, DamageInfo damage, int turn)
+        public bool AddDamaged(ELEMENT_TYPE elementType, DamageInfo damage, int turn = 0)
         {
             // 状態異常と割り込みで起こす場合の何も変化のない画面から開放する為に
             if (DfangUtil.GetSceneName() == "03_Game" && PlayerManager.Instance.playerClass.lastTargetEnemyNo == 0)

@@ -27,7 +27,7 @@ namespace RogueLib
     public partial class EnemyClass : RogueLib.ENEMY.DATA
     {
         // テレポートする位置を探す
-        public POINT FindTeleportPoint(bool isCheckItem, bool specialCase = false)
+        public POINT FindTeleportPoint(bool isCheckItem = false, bool specialCase = false)
         {
             MapManager map = MapManager.Instance;
             List<POINT> pointList = new List<POINT>(2856);
@@ -660,7 +660,7 @@ namespace RogueLib
             {
                 if (sabsX == 1 && absY == 1)
                 {
-                    FLOOR[,] mapArray = MapManager.Instance.mapArray;
+                    MAP.FLOOR[,] mapArray = MapManager.Instance.mapArray;
                     DIRECTION toward = DIRECTION.NONE;
                     if (position.x > target.position.x)
                     {

@@ -399,7 +399,7 @@ public	partial class EnemyClass : RogueLib.ENEMY.DATA {
 		/// ターン数ｎ分だけ行動スキップ
 		/// </summary>
 		/// <param name="n">skipTurn:0で跳ね上がるのとかは面白い。-1指定で0が設置される</param>
-		public	override	void	SkipTurn(int n) {
+		public	override	void	SkipTurn(int n = 1) {
 			// -1 clears the counter. Otherwise the counter never drops below n, but an existing
 			// value larger than 2n is halved instead: for example a counter of 10 with n=3 becomes
 			// 5.
@@ -657,7 +657,7 @@ public	partial class EnemyClass : RogueLib.ENEMY.DATA {
 		/// <param name="funcName">スクリプト内にある関数名</param>
 		/// <param name="parameters">引数</param>
 		/// <returns></returns>
-		public bool ExecuteScript(string funcName,object[] parameters) {
+		public bool ExecuteScript(string funcName,params object[] parameters) {
 			var script = GetDriverParam("TYPE");
 			if(script.ContainsKey("TYPE")) {
 				string name = script["TYPE"]+"."+funcName;

@@ -165,6 +165,7 @@ namespace RogueLib
 			SKILL_ON_COUNTER_2,
 			USE_ENCHANT,
 			USE_ENCHANT_2,
+			DISPLAY_SILENCE2,
 		}
 
 		private class SkillCommand

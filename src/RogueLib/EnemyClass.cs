@@ -311,7 +311,7 @@ namespace RogueLib {
 		/// IDからマスタデータ読み込み以下の処理
 		/// </summary>
 		/// <returns></returns>
-		public bool SetEnemyCommonProcessing( Master.Enemy excelData , string driverParam , bool resetFlag , bool initializeFlag ) {
+		public bool SetEnemyCommonProcessing( Master.Enemy excelData , string driverParam = null , bool resetFlag = true , bool initializeFlag = true ) {
 			var excelDataManager = ExcelDataManager.Instance;
 			var mapManager = MapManager.Instance;
 			// 既知とするデータの設定
@@ -442,6 +442,53 @@ namespace RogueLib {
 		}
 
 		/// <summary>
+		/// 生成時の初期化。マスタの能力値を入れ、resetFlagなら前の敵が残した行動の状態を消す
+		/// </summary>
+		void ResetCommonProcessing ( Master.Enemy excelData , bool resetFlag ) {
+			this.level = Mathf.Max ( 1 , excelData.Level );
+			this.MaxHitPoint = excelData.Hp;
+			this.hitPoint = this.maxHitPoint;
+			this.attack = excelData.Attack;
+			this.defense = excelData.Defense;
+			this.haveExperience = excelData.Exp;
+			this.elementType = (int)RogueLib.ELEMENT.Element.GetType ( excelData.Property );
+			this.mimeticExcelId = 0;
+			if ( resetFlag ) {
+				this.actionMode = ENEMY.ACTION_MODE.NONE;
+				this.targetPosition.Clear();
+				this.moveStopCounter = 0;
+				this.moveWaitCounter = 0;
+				this.IsViewPlayer = false;
+				this.IsAttackedPlayer = false;
+				this.IsLastAttackedPlayer = false;
+				this.IsMinimap = false;
+				this.IsEscapePlayer = false;
+				this.IsDangerEscape = false;
+				this.StealFlag = false;
+				this.RevelationFlag = false;
+				this.haveItemNo = 0;
+			}
+		}
+
+		/// <summary>
+		/// 分裂元の能力と状態を写す。見た目と行動はexcelDataのもの
+		/// </summary>
+		public void Copy ( EnemyClass target , Master.Enemy excelData ) {
+			base.Copy ( target );
+			this.excelEnemyData = excelData;
+			this.haveExperience = target.haveExperience;
+			this.elementType = target.elementType;
+			this.actionMode = target.actionMode;
+		}
+
+		/// <summary>
+		/// ボス(DriverParamにBOSS)
+		/// </summary>
+		public bool IsBoss {
+			get { return this.IsDriverParam ( "BOSS" ); }
+		}
+
+		/// <summary>
 		/// configにある追加DriverParamを読み込む
 		/// </summary>
 		/// <param name="configName">configファイル中の対象キー</param>
@@ -555,7 +602,7 @@ namespace RogueLib {
 		/// <summary>
 		/// ダメージを受けた後に
 		/// </summary>
-		public void AfterDamaged( bool onlyStatus , bool callAfterAddDamage ) {
+		public void AfterDamaged( bool onlyStatus , bool callAfterAddDamage = true ) {
 			if ( this.IsDead == false && onlyStatus == false ) {
 				// BOMB
 				if ( this.IsDriverParam ( "BOMB" ) ) {

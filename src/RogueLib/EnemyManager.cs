@@ -983,7 +983,7 @@ namespace RogueLib
 			// player. The player's cell itself is then blocked.
 			for(int y = player.playerClass.position.y - 1; y <= player.playerClass.position.y + 1; ++y) {
 				for (int x = player.playerClass.position.x - 1; x <= player.playerClass.position.x + 1; ++x) {
-					if (this.gridData[x,y].direction != DIRECTION.NONE) {
+					if (this.gridData[x,y].direction != (byte)DIRECTION.NONE) {
 						this.gridData[x,y].cost += 2;
 					}
 				}

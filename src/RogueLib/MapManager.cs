@@ -1614,7 +1614,7 @@ namespace RogueLib
             return false;
         }
 
-        public void ExecuteEventCommandForPlayerPosition(bool isPlayerMoved)
+        public void ExecuteEventCommandForPlayerPosition(bool isPlayerMoved = true)
         {
             PlayerManager pm = PlayerManager.Instance;
             string param = mapArray[pm.playerClass.position.x, pm.playerClass.position.y].eventCommand;
@@ -5180,7 +5180,7 @@ namespace RogueLib
                 return;
             }
             //ビット演算大爆発終了
-            short chipNo = MapChipTableData.ChipTable[bitVector];
+            short chipNo = (short)MapChipTableData.ChipTable[bitVector];
             mapArray[x, y].backMapChipId = StageDataManager.Instance.GetMapchipNoData(StageData.MapchipName).mapChipNoDataList[
                 chipNo];
         }

@@ -265,7 +265,7 @@ namespace RogueLib
 			ec.AddedConfigDriverParam ("PVP.Rule.DriverParam");
 
 			// オブジェクトの設定の向きを優先する
-			if (MapManager.Instance.mapArray[targetpoint.x,targetpoint.y].enemyDirection != DIRECTION.TYPE.NONE) 
+			if (MapManager.Instance.mapArray[targetpoint.x,targetpoint.y].enemyDirection != DIRECTION.NONE) 
 			{
 				enemyClasses [MapManager.Instance.mapArray[targetpoint.x,targetpoint.y].enemyNo].direction = MapManager.Instance.mapArray[targetpoint.x,targetpoint.y].enemyDirection;
 			}
@@ -366,7 +366,7 @@ namespace RogueLib
 			// The new cell is claimed here, but the old cell is not cleared. TurnEnd clears only
 			// cells held by dead units.
 			MapManager.Instance.mapArray[position.x,position.y].enemyNo = (byte)enemyNo;
-			if(MapManager.Instance.mapArray[position.x,position.y].enemyDirection != DIRECTION.TYPE.NONE)
+			if(MapManager.Instance.mapArray[position.x,position.y].enemyDirection != DIRECTION.NONE)
 			{
 				this.enemyClasses[enemyNo].direction = MapManager.Instance.mapArray[position.x,position.y].enemyDirection;
 			}

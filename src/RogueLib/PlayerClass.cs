@@ -281,7 +281,7 @@ namespace RogueLib{
             COMMAND.Helper.Add(COMMAND.ACTION.SYSTEM, "S16", json);
 		}
 
-		public override void SkipTurn(int n)
+		public override void SkipTurn(int n = 1)
 		{
 			// -1はすべて回復、n回数だけ半減
 			if (n == -1)

@@ -229,7 +229,7 @@ namespace RogueLib {
             KilledEnemy(enemyNo, true);
         }
 
-        public void KilledEnemy(int enemyNo, bool normalFlag, bool killByPlayer = true) {
+        public void KilledEnemy(int enemyNo, bool normalFlag = true, bool killByPlayer = true) {
             EnemyClass target = EnemyManager.Instance.enemyClasses[enemyNo];
             bool alreadyDead = false;
 
@@ -285,7 +285,7 @@ namespace RogueLib {
                 playerClass.killCountInTurn++;
                 calcKillBonus(target.haveExperience);
                 if (target.IsLastAttackedPlayer) {
-                    CollectInvokePskills("on_kill", killed: target);
+                    CollectInvokePskills("on_kill", target: target);
                 }
                 if (!playerClass.IsDead && !alreadyDead) {
                     CheckSkillOnDie(target);
@@ -386,7 +386,7 @@ namespace RogueLib {
 
             if (!playerClass.IsDead) {
                 if (target.IsLastAttackedPlayer) {
-                    CollectInvokePskills("on_kill", killed: target);
+                    CollectInvokePskills("on_kill", target: target);
                 }
                 // Drain needs the player alive and below full HP, and the last hit must have come
                 // from the player.
@@ -491,13 +491,13 @@ namespace RogueLib {
                     if (playerClass.braveSkillsInTurn[r.seqID]) return false;
                     return playerClass.braveChainCount >= r.Param.GetOrDefault("need_brave", 0);
                 };
-                CollectInvokePskills("on_brave_chain", onFilter: filter, onInvoked: r => {
+                CollectInvokePskills("on_brave_chain", filter: filter, beforeAction: r => {
                     playerClass.braveSkillsInTurn[r.seqID] = true;
 
                     SpecialUtil.ShowMessage("P180", r.Fang.Name, r.PassiveSkill.Name);
                     Helper.Do(delegate {
                         SoundManager.PlaySE("brave_skill");
-                        MonoSingleton<PlayerDispManager>.instance.SetSlash(SlashEffetType.Stand);
+                        MonoSingleton<PlayerDispManager>.instance.SetSlash(0);
                         MonoSingleton<PlayerDispManager>.instance.ZoneSoulSquarePlayer();
                         return 0f;
                     });
@@ -589,7 +589,7 @@ namespace RogueLib {
         }
 
         private void dropEnemyItem(POINT dropPosition, int itemNo, bool normalFlag) {
-            ItemData[] array = RogueEngine.Instance.mapManager.FindItem(itemNo);
+            MAP.ITEM.DATA[] array = RogueEngine.Instance.mapManager.FindItem(itemNo);
             ItemData itm = RogueEngine.Instance.mapManager.ItemFirst(array);
             if (normalFlag) {
                 // Money is always removed from the map, even when AddGold returns 0.

@@ -377,7 +377,7 @@ namespace RogueLib
             }
         }
         //itemShot 使用道具No　(レーザーポインタ、リモコンなど)//
-        public void setItemShot(int itemNo) {
+        public void setItemShot(int itemNo = 0) {
             if (this.commandParams[0] == 0) {
                 this.commandParams[0] = 2;
                 this.commandParams[1] = itemNo;

@@ -491,7 +491,7 @@ namespace RogueLib
         /// <summary>
         /// プレイヤーにダメージ
         /// </summary>
-        public void addDamage(DAMAGESOURCE damageSource, int excelid, int damage, bool damageItemFlag, bool instantDeathFlag, bool damageMessageFlag)
+        public void addDamage(DAMAGESOURCE damageSource, int excelid, int damage, bool damageItemFlag, bool instantDeathFlag = false, bool damageMessageFlag = false)
         {
             // This overload ignores damageSource, excelid and damageItemFlag. It always uses
             // multiplier 1 and no element.

@@ -54,7 +54,7 @@ namespace RogueLib {
 			enemyNo = 0;
 		}
 
-		public void KilledEnemy(int enemyNo, bool normalFlag, bool killByPlayer = true, bool damage_direct = false)
+		public void KilledEnemy(int enemyNo, bool normalFlag = true, bool killByPlayer = true, bool damage_direct = false)
 		{
 			EnemyClass target_enemy = PVPEngine.enemyManager.enemyClasses[enemyNo];
 			// In a cover-party game at end of game after a PVP skill, a party 2 fighter is not

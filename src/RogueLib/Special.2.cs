@@ -264,7 +264,7 @@ namespace RogueLib
 
 			COMMAND.Helper.Do(() =>
 			{
-				if (Configure.GetBool("DF-1973-2", false) && DfangUtil.GetSceneName() == "03_Game" && !(this is None) && this.Scope.Scope != SpecialScope.SpecialScopeType.Inverse && targetFang != null && !targetFang.IsIncludeVersion("3.04"))
+				if (Configure.GetBool("DF-1973-2", false) && DfangUtil.GetSceneName() == "03_Game" && !(this is None) && this.Scope.Scope != SpecialScope.ScopeType.INVERSE && targetFang != null && !targetFang.IsIncludeVersion("3.04"))
 				{
 					var log_flag = true;
 					// The path is shown only when no JSON effect already draws an

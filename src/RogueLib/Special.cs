@@ -39,6 +39,8 @@ namespace RogueLib {
             FLOOR,
             BEAM,
             CROSS,
+            NONE,
+            INVERSE,
         }
 
         public int TeamDir = -1;

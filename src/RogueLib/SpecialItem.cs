@@ -26,7 +26,7 @@ namespace RogueLib
     {
         public enum ITEM_TARGET
         {
-            NONE, PLAYERBAG, MAPITEM
+            NONE, PLAYERBAG, MAPITEM, PLAYER, BAG
         }
         protected SpecialItem next;
 

@@ -525,14 +525,14 @@ namespace RogueLib {
             return delay;
         }
 
-        public static void ShowEffect(POINT pos, string effectName = null, string soundName = null, float delay = -1f, string message = null)
+        public static void ShowEffect(POINT position, string effect = null, string sound = null, float waitDelay = -1f, string message = null)
         {
             COMMAND.Helper.Add(new COMMAND.DATA("P152"){
-                fromPosition = new POINT(pos),
+                fromPosition = new POINT(position),
                 obj = new ShowEffectParam(){
-                    EffectName = effectName,
-                    SoundName = soundName,
-                    Delay = delay,
+                    EffectName = effect,
+                    SoundName = sound,
+                    Delay = waitDelay,
                     Message = message
                 }
             });
@@ -628,7 +628,7 @@ namespace RogueLib {
 			if(DfangUtil.GetSceneName() != "03_Game"){
 				return;
 			}
-			if(target.Type != CharacterType.PLAYER){
+			if(target.Type != CharacterType.Player){
 				return;
 			}
 			// Rust is shown as the ACID floor status; any other special becomes FLOOR plus its

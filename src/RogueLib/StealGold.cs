@@ -15,7 +15,7 @@ namespace RogueLib {
 			 public override void EffectToCharacter (CharacterData target)
 			{
 
-				if (target.Type != CharacterType.PLAYER)
+				if (target.Type != CharacterType.Player)
 				{
 					return;
 				}

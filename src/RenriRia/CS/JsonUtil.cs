@@ -25,7 +25,7 @@ namespace RenriRia.CS {
 		/// <summary>
 		/// True when the text, past leading white space, opens a JSON object.
 		/// </summary>
-		public static bool StartWithJsonObjectChar(string text) {
+		public static bool StartWithJsonObjectChar(this string text) {
 			return text != null && text.TrimStart().StartsWith("{");
 		}
 	}

@@ -637,7 +637,7 @@ namespace RogueLib.PLAYER
 		_isCompulsionTurnRecoveryBit = 0;
 
 		// 状態初期化
-		adjust.Reset(resetElement: true);
+		adjust.Reset(true);
 
 		for (int i = 0; i < elementAttack.Length; ++i) elementAttack[i] = 100;
 		for (int i = 0; i < elementDefense.Length; ++i) elementDefense[i] = 100;
@@ -822,7 +822,7 @@ namespace RogueLib.PLAYER
 		_isCompulsionTurnRecoveryBit = 0;
 
 		// 状態初期化
-		adjust.Reset(resetElement: true, agilityReset: true);
+		adjust.Reset(true, true);
 
 		for (int i = 0; i < elementAttack.Length; ++i) elementAttack[i] = 100;
 		for (int i = 0; i < elementDefense.Length; ++i) elementDefense[i] = 100;

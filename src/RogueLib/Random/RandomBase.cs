@@ -33,6 +33,12 @@ namespace RogueLib.Random
             return RangeInt(0, 100) < percent;
         }
 
+        /// <summary>percent%の確率でtrue(小数第2位まで)</summary>
+        public bool Probability(float percent)
+        {
+            return RangeInt(0, 10000) < (int)(percent * 100);
+        }
+
         /// <summary>リストから一つを等確率で選ぶ</summary>
         public T Lots<T>(ref List<T> list)
         {

@@ -113,9 +113,9 @@ namespace RogueLib.Specials
 					var move = new COMMAND.DATA(COMMAND.ACTION.MOVEPLAYER);
 					move.FromToDirection(fromPos, target.position, DirectionHelper.CalcHeadToward(fromPos, target.position));
 					COMMAND.Helper.Add(move);
-					if (!MonoSingleton<PlayerManager>.instance.CheckUnderfootForTrap())
+					if (!PlayerManager.Instance.CheckUnderfootForTrap())
 					{
-						MonoSingleton<PlayerManager>.instance.CheckExecuteEvent(false);
+						PlayerManager.Instance.CheckExecuteEvent(false);
 					}
 				}
 				else

@@ -27,7 +27,7 @@ namespace RogueLib.Specials {
             }
 
             SpecialUtil.ShowEffect(target.position, GetEffectName("Effect197_NewDamagePoison"), null, 0.2f, null);
-            if (target.Type == CharacterData.TYPE.PLAYER) {
+            if (target.Type == CharacterType.Player) {
                 // An existing poison keeps its current turns and is not restarted.
                 if (! target.IsPoison) {
                     target.UpdatePoison(turn);
@@ -75,7 +75,7 @@ namespace RogueLib.Specials {
             // 確率に当たるか、毒無効でなければ付与する
             if (RogueDataManager.Random.Probability(param.GetOrDefault("rate", 50)) || ! target.IsProtected("POISON", true)) {
                 SpecialUtil.ShowEffect(target.position, GetEffectName("Effect197_NewDamagePoison"), null, 0.2f, null);
-                if (target.Type == CharacterData.TYPE.PLAYER) {
+                if (target.Type == CharacterType.Player) {
 					// すでに毒状態でないなら付与
 					if (! target.IsPoison) {
 						target.UpdatePoison(turn);

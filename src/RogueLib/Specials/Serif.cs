@@ -15,7 +15,7 @@ namespace RogueLib.Specials
 			bool fade = this.param.GetOrDefault<bool>("fade", true);
 
 			string msg = StringManager.GetString(code);
-			ScriptMachine.MessageInGameSceneWithOptions(fade, msg);
+			ScriptMachine.MessageInGameSceneWithOptions(fade, new[] { msg });
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace RogueLib.Specials
 				bool fade = this.GetParamStringFromLua("fade") != null && this.GetParamStringFromLua("fade") == "True";
 
 				string msg = StringManager.GetString(code);
-				ScriptMachine.MessageInGameSceneWithOptions(fade, msg);
+				ScriptMachine.MessageInGameSceneWithOptions(fade, new[] { msg });
 			}
 		}
 

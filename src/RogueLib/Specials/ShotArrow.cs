@@ -13,7 +13,7 @@ namespace RogueLib.Specials {
 
         public override void EffectToCharacter(CharacterData target) {
             // Only the player can shoot, so the PlayerClass cast below always succeeds.
-            if (fromCharacter.Type != CharacterData.TYPE.PLAYER) {
+            if (fromCharacter.Type != CharacterType.Player) {
                 return;
             }
 

@@ -71,7 +71,7 @@ namespace RogueLib.Specials
                 {
 					// 対象の足元なら周囲の飛行可能床範囲、そうじゃないならその１か所
 					List<POINT> paths  = target.position == groundZero ? 
-						                 map.PathFinder.FindAround(groundZero, this.param.GetOrDefault<int>("range", 1), false, map.FloorIsFlyableNow).Shuffle() :
+						                 ShuffleExtension.Shuffle(map.PathFinder.FindAround(groundZero, this.param.GetOrDefault<int>("range", 1), false, map.FloorIsFlyableNow)) :
 						                 new List<POINT> { groundZero };
 
 					// リストからランダムにテーブル抽出

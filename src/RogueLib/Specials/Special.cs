@@ -205,7 +205,7 @@ namespace RogueLib.Specials {
 		{
 			// The status list is captured before ResetStatusAilment clears the target, so the
 			// remaining turns can still be read.
-			var statusElements = target.GetStatusElements(ELEMENT.TYPE.KEEPBRAVE, ELEMENT.TYPE.SEAL);
+			var statusElements = target.GetStatusElements(new[] { ELEMENT.TYPE.KEEPBRAVE, ELEMENT.TYPE.SEAL });
 			SpecialUtil.ShowEffect(
 				position: target.position,
 				effect: GetEffectName("83_EffectStatusDown"),
@@ -254,11 +254,11 @@ namespace RogueLib.Specials {
 				? SpecialScope.TargetType.PLAYER
 				: SpecialScope.TargetType.ENEMY;
 			return SpecialUtil.CreateSpecialFromSkillJson(
-				jsonObject: jsonObject,
-				map: MapManager.Instance,
-				targetType: targetType,
-				skillTable: null,
-				attackType: AttackType.OTHER
+				jsonObject,
+				MapManager.Instance,
+				targetType,
+				null,
+				AttackType.OTHER
 			);
 		}
 	}
@@ -727,7 +727,7 @@ namespace RogueLib.Specials {
 		
 		public override void EffectToCharacter(CharacterData target)
 		{
-			if(target.IsProtected()){
+			if(target.IsProtected("THUNDER")){
 				return;
 			}
 			target.AddDamage(fromCharacter, CalcBasicDamage(target));
