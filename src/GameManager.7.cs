@@ -705,7 +705,11 @@ public partial class GameManager : MonoSingleton<GameManager>
 	{
 		_uiController.SetActiveUI(false);
 		InputManager.Instance.SetActive(false);
+		// The rest of this floor's commands are dropped, and mainLoop holds at the floor start
+		// gate until the next floor's cut-in has played.
 		viewCommandList.Clear();
+		is_message_wait = false;
+		isFloorStartWait = true;
 		makeEffectFadeOut();
 		StartCoroutine(nextFloorCoroutine());
 	}
@@ -719,9 +723,9 @@ public partial class GameManager : MonoSingleton<GameManager>
 
 	private IEnumerator nextFloorCoroutine()
 	{
-		// 移動の演出が終わるまで待つ
-		while (isMove || is_message_wait) {
-			yield return 0;
+		yield return 0;
+		if (isMove) {
+			EndMapMove();
 		}
 		RogueEngine.Instance.UpdateNextStage();
 		inRoomNo = -1;
