@@ -141,7 +141,7 @@ namespace RogueLib
 							decision.directionAttackDirect = CalcDirectAttackToPlayer();
 							// With no direct attack direction after the skill is cancelled, the
 							// turn ends without attacking.
-							if (decision.directionAttackDirect == DIRECTION.NULL)
+							if (decision.directionAttackDirect == DIRECTION.NONE)
 							{
 								isTurnCompletedAttackCheckFlag = true;
 								return false;
@@ -195,7 +195,7 @@ namespace RogueLib
 							// Fang protection counts only when the enemy is lined up for a direct
 							// attack. The DOUBLE_ATTACK protection applies to the second swing
 							// only.
-							if (DfangUtil.GetSceneName() == "03_Game" && CalcDirectAttackToPlayer() != DIRECTION.NULL)
+							if (DfangUtil.GetSceneName() == "03_Game" && CalcDirectAttackToPlayer() != DIRECTION.NONE)
 							{
 								if (PlayerManager.Instance.FangProtectCheck("ATTACK") > 0)
 								{
@@ -226,7 +226,7 @@ namespace RogueLib
 										// EMERGENCY is used, and the scan stops there. An exact
 										// "EMERGENCY" param uses Pow or BurstPow as the HP
 										// threshold, with a fixed 30% chance.
-										using (List<PLAYER.FANG>.Enumerator enumerator = PlayerManager.Instance.playerClass.equippedFangs.GetEnumerator())
+										using (IEnumerator<PLAYER.FANG> enumerator = PlayerManager.Instance.playerClass.equippedFangs.AsEnumerable().GetEnumerator())
 										{
 											while (enumerator.MoveNext())
 											{
