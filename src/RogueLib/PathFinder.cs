@@ -190,6 +190,62 @@ namespace RogueLib
             return null;
         }
 
+        /// <summary>
+        /// fromからtoへの歩のコストの和が最小の道(stepableのコスト、合計maxCostまで)。fromは含まずtoで終わる。
+        /// 見つからなければnull
+        /// </summary>
+        public List<POINT> FindPath(POINT from, POINT to, int maxCost, Stepable stepable)
+        {
+            P start = new P(from);
+            P goal = new P(to);
+            var cost = new Dictionary<P, int> { { start, 0 } };
+            var prev = new Dictionary<P, P>();
+            var open = new SortedSet<(int, int, int)> { (0, start.x, start.y) };
+            while (open.Count > 0)
+            {
+                var top = open.Min;
+                open.Remove(top);
+                P cur = new P(top.Item2, top.Item3);
+                if (cur == goal)
+                {
+                    var path = new List<POINT>();
+                    for (P p = goal; p != start; p = prev[p])
+                    {
+                        path.Add(p.ToPOINT());
+                    }
+                    path.Reverse();
+                    return path;
+                }
+                foreach (DIRECTION d in DirectionHelper.dir8)
+                {
+                    P next = Step(cur, d);
+                    if (!InMap(next))
+                    {
+                        continue;
+                    }
+                    int step = stepable(cur, next);
+                    if (step >= BLOCKED)
+                    {
+                        continue;
+                    }
+                    int c = top.Item1 + step;
+                    int old;
+                    if (c > maxCost || (cost.TryGetValue(next, out old) && old <= c))
+                    {
+                        continue;
+                    }
+                    if (cost.ContainsKey(next))
+                    {
+                        open.Remove((old, next.x, next.y));
+                    }
+                    cost[next] = c;
+                    prev[next] = cur;
+                    open.Add((c, next.x, next.y));
+                }
+            }
+            return null;
+        }
+
         static List<PathFinderNode> BuildPath(PathFinderNode[,] parent, PathFinderNode goal, POINT start)
         {
             var path = new List<PathFinderNode>();
