@@ -5,6 +5,8 @@ namespace RogueLib.FLOOR {
 	public enum TYPE : byte {
 		/// 未入力
 		NONE = 0,
+		/// 使えない(未入力と同じ値)
+		UNAVAILABLE = 0,
 		/// 床
 		FLOOR = 1,
 		/// 水
