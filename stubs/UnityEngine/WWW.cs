@@ -70,6 +70,22 @@ namespace UnityEngine
 
         public string text { get { return isDone ? System.Text.Encoding.UTF8.GetString(body) : ""; } }
 
+        // The downloaded image as a texture, sized from its PNG header (0 x 0 for anything else).
+        public Texture2D texture
+        {
+            get
+            {
+                var t = new Texture2D();
+                byte[] b = bytes;
+                if (b.Length >= 24 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G')
+                {
+                    t.width = (b[16] << 24) | (b[17] << 16) | (b[18] << 8) | b[19];
+                    t.height = (b[20] << 24) | (b[21] << 16) | (b[22] << 8) | b[23];
+                }
+                return t;
+            }
+        }
+
         public Dictionary<string, string> responseHeaders { get { return isDone ? headers : new Dictionary<string, string>(); } }
 
         public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s.Replace('+', ' ')); }
