@@ -53,6 +53,11 @@ namespace UniRx
             return Rx.Do(source, onNext);
         }
 
+        public static IObservable<T> Do<T>(this IObservable<T> source, Action<T> onNext, Action<Exception> onError)
+        {
+            return Rx.Do(source, onNext, onError);
+        }
+
         public static IObservable<T> Take<T>(this IObservable<T> source, int count)
         {
             return Rx.Take(source, count);
