@@ -44,13 +44,6 @@ public static partial class DfangUtil
         return result;
     }
 
-    /// <summary>keyの値、無ければdefaultValue</summary>
-    public static V Get<K, V>(this IDictionary<K, V> dict, K key, V defaultValue = default(V))
-    {
-        V value;
-        return dict.TryGetValue(key, out value) ? value : defaultValue;
-    }
-
     /// <summary>外部サイト(ポータル)をブラウザで開く。開けたかどうかをcallbackに返す</summary>
     public static void OpenOutgoingLink(Action<bool> callback)
     {
