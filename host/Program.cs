@@ -1,0 +1,167 @@
+// The host: the part the engine plays in the real program. It sets the engine stand-in's folders,
+// registers the scenes, loads the first one and runs frames, feeding the keys and clicks it is
+// given. The engine stand-in prints the log; the screen is printed as text on request.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+
+namespace Host
+{
+    public static class Program
+    {
+        const string Usage =
+@"usage: Host [--server] [--scene NAME] [--do ""CMD; CMD""] [--script FILE] [--frames N] [--screen]
+  --server        also run the game server stand-in, on the port of Url.WebApi (data/Configure.txt)
+  --scene NAME    start behind the piracy check: log in, set up the content store, load the
+                  bootstrap script, then load NAME (01_Title goes on to the home screen by a touch)
+  --do, --script  commands, separated by ';' or one a line in FILE:
+                    frames N              run N frames
+                    key KEYCODE [N]       press a key (UnityEngine.KeyCode name), held N frames
+                    click PATH            click the object at PATH (as GameObject.Find names it)
+                    mouse X Y             click the mouse at a screen position
+                    until-scene NAME [N]  run frames until NAME is loaded (at most N)
+                    screen                print the screen as text
+  --frames N      frames to run after the commands (default 300)
+  --screen        print the screen as text at the end
+  --data DIR      the data folder (default: data/ of the repository)
+  --persistent DIR  the persistent data folder (default: a new temporary folder)";
+
+        public static int Main(string[] args)
+        {
+            string scene = null, data = null, persistent = null;
+            bool server = false, screen = false;
+            int frames = 300;
+            var commands = new List<string>();
+            try
+            {
+                for (int i = 0; i < args.Length; i++)
+                {
+                    switch (args[i])
+                    {
+                        case "--server": server = true; break;
+                        case "--screen": screen = true; break;
+                        case "--scene": scene = args[++i]; break;
+                        case "--frames": frames = int.Parse(args[++i]); break;
+                        case "--data": data = args[++i]; break;
+                        case "--persistent": persistent = args[++i]; break;
+                        case "--do": commands.AddRange(args[++i].Split(';')); break;
+                        case "--script": commands.AddRange(File.ReadAllLines(args[++i])); break;
+                        default: throw new ArgumentException(args[i]);
+                    }
+                }
+            }
+            catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException)
+            {
+                Console.Error.WriteLine(Usage);
+                return 2;
+            }
+
+            data = data ?? FindData();
+            persistent = persistent ?? Path.Combine(Path.GetTempPath(), "host-" + Guid.NewGuid().ToString("N"));
+            EngineLoop.SetFolders(data, persistent);
+            SetSteamUser();
+            if (server) StartServer(data);
+            Scenes.Register();
+
+            if (scene == null)
+            {
+                EngineLoop.LoadScene(Scenes.Initialize);
+            }
+            else
+            {
+                if (!Scenes.StartBehindCheck(6000))
+                {
+                    Console.Error.WriteLine("[host] login and download did not finish");
+                    return 1;
+                }
+                Scenes.ChangeScene(scene);
+                if (scene == Scenes.Title && !Scenes.TouchTitle(6000))
+                {
+                    Console.Error.WriteLine("[host] the title screen was not ready");
+                    return 1;
+                }
+            }
+
+            foreach (string command in commands) Run(command);
+            EngineLoop.RunFrames(frames);
+            if (screen) Console.Write(EngineLoop.DumpScreen());
+            Console.WriteLine("[host] scene " + EngineLoop.CurrentScene + ", " + EngineLoop.Exceptions.Count + " exceptions" + (EngineLoop.QuitRequested ? ", quit" : ""));
+            return 0;
+        }
+
+        /// <summary>The Steam user the Steam stand-in reports, from the settings.</summary>
+        public static void SetSteamUser()
+        {
+            Steamworks.SteamStandIn.SteamId = ulong.Parse(Configure.Get("Steam.Id", "0"));
+            Steamworks.SteamStandIn.PersonaName = Configure.Get("Steam.PersonaName", string.Empty);
+            Steamworks.SteamStandIn.GameLanguage = Configure.Get("Steam.Language", "english");
+        }
+
+        static void Run(string command)
+        {
+            string[] w = command.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (w.Length == 0 || w[0].StartsWith("#")) return;
+            switch (w[0])
+            {
+                case "frames":
+                    EngineLoop.RunFrames(int.Parse(w[1]));
+                    break;
+                case "key":
+                    EngineLoop.QueueKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true), w.Length > 2 ? int.Parse(w[2]) : 1);
+                    EngineLoop.RunUntil(() => EngineLoop.PendingInput == 0, 1000);
+                    break;
+                case "click":
+                    string path = command.Trim().Substring(5).Trim();
+                    GameObject go = GameObject.Find(path);
+                    if (go == null) Console.Error.WriteLine("[host] no active object " + path);
+                    else UICamera.Notify(go, "OnClick", null);
+                    EngineLoop.RunFrames(1);
+                    break;
+                case "mouse":
+                    EngineLoop.QueueClick(new Vector3(float.Parse(w[1]), float.Parse(w[2]), 0f));
+                    EngineLoop.RunUntil(() => EngineLoop.PendingInput == 0, 1000);
+                    break;
+                case "until-scene":
+                    if (!EngineLoop.RunUntil(() => EngineLoop.CurrentScene == w[1], w.Length > 2 ? int.Parse(w[2]) : 6000))
+                        Console.Error.WriteLine("[host] scene " + w[1] + " not reached");
+                    break;
+                case "screen":
+                    Console.Write(EngineLoop.DumpScreen());
+                    break;
+                default:
+                    Console.Error.WriteLine("[host] unknown command: " + command);
+                    break;
+            }
+        }
+
+        static string FindData()
+        {
+            foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+                for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+                    if (File.Exists(Path.Combine(dir.FullName, "data", Configure.Filename))) return Path.Combine(dir.FullName, "data");
+            throw new DirectoryNotFoundException("data/" + Configure.Filename);
+        }
+
+        /// <summary>Runs the game server stand-in on this machine, on the port the settings name.</summary>
+        static void StartServer(string data)
+        {
+            int port = new Uri(Configure.Get("Url.WebApi")).Port;
+            new Thread(() => GameServer.Program.Main(new[] { port.ToString(), data })) { IsBackground = true }.Start();
+            for (int i = 0; i < 100; i++)
+            {
+                try
+                {
+                    using (new TcpClient("127.0.0.1", port)) return;
+                }
+                catch (SocketException)
+                {
+                    Thread.Sleep(100);
+                }
+            }
+            Console.Error.WriteLine("[host] the game server stand-in did not start on port " + port);
+        }
+    }
+}

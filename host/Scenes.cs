@@ -1,0 +1,141 @@
+using System;
+using Cfs;
+using FileManager;
+using I2.Loc;
+using UniRx;
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>
+    /// The scenes the engine would load from the build: each is the project's scene root with the
+    /// project's managers that scene finds by singleton (fields are filled by the engine stand-in).
+    /// </summary>
+    public static class Scenes
+    {
+        public const string Initialize = "00_Initialize";
+        public const string Title = "01_Title";
+        public const string Home = "02_Home";
+        public const string Game = "03_Game";
+        public const string Pvp = "05_Pvp";
+
+        /// <summary>The title screen's touch area: a click on it is the player's touch.</summary>
+        public const string TitleTouch = "TitleManager/Touch";
+
+        public static void Register()
+        {
+            EngineLoop.RegisterScene(Initialize, () =>
+            {
+                Resident();
+                new GameObject("InitializeManager").AddComponent<InitializeManager>();
+            });
+            EngineLoop.RegisterScene(Title, () =>
+            {
+                new GameObject("WindowManager").AddComponent<WindowManager>();
+                var root = new GameObject("TitleManager");
+                root.AddComponent<RogueLib.LoadSaveManager>();
+                var title = root.AddComponent<TitleManager>();
+                var touch = new GameObject("Touch");
+                touch.transform.SetParent(root.transform, false);
+                EventDelegate.Set(touch.AddComponent<UIButton>().onClick, new EventDelegate(title, "OnTouched"));
+            });
+            EngineLoop.RegisterScene(Home, () =>
+            {
+                new GameObject("WindowManager").AddComponent<WindowManager>();
+                new GameObject("HomeManager").AddComponent<HomeManager>();
+            });
+            EngineLoop.RegisterScene(Game, () =>
+            {
+                new GameObject("WindowManager").AddComponent<WindowManager>();
+                new GameObject("GameManager").AddComponent<GameManager>();
+            });
+            EngineLoop.RegisterScene(Pvp, () =>
+            {
+                new GameObject("WindowManager").AddComponent<WindowManager>();
+                new GameObject("PVPManager").AddComponent<PVPManager>();
+            });
+        }
+
+        /// <summary>
+        /// The first scene's objects that stay for the whole run: Steam, and the scene changer and
+        /// downloader (immortal singletons) with the data managers and script machine beside them.
+        /// </summary>
+        static void Resident()
+        {
+            new GameObject("SteamManager").AddComponent<SteamManager>();
+            var managers = new GameObject("Managers");
+            managers.AddComponent<SceneChanger>();
+            managers.AddComponent<FileDownloader>();
+            managers.AddComponent<FangIconManager>();
+            managers.AddComponent<ScriptMachine>();
+            managers.AddComponent<MasterDataManager>();
+            managers.AddComponent<ExcelDataManager>();
+            managers.AddComponent<StageDataManager>();
+        }
+
+        /// <summary>
+        /// What InitializeManager.Start does once the piracy check has passed, through the same
+        /// calls: log in, set up the content store, download and load the bootstrap script, download
+        /// the rest. True when all of it finished within maxFrames.
+        /// </summary>
+        public static bool StartBehindCheck(int maxFrames)
+        {
+            EngineLoop.Build(Resident);
+            WebApiManager.WEBAPI_URL = Configure.Get("Url.WebApi");
+            WebApiManager.WEBAPI_ENV = "default";
+
+            bool downloaded = false;
+            MonoAutoSingleton<WebApiManager>.Instance.Login(() =>
+            {
+                RenriRia.CS.PlayerPrefs.SetBool("boot_sequence", true);
+                RenriRia.CS.PlayerPrefs.SetBool("is_view_tips", false);
+                RenriRia.CS.PlayerPrefs.SetBool("is_view_info", false);
+                RenriRia.CS.PlayerPrefs.SetInt("home_redirect", 0);
+                RenriRia.CS.PlayerPrefs.Flush();
+                if (RenriRia.CS.PlayerPrefs.GetBool("first_boot", true))
+                {
+                    LocalizationManager.CurrentLanguage = Steamworks.SteamApps.GetCurrentGameLanguage() == "japanese" ? "Japanese" : "English";
+                }
+
+                // The content store of the data folder, as InitializeManager's search finds it.
+                var cfs = _G.Cfs = new Cfs.Cfs(Application.dataPath + "/cfs", new Uri(Configure.Get("CfsClient", "http://static.cdn.example/")), Configure.Get("CfsHashClient"));
+                FileDownloader downloader = MonoImortalSingleton<FileDownloader>.instance;
+                downloader.SetMode(FileDownloaderMode.Normal);
+                cfs.Filter = downloader.FilenameFilter;
+
+                downloader.DownloadIndex()
+                .SelectMany(_ =>
+                {
+                    downloader.AppendFile("bootstrap.lua.txt");
+                    return downloader.DownloadAll();
+                })
+                .SelectMany(_ =>
+                {
+                    ScriptMachine.Instance.LoadFile(Language.GetFilename("bootstrap.lua"));
+                    downloader.AppendFiles(_G.Cfs.bucket.Files.Keys);
+                    return downloader.DownloadAll();
+                })
+                .Subscribe(_ => downloaded = true);
+            });
+            return EngineLoop.RunUntil(() => downloaded, maxFrames);
+        }
+
+        /// <summary>Changes to the scene as the start does (SceneChanger, no eye catch).</summary>
+        public static void ChangeScene(string name)
+        {
+            MonoImortalSingleton<SceneChanger>.instance.ChangeScene(name, new SceneChangerOption { NoEyeCatch = true }).Subscribe();
+        }
+
+        /// <summary>
+        /// Waits for the title screen to be shown (its start locks the screen and unlocks it at the
+        /// end) and touches it, as the player does. False if the title wasn't ready within maxFrames.
+        /// </summary>
+        public static bool TouchTitle(int maxFrames)
+        {
+            if (!EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Title && WindowManager.IsScreenLocked(), maxFrames)) return false;
+            if (!EngineLoop.RunUntil(() => !WindowManager.IsScreenLocked(), maxFrames)) return false;
+            UICamera.Notify(GameObject.Find(TitleTouch), "OnClick", null);
+            return true;
+        }
+    }
+}
