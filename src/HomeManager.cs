@@ -637,7 +637,7 @@ public class HomeManager : MonoSingleton<HomeManager> {
             bool animFinish = false;
 
             Sequence sequence = DOTween.Sequence();
-            sequence.Append(transition.Transition.AnimateOut(panelManager.CurrentPanel));
+            sequence.Append(transition.Transition.AnimateOut(panelManager.CurrentPanel, null));
             sequence.AppendInterval(0.2f);
             sequence.OnComplete(() => {
                 animFinish = true;
@@ -1388,7 +1388,7 @@ public class HomeManager : MonoSingleton<HomeManager> {
         animGacha.Play(animname);
 
         gacha_fang_rarity = fang.Rarity;
-        DialogFangDetail.Open(fang, replace: false);
+        DialogFangDetail.Open(fang);
         DialogFangDetail.ParenetContainer.SetActive(false);
         float animLength = ObjectAnimation1.transform.FindChild("01_AnimationGacha").gameObject.GetComponent<Animation>().GetClip(animname).length;
         Invoke("playSEGachaResult", animLength-1f);
@@ -1437,7 +1437,7 @@ public class HomeManager : MonoSingleton<HomeManager> {
         Animation animGacha = ObjectAnimation1.transform.FindChild("01_AnimationGacha").gameObject.GetComponent<Animation>();
         animGacha.Play(animname);
 
-        DialogFangDetail.Open(fang, replace: false);
+        DialogFangDetail.Open(fang);
         DialogFangDetail.ParenetContainer.SetActive(false);
 
         gacha_fang_rarity = fang.Rarity;
