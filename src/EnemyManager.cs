@@ -310,7 +310,7 @@ public class EnemyManager : MonoBehaviour
 			{
 				// Every direction suffix is 3 characters, so this trims it back to "move_" before
 				// trying the mirrored one.
-				name.Length = name.Length - 3;
+				name = name.Substring(0, name.Length - 3);
 			switch (_enemyDirection)
 				{
 					case RogueLib.DIRECTION.EAST:

@@ -2364,7 +2364,7 @@ public partial class PVPManager : GameManager
             })
             .SelectMany(_ => {
 	            Master.FriendStatus status = param.SoloDuelHistory.Friend.Status;
-	            if (status == Master.FriendStatus.REQUEST) {
+	            if (status == Master.FriendStatus.Signaled) {
 	              FrameOption fo = WindowManager.GetDefaultOption();
 	              fo.Param = param.SoloDuelHistory.Friend;
 	              return WindowManager.ShowModalFrame("FriendInfo", fo).AsUnitObservable();
@@ -2432,7 +2432,7 @@ public partial class PVPManager : GameManager
             })
             .SelectMany(_ => {
 	            Master.FriendStatus status = param.SoloDuelHistory.Friend.Status;
-	            if (status == Master.FriendStatus.REQUEST) {
+	            if (status == Master.FriendStatus.Signaled) {
 	              FrameOption fo = WindowManager.GetDefaultOption();
 	              fo.Param = param.SoloDuelHistory.Friend;
 	              return WindowManager.ShowModalFrame("FriendInfo", fo).AsUnitObservable();

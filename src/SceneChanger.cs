@@ -14,6 +14,14 @@ public class SceneChanger : MonoImortalSingleton<SceneChanger>
 
     public SceneChangerState State { get; private set; }
 
+    /// <summary>
+    /// Sends once no scene change is running any more (the new scene's Start waits on it).
+    /// </summary>
+    public IObservable<Unit> OnFinishChangeScene
+    {
+        get { return Observable.EveryUpdate().Where(_ => State != SceneChangerState.PROCESSING).Select(_ => Unit.Default); }
+    }
+
     // Waitings not completed yet, of the scene change numbered change.
     private int pending;
     private int change;

@@ -666,6 +666,14 @@ public class WindowManager :  MonoSingleton<WindowManager> {
     MonoSingleton<WindowManager>.instance.DoUnlockScreen();
   }
 
+  /// <summary>
+  /// Locks the screen for seconds of game time while a request starts.
+  /// </summary>
+  public static void ShowLoading(float seconds) {
+    LockScreen();
+    Observable.ReturnUnit().Delay(seconds).Subscribe(_ => UnlockScreen());
+  }
+
   public static bool IsScreenLocked() {
     return MonoSingleton<WindowManager>.instance.screenLockCount > 0;
   }

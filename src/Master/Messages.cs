@@ -3256,8 +3256,8 @@ public sealed partial class DungeonData : pb::GeneratedMessage<DungeonData, Dung
   private int max_satiety_;
   public int MaxSatiety { get { return max_satiety_; } }
   public const int StairFieldNumber = 13;
-  private int stair_;
-  public int Stair { get { return stair_; } }
+  private string stair_ = "";
+  public string Stair { get { return stair_; } }
   public const int NoContinueFieldNumber = 14;
   private bool no_continue_;
   public bool NoContinue { get { return no_continue_; } }
@@ -3298,7 +3298,7 @@ public sealed partial class DungeonData : pb::GeneratedMessage<DungeonData, Dung
           case StepRateFieldNumber: r.step_rate_ = input.ReadInt32(); break;
           case SatietyFieldNumber: r.satiety_ = input.ReadInt32(); break;
           case MaxSatietyFieldNumber: r.max_satiety_ = input.ReadInt32(); break;
-          case StairFieldNumber: r.stair_ = input.ReadInt32(); break;
+          case StairFieldNumber: r.stair_ = input.ReadString(); break;
           case NoContinueFieldNumber: r.no_continue_ = input.ReadBool(); break;
           case MissionFieldNumber: r.mission_ = input.ReadString(); break;
           case StageMaxGoldFieldNumber: r.stage_max_gold_ = input.ReadInt32(); break;
