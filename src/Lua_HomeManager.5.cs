@@ -804,4 +804,198 @@ public partial class Lua_HomeManager : LuaObject {
             return error(l,e);
         }
     }
+    [MonoPInvokeCallback(typeof(LuaCSFunction))]
+    static public int get_dialogEquipCostOver(IntPtr l) {
+        try {
+            HomeManager self=(HomeManager)checkSelf(l);
+            pushValue(l,true);
+            pushValue(l,self.dialogEquipCostOver);
+            return 2;
+        }
+        catch(Exception e) {
+            return error(l,e);
+        }
+    }
+    [MonoPInvokeCallback(typeof(LuaCSFunction))]
+    static public int set_dialogEquipCostOver(IntPtr l) {
+        try {
+            HomeManager self=(HomeManager)checkSelf(l);
+            UnityEngine.GameObject v;
+            checkType(l,2,out v);
+            self.dialogEquipCostOver=v;
+            pushValue(l,true);
+            return 1;
+        }
+        catch(Exception e) {
+            return error(l,e);
+        }
+    }
+    [MonoPInvokeCallback(typeof(LuaCSFunction))]
+    static public int get_DialogAcceptRec(IntPtr l) {
+        try {
+            HomeManager self=(HomeManager)checkSelf(l);
+            pushValue(l,true);
+            pushValue(l,self.DialogAcceptRec);
+            return 2;
+        }
+        catch(Exception e) {
+            return error(l,e);
+        }
+    }
+    [MonoPInvokeCallback(typeof(LuaCSFunction))]
+    static public int set_DialogAcceptRec(IntPtr l) {
+        try {
+            HomeManager self=(HomeManager)checkSelf(l);
+            UnityEngine.GameObject v;
+            checkType(l,2,out v);
+            self.DialogAcceptRec=v;
+            pushValue(l,true);
+            return 1;
+        }
+        catch(Exception e) {
+            return error(l,e);
+        }
+    }
+    [MonoPInvokeCallback(typeof(LuaCSFunction))]
+    static public int get_dialogUseCamera(IntPtr l) {
+        try {
+            HomeManager self=(HomeManager)checkSelf(l);
+            pushValue(l,true);
+            pushValue(l,self.dialogUseCamera);
+            return 2;
+        }
+        catch(Exception e) {
+            return error(l,e);
+        }
+    }
+    [MonoPInvokeCallback(typeof(LuaCSFunction))]
+    static public int set_dialogUseCamera(IntPtr l) {
+        try {
+            HomeManager self=(HomeManager)checkSelf(l);
+            UnityEngine.GameObject v;
+            checkType(l,2,out v);
+            self.dialogUseCamera=v;
+            pushValue(l,true);
+            return 1;
+        }
+        catch(Exception e) {
+            return error(l,e);
+        }
+    }
+    [MonoPInvokeCallback(typeof(LuaCSFunction))]
+    static public int get_buttonBack(IntPtr l) {
+        try {
+            HomeManager self=(HomeManager)checkSelf(l);
+            pushValue(l,true);
+            pushValue(l,self.buttonBack);
+            return 2;
+        }
+        catch(Exception e) {
+            return error(l,e);
+        }
+    }
+    [MonoPInvokeCallback(typeof(LuaCSFunction))]
+    static public int set_buttonBack(IntPtr l) {
+        try {
+            HomeManager self=(HomeManager)checkSelf(l);
+            UnityEngine.GameObject v;
+            checkType(l,2,out v);
+            self.buttonBack=v;
+            pushValue(l,true);
+            return 1;
+        }
+        catch(Exception e) {
+            return error(l,e);
+        }
+    }
+    [MonoPInvokeCallback(typeof(LuaCSFunction))]
+    static public int get_IsButtonBack(IntPtr l) {
+        try {
+            HomeManager self=(HomeManager)checkSelf(l);
+            pushValue(l,true);
+            pushValue(l,self.IsButtonBack);
+            return 2;
+        }
+        catch(Exception e) {
+            return error(l,e);
+        }
+    }
+    [MonoPInvokeCallback(typeof(LuaCSFunction))]
+    static public int set_IsButtonBack(IntPtr l) {
+        try {
+            HomeManager self=(HomeManager)checkSelf(l);
+            System.Boolean v;
+            checkType(l,2,out v);
+            self.IsButtonBack=v;
+            pushValue(l,true);
+            return 1;
+        }
+        catch(Exception e) {
+            return error(l,e);
+        }
+    }
+    [MonoPInvokeCallback(typeof(LuaCSFunction))]
+    static public int get_is_special_cutin_play(IntPtr l) {
+        try {
+            HomeManager self=(HomeManager)checkSelf(l);
+            pushValue(l,true);
+            pushValue(l,self.is_special_cutin_play);
+            return 2;
+        }
+        catch(Exception e) {
+            return error(l,e);
+        }
+    }
+    [MonoPInvokeCallback(typeof(LuaCSFunction))]
+    static public int set_is_special_cutin_play(IntPtr l) {
+        try {
+            HomeManager self=(HomeManager)checkSelf(l);
+            System.Boolean v;
+            checkType(l,2,out v);
+            self.is_special_cutin_play=v;
+            pushValue(l,true);
+            return 1;
+        }
+        catch(Exception e) {
+            return error(l,e);
+        }
+    }
+    [MonoPInvokeCallback(typeof(LuaCSFunction))]
+    static public int get_dialogGetEmerald(IntPtr l) {
+        try {
+            HomeManager self=(HomeManager)checkSelf(l);
+            pushValue(l,true);
+            pushValue(l,self.dialogGetEmerald);
+            return 2;
+        }
+        catch(Exception e) {
+            return error(l,e);
+        }
+    }
+    [MonoPInvokeCallback(typeof(LuaCSFunction))]
+    static public int set_dialogGetEmerald(IntPtr l) {
+        try {
+            HomeManager self=(HomeManager)checkSelf(l);
+            GetEmeraldDialogManager v;
+            checkType(l,2,out v);
+            self.dialogGetEmerald=v;
+            pushValue(l,true);
+            return 1;
+        }
+        catch(Exception e) {
+            return error(l,e);
+        }
+    }
+    [MonoPInvokeCallback(typeof(LuaCSFunction))]
+    static public int get_DungeonId(IntPtr l) {
+        try {
+            HomeManager self=(HomeManager)checkSelf(l);
+            pushValue(l,true);
+            pushValue(l,self.DungeonId);
+            return 2;
+        }
+        catch(Exception e) {
+            return error(l,e);
+        }
+    }
 }

@@ -159,9 +159,9 @@ public class Lua_ScriptMachine : LuaObject {
   [MonoPInvokeCallback(typeof(LuaCSFunction))]
   static public int ConvertObservableUnitToObject_s(IntPtr l) {
     try {
-      UniRx.IObservable<UniRx.Unit> a1;
+      System.IObservable<UniRx.Unit> a1;
       checkType(l,1,out a1);
-      UniRx.IObservable<System.Object> ret=ScriptMachine.ConvertObservableUnitToObject(a1);
+      System.IObservable<System.Object> ret=ScriptMachine.ConvertObservableUnitToObject(a1);
       pushValue(l,true);
       pushValue(l,ret);
       return 2;
@@ -358,7 +358,7 @@ public class Lua_ScriptMachine : LuaObject {
       checkType(l,1,out a1);
       System.Object[] a2;
       checkParams(l,2,out a2);
-      UniRx.IObservable<System.Object> ret=ScriptMachine.ExecuteThreadWithFunctionName(a1,a2);
+      System.IObservable<System.Object> ret=ScriptMachine.ExecuteThreadWithFunctionName(a1,a2);
       pushValue(l,true);
       pushValue(l,ret);
       return 2;
@@ -374,7 +374,7 @@ public class Lua_ScriptMachine : LuaObject {
       checkType(l,1,out a1);
       System.Object[] a2;
       checkParams(l,2,out a2);
-      UniRx.IObservable<System.Object> ret=ScriptMachine.ExecuteThreadWithFunction(a1,a2);
+      System.IObservable<System.Object> ret=ScriptMachine.ExecuteThreadWithFunction(a1,a2);
       pushValue(l,true);
       pushValue(l,ret);
       return 2;
@@ -429,7 +429,7 @@ public class Lua_ScriptMachine : LuaObject {
     try {
       System.Single a1;
       checkType(l,1,out a1);
-      UniRx.IObservable<System.Object> ret=ScriptMachine.WaitForSecondL(a1);
+      System.IObservable<System.Object> ret=ScriptMachine.WaitForSecondL(a1);
       pushValue(l,true);
       pushValue(l,ret);
       return 2;
@@ -834,7 +834,7 @@ public class Lua_ScriptMachine : LuaObject {
       checkType(l,1,out a1);
       System.String a2;
       checkType(l,2,out a2);
-      UniRx.IObservable<UniRx.Unit> ret=ScriptMachine.OpenPresentReward(a1,a2);
+      System.IObservable<UniRx.Unit> ret=ScriptMachine.OpenPresentReward(a1,a2);
       pushValue(l,true);
       pushValue(l,ret);
       return 2;
@@ -861,7 +861,7 @@ public class Lua_ScriptMachine : LuaObject {
   [MonoPInvokeCallback(typeof(LuaCSFunction))]
   static public int FangTemplateDict_s(IntPtr l) {
     try {
-      System.Collections.Generic.Dictionary<System.Int32,FangTemplate> ret=ScriptMachine.FangTemplateDict();
+      System.Collections.Generic.Dictionary<System.Int32,Master.FangTemplate> ret=ScriptMachine.FangTemplateDict();
       pushValue(l,true);
       pushValue(l,ret);
       return 2;

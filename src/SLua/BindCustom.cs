@@ -22,11 +22,9 @@ namespace SLua
 			Action<IntPtr>[] list = 
 			{
 				Lua_Configure.reg,
-				Lua_DialogManagerOption.reg,
 				Lua_DialogManager.reg,
 				Lua_CommonDialog.reg,
 				Lua_DebugPanel.reg,
-				Lua_DebugTextView.reg,
 				Lua_Species.reg,
 				Lua_MoviePlayerManager.reg,
 				Lua_ResourceCache.reg,

@@ -43,6 +43,9 @@ local function find(rec, field, k)
 		rec = parent(rec)
 	until not rec
 end
+-- C# operators, registered under their op_ names, become these metamethods of the objects.
+local ops = { op_Addition = '__add', op_Subtraction = '__sub', op_Multiply = '__mul', op_Division = '__div',
+	op_UnaryNegation = '__unm', op_Equality = '__eq', op_LessThan = '__lt', op_LessThanOrEqual = '__le' }
 local objmt = { __cs = true, __name = 'object', __gc = gc, __tostring = wrap(tostr) }
 local lib = { classes = classes, objmt = objmt, cache = setmetatable({}, { __mode = 'v' }) }
 function lib.path(name)
@@ -58,10 +61,12 @@ function lib.path(name)
 	return t
 end
 function lib.begin(name)
-	return { name = name, static = lib.path(name), methods = {}, getters = {}, setters = {}, sgetters = {}, ssetters = {} }
+	return { name = name, static = lib.path(name), methods = {}, ops = {}, getters = {}, setters = {}, sgetters = {}, ssetters = {} }
 end
 function lib.method(rec, name, f, static)
-	if static then rawset(rec.static, name, wrap(f)) else rec.methods[name] = wrap(f) end
+	if static then rawset(rec.static, name, wrap(f))
+	elseif ops[name] then rec.ops[ops[name]] = wrap(f)
+	else rec.methods[name] = wrap(f) end
 end
 function lib.property(rec, name, get, set, instance)
 	if instance then
@@ -88,6 +93,13 @@ function lib.finish(rec, ctor, key, bases)
 			if not ok then error(err, 2) end
 		end,
 	}
+	local r = rec
+	repeat
+		for k, f in pairs(r.ops) do
+			if rec.mt[k] == nil then rec.mt[k] = f end
+		end
+		r = parent(r)
+	until not r
 	setmetatable(rec.static, {
 		__index = function(t, k)
 			local g = find(rec, 'sgetters', k)
