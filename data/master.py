@@ -2,8 +2,9 @@
 """Master data tool. Reads the schema src/Master/Master.proto (the one place that holds the
 message fields and their numbers) and either
   master.py [dir]      writes the content store's bucket (default data/cfs/local): the tables of
-                       data/master/*.json as binary files, the other files there as they are, and
-                       index.json listing them (the build of tests/Game.Tests runs this)
+                       data/master/*.json as binary files, the other files there as they are, the
+                       scripts data/*.lua as <name>.lua.txt, and index.json listing them (the
+                       build of tests/Game.Tests runs this)
   master.py cs         regenerates src/Master/Messages.cs, the message classes (as protoc would)
 A *.json file holding a list is a .pb table named after its message ("fang_template.json", or a
 part "main-fang_template.json"): its rows as length-delimited messages, in order. One holding
@@ -228,6 +229,11 @@ def build(msgs, out_dir):
                 fn = name + '.pbx'
         open(os.path.join(out_dir, fn), 'wb').write(data)
         index.append({'Filename': fn, 'Hash': hashlib.md5(data).hexdigest(), 'Size': len(data), 'Attr': 0})
+    # The Lua scripts (data/*.lua); ScriptMachine.LoadFile reads a script's name plus ".txt".
+    for fn in sorted(f for f in os.listdir(HERE) if f.endswith('.lua')):
+        data = open(os.path.join(HERE, fn), 'rb').read()
+        open(os.path.join(out_dir, fn + '.txt'), 'wb').write(data)
+        index.append({'Filename': fn + '.txt', 'Hash': hashlib.md5(data).hexdigest(), 'Size': len(data), 'Attr': 0})
     json.dump(index, open(os.path.join(out_dir, 'index.json'), 'w'), indent=0)
 
 if __name__ == '__main__':

@@ -1,0 +1,23 @@
+-- Loaded once the master data is bound (Managers.Bind), before the title screen starts.
+Hooks = Hooks or {}
+
+-- The home screen waits after this hook until is_version_checked is set; no check is made.
+function Hooks.OnEnterHomeScene()
+	HomeManager.GetInstance().is_version_checked = true
+end
+
+-- The end of a solo duel sends the sum of the points of the TreasureBonus values this returns.
+function CalculateTreasurePoint(param, charas, dungeon)
+	return {}
+end
+
+-- The hooks (ExecuteSafe) run only while the scripts are ready. Each scene stops them as it
+-- starts (StopUpdate); this thread, resumed once a frame, makes them ready again.
+ScriptMachine.ExecuteThreadWithFuncionFromLua(function()
+	while true do
+		if not ScriptMachine.Instance.IsUpdateReady then
+			ScriptMachine.UpdateReady()
+		end
+		coroutine.yield()
+	end
+end)

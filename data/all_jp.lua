@@ -1,0 +1,2 @@
+-- The Japanese name of all.lua (Language.GetFilename); the scripts hold no text of either language.
+ScriptMachine.Require("all.lua")

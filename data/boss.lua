@@ -1,0 +1,2 @@
+-- Reloaded with enemy.lua when a PVP battle's enemies are reset. The bosses call script
+-- functions by name only when they are defined (HasFunction), and none are.

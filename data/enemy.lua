@@ -1,0 +1,2 @@
+-- Reloaded as each floor's enemies are reset. The enemies call script functions by name only
+-- when they are defined (HasFunction), and none are.
