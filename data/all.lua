@@ -12,12 +12,16 @@ function CalculateTreasurePoint(param, charas, dungeon)
 end
 
 -- The hooks (ExecuteSafe) run only while the scripts are ready. Each scene stops them as it
--- starts (StopUpdate); this thread, resumed once a frame, makes them ready again.
-ScriptMachine.ExecuteThreadWithFuncionFromLua(function()
-	while true do
-		if not ScriptMachine.Instance.IsUpdateReady then
-			ScriptMachine.UpdateReady()
+-- starts (StopUpdate); this thread, resumed once a frame, makes them ready again. The file is
+-- loaded again when the master data is reloaded; the thread is started once.
+if not ReadyThread then
+	ReadyThread = true
+	ScriptMachine.ExecuteThreadWithFuncionFromLua(function()
+		while true do
+			if not ScriptMachine.Instance.IsUpdateReady then
+				ScriptMachine.UpdateReady()
+			end
+			coroutine.yield()
 		end
-		coroutine.yield()
-	end
-end)
+	end)
+end
