@@ -25,3 +25,25 @@ namespace RogueLib
         }
     }
 }
+
+namespace RogueLib
+{
+    public static class EnumExtension
+    {
+        /// <summary>列挙値の定義名(例 TYPE.BIND は "BIND")</summary>
+        public static string DefineName(this System.Enum value)
+        {
+            return value.ToString();
+        }
+
+        /// <summary>listからvaluesにある値をすべて取り除く。valuesがnullなら何もしない</summary>
+        public static void RemoveValues<T>(this System.Collections.Generic.List<T> list, System.Collections.Generic.IEnumerable<T> values)
+        {
+            if (values == null) return;
+            foreach (T value in values)
+            {
+                list.RemoveAll(v => System.Collections.Generic.EqualityComparer<T>.Default.Equals(v, value));
+            }
+        }
+    }
+}

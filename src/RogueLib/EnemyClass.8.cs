@@ -159,11 +159,13 @@ namespace RogueLib
 
 		public enum EnchantType
 		{
+			NONE = 0,
 			SKILL_ON_DIE = 1,
 			SKILL_ON_COUNTER,
 			SKILL_ON_COUNTER_2,
 			USE_ENCHANT,
 			USE_ENCHANT_2,
+			DISPLAY_SILENCE2,
 		}
 
 		private class SkillCommand

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using RogueLib;
 using RogueLib.COMMAND;
+using DATA = RogueLib.COMMAND.DATA;
 using RogueLib.MAP.TRAP;
 using RogueLib.PLAYER;
 using RenriRia.CS;
@@ -490,7 +491,7 @@ namespace RogueLib
         /// <summary>
         /// プレイヤーにダメージ
         /// </summary>
-        public void addDamage(DAMAGESOURCE damageSource, int excelid, int damage, bool damageItemFlag, bool instantDeathFlag, bool damageMessageFlag)
+        public void addDamage(DAMAGESOURCE damageSource, int excelid, int damage, bool damageItemFlag, bool instantDeathFlag = false, bool damageMessageFlag = false)
         {
             // This overload ignores damageSource, excelid and damageItemFlag. It always uses
             // multiplier 1 and no element.

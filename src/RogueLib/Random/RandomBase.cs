@@ -33,10 +33,22 @@ namespace RogueLib.Random
             return RangeInt(0, 100) < percent;
         }
 
+        /// <summary>percent%の確率でtrue(小数第2位まで)</summary>
+        public bool Probability(float percent)
+        {
+            return RangeInt(0, 10000) < (int)(percent * 100);
+        }
+
         /// <summary>リストから一つを等確率で選ぶ</summary>
         public T Lots<T>(ref List<T> list)
         {
             return list[RangeInt(0, list.Count)];
+        }
+
+        /// <summary>リストのstart番目以降から一つを等確率で選ぶ(先頭に見出しを持つリスト用)</summary>
+        public T Lots<T>(ref List<T> list, int start)
+        {
+            return list[RangeInt(start, list.Count)];
         }
 
         /// <summary>重み付き抽選。選ばれたインデックスを返す。重みが全て0なら0</summary>
