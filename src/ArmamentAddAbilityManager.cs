@@ -140,7 +140,7 @@ public class ArmamentAddAbilityManager : FrameWindowBase
 
         UserData userData = UserData.Instance;
         HomeManager homeManager = MonoSingleton<HomeManager>.instance;
-        MonsterFangManager monsterMananger = homeManager._monsterManager;
+        MonsterManager monsterMananger = homeManager._monsterManager;
 
         // 継承
         monsterMananger.onDecide = fang => {
@@ -179,7 +179,7 @@ public class ArmamentAddAbilityManager : FrameWindowBase
 
         UserData userData = UserData.Instance;
         HomeManager homeManager = MonoSingleton<HomeManager>.instance;
-        MonsterFangManager monsterMananger = homeManager._monsterManager;
+        MonsterManager monsterMananger = homeManager._monsterManager;
 
         monsterMananger.onFangSelected = null;
         monsterMananger.onDecide = fang => {

@@ -28,7 +28,7 @@ public class EnemyDebugPrefab : MonoBehaviour {
 		// Looks up the turn order through the EnemyManager singleton using the enemy number, not
 		// the object itself.
 		Configure.Condition("Game.DebugEnemy.ActionOrder", () =>
-		                    builder.AppendLine().AppendFormat ("Order:{0}", EnemyManager.Instance.GetActionOrder(enemyObject.enemyNo)));
+		                    builder.AppendLine().AppendFormat ("Order:{0}", RogueLib.EnemyManager.Instance.GetActionOrder(enemyObject.enemyNo)));
 
 		Configure.Condition("Game.DebugEnemy.ActionMode", () =>
 		                    builder.AppendLine().AppendFormat ("Mode:{0}", enemyObject.actionMode));

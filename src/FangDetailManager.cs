@@ -13,8 +13,9 @@ using SLua;
 [CustomLuaClass]
 public class FangDetailManager : MonoBehaviour
 {
-	// Open's mode for a fang just obtained: white fade-in, no auto-rotation.
-	public enum dispMode { REWARD = 4 }
+	// Open's modes: PREVIEW opens without the button sound or auto-rotation (the caller plays its
+	// own sound); REWARD, for a fang just obtained, adds the white fade-in.
+	public enum dispMode { PREVIEW = 1, REWARD = 4 }
 
 	public UILabel labelName;
 

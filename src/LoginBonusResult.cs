@@ -17,6 +17,7 @@ public class LoginBonusResult
 	{
 		public string Name;
 		public string BannerUrl;
+		public string AtlasName;
 		public Master.PresentAction Action;
 	}
 

@@ -47,7 +47,7 @@ public class NewFangGetResultManager : MonoBehaviour {
 				{
 					if (this.fangs[open].Discovery) {
 						this.fangs[open].Discovery = false;
-						MonoSingleton<HomeManager>.Instance.DialogFangDetail.Open (this.fangs[open], (int)MonsterFangDetailManager.WindowMode.PREVIEW, false);
+						MonoSingleton<HomeManager>.Instance.DialogFangDetail.Open (this.fangs[open], (int)FangDetailManager.dispMode.PREVIEW, false);
 						// Rarity maps to sound pairs, e.g. rarity 3 or 4 plays "gachaRarity2".
 						SoundManager.PlaySE ("gachaRarity" + (this.fangs[open].Rarity + 1) / 2);
 						MonoSingleton<HomeManager>.Instance.DialogFangDetail.PlayAnimation ();
@@ -197,7 +197,7 @@ public class NewFangGetResultManager : MonoBehaviour {
 			var n = UIButton.current.transform.name;
 			// Gets the index back from the "fangN" name set in CreateFang, e.g. "fang3" gives 2.
 			var i = int.Parse(n.Split(new string[]{ "fang" }, System.StringSplitOptions.None)[1]) - 1;
-			MonoSingleton<HomeManager>.Instance.DialogFangDetail.Open (this.fangs[i], (int)MonsterFangDetailManager.WindowMode.PREVIEW, false);
+			MonoSingleton<HomeManager>.Instance.DialogFangDetail.Open (this.fangs[i], (int)FangDetailManager.dispMode.PREVIEW, false);
 			SoundManager.PlaySE ("gachaRarity" + (this.fangs[i].Rarity + 1) / 2);
 		}
 	}

@@ -126,7 +126,7 @@ public class StatusIconManager : MonoBehaviour
 			EnemyClass enemy = null;
 			// Any scene other than this one reads from the PVP enemy manager.
 			if(DfangUtil.GetSceneName() == "03_Game"){
-				enemy = EnemyManager.Instance.enemyClasses [EnemyNo];
+				enemy = RogueLib.EnemyManager.Instance.enemyClasses [EnemyNo];
 			}else{
 				enemy = PVPEnemyManager.Instance.enemyClasses [EnemyNo];
 			}
@@ -386,7 +386,7 @@ public class StatusIconManager : MonoBehaviour
 	/// </summary>
 	public void checkStatusSilence2 (ref int rateCount, int rawCount, int enemyNo)
 	{
-		EnemyClass enemy = DfangUtil.GetSceneName () == SceneName.DUNGEON ? EnemyManager.Instance.enemyClasses [enemyNo] : PVPEnemyManager.Instance.enemyClasses [enemyNo];
+		EnemyClass enemy = DfangUtil.GetSceneName () == SceneName.DUNGEON ? RogueLib.EnemyManager.Instance.enemyClasses [enemyNo] : PVPEnemyManager.Instance.enemyClasses [enemyNo];
 		string prefix = enemy.IsDriverParam("BIGBOSS_COUNTDOWN")?"status_countdown_pvp_" : "status_countdown_";
 
 		Dictionary<string,string> param = enemy.GetDriverParam("SILENCE2");

@@ -165,9 +165,9 @@ public class WorldmapDungeonButton : MonoBehaviour {
 		if (IsEvent) {
 			// The redirect type is flushed before leaving the scene so the home screen can route
 			// back to the correct list.
-			RenriRia.CS.PlayerPrefs.SetInt("home_redirect", (int)HomeManager.RedirectData.RedirectType.EventDungeon);
+			RenriRia.CS.PlayerPrefs.SetInt("home_redirect", (int)HomeRedirectEnum.DungeonEvent);
 		} else {
-			RenriRia.CS.PlayerPrefs.SetInt("home_redirect", (int)HomeManager.RedirectData.RedirectType.WorldmapDungeon);
+			RenriRia.CS.PlayerPrefs.SetInt("home_redirect", (int)HomeRedirectEnum.DungeonNormal);
 		}
 		RenriRia.CS.PlayerPrefs.Flush();
 

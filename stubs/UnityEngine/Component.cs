@@ -19,6 +19,8 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
+        // By the type's name, among this object's components.
+        public Component GetComponent(string type) { return owner.components.Find(c => c.GetType().Name == type && !c.destroyed); }
         public Component[] GetComponents(Type type) { return owner.GetComponents(type); }
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
         public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
