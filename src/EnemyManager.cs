@@ -792,6 +792,22 @@ public class EnemyManager : MonoBehaviour
 #region effects
 
 
+	/// <summary>
+	/// Hit animation alone, with no damage and no wait (the home preview's reaction to a click).
+	/// </summary>
+	public void SetHit()
+	{
+		this.hit_anime_max = 15;
+		this.is_hit = true;
+		this.hit_anime_counter = 0;
+		this.hit_anime_start_time = Time.time;
+		if (this.isStan == false)
+		{
+			this._spriteEnemy.spriteName = "damage";
+			this._enemySpecialAnimName = string.Empty;
+		}
+	}
+
 	public void SetHit(string hitEffectName, int damage, bool is_critical = false, int wait_frame = 0)
 	{
 		// Shortcut for plain damage with no element and no flags.
