@@ -340,41 +340,6 @@ public partial class PVPFangMedalManager : MonoBehaviour
 		}
 	}
 
-	//パーティーの討魔録をスロットに並べる
-	IEnumerator setFang() {
-		is_ready = false;
-		// The engine makes the parties when the duel starts, which can be after this is enabled.
-		while(PVPEngine.characters == null) {
-			yield return 0;
-		}
-		List<RoguePVP.Character> characters = IsSupport ? PVPEngine.characters.FindInCoverParty(pvpPartyNo) : PVPEngine.characters.FindInParty(pvpPartyNo);
-		for(int i=0; i<spriteFangs.Length && i<enemyNo.Length; i++) {
-			if(i >= characters.Count || characters[i].fang == null) {
-				spriteFangs[i].gameObject.SetActive(false);
-				continue;
-			}
-			MonsterFang fang = characters[i].fang;
-			enemyNo[i] = characters[i].enemyNo;
-			enemyProp[i] = fang.Property;
-			skillTurn[i] = -1;
-
-			// Same icon and back as the dungeon's medals in a duel.
-			string fang_icon_sprite_name = "fang_icon_" + fang.CardId;
-			var iconAtlas = FangIconManager.Instance.GetAtlas(fang_icon_sprite_name);
-			if(iconAtlas != null) {
-				UISprite fangSprite = spriteFangs[i].GetComponent<UISprite>();
-				fangSprite.atlas = iconAtlas;
-				fangSprite.spriteName = fang_icon_sprite_name;
-			}
-			Transform spriteBack = spriteFangs[i].transform.FindChild("Sprite(Back)");
-			if(spriteBack != null) {
-				spriteBack.gameObject.GetComponent<UISprite>().spriteName = DfangUtil.GetFangBackSpriteName(fang);
-			}
-			spriteFangs[i].gameObject.SetActive(true);
-		}
-		is_ready = true;
-	}
-
 	void OnEnable() {
 		StartCoroutine(setFang());
 	}
