@@ -14,6 +14,13 @@ public class SceneChanger : MonoImortalSingleton<SceneChanger>
 
     public SceneChangerState State { get; private set; }
 
+    private readonly Subject<Unit> onFinishChangeScene = new Subject<Unit>();
+
+    /// <summary>
+    /// Tells the end of each scene change, once the new scene's waitings have completed.
+    /// </summary>
+    public IObservable<Unit> OnFinishChangeScene { get { return onFinishChangeScene; } }
+
     // Waitings not completed yet, of the scene change numbered change.
     private int pending;
     private int change;
@@ -87,5 +94,6 @@ public class SceneChanger : MonoImortalSingleton<SceneChanger>
         {
             Destroy(eyeCatch);
         }
+        onFinishChangeScene.OnNext(Unit.Default);
     }
 }
