@@ -10,6 +10,22 @@ using RenriRia.CS;
 /// </summary>
 public static partial class DfangUtil
 {
+    /// <summary>文字入力ダイアログ。OK(答え0)ならtrueと入力された文字列を返す</summary>
+    public static void ShowInputDialog(string title, string message, Action<bool, string> callback, string key1, string key2)
+    {
+        var dialog = CommonDialog.Instance;
+        var field = dialog.transform.Find("Input");
+        var input = field != null ? field.GetComponent<UIInput>() : null;
+        if (input == null)
+        {
+            var go = new GameObject("Input");
+            go.transform.parent = dialog.transform;
+            input = go.AddComponent<UIInput>();
+        }
+        input.value = "";
+        dialog.Open2(title, message, n => callback(n == 0, input.value), key1, key2);
+    }
+
     /// <summary>属性の文字色と縁取り色(属性の色はファング詳細の魔法陣と同じ)</summary>
     public static Color[] GetElementFontColors(RogueLib.ELEMENT.TYPE element)
     {
