@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using Cfs;
 using FileManager;
 using I2.Loc;
@@ -47,13 +50,78 @@ namespace Host
             EngineLoop.RegisterScene(Game, () =>
             {
                 new GameObject("WindowManager").AddComponent<WindowManager>();
+                Dungeon();
                 new GameObject("GameManager").AddComponent<GameManager>();
+                LinkManagers();
             });
             EngineLoop.RegisterScene(Pvp, () =>
             {
                 new GameObject("WindowManager").AddComponent<WindowManager>();
                 new GameObject("PVPManager").AddComponent<PVPManager>();
+                LinkManagers();
             });
+        }
+
+        /// <summary>
+        /// As the scene file links every reference to a manager (a class found by singleton) to the
+        /// one object of the scene: the blank stand-ins the engine made for such fields are replaced
+        /// by the scene's own (the one nearest the root, or the first made), and never wake.
+        /// </summary>
+        static void LinkManagers()
+        {
+            var managers = UnityEngine.Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>()
+                .Where(b => IsManager(b.GetType())).OrderBy(b => Depth(b.transform)).ToList();
+            var stale = new HashSet<MonoBehaviour>();
+            foreach (var b in UnityEngine.Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>())
+            {
+                for (var t = b.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                {
+                    foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (!(f.GetValue(b) is MonoBehaviour m) || !IsManager(m.GetType())) continue;
+                        var one = managers.First(c => m.GetType().IsInstanceOfType(c));
+                        if (one == m) continue;
+                        f.SetValue(b, one);
+                        stale.Add(m);
+                    }
+                }
+            }
+            foreach (var m in stale) UnityEngine.Object.DestroyImmediate(m);
+        }
+
+        static bool IsManager(Type type)
+        {
+            for (var t = type; t != null; t = t.BaseType)
+            {
+                if (t.IsGenericType && t.Name.Contains("Singleton")) return true;
+                if (t.GetProperty("Instance", BindingFlags.Static | BindingFlags.Public | BindingFlags.DeclaredOnly)?.PropertyType == t) return true;
+            }
+            return false;
+        }
+
+        static int Depth(Transform t)
+        {
+            return t.parent == null ? 0 : 1 + Depth(t.parent);
+        }
+
+        /// <summary>
+        /// The dungeon's engine (RogueLib, with its map under a child named MapManager), the key
+        /// input and the map drawing the game scene finds by singleton.
+        /// </summary>
+        static void Dungeon()
+        {
+            var engine = new GameObject("RogueEngine");
+            engine.AddComponent<RogueLib.RogueEngine>();
+            engine.AddComponent<RogueLib.RogueDataManager>();
+            engine.AddComponent<RogueLib.LoadSaveManager>();
+            var map = new GameObject("MapManager");
+            map.transform.SetParent(engine.transform, false);
+            map.AddComponent<RogueLib.MapManager>();
+            new GameObject("InputManager").AddComponent<InputManager>();
+            new GameObject("MapChipManager").AddComponent<MapChipManager>();
+            new GameObject("MapBGManager").AddComponent<MapBGManager>();
+            new GameObject("PlayConfigManager").AddComponent<PlayConfigManager>();
+            new GameObject("BraveChainGuage").AddComponent<BraveChainGuage>();
         }
 
         /// <summary>
