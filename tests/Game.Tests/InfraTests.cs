@@ -14,21 +14,10 @@ namespace Game.Tests
     [Collection("Engine")]
     public class InfraTests
     {
-        static readonly string RepoData = FindRepoData();
-
-        static string FindRepoData()
-        {
-            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-            {
-                if (File.Exists(Path.Combine(dir.FullName, "data", Configure.Filename))) return Path.Combine(dir.FullName, "data");
-            }
-            throw new DirectoryNotFoundException("data/" + Configure.Filename);
-        }
-
         public InfraTests()
         {
             string persistent = Path.Combine(Path.GetTempPath(), "infra-tests-" + Guid.NewGuid().ToString("N"));
-            EngineLoop.SetFolders(RepoData, persistent);
+            EngineLoop.SetFolders(TestData.Dir, persistent);
         }
 
         class NextSceneScript : MonoBehaviour

@@ -9,25 +9,14 @@ namespace Game.Tests
     [Collection("Engine")]
     public class LuaTests
     {
-        static readonly string RepoData = FindRepoData();
-
-        static string FindRepoData()
-        {
-            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-            {
-                if (File.Exists(Path.Combine(dir.FullName, "data", Configure.Filename))) return Path.Combine(dir.FullName, "data");
-            }
-            throw new DirectoryNotFoundException("data/" + Configure.Filename);
-        }
-
         readonly ScriptMachine machine;
 
         public LuaTests()
         {
             EngineLoop.Reset();
-            EngineLoop.SetFolders(RepoData, Path.Combine(Path.GetTempPath(), "lua-tests-" + Guid.NewGuid().ToString("N")));
+            EngineLoop.SetFolders(TestData.Dir, Path.Combine(Path.GetTempPath(), "lua-tests-" + Guid.NewGuid().ToString("N")));
             // The content store the build writes (data/cfs/local), with the shipped scripts.
-            _G.Cfs = new Cfs.Cfs(Path.Combine(RepoData, "cfs"), new Uri("http://127.0.0.1:1/"), "local");
+            _G.Cfs = new Cfs.Cfs(Path.Combine(TestData.Dir, "cfs"), new Uri("http://127.0.0.1:1/"), "local");
             machine = new GameObject("ScriptMachine").AddComponent<ScriptMachine>();
             machine.LoadFile("bootstrap.lua");
             machine.LoadFile("all.lua");
