@@ -111,12 +111,13 @@ namespace Host
         static void Dungeon()
         {
             var engine = new GameObject("RogueEngine");
-            engine.AddComponent<RogueLib.RogueEngine>();
+            var rogue = engine.AddComponent<RogueLib.RogueEngine>();
             engine.AddComponent<RogueLib.RogueDataManager>();
             engine.AddComponent<RogueLib.LoadSaveManager>();
             var map = new GameObject("MapManager");
             map.transform.SetParent(engine.transform, false);
-            map.AddComponent<RogueLib.MapManager>();
+            UnityEngine.Object.DestroyImmediate(rogue.mapManager.gameObject);
+            rogue.mapManager = map.AddComponent<RogueLib.MapManager>();
             new GameObject("InputManager").AddComponent<InputManager>();
             new GameObject("MapChipManager").AddComponent<MapChipManager>();
             new GameObject("MapBGManager").AddComponent<MapBGManager>();

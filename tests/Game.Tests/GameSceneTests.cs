@@ -71,6 +71,7 @@ namespace Game.Tests
             Host.Scenes.ChangeScene(Host.Scenes.Game);
             var ok = EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Game && GameManager.HasInstance && GameManager.Instance.IsRunMainLoopFlag, 3000);
             output.WriteLine("game " + ok + " scene " + EngineLoop.CurrentScene + " progress " + (GameManager.HasInstance ? GameManager.Instance.progressNumber : -1));
+            output.WriteLine("first " + RogueLib.MapManager.Instance.GetFirstStageId(101) + " loaded " + RogueLib.MapManager.Instance.LoadedStageId + " " + RogueLib.MapManager.Instance.StageLoaded + " sd " + (StageDataManager.Instance.GetStageData(1001) != null));
             foreach (var e in EngineLoop.Exceptions.GroupBy(e => e.StackTrace).Select(g => g.First()).Take(15)) output.WriteLine(e.ToString());
         }
     }
