@@ -461,7 +461,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 		foreach (int enemyNo in RogueLib.EnemyManager.Instance.actionList) {
 			EnemyClass enemyObject = RogueLib.EnemyManager.Instance.enemyClasses [enemyNo];
 			if (!enemyObject.IsDead) {
-				Master.Enemy excelEnemyData = excelData.GetEnemyData (enemyObject.mimeticExcelId);
+				Master.Enemy excelEnemyData = excelData.GetEnemyData (enemyObject.mimeticExcelId != 0 ? enemyObject.mimeticExcelId : enemyObject.excelId);
 				yield return LoadEnemyPrefab (excelEnemyData.PrefabId).StartAsCoroutine ();
 			}
 		}

@@ -187,7 +187,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 			if(enemy.IsDead) {
 				continue;
 			}
-			Master.Enemy enemyData = ExcelDataManager.Instance.GetEnemyData(enemy.mimeticExcelId);
+			Master.Enemy enemyData = ExcelDataManager.Instance.GetEnemyData(enemy.mimeticExcelId != 0 ? enemy.mimeticExcelId : enemy.excelId);
 			// PrefabId must lie inside _enemyPrefab's bounds or the array access throws.
 			flagPreserve[enemyData.PrefabId] = 2;
 		}

@@ -72,6 +72,8 @@ namespace Game.Tests
             var ok = EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Game && GameManager.HasInstance && GameManager.Instance.IsRunMainLoopFlag, 3000);
             output.WriteLine("game " + ok + " scene " + EngineLoop.CurrentScene + " progress " + (GameManager.HasInstance ? GameManager.Instance.progressNumber : -1));
             output.WriteLine("first " + RogueLib.MapManager.Instance.GetFirstStageId(101) + " loaded " + RogueLib.MapManager.Instance.LoadedStageId + " " + RogueLib.MapManager.Instance.StageLoaded + " sd " + (StageDataManager.Instance.GetStageData(1001) != null));
+            foreach (var n in RogueLib.EnemyManager.Instance.actionList) output.WriteLine("enemy " + n + " " + RogueLib.EnemyManager.Instance.enemyClasses[n].excelId + " " + RogueLib.EnemyManager.Instance.enemyClasses[n].mimeticExcelId);
+            foreach (var n in RogueLib.EnemyManager.Instance.spawnList) output.WriteLine("spawn " + n);
             foreach (var e in EngineLoop.Exceptions.GroupBy(e => e.StackTrace).Select(g => g.First()).Take(15)) output.WriteLine(e.ToString());
         }
     }
