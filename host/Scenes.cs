@@ -123,6 +123,7 @@ namespace Host
             new GameObject("MapBGManager").AddComponent<MapBGManager>();
             new GameObject("PlayConfigManager").AddComponent<PlayConfigManager>();
             new GameObject("BraveChainGuage").AddComponent<BraveChainGuage>();
+            new GameObject("MapChipsIconManager").AddComponent<MapChipsIconManager>();
         }
 
         /// <summary>

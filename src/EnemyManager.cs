@@ -1562,6 +1562,8 @@ public class EnemyManager : MonoBehaviour
 	public float GetAtlasScale()
 	{
 		// Only the first sprite of the atlas sets the scale, padding included.
+		// Without the atlas's art (not shipped), the sprite keeps its scale.
+		if (this._spriteEnemy == null || this._spriteEnemy.atlas == null || this._spriteEnemy.atlas.spriteList.Count == 0) return 1f;
 		var	spriteData = this._spriteEnemy.atlas.spriteList[0];
 		var maxSize = Mathf.Max( 
 
