@@ -124,6 +124,11 @@ namespace Host
             new GameObject("PlayConfigManager").AddComponent<PlayConfigManager>();
             new GameObject("BraveChainGuage").AddComponent<BraveChainGuage>();
             new GameObject("MapChipsIconManager").AddComponent<MapChipsIconManager>();
+
+            // The enemy prefab (its art is not shipped): the sprite its script animates is the one
+            // under SpriteContainer/Sprite, which takes the enemy's atlas.
+            var enemy = (GameObject)Resources.Load("Enemy/Enemy", typeof(GameObject));
+            enemy.GetComponent<EnemyManager>()._spriteEnemy = enemy.transform.FindChild("SpriteContainer/Sprite").GetComponent<UISprite>();
         }
 
         /// <summary>
