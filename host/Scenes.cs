@@ -51,8 +51,9 @@ namespace Host
             {
                 new GameObject("WindowManager").AddComponent<WindowManager>();
                 Dungeon();
-                new GameObject("GameManager").AddComponent<GameManager>();
+                var game = new GameObject("GameManager").AddComponent<GameManager>();
                 LinkManagers();
+                Art(game);
             });
             EngineLoop.RegisterScene(Pvp, () =>
             {
@@ -102,6 +103,16 @@ namespace Host
         static int Depth(Transform t)
         {
             return t.parent == null ? 0 : 1 + Depth(t.parent);
+        }
+
+        /// <summary>
+        /// What the game scene's art (not shipped) gives the scripts: the mini-map's floor chip
+        /// carries the atlas the mini-map draws from.
+        /// </summary>
+        static void Art(GameManager game)
+        {
+            var floor = MiniMapManager.Instance.miniMapFloor;
+            floor.GetComponent<UISprite>().atlas = floor.AddComponent<UIAtlas>();
         }
 
         /// <summary>
