@@ -107,12 +107,23 @@ namespace Host
 
         /// <summary>
         /// What the game scene's art (not shipped) gives the scripts: the mini-map's floor chip
-        /// carries the atlas the mini-map draws from.
+        /// carries the atlas the mini-map draws from; the party's medals have their slots.
         /// </summary>
         static void Art(GameManager game)
         {
             var floor = MiniMapManager.Instance.miniMapFloor;
             floor.GetComponent<UISprite>().atlas = floor.AddComponent<UIAtlas>();
+
+            // The three fang medals of the party, each with its gauge and labels.
+            var medals = MonoSingleton<FangMedalManager>.Instance;
+            medals.spriteFangs = new FangMedalSprite[3];
+            medals.enemyManagers = new EnemyManager[3];
+            for (int i = 0; i < 3; i++)
+            {
+                var slot = new GameObject("Fang" + (i + 1));
+                slot.transform.SetParent(medals.transform, false);
+                medals.spriteFangs[i] = slot.AddComponent<FangMedalSprite>();
+            }
         }
 
         /// <summary>
