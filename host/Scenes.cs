@@ -114,6 +114,9 @@ namespace Host
             var floor = MiniMapManager.Instance.miniMapFloor;
             floor.GetComponent<UISprite>().atlas = floor.AddComponent<UIAtlas>();
 
+            // The fairy's dialog is hidden until she speaks.
+            game.fairyDialog.gameObject.SetActive(false);
+
             // The three fang medals of the party, each with its gauge and labels.
             var medals = MonoSingleton<FangMedalManager>.Instance;
             medals.spriteFangs = new FangMedalSprite[3];
