@@ -114,8 +114,12 @@ namespace Host
             var floor = MiniMapManager.Instance.miniMapFloor;
             floor.GetComponent<UISprite>().atlas = floor.AddComponent<UIAtlas>();
 
-            // The fairy's dialog is hidden until she speaks.
+            // The fairy's dialog and the scene's dialogs are hidden until opened.
             game.fairyDialog.gameObject.SetActive(false);
+            foreach (var field in typeof(GameManager).GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                if (field.Name.StartsWith("_dialog") && field.GetValue(game) is GameObject dialog) dialog.SetActive(false);
+            }
 
             // The three fang medals of the party, each with its gauge and labels.
             var medals = MonoSingleton<FangMedalManager>.Instance;
