@@ -53,7 +53,9 @@ namespace UnityEngine
             states = own;
         }
 
-        public AnimationClip clip { get; set; }
+        // A blank object's default clip is blank too (length 0), as the clips asked for by name.
+        AnimationClip mClip;
+        public AnimationClip clip { get { return mClip ?? (owner.isBlank ? mClip = new AnimationClip { name = owner.name } : null); } set { mClip = value; } }
         public bool playAutomatically { get; set; } = true;
 
         // The clips are art that is not in the repository; a clip asked for by name is blank (length 0) until one is added.
