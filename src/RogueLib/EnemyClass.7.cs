@@ -504,7 +504,6 @@ public	partial class EnemyClass : RogueLib.ENEMY.DATA {
 		/// <param name="findKey">検索対象</param>
 		public override	bool	IsContainsDriverParam(string findKey) {
 			// This is a prefix match, so a findKey of "SPLIT" also matches a key such as "SPLIT2".
-			// Unlike GetDriverParam, a null keysCache throws here.
 			for(int i=0;i<keysCache.Length;++i){
 				//セパレータのキー検索の場合は前方一致もみる
 				if(keysCache[i].StartsWith(findKey)){ 

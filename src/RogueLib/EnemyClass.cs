@@ -101,7 +101,7 @@ namespace RogueLib {
 		public PVPData pvpData;						// 決闘場での特殊データ
 
 		private Dictionary<string, string> cachedDriverParamDict = new Dictionary<string, string>();
-		private string[] keysCache = null;
+		private string[] keysCache = new string[0];
 
 		public EnemyClass() {
 			this.decision = new EnemyDecisionData();
