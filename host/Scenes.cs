@@ -121,6 +121,15 @@ namespace Host
                 if (field.Name.StartsWith("_dialog") && field.GetValue(game) is GameObject dialog) dialog.SetActive(false);
             }
 
+            // The key input reads the scene's one UI controller, whose tutorial filter is hidden.
+            UnityEngine.Object.FindObjectOfType<InputManager>()._uiController = game._uiController;
+            game._uiController._filterTutorial.gameObject.SetActive(false);
+
+            // The boss's HP gauge sits in a panel of its own, which the game shows and hides.
+            var bossPanel = new GameObject("BossHPGauge");
+            bossPanel.transform.SetParent(game.transform, false);
+            game._bosshpGaugeController.transform.SetParent(bossPanel.transform, false);
+
             // The three fang medals of the party, each with its gauge and labels.
             var medals = MonoSingleton<FangMedalManager>.Instance;
             medals.spriteFangs = new FangMedalSprite[3];
