@@ -118,7 +118,7 @@ namespace Host
             game.fairyDialog.gameObject.SetActive(false);
             foreach (var field in typeof(GameManager).GetFields(BindingFlags.Instance | BindingFlags.Public))
             {
-                if (field.Name.StartsWith("_dialog") && field.GetValue(game) is GameObject dialog) dialog.SetActive(false);
+                if (field.Name.IndexOf("dialog", StringComparison.OrdinalIgnoreCase) >= 0 && field.GetValue(game) is GameObject dialog) dialog.SetActive(false);
             }
 
             // The key input reads the scene's one UI controller, whose tutorial filter is hidden.
