@@ -55,25 +55,28 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Game && GameManager.HasInstance && GameManager.Instance.IsRunMainLoopFlag, 3000));
         }
 
-        void Dump()
-        {
-            foreach (var e in EngineLoop.Exceptions.GroupBy(e => e.StackTrace).Select(g => g.First()).Take(30)) output.WriteLine(e.ToString());
-        }
-
         [Fact]
-        public void Explore()
+        public void TheDungeonStartsOnItsFirstFloorAndArrowKeysMoveThePlayer()
         {
             EnterDungeon(101);
-            EngineLoop.Exceptions.Clear();
+
+            Assert.Equal(StageDataManager.Instance.dungeonDataDict[101].StartStageId, RogueEngine.Instance.Stage.stageId);
+            Assert.Equal(1, RogueEngine.Instance.GetFloorNo());
             var player = PlayerManager.Instance.playerClass;
-            output.WriteLine("stage " + RogueEngine.Instance.Stage.stageId + " pos " + player.position.x + "," + player.position.y + " hp " + player.hitPoint);
-            foreach (var key in new[] { KeyCode.RightArrow, KeyCode.LeftArrow, KeyCode.UpArrow, KeyCode.DownArrow })
+            var start = new POINT(player.position.x, player.position.y);
+
+            // The player stands in a room: one of the four arrow keys leads onto floor.
+            foreach (var key in new[] { KeyCode.LeftArrow, KeyCode.RightArrow, KeyCode.UpArrow, KeyCode.DownArrow })
             {
+                EngineLoop.RunUntil(() => RogueEngine.Instance.phase == PHASE.PLAYER_ACTION_DECISION && GameManager.Instance.viewCommandList.Count == 0, 600);
                 EngineLoop.QueueKey(key, 3);
                 EngineLoop.RunFrames(60);
-                output.WriteLine(key + " pos " + player.position.x + "," + player.position.y + " status " + GameManager.Instance.statusLabel.text + " " + string.Join(",", new[] { "isFloorStartWait", "isFairyStartWait", "isClear", "is_message_wait" }.Select(n => n + "=" + typeof(GameManager).GetField(n, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)?.GetValue(GameManager.Instance))));
+                if (player.position.x != start.x || player.position.y != start.y) break;
             }
-            Dump();
+
+            Assert.True(player.position.x != start.x || player.position.y != start.y);
+            Assert.Equal(1, Math.Max(Math.Abs(player.position.x - start.x), Math.Abs(player.position.y - start.y)));
+            Assert.Equal(Host.Scenes.Game, EngineLoop.CurrentScene);
         }
     }
 }
