@@ -8,6 +8,7 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
+[Collection("Engine")]
 public class GameServerTests
 {
     static string DataDir()
@@ -35,7 +36,10 @@ public class GameServerTests
     [Fact]
     public void LoginFillsUserDataAndASaleIsSeenInTheNextGetAll()
     {
+        EngineLoop.Reset();
+        WebApiManager.Clear();
         EngineLoop.SetFolders(DataDir(), Path.Combine(Path.GetTempPath(), "GameServerTests", Guid.NewGuid().ToString("N")));
+        Configure.Parse(File.ReadAllText(Path.Combine(DataDir(), Configure.Filename)));
         StartServer();
         new GameObject("SceneChanger").AddComponent<SceneChanger>();
 

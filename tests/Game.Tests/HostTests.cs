@@ -34,7 +34,10 @@ namespace Game.Tests
         {
             EngineLoop.Reset();
             WebApiManager.Clear();
+            RenriRia.CS.Singleton<UserData>.Instance.IsReady = false;
             EngineLoop.SetFolders(DataDir(), Path.Combine(Path.GetTempPath(), "HostTests", Guid.NewGuid().ToString("N")));
+            // The settings file, as read at the program's start (Configure may have been read before the folders were set).
+            Configure.Parse(File.ReadAllText(Path.Combine(DataDir(), Configure.Filename)));
             Host.Program.SetSteamUser();
             Host.Scenes.Register();
         }
