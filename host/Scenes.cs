@@ -42,7 +42,7 @@ namespace Host
             EngineLoop.RegisterScene(Home, () =>
             {
                 new GameObject("WindowManager").AddComponent<WindowManager>();
-                new GameObject("HomeManager").AddComponent<HomeManager>();
+                Frames.Home();
             });
             EngineLoop.RegisterScene(Game, () =>
             {
@@ -71,6 +71,7 @@ namespace Host
             managers.AddComponent<MasterDataManager>();
             managers.AddComponent<ExcelDataManager>();
             managers.AddComponent<StageDataManager>();
+            managers.AddComponent<UrlSchemeManager>();
         }
 
         /// <summary>

@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The home screen's jobs (home, world map, gacha, friend gacha, shop and stamina, presents,
+    /// login bonus) from the home scene behind the piracy check, against the game server stand-in.
+    /// </summary>
+    [Collection("Engine")]
+    public class JobsATests
+    {
+        static string DataDir()
+        {
+            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                if (File.Exists(Path.Combine(dir.FullName, "data", Configure.Filename))) return Path.Combine(dir.FullName, "data");
+            }
+            throw new DirectoryNotFoundException("data/" + Configure.Filename);
+        }
+
+        static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        public JobsATests()
+        {
+            EngineLoop.Reset();
+            WebApiManager.Clear();
+            EngineLoop.SetFolders(DataDir(), Path.Combine(Path.GetTempPath(), "JobsATests", Guid.NewGuid().ToString("N")));
+            Configure.Parse(File.ReadAllText(Path.Combine(DataDir(), Configure.Filename)));
+            Host.Program.SetSteamUser();
+            Host.Scenes.Register();
+            var port = FreePort();
+            new Thread(() => GameServer.Program.Main(new[] { port.ToString(), DataDir() })) { IsBackground = true }.Start();
+            Thread.Sleep(300);
+            Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/\nCfsHashClient=local\nWebApiManager.UseAes=false");
+        }
+
+        static UserData User { get { return RenriRia.CS.Singleton<UserData>.Instance; } }
+
+        /// <summary>Logs in behind the check, touches the title and waits for the home screen's sequence.</summary>
+        static void GoHome()
+        {
+            Assert.True(Host.Scenes.StartBehindCheck(6000));
+            Host.Scenes.ChangeScene(Host.Scenes.Title);
+            Assert.True(Host.Scenes.TouchTitle(6000));
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 6000));
+            EngineLoop.RunFrames(120);
+        }
+
+        /// <summary>The server's answer to name (the server's own state, read as the next request does).</summary>
+        static JObject Server(string name, JObject req = null)
+        {
+            JObject answer = null;
+            WebApiManager.Instance.Request(name, req ?? new JObject(), res => answer = (JObject)res);
+            Assert.True(EngineLoop.RunUntil(() => answer != null, 3000));
+            return answer;
+        }
+
+        [Fact]
+        public void HomeScreenOpens()
+        {
+            GoHome();
+            var hms = UnityEngine.Object.FindObjectsOfType<HomeManager>();
+            File.WriteAllText("/tmp/jobsA/home.txt", "HMs=" + hms.Length + " inst=" + HomeManager.instance.transform.parent?.name + "/" + HomeManager.instance.name + " loading=" + HomeManager.instance.is_loading_background + "\n" + EngineLoop.DumpScreen() + "\n----\n" + string.Join("\n", EngineLoop.Exceptions));
+        }
+    }
+}
