@@ -25,6 +25,7 @@ namespace Host
             }
             foreach (var c in root.GetComponentsInChildren<MonoBehaviour>(true))
             {
+                if (c == home) continue;
                 foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
                 {
                     if (parts.TryGetValue(f.FieldType, out var part) && f.GetValue(c) is Component other && other != part && other.gameObject != null)
@@ -44,6 +45,21 @@ namespace Host
             home.fairyManager.Positions = Array.ConvertAll((FairyPosition[])Enum.GetValues(typeof(FairyPosition)), p => new FairyPositionData { Id = p });
             home.homeBackground.HomeHover.Buttons = new HomeHoverData[0];
             Fill(panels.Hill);
+            // The home's counters sit on badges that are shown and hidden with them.
+            foreach (var label in new[] { home.labelPresent.gameObject, home.gachaLabel.gameObject, home.missionLabel })
+            {
+                var badge = new GameObject(label.name + "Badge");
+                badge.transform.SetParent(root.transform, false);
+                label.transform.SetParent(badge.transform, false);
+            }
+            // The login bonus cards: a day cell each grid copies, the buttons that go on.
+            var bonus = home.loginBonusManager;
+            foreach (var grid in new[] { bonus.NormalGrid, bonus.SpecialGrid })
+            {
+                EngineLoop.CreateBlank("Cell", grid.transform).SetActive(false);
+            }
+            EventDelegate.Set(bonus.NormalButton.onClick, new EventDelegate(bonus, "Next"));
+            EventDelegate.Set(bonus.SpecialButton.onClick, new EventDelegate(bonus, "Next"));
             root.SetActive(true);
         }
 

@@ -7,7 +7,7 @@ public class LoginBonusResult
 	public class LoginSheetElement
 	{
 		public string SheetId;
-		/// <summary>Zero-based index of today's bonus in the sheet.</summary>
+		/// <summary>Today's day in the sheet, counted from 1 (NextSheet.Num is a zero-based index into its sheet).</summary>
 		public int Num;
 		/// <summary>Where the next login leads: the same sheet or the one after it.</summary>
 		public LoginSheetElement NextSheet;

@@ -546,7 +546,7 @@ namespace GameServer
             res["LoginSheets"] = new JsonArray(new JsonObject
             {
                 ["SheetId"] = "normal1",
-                ["Num"] = day,
+                ["Num"] = day + 1,
                 ["NextSheet"] = new JsonObject { ["SheetId"] = "normal1", ["Num"] = (day + 1) % rows.Count },
             });
             return res;

@@ -69,12 +69,35 @@ namespace Game.Tests
             return answer;
         }
 
+        static string Screen() { return EngineLoop.DumpScreen(); }
+
+        static int ServerGold() { return (int)Server("user/get_all")["gold"]; }
+
         [Fact]
-        public void HomeScreenOpens()
+        public void HomeScreenShowsStaminaAndRunsTheShippedHook()
         {
             GoHome();
-            var hms = UnityEngine.Object.FindObjectsOfType<HomeManager>();
-            File.WriteAllText("/tmp/jobsA/home.txt", "HMs=" + hms.Length + " inst=" + HomeManager.instance.transform.parent?.name + "/" + HomeManager.instance.name + " loading=" + HomeManager.instance.is_loading_background + "\n" + EngineLoop.DumpScreen() + "\n----\n" + string.Join("\n", EngineLoop.Exceptions));
+
+            // Hooks.OnEnterHomeScene (data/all.lua) is what lets the home sequence past its version check.
+            Assert.True(HomeManager.instance.is_version_checked);
+            Assert.Contains("labelValue [UILabel] text=\"30/30\"", Screen());
+            Assert.Contains("goldNumber [UILabel] text=\"5000\"", Screen());
+        }
+
+        [Fact]
+        public void LoginBonusCardGivesTheDaysRewardOnTheServer()
+        {
+            GoHome();
+            var bonus = HomeManager.instance.loginBonusManager;
+            Assert.True(EngineLoop.RunUntil(() => bonus.NormalButton.gameObject.activeInHierarchy, 600));
+            Assert.Contains("NormalPanel", Screen());
+
+            UICamera.Notify(bonus.NormalButton.gameObject, "OnClick", null);
+            Assert.True(EngineLoop.RunUntil(() => !HomeManager.instance.is_disp_login_bonus && User.Gold == 6000, 600));
+            EngineLoop.RunFrames(10);
+
+            Assert.Contains("goldNumber [UILabel] text=\"6000\"", Screen());
+            Assert.Equal(6000, ServerGold());
         }
     }
 }
