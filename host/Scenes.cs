@@ -67,6 +67,7 @@ namespace Host
             managers.AddComponent<SceneChanger>();
             managers.AddComponent<FileDownloader>();
             managers.AddComponent<FangIconManager>();
+            managers.AddComponent<MapChipsIconManager>();
             managers.AddComponent<ScriptMachine>();
             managers.AddComponent<MasterDataManager>();
             managers.AddComponent<ExcelDataManager>();

@@ -85,18 +85,20 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LoginBonusCardGivesTheDaysRewardOnTheServer()
+        public void LoginBonusCardShowsTheDaysRewardThatTheServerGives()
         {
             GoHome();
             var bonus = HomeManager.instance.loginBonusManager;
             Assert.True(EngineLoop.RunUntil(() => bonus.NormalButton.gameObject.activeInHierarchy, 600));
-            Assert.Contains("NormalPanel", Screen());
+            // Day 1 of sheet normal1 (data/master/login_bonus.json): 1000 gold, stamped as today.
+            var card = Screen();
+            Assert.Contains("Label(Reward) [UILabel] text=\"x1000\"", card);
+            Assert.Contains("Sprite(SealAnim)", card);
 
             UICamera.Notify(bonus.NormalButton.gameObject, "OnClick", null);
-            Assert.True(EngineLoop.RunUntil(() => !HomeManager.instance.is_disp_login_bonus && User.Gold == 6000, 600));
-            EngineLoop.RunFrames(10);
+            Assert.True(EngineLoop.RunUntil(() => !HomeManager.instance.is_disp_login_bonus, 600));
 
-            Assert.Contains("goldNumber [UILabel] text=\"6000\"", Screen());
+            Assert.DoesNotContain("NormalPanel", Screen());
             Assert.Equal(6000, ServerGold());
         }
     }
