@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using Cfs;
 using FileManager;
 using I2.Loc;
@@ -27,33 +30,77 @@ namespace Host
             EngineLoop.RegisterScene(Initialize, () =>
             {
                 Resident();
-                new GameObject("InitializeManager").AddComponent<InitializeManager>();
+                Root<InitializeManager>("InitializeManager");
             });
             EngineLoop.RegisterScene(Title, () =>
             {
                 new GameObject("WindowManager").AddComponent<WindowManager>();
-                var root = new GameObject("TitleManager");
-                root.AddComponent<RogueLib.LoadSaveManager>();
-                var title = root.AddComponent<TitleManager>();
+                var title = Root<TitleManager>("TitleManager", typeof(RogueLib.LoadSaveManager));
                 var touch = new GameObject("Touch");
-                touch.transform.SetParent(root.transform, false);
+                touch.transform.SetParent(title.transform, false);
                 EventDelegate.Set(touch.AddComponent<UIButton>().onClick, new EventDelegate(title, "OnTouched"));
             });
             EngineLoop.RegisterScene(Home, () =>
             {
                 new GameObject("WindowManager").AddComponent<WindowManager>();
-                new GameObject("HomeManager").AddComponent<HomeManager>();
+                var home = Root<HomeManager>("HomeManager");
+                // The notification counts sit in badges that HomeManager shows and hides (the label's parent).
+                foreach (Transform label in new[] { home.labelPresent.transform, home.gachaLabel.transform, home.missionLabel.transform })
+                {
+                    var badge = new GameObject(label.name + "Badge");
+                    badge.transform.SetParent(home.transform, false);
+                    label.SetParent(badge.transform, false);
+                }
             });
             EngineLoop.RegisterScene(Game, () =>
             {
                 new GameObject("WindowManager").AddComponent<WindowManager>();
-                new GameObject("GameManager").AddComponent<GameManager>();
+                Root<GameManager>("GameManager");
             });
             EngineLoop.RegisterScene(Pvp, () =>
             {
                 new GameObject("WindowManager").AddComponent<WindowManager>();
-                new GameObject("PVPManager").AddComponent<PVPManager>();
+                Root<PVPManager>("PVPManager");
             });
+        }
+
+        /// <summary>The scene roots' managers; a scene holds its own one and none of the others.</summary>
+        static readonly Type[] SceneManagers = { typeof(InitializeManager), typeof(TitleManager), typeof(HomeManager), typeof(GameManager), typeof(PVPManager) };
+
+        /// <summary>
+        /// The scene's root with its manager, as the scene file holds them. The engine stand-in gives
+        /// every field a blank object of its own; in the scene, a field under the root that names the
+        /// scene's manager, or the type of one object the manager holds, points at that object, and one
+        /// naming another scene's manager points at none. The root wakes once linked.
+        /// </summary>
+        static T Root<T>(string name, params Type[] beside) where T : MonoBehaviour
+        {
+            var root = new GameObject(name);
+            root.SetActive(false);
+            foreach (Type type in beside) root.AddComponent(type);
+            T manager = root.AddComponent<T>();
+            var shared = new Dictionary<Type, MonoBehaviour>();
+            foreach (var held in PublicFields(manager).Select(f => f.GetValue(manager)).OfType<MonoBehaviour>().GroupBy(m => m.GetType()))
+                if (held.Count() == 1) shared[held.Key] = held.First();
+            foreach (Type scene in SceneManagers) shared[scene] = null;
+            shared[typeof(T)] = manager;
+            foreach (MonoBehaviour c in root.GetComponentsInChildren<MonoBehaviour>(true))
+            {
+                if (c == manager || c == null) continue;
+                foreach (FieldInfo f in PublicFields(c))
+                {
+                    if (!shared.TryGetValue(f.FieldType, out MonoBehaviour one) || !(f.GetValue(c) is MonoBehaviour own) || own == one) continue;
+                    f.SetValue(c, one);
+                    UnityEngine.Object.DestroyImmediate(own.gameObject);
+                }
+            }
+            root.SetActive(true);
+            return manager;
+        }
+
+        static FieldInfo[] PublicFields(MonoBehaviour c)
+        {
+            return c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public);
         }
 
         /// <summary>
