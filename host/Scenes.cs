@@ -51,6 +51,15 @@ namespace Host
                     badge.transform.SetParent(home.transform, false);
                     label.SetParent(badge.transform, false);
                 }
+                // The home screens HomeManager opens by name, on the objects it holds for them, and the hill they share.
+                HomePanelManager panels = home.panelManager;
+                panels.defaultPanelId = "Home";
+                panels.Panels = new[] { Panel("Home", home.panelHome), Panel("Worldmap", home.panelDungeonSelect), Panel("Shop", home.panelShop),
+                    Panel("Fang", home.panelMonsterMenu), Panel("WeaponEquipmentMenuTop", home.weaponEquipTopManager.gameObject) };
+                var hill = new GameObject("Hill");
+                hill.transform.SetParent(panels.transform, false);
+                UnityEngine.Object.DestroyImmediate(panels.Hill.gameObject);
+                panels.Hill = home.homeBackground.HillManager = hill.AddComponent<HillManager>();
             });
             EngineLoop.RegisterScene(Game, () =>
             {
@@ -98,6 +107,11 @@ namespace Host
             return manager;
         }
 
+        static HomePanel Panel(string name, GameObject go)
+        {
+            return new HomePanel { Name = name, Panel = go.GetComponent<UIPanel>() ?? go.AddComponent<UIPanel>() };
+        }
+
         static FieldInfo[] PublicFields(MonoBehaviour c)
         {
             return c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public);
@@ -105,7 +119,8 @@ namespace Host
 
         /// <summary>
         /// The first scene's objects that stay for the whole run: Steam, and the scene changer and
-        /// downloader (immortal singletons) with the data managers and script machine beside them.
+        /// downloader (immortal singletons) with the data managers, script machine, focus and URL scheme
+        /// managers beside them.
         /// </summary>
         static void Resident()
         {
@@ -118,6 +133,8 @@ namespace Host
             managers.AddComponent<MasterDataManager>();
             managers.AddComponent<ExcelDataManager>();
             managers.AddComponent<StageDataManager>();
+            managers.AddComponent<FocusManager>();
+            managers.AddComponent<UrlSchemeManager>();
         }
 
         /// <summary>

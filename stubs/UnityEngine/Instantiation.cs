@@ -60,13 +60,15 @@ namespace UnityEngine
         }
 
         // Gives each serialized field still null what the engine would have loaded: engine objects become
-        // blank placeholders named after the field, arrays and lists empty, strings "", serializable classes new.
+        // blank placeholders named after the field (down to MaxDepth), arrays and lists empty, strings "",
+        // serializable classes new.
         internal static void FillFields(Component c)
         {
-            if (!(c is MonoBehaviour) || c.owner.blankDepth >= MaxDepth) return;
+            if (!(c is MonoBehaviour)) return;
             foreach (FieldInfo f in Serialized.Fields(c.GetType()))
             {
                 if (f.GetValue(c) != null) continue;
+                if (c.owner.blankDepth >= MaxDepth && typeof(Object).IsAssignableFrom(f.FieldType)) continue;
                 object value = Default(f.FieldType, f.Name, c.owner);
                 if (value != null) f.SetValue(c, value);
             }
