@@ -20,6 +20,11 @@ namespace Host
             }
             EventDelegate.Set(bonus.NormalButton.onClick, new EventDelegate(bonus, "Next"));
             EventDelegate.Set(bonus.SpecialButton.onClick, new EventDelegate(bonus, "Next"));
+            // The stamina bar: its count tweens to a new value; its button offers to fill it.
+            home.staminaBar.tweenTime = 0.5f;
+            var recover = new GameObject("Button(Recover)");
+            recover.transform.SetParent(home.staminaBar.transform, false);
+            EventDelegate.Set(recover.AddComponent<UIButton>().onClick, new EventDelegate(home, "OpenStaminaRecoveryDialog"));
         }
     }
 }

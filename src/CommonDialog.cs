@@ -41,6 +41,11 @@ public class CommonDialog : MonoAutoSingleton<CommonDialog>
     {
         if (TitleLabel != null)
         {
+            // Parts set beforehand (a prefab's) are kept; their buttons answer as the made ones do.
+            EventDelegate.Set(OkButton.GetComponent<UIButton>().onClick, OnOkPushed);
+            EventDelegate.Set(Ok2Button.GetComponent<UIButton>().onClick, OnOkPushed);
+            EventDelegate.Set(Cancel2Button.GetComponent<UIButton>().onClick, OnCancelPushed);
+            EventDelegate.Set(Other2Button.GetComponent<UIButton>().onClick, OnOtherPushed);
             return;
         }
         TitleLabel = makeLabel(gameObject, "Label(Title)");

@@ -101,5 +101,40 @@ namespace Game.Tests
             Assert.DoesNotContain("NormalPanel", Screen());
             Assert.Equal(6000, ServerGold());
         }
+
+        static void Click(GameObject go) { UICamera.Notify(go, "OnClick", null); }
+
+        static GameObject RecoverButton { get { return HomeManager.instance.staminaBar.transform.FindChild("Button(Recover)").gameObject; } }
+
+        [Fact]
+        public void StaminaFillsForAnEmeraldOnTheServer()
+        {
+            GoHome();
+            // A dungeon started elsewhere took 5 of 30 (dungeon 101); the home screen shows the server's count.
+            Server("game/start", new JObject { ["dungeon_id"] = 101 });
+            HomeManager.instance.RefreshUserData();
+            Assert.True(EngineLoop.RunUntil(() => Screen().Contains("text=\"25/30\""), 600));
+
+            Click(RecoverButton);
+            Assert.True(CommonDialog.Instance.gameObject.activeInHierarchy);
+            Click(CommonDialog.Instance.Ok2Button);
+            Assert.True(EngineLoop.RunUntil(() => Screen().Contains("labelValue [UILabel] text=\"30/30\""), 600));
+
+            Assert.Contains("emeraldNumber [UILabel] text=\"49\"", Screen());
+            var server = Server("user/get_all");
+            Assert.Equal(30, (int)server["stamina"]);
+            Assert.Equal(49, (int)server["emerald_free"] + (int)server["emerald_paid"]);
+        }
+
+        [Fact]
+        public void FullStaminaIsNotFilled()
+        {
+            GoHome();
+            Click(RecoverButton);
+            EngineLoop.RunFrames(10);
+
+            Assert.Contains("labelResultHeader [UILabel] text=\"System:ALREADY_STAMINA_MAX_TITLE\"", Screen());
+            Assert.Equal(50, (int)Server("user/get_all")["emerald_free"] + (int)Server("user/get_all")["emerald_paid"]);
+        }
     }
 }
