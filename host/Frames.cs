@@ -1,11 +1,14 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 
 namespace Host
 {
     /// <summary>
     /// The scene content of the home screen's jobs that the scene file holds (not in the
-    /// repository), beside what Scenes builds: the fairy's spots, and the login bonus cards.
+    /// repository), beside what Scenes builds: the fairy's spots, the login bonus cards, the stamina
+    /// bar's button, and the behaviours of the frames the home screen loads by name (the engine
+    /// stand-in loads a blank prefab for each).
     /// </summary>
     public static class Frames
     {
@@ -25,6 +28,45 @@ namespace Host
             var recover = new GameObject("Button(Recover)");
             recover.transform.SetParent(home.staminaBar.transform, false);
             EventDelegate.Set(recover.AddComponent<UIButton>().onClick, new EventDelegate(home, "OpenStaminaRecoveryDialog"));
+            // The present box: its button on the home screen, its list frame with a row template.
+            var presents = new GameObject("Button(PresentBox)");
+            presents.transform.SetParent(home.transform, false);
+            EventDelegate.Set(presents.AddComponent<UIButton>().onClick, new EventDelegate(home, "OpenPresentBox"));
+            var list = Frame<PresentListManager>("PresentBoxList");
+            if (list != null)
+            {
+                var row = list.presentButtonBase.AddComponent<PresentButton>();
+                Fill(row, 2);
+                EventDelegate.Set(list.presentButtonBase.AddComponent<UIButton>().onClick, new EventDelegate(row, "OnClickButton"));
+            }
+        }
+
+        /// <summary>The frame behaviour on the prefab loaded by name, made once with its parts; null if it was made before.</summary>
+        static T Frame<T>(string path) where T : MonoBehaviour
+        {
+            var prefab = Resources.Load<GameObject>(path);
+            if (prefab.GetComponentsInChildren<T>(true).Length > 0) return null;
+            var frame = prefab.AddComponent<T>();
+            Fill(frame, 2);
+            return frame;
+        }
+
+        /// <summary>Gives the parts the engine stand-in leaves empty below its depth a blank object each, depth levels down.</summary>
+        static void Fill(MonoBehaviour c, int depth)
+        {
+            foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                var type = f.FieldType;
+                if (type != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)) continue;
+                var value = f.GetValue(c) as UnityEngine.Object;
+                if (value == null)
+                {
+                    var go = EngineLoop.CreateBlank(f.Name, c.transform);
+                    value = type == typeof(GameObject) ? go : (UnityEngine.Object)go.GetComponent(type);
+                    f.SetValue(c, value);
+                }
+                if (depth > 0 && value is MonoBehaviour part) Fill(part, depth - 1);
+            }
         }
     }
 }

@@ -38,6 +38,8 @@ namespace Game.Tests
         {
             EngineLoop.Reset();
             WebApiManager.Clear();
+            // Each test is a new start of the program: no player data kept from the last one.
+            RenriRia.CS.Singleton<UserData>.Instance.Clear();
             EngineLoop.SetFolders(DataDir(), Path.Combine(Path.GetTempPath(), "JobsATests", Guid.NewGuid().ToString("N")));
             Configure.Parse(File.ReadAllText(Path.Combine(DataDir(), Configure.Filename)));
             Host.Program.SetSteamUser();
@@ -135,6 +137,25 @@ namespace Game.Tests
 
             Assert.Contains("labelResultHeader [UILabel] text=\"System:ALREADY_STAMINA_MAX_TITLE\"", Screen());
             Assert.Equal(50, (int)Server("user/get_all")["emerald_free"] + (int)Server("user/get_all")["emerald_paid"]);
+        }
+
+        [Fact]
+        public void PresentOpensAndTheServerGivesItsGold()
+        {
+            GoHome();
+            Click(HomeManager.instance.transform.FindChild("Button(PresentBox)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("Present001") != null, 600));
+            Assert.Contains("Present002", Screen());
+
+            Click(GameObject.Find("Present001"));
+            Assert.True(EngineLoop.RunUntil(() => User.Presents[0].Read, 600));
+            EngineLoop.RunFrames(10);
+
+            Assert.DoesNotContain("Present001", Screen());
+            Assert.Contains("Present002", Screen());
+            var server = Server("user/get_all");
+            Assert.Equal(7000, (int)server["gold"]);
+            Assert.True((bool)Server("user/update_all", new JObject { ["latest_present_id"] = 0 })["presents"][0]["Read"]);
         }
     }
 }
