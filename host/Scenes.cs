@@ -73,8 +73,11 @@ namespace Host
             });
         }
 
-        /// <summary>The scene roots' managers; a scene holds its own one and none of the others.</summary>
-        static readonly Type[] SceneManagers = { typeof(InitializeManager), typeof(TitleManager), typeof(HomeManager), typeof(GameManager), typeof(PVPManager) };
+        /// <summary>
+        /// The scene roots' managers and the game scene's UI; a scene holds its own and none of the others.
+        /// </summary>
+        static readonly Type[] SceneManagers = { typeof(InitializeManager), typeof(TitleManager), typeof(HomeManager), typeof(GameManager), typeof(PVPManager),
+            typeof(UIController), typeof(ItemMenuManager) };
 
         /// <summary>
         /// The scene's root with its manager, as the scene file holds them. The engine stand-in gives
@@ -89,9 +92,9 @@ namespace Host
             foreach (Type type in beside) root.AddComponent(type);
             T manager = root.AddComponent<T>();
             var shared = new Dictionary<Type, MonoBehaviour>();
+            foreach (Type scene in SceneManagers) shared[scene] = null;
             foreach (var held in PublicFields(manager).Select(f => f.GetValue(manager)).OfType<MonoBehaviour>().GroupBy(m => m.GetType()))
                 if (held.Count() == 1) shared[held.Key] = held.First();
-            foreach (Type scene in SceneManagers) shared[scene] = null;
             shared[typeof(T)] = manager;
             foreach (MonoBehaviour c in root.GetComponentsInChildren<MonoBehaviour>(true))
             {
