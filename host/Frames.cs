@@ -25,13 +25,9 @@ namespace Host
             EventDelegate.Set(bonus.SpecialButton.onClick, new EventDelegate(bonus, "Next"));
             // The stamina bar: its count tweens to a new value; its button offers to fill it.
             home.staminaBar.tweenTime = 0.5f;
-            var recover = new GameObject("Button(Recover)");
-            recover.transform.SetParent(home.staminaBar.transform, false);
-            EventDelegate.Set(recover.AddComponent<UIButton>().onClick, new EventDelegate(home, "OpenStaminaRecoveryDialog"));
+            Button(home.staminaBar.transform, "Button(Recover)", home, "OpenStaminaRecoveryDialog");
             // The present box: its button on the home screen, its list frame with a row template.
-            var presents = new GameObject("Button(PresentBox)");
-            presents.transform.SetParent(home.transform, false);
-            EventDelegate.Set(presents.AddComponent<UIButton>().onClick, new EventDelegate(home, "OpenPresentBox"));
+            Button(home.transform, "Button(PresentBox)", home, "OpenPresentBox");
             var list = Frame<PresentListManager>("PresentBoxList");
             if (list != null)
             {
@@ -39,6 +35,24 @@ namespace Host
                 Fill(row, 2);
                 EventDelegate.Set(list.presentButtonBase.AddComponent<UIButton>().onClick, new EventDelegate(row, "OnClickButton"));
             }
+            // The altar of summons: its button on the home screen, the frame's arrow and draw buttons.
+            Button(home.transform, "Button(Gacha)", home, "OpenGacha");
+            var gacha = Frame<GachaManager>("PanelGacha");
+            if (gacha != null)
+            {
+                EventDelegate.Set(gacha.gachaInfoManager.RightArrow.onClick, new EventDelegate(gacha.gachaInfoManager, "MoveRight"));
+                EventDelegate.Set(gacha.altarManager.LeftButton.GetComponent<UIButton>().onClick, new EventDelegate(gacha.altarManager, "ClickLeftButton"));
+                // The altars turn in their container; each is a copy of the base altar with its animation.
+                gacha.altarManager.AutoRotateController.container = gacha.altarManager.altarContainer.transform;
+                Fill(gacha.altarManager.baseAltar.AddComponent<Altar>(), 0);
+            }
+        }
+
+        static void Button(Transform parent, string name, MonoBehaviour target, string method)
+        {
+            var button = new GameObject(name);
+            button.transform.SetParent(parent, false);
+            EventDelegate.Set(button.AddComponent<UIButton>().onClick, new EventDelegate(target, method));
         }
 
         /// <summary>The frame behaviour on the prefab loaded by name, made once with its parts; null if it was made before.</summary>

@@ -157,5 +157,38 @@ namespace Game.Tests
             Assert.Equal(7000, (int)server["gold"]);
             Assert.True((bool)Server("user/update_all", new JObject { ["latest_present_id"] = 0 })["presents"][0]["Read"]);
         }
+
+        /// <summary>Opens the altar of summons and turns it to the normal (scale) altar.</summary>
+        static GachaManager OpenNormalAltar()
+        {
+            Click(HomeManager.instance.transform.FindChild("Button(Gacha)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("PanelGacha(Clone)") != null, 600));
+            EngineLoop.RunFrames(60);
+            var gacha = GameObject.Find("PanelGacha(Clone)").GetComponent<GachaManager>();
+            Click(gacha.gachaInfoManager.RightArrow.gameObject);
+            EngineLoop.RunFrames(120);
+            return gacha;
+        }
+
+        [Fact]
+        public void GachaDrawShowsTheNewFangThatTheServerHolds()
+        {
+            GoHome();
+            var fangs = User.Fangs.Count;
+            var gacha = OpenNormalAltar();
+            Click(gacha.altarManager.LeftButton.gameObject);
+            Assert.Equal("L184", CommonDialog.Instance.TitleLabel.text);
+            Click(CommonDialog.Instance.Ok2Button);
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("GachaAnim1Panel(Clone)") != null, 600));
+            EngineLoop.RunFrames(10);
+
+            var fang = User.Fangs[User.Fangs.Count - 1];
+            Assert.Equal(fangs + 1, User.Fangs.Count);
+            var result = GameObject.Find("GachaAnim1Panel(Clone)").GetComponent<GachaAnimeManager>();
+            Assert.Contains("spriteGetFang [UISprite] spriteName=\"" + result.spriteGetFang.spriteName + "\"", Screen());
+            var server = Server("user/get_all");
+            Assert.Contains(server["fangs"], f => (int)f["Id"] == fang.Id && (int)f["CardId"] == fang.CardId);
+            Assert.Equal(980, (int)server["scale"]);
+        }
     }
 }
