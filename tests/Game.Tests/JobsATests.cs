@@ -190,5 +190,19 @@ namespace Game.Tests
             Assert.Contains(server["fangs"], f => (int)f["Id"] == fang.Id && (int)f["CardId"] == fang.CardId);
             Assert.Equal(980, (int)server["scale"]);
         }
+
+        [Fact]
+        public void FriendAltarIsClosedWhileTheSettingIsOff()
+        {
+            GoHome();
+            Click(HomeManager.instance.transform.FindChild("Button(Gacha)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("PanelGacha(Clone)") != null, 600));
+            EngineLoop.RunFrames(60);
+
+            // The altar opens on the friend shrine; is_friendGacha_active is not set in data/Configure.txt.
+            var screen = Screen();
+            Assert.Contains("FriendGachaDisabledNotice", screen);
+            Assert.DoesNotContain("FriendGachaButtonContainer", screen);
+        }
     }
 }
