@@ -310,7 +310,7 @@ public class EnemyManager : MonoBehaviour
 			{
 				// Every direction suffix is 3 characters, so this trims it back to "move_" before
 				// trying the mirrored one.
-				name.Length = name.Length - 3;
+				name = name.Substring(0, name.Length - 3);
 			switch (_enemyDirection)
 				{
 					case RogueLib.DIRECTION.EAST:
@@ -791,6 +791,22 @@ public class EnemyManager : MonoBehaviour
 
 #region effects
 
+
+	/// <summary>
+	/// Hit animation alone, with no damage and no wait (the home preview's reaction to a click).
+	/// </summary>
+	public void SetHit()
+	{
+		this.hit_anime_max = 15;
+		this.is_hit = true;
+		this.hit_anime_counter = 0;
+		this.hit_anime_start_time = Time.time;
+		if (this.isStan == false)
+		{
+			this._spriteEnemy.spriteName = "damage";
+			this._enemySpecialAnimName = string.Empty;
+		}
+	}
 
 	public void SetHit(string hitEffectName, int damage, bool is_critical = false, int wait_frame = 0)
 	{
