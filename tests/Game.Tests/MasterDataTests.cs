@@ -57,7 +57,7 @@ public class MasterDataTests
         Assert.Equal(30, (int)excel.GetItemData(2).ParamJson["value"]);
         Assert.Equal("arrow", excel.GetItemDataforArrow().FittingType);
         Assert.Equal("Leaf Sprite", excel.GetEnemyData(3).Name);
-        Assert.Equal(new[] { 1, 2, 3 }, excel.GetEnemyKeys());
+        Assert.Equal(new[] { 1, 2, 3, 11001, 11002, 11003 }, excel.GetEnemyKeys());
 
         var stage = Manager(StageDataManager.Instance);
         stage.Bind();

@@ -239,4 +239,68 @@ public class RogueLibTests
         Assert.Equal(stairs, Stairs(engine.mapManager));
         Assert.Equal(items, Items(engine));
     }
+
+    [Fact]
+    public void APvpBattleOfTwoPartiesEndsWithAWinner()
+    {
+        var data = RepoData();
+        EngineLoop.SetFolders(data, NewFolder());
+        _G.Cfs = new Cfs.Cfs(Path.Combine(data, "cfs"), new Uri("http://127.0.0.1/"), "local");
+        EngineLoop.RegisterScene("05_Pvp", () =>
+        {
+            var pvp = new GameObject("PVPManager").AddComponent<PVPManager>();
+            Unique<GameManager>(pvp);
+            Unique(pvp._playerManager);
+            Unique(pvp._uiController);
+        });
+        EngineLoop.LoadScene("05_Pvp");
+        Add(MasterDataManager.Instance).Bind();
+        Add(ExcelDataManager.Instance).Bind();
+        Add(StageDataManager.Instance).Bind();
+        Add(ScriptMachine.Instance);
+        Add(RogueDataManager.Instance);
+        var engine = new GameObject("PVPEngine").AddComponent<PVPEngine>();
+        var mapObject = new GameObject("MapManager");
+        mapObject.transform.SetParent(engine.transform, false);
+        PVPEngine.mapManager = mapObject.AddComponent<MapManager>();
+
+        // PVPManager's start of a battle: reset, stage, rule, both parties on the field, start.
+        engine.ResetGame();
+        engine.ResetDungeon();
+        Assert.True(engine.StageLoad(9001));
+        var param = new RogueLib.STRUCT.STAGE();
+        param.dungeonId = RogueLib.MapManager.Instance.StageData.DungeonId;
+        param.stageId = 9001;
+        param.seed = Seed;
+        Assert.True(engine.CreateStage(param));
+        engine.SetRule(RoguePVP.Rule.BATTLETYPE.TEAMDEATHMATCH, RoguePVP.Rule.TURNTYPE.ROUNDROBIN, 30);
+        var fangs = JArray.Parse(@"[
+            { ""Id"": 1, ""CardId"": 11001, ""Level"": 1, ""SkillLevel"": 1 },
+            { ""Id"": 2, ""CardId"": 11002, ""Level"": 1, ""SkillLevel"": 1 },
+            { ""Id"": 3, ""CardId"": 11003, ""Level"": 1, ""SkillLevel"": 1 } ]").ToObject<List<MonsterFang>>();
+        for (int partyNo = 1; partyNo <= 2; partyNo++)
+            for (int i = 0; i < fangs.Count; i++)
+                Assert.NotNull(engine.SetCharacter(partyNo, fangs[i], i == 0));
+        // The arena's marks are numbered by party; the battle script places both parties on them.
+        engine.SetFormation(1, RoguePVP.FORMATION.TYPE.RANDOM);
+        engine.SetFormation(2, RoguePVP.FORMATION.TYPE.RANDOM);
+        Assert.True(engine.SetTakeField(1, 2));
+        engine.UnificationRule(false);
+        engine.UseBootSkill(false);
+        engine.StartRule();
+        engine.StartStage();
+
+        // PVPManager's frames until the engine calls the game over.
+        for (int frame = 0; frame < 5000 && engine.phase != PHASE.GAMEOVER; frame++)
+        {
+            engine.Run();
+            engine.UpdateFrame();
+            CommandQueueManager.Instance.ClearCommandQueue();
+        }
+        Assert.Equal(PHASE.GAMEOVER, engine.phase);
+        var standing = PVPEngine.partys.FindAllParty().Where(p => p.GetTotalHitPointNow() > 0).ToList();
+        Assert.Single(standing);
+        Assert.True(PVPEngine.rule.nowTurn < 30);
+    }
 }
+
