@@ -7,6 +7,7 @@ using UnityEngine;
 using Xunit;
 
 // Binding of the shipped master data (data/master, written to data/cfs/local by the build).
+[Collection("Engine")]
 public class MasterDataTests
 {
     static string Bucket(string name)

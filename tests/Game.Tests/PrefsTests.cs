@@ -25,6 +25,7 @@ namespace Game.Tests
         [Fact]
         public void DataPrefsReadsBackTheTableItWrote()
         {
+            NewRun(typeof(DataPrefs));
             DataPrefs.SetNext("MASTER", 10, "abc");
             DataPrefs.SetNext("MASTER", 12, "def");
             NewRun(typeof(DataPrefs));
