@@ -24,11 +24,22 @@ namespace Host
             EventDelegate.Set(itemBox.itemBase.useButton.onClick, new EventDelegate(itemBox, "OnUseClick"));
         }
 
-        /// <summary>The home scene's fairy spots, one for each position the screens move her to, and the item icons' atlas finder.</summary>
+        /// <summary>The home scene's notification badges, the fairy's spots, one for each position the screens move her to, and the item icons' atlas finder.</summary>
         public static void Home()
         {
+            // Each notification count sits on a badge that the home screen shows or hides as a
+            // whole; without one it would hide the home screen itself.
+            var home = MonoSingleton<HomeManager>.Instance;
+            foreach (var label in new[] { home.gachaLabel.transform, home.labelPresent.transform, home.missionLabel.transform })
+            {
+                if (label.parent != home.transform) continue;
+                var badge = new GameObject(label.name + "Badge");
+                badge.transform.SetParent(home.transform, false);
+                label.SetParent(badge.transform, false);
+            }
+            home.gameObject.SetActive(true);
             if (MonoImortalSingleton<MapChipsIconManager>.Instance == null) new GameObject("MapChipsIconManager").AddComponent<MapChipsIconManager>();
-            MonoSingleton<HomeManager>.Instance.fairyManager.Positions = ((FairyPosition[])System.Enum.GetValues(typeof(FairyPosition)))
+            home.fairyManager.Positions = ((FairyPosition[])System.Enum.GetValues(typeof(FairyPosition)))
                 .Select(p => new FairyPositionData { Id = p, ShowBaloon = p != FairyPosition.Hidden }).ToArray();
         }
 

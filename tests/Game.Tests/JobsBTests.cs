@@ -60,7 +60,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ItemBoxListsTheServersStaminaPotions()
+        public void ItemBoxRefusesAStaminaPotionWhileStaminaIsFull()
         {
             var home = MonoSingleton<HomeManager>.Instance;
             home.OpenItemBox();
@@ -69,12 +69,12 @@ namespace Game.Tests
             var row = home.GetComponentsInChildren<ItemBoxItemManager>(true).First(r => r.name == "Item:1");
             Assert.Equal("Stamina Potion", row.itemName.text);
             Assert.Equal("×3", row.itemNum.text);
-            Assert.Equal(3, (int)ServerState()["stack_items"].First(i => (int)i["StackItemId"] == 1001)["Num"]);
 
-            // Not yet: the click on "UseButton:1" (UserData.UseItem refusing at full stamina with
-            // USE_ITEM_STAMINA_ALREADY_MAX) is left out, because the home scene's root is switched
-            // off at start (a placeholder FangDetailManager hides its parent, the HomeManager) and
-            // clicks on switched-off objects do nothing.
+            UICamera.Notify(row.useButton.gameObject, "OnClick", null);
+            EngineLoop.RunFrames(30);
+
+            Assert.Contains("USE_ITEM_STAMINA_ALREADY_MAX", EngineLoop.DumpScreen());
+            Assert.Equal(3, (int)ServerState()["stack_items"].First(i => (int)i["StackItemId"] == 1001)["Num"]);
         }
     }
 }
