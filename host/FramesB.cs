@@ -22,6 +22,15 @@ namespace Host
             Object.DestroyImmediate(itemBox.itemBase.gameObject);
             itemBox.itemBase = Row<ItemBoxItemManager>(box, "Item");
             EventDelegate.Set(itemBox.itemBase.useButton.onClick, new EventDelegate(itemBox, "OnUseClick"));
+
+            var missions = Resources.Load<GameObject>("NewQuest");
+            var quests = missions.AddComponent<QuestManager>();
+            Object.DestroyImmediate(quests.itemPool.gameObject);
+            Object.DestroyImmediate(quests.ribbonPool.gameObject);
+            quests.itemPool = Row<PoolBehavior>(missions, "Quest");
+            quests.itemPool.gameObject.AddComponent<QuestItemManager>();
+            quests.ribbonPool = Row<PoolBehavior>(missions, "Ribbon");
+            Resources.Load<GameObject>("NewQuest/Ribbon/Body").transform.SetParent(quests.ribbonPool.transform, false);
         }
 
         /// <summary>The home scene's notification badges, the fairy's spots, one for each position the screens move her to, and the item icons' atlas finder.</summary>

@@ -76,5 +76,18 @@ namespace Game.Tests
             Assert.Contains("USE_ITEM_STAMINA_ALREADY_MAX", EngineLoop.DumpScreen());
             Assert.Equal(3, (int)ServerState()["stack_items"].First(i => (int)i["StackItemId"] == 1001)["Num"]);
         }
+
+        [Fact]
+        public void MissionsListTheServersQuests()
+        {
+            var home = MonoSingleton<HomeManager>.Instance;
+            home.OpenMissionButton();
+            Assert.True(EngineLoop.RunUntil(() => home.GetComponentsInChildren<QuestItemManager>(true).Count(r => r.name.StartsWith("Quest:")) == 2, 600));
+            EngineLoop.RunFrames(10);
+            var rows = home.GetComponentsInChildren<QuestItemManager>(true).Where(r => r.name.StartsWith("Quest:")).OrderBy(r => r.name).ToArray();
+            Assert.Equal(new[] { "Win a duel", "Clear a dungeon" }, rows.Select(r => r.itemName.text));
+            Assert.All(rows, r => Assert.Equal("System:QUEST_ACHIEVE_RATE", r.bottomLabel.text));
+            Assert.Contains("RibbonTitle [UILabel] text=\"Beginner\"", EngineLoop.DumpScreen());
+        }
     }
 }
