@@ -41,15 +41,66 @@ namespace Host
             var home = MonoSingleton<HomeManager>.Instance;
             foreach (var label in new[] { home.gachaLabel.transform, home.labelPresent.transform, home.missionLabel.transform })
             {
-                if (label.parent != home.transform) continue;
-                var badge = new GameObject(label.name + "Badge");
-                badge.transform.SetParent(home.transform, false);
-                label.SetParent(badge.transform, false);
+                Badge(label, home.transform);
             }
             home.gameObject.SetActive(true);
+
             if (MonoImortalSingleton<MapChipsIconManager>.Instance == null) new GameObject("MapChipsIconManager").AddComponent<MapChipsIconManager>();
             home.fairyManager.Positions = ((FairyPosition[])System.Enum.GetValues(typeof(FairyPosition)))
                 .Select(p => new FairyPositionData { Id = p, ShowBaloon = p != FairyPosition.Hidden }).ToArray();
+        }
+
+        /// <summary>
+        /// The fang menu's panel, its list row (three fang buttons), sort buttons, equip sets and
+        /// the sell panel's ten slots, sell button and confirmation.
+        /// </summary>
+        public static void FangMenu()
+        {
+            var home = MonoSingleton<HomeManager>.Instance;
+            var fangMenu = home._fangMenuManager;
+            home._fangPanel.SetActive(false);
+            fangMenu.transform.SetParent(home._fangPanel.transform, false);
+            home.panelManager.Panels = new[] { new HomePanel { Name = "Fang", Panel = home._fangPanel.GetComponent<UIPanel>(), Fairy = FairyPosition.Hidden } };
+            Object.DestroyImmediate(fangMenu.fangSwordManager.gameObject);
+            fangMenu.fangSwordManager = Child<FangSwordManager>(fangMenu.gameObject, "FangSwordManager");
+            Object.DestroyImmediate(fangMenu.sortButtonManager.gameObject);
+            fangMenu.sortButtonManager = Child<FangSortButtonManager>(fangMenu.gameObject, "SortButtons");
+            var row = new GameObject("MonsterButtonBase");
+            row.SetActive(false);
+            row.transform.SetParent(fangMenu.transform, false);
+            var buttons = row.AddComponent<FangMenuMonsterButtonManager>();
+            for (int i = 0; i < 3; i++)
+            {
+                var button = Child<UIButton>(row, "Fang" + i).gameObject;
+                button.AddComponent<UIDragScrollView>();
+                var fang = buttons.monsterButton[i] = button.AddComponent<FangButton>();
+                Badge(fang.labelPlus.transform, button.transform);
+                Badge(fang.labelToppaCount.transform, button.transform);
+            }
+            fangMenu.MonsterButtonBase = row.AddComponent<PoolBehavior>();
+            Object.DestroyImmediate(fangMenu._sellManager.gameObject);
+            var sell = fangMenu._sellManager = Child<FangSellModeManager>(fangMenu.gameObject, "SellManager");
+            sell._fangMenuManager = fangMenu;
+            sell.sellFangs = Enumerable.Range(1, 10).Select(i => Child<SellFang>(sell.gameObject, "SellFang" + i.ToString("00"))).ToArray();
+            EventDelegate.Set(sell.button.onClick, new EventDelegate(sell, "OpenConfirm"));
+            sell.dialogConfirm.SetActive(false);
+            EventDelegate.Set(Child<UIButton>(sell.dialogConfirm, "ButtonOk").onClick, new EventDelegate(sell, "StartMonsterSell"));
+        }
+
+        /// <summary>Puts a count label on the badge sprite that is shown or hidden with it.</summary>
+        static void Badge(Transform label, Transform owner)
+        {
+            if (label.parent != owner) return;
+            var badge = Child<UISprite>(owner.gameObject, label.name + "Badge");
+            label.SetParent(badge.transform, false);
+        }
+
+        /// <summary>A part of a scene panel, under its parent.</summary>
+        static T Child<T>(GameObject parent, string name) where T : Component
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            return go.AddComponent<T>();
         }
 
         /// <summary>A row template under the frame, laid out by its collider's height.</summary>

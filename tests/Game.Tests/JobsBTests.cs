@@ -89,5 +89,51 @@ namespace Game.Tests
             Assert.All(rows, r => Assert.Equal("System:QUEST_ACHIEVE_RATE", r.bottomLabel.text));
             Assert.Contains("RibbonTitle [UILabel] text=\"Beginner\"", EngineLoop.DumpScreen());
         }
+
+        // Not passing yet, so kept out of the build: the fang menu's sell mode is reached only
+        // after HomeManager.OpenMonsterMenu's panel callback runs SetUpEquipMode, which needs the
+        // equip sets (FangSwordManager -> FangEquipManager) that the scene's prefabs would carry;
+        // FangEquipManager.Initialize still fails on its own unfilled parts, so the fang click
+        // never reaches FangSellModeManager.AddSellMonster.
+#if JOBSB_FANG_SELL
+        /// <summary>Opens the fang menu in sell mode from home, picks the fang and presses sell.</summary>
+        static FangSellModeManager SellFang(long id)
+        {
+            Host.FramesB.FangMenu();
+            var home = MonoSingleton<HomeManager>.Instance;
+            home.OpenMonsterMenuAndSell();
+            EngineLoop.RunFrames(60);
+            var button = home.GetComponentsInChildren<FangButton>().First(b => b.Fang != null && b.Fang.Id == id);
+            UICamera.Notify(button.gameObject, "OnClick", null);
+            EngineLoop.RunFrames(10);
+            var sell = home._fangMenuManager._sellManager;
+            UICamera.Notify(sell.button.gameObject, "OnClick", null);
+            EngineLoop.RunFrames(10);
+            return sell;
+        }
+
+        [Fact]
+        public void FangSellRemovesTheFangOnTheServer()
+        {
+            var sell = SellFang(4);
+            Assert.True(sell.dialogConfirm.activeInHierarchy);
+            UICamera.Notify(sell.dialogConfirm.transform.Find("ButtonOk").gameObject, "OnClick", null);
+            EngineLoop.RunFrames(60);
+
+            Assert.Contains("labelResultHeader [UILabel] text=\"System:FNAG_SOLD_TITLE\"", EngineLoop.DumpScreen());
+            Assert.DoesNotContain(User.Fangs, f => f.Id == 4);
+            var fangs = ServerState()["fangs"].Select(f => (int)f["Id"]).ToArray();
+            Assert.Equal(new[] { 1, 2, 3 }, fangs);
+        }
+
+        [Fact]
+        public void FangSellRefusesAnEquippedFang()
+        {
+            var sell = SellFang(1);
+            Assert.False(sell.dialogConfirm.activeInHierarchy);
+            Assert.Contains("labelResultBody [UILabel] text=\"System:FANG_SELL_ERROR_EQUIPED\"", EngineLoop.DumpScreen());
+            Assert.Contains(1, ServerState()["fangs"].Select(f => (int)f["Id"]));
+        }
+#endif
     }
 }
