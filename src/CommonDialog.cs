@@ -39,7 +39,8 @@ public class CommonDialog : MonoAutoSingleton<CommonDialog>
 
     void Awake()
     {
-        if (TitleLabel != null)
+        // A dialog whose OK button already answers was built with its parts; otherwise it makes them.
+        if (OkButton != null && OkButton.GetComponent<UIButton>().onClick.Count > 0)
         {
             return;
         }

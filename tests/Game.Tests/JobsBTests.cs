@@ -78,6 +78,38 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ItemBoxUsesAStaminaPotion()
+        {
+            // The player has spent stamina on a dungeon (5 of 30) and is back home.
+            JToken started = null;
+            WebApiManager.Instance.Request("game/start", new JObject { { "dungeon_id", 101 } }, r => started = r);
+            Assert.True(EngineLoop.RunUntil(() => started != null, 3000));
+            var home = MonoSingleton<HomeManager>.Instance;
+            var updated = false;
+            home.UpdateUserAllForce(() => updated = true);
+            Assert.True(EngineLoop.RunUntil(() => updated, 3000));
+            Assert.Equal(25, User.StaminaNow);
+
+            home.OpenItemBox();
+            Assert.True(EngineLoop.RunUntil(() => home.GetComponentsInChildren<ItemBoxItemManager>(true).Any(r => r.name == "Item:1"), 600));
+            EngineLoop.RunFrames(10);
+            var row = home.GetComponentsInChildren<ItemBoxItemManager>(true).First(r => r.name == "Item:1");
+            UICamera.Notify(row.useButton.gameObject, "OnClick", null);
+            EngineLoop.RunFrames(10);
+            Assert.Contains("System:USE_ITEM_CONFIRM", EngineLoop.DumpScreen());
+            UICamera.Notify(CommonDialog.Instance.Ok2Button, "OnClick", null);
+            // The potion's 50 go over the cap of 30, as items may.
+            Assert.True(EngineLoop.RunUntil(() => User.StaminaNow == 75, 600));
+            EngineLoop.RunFrames(10);
+
+            row = home.GetComponentsInChildren<ItemBoxItemManager>(true).First(r => r.name == "Item:1");
+            Assert.Equal("×2", row.itemNum.text);
+            var server = ServerState();
+            Assert.Equal(2, (int)server["stack_items"].First(i => (int)i["StackItemId"] == 1001)["Num"]);
+            Assert.Equal(75, (int)server["stamina"]);
+        }
+
+        [Fact]
         public void MissionsListTheServersQuests()
         {
             var home = MonoSingleton<HomeManager>.Instance;
