@@ -51,6 +51,15 @@ namespace Host
                     badge.transform.SetParent(home.transform, false);
                     label.SetParent(badge.transform, false);
                 }
+                // The home screens HomeManager opens by name, on the objects it holds for them, and the hill they share.
+                HomePanelManager panels = home.panelManager;
+                panels.defaultPanelId = "Home";
+                panels.Panels = new[] { Panel("Home", home.panelHome), Panel("Worldmap", home.panelDungeonSelect), Panel("Shop", home.panelShop),
+                    Panel("Fang", home.panelMonsterMenu), Panel("WeaponEquipmentMenuTop", home.weaponEquipTopManager.gameObject) };
+                var hill = new GameObject("Hill");
+                hill.transform.SetParent(panels.transform, false);
+                UnityEngine.Object.DestroyImmediate(panels.Hill.gameObject);
+                panels.Hill = home.homeBackground.HillManager = hill.AddComponent<HillManager>();
             });
             EngineLoop.RegisterScene(Game, () =>
             {
@@ -64,8 +73,11 @@ namespace Host
             });
         }
 
-        /// <summary>The scene roots' managers; a scene holds its own one and none of the others.</summary>
-        static readonly Type[] SceneManagers = { typeof(InitializeManager), typeof(TitleManager), typeof(HomeManager), typeof(GameManager), typeof(PVPManager) };
+        /// <summary>
+        /// The scene roots' managers and the game scene's UI; a scene holds its own and none of the others.
+        /// </summary>
+        static readonly Type[] SceneManagers = { typeof(InitializeManager), typeof(TitleManager), typeof(HomeManager), typeof(GameManager), typeof(PVPManager),
+            typeof(UIController), typeof(ItemMenuManager) };
 
         /// <summary>
         /// The scene's root with its manager, as the scene file holds them. The engine stand-in gives
@@ -80,9 +92,9 @@ namespace Host
             foreach (Type type in beside) root.AddComponent(type);
             T manager = root.AddComponent<T>();
             var shared = new Dictionary<Type, MonoBehaviour>();
+            foreach (Type scene in SceneManagers) shared[scene] = null;
             foreach (var held in PublicFields(manager).Select(f => f.GetValue(manager)).OfType<MonoBehaviour>().GroupBy(m => m.GetType()))
                 if (held.Count() == 1) shared[held.Key] = held.First();
-            foreach (Type scene in SceneManagers) shared[scene] = null;
             shared[typeof(T)] = manager;
             foreach (MonoBehaviour c in root.GetComponentsInChildren<MonoBehaviour>(true))
             {
@@ -98,6 +110,11 @@ namespace Host
             return manager;
         }
 
+        static HomePanel Panel(string name, GameObject go)
+        {
+            return new HomePanel { Name = name, Panel = go.GetComponent<UIPanel>() ?? go.AddComponent<UIPanel>() };
+        }
+
         static FieldInfo[] PublicFields(MonoBehaviour c)
         {
             return c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public);
@@ -105,7 +122,8 @@ namespace Host
 
         /// <summary>
         /// The first scene's objects that stay for the whole run: Steam, and the scene changer and
-        /// downloader (immortal singletons) with the data managers and script machine beside them.
+        /// downloader (immortal singletons) with the data managers, script machine, focus and URL scheme
+        /// managers beside them.
         /// </summary>
         static void Resident()
         {
@@ -118,6 +136,8 @@ namespace Host
             managers.AddComponent<MasterDataManager>();
             managers.AddComponent<ExcelDataManager>();
             managers.AddComponent<StageDataManager>();
+            managers.AddComponent<FocusManager>();
+            managers.AddComponent<UrlSchemeManager>();
         }
 
         /// <summary>
