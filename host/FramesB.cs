@@ -33,18 +33,10 @@ namespace Host
             Resources.Load<GameObject>("NewQuest/Ribbon/Body").transform.SetParent(quests.ribbonPool.transform, false);
         }
 
-        /// <summary>The home scene's notification badges, the fairy's spots, one for each position the screens move her to, and the item icons' atlas finder.</summary>
+        /// <summary>The home scene's fairy spots, one for each position the screens move her to, and the item icons' atlas finder.</summary>
         public static void Home()
         {
-            // Each notification count sits on a badge that the home screen shows or hides as a
-            // whole; without one it would hide the home screen itself.
             var home = MonoSingleton<HomeManager>.Instance;
-            foreach (var label in new[] { home.gachaLabel.transform, home.labelPresent.transform, home.missionLabel.transform })
-            {
-                Badge(label, home.transform);
-            }
-            home.gameObject.SetActive(true);
-
             if (MonoImortalSingleton<MapChipsIconManager>.Instance == null) new GameObject("MapChipsIconManager").AddComponent<MapChipsIconManager>();
             home.fairyManager.Positions = ((FairyPosition[])System.Enum.GetValues(typeof(FairyPosition)))
                 .Select(p => new FairyPositionData { Id = p, ShowBaloon = p != FairyPosition.Hidden }).ToArray();
@@ -58,9 +50,6 @@ namespace Host
         {
             var home = MonoSingleton<HomeManager>.Instance;
             var fangMenu = home._fangMenuManager;
-            home._fangPanel.SetActive(false);
-            fangMenu.transform.SetParent(home._fangPanel.transform, false);
-            home.panelManager.Panels = new[] { new HomePanel { Name = "Fang", Panel = home._fangPanel.GetComponent<UIPanel>(), Fairy = FairyPosition.Hidden } };
             Object.DestroyImmediate(fangMenu.fangSwordManager.gameObject);
             fangMenu.fangSwordManager = Child<FangSwordManager>(fangMenu.gameObject, "FangSwordManager");
             Object.DestroyImmediate(fangMenu.sortButtonManager.gameObject);
