@@ -4,7 +4,7 @@ using UnityEngine;
 namespace Host
 {
     /// <summary>
-    /// The frames of the item box, quest, fang and armament screens, which the build loads from
+    /// The frames of the item box and missions screens, which the build loads from
     /// Resources by name: each prefab carries its screen's behaviour, and its row template's buttons
     /// call the screen's handlers, as the editor joins them.
     /// </summary>
