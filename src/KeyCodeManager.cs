@@ -132,13 +132,13 @@ public class KeyCodeManager
         // 旧バージョン修正用です。
         // 最新のkeyconfigセットアップではボタンが削除されているので、keyconfigがジョイスティックとハードウェアボタンのみで登録されているようならば初期化します
         var hasHardwareButton = false;
-        // The check only covers default entries with exactly two keys, and it reads the defaults,
-        // not the loaded cache. An entry passes when exactly one of its two codes is a joystick
-        // button. If both are on the same side, everything is reset and saved.
-        foreach (var pair in defaultKeyPairs)
+        // The check covers the loaded entries with exactly two keys, except ui_submit and ui_cancel,
+        // which are not bound on the key binding screen. An entry passes when exactly one of its
+        // two codes is a joystick button. If both are on the same side, everything is reset and saved.
+        foreach (var pair in caches)
         {
             var codes = pair.Value;
-            if (pair.Value.Count == 2)
+            if (pair.Value.Count == 2 && pair.Key != InputManager.KEYTYPE.ui_submit && pair.Key != InputManager.KEYTYPE.ui_cancel)
             {
                 var boolean = (int)codes[0] >= joyStickButtonStartIndex && (int)codes[1] < joyStickButtonStartIndex;
                 boolean |= (int)codes[0] < joyStickButtonStartIndex && !((int)codes[1] < joyStickButtonStartIndex);

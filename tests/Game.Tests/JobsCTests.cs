@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Screen jobs 11, 12 and 22 to 27 of shared/jobs.md, run through the program's own classes.</summary>
+    [Collection("Engine")]
+    public class JobsCTests
+    {
+        static string DataDir()
+        {
+            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                if (File.Exists(Path.Combine(dir.FullName, "data", Configure.Filename))) return Path.Combine(dir.FullName, "data");
+            }
+            throw new DirectoryNotFoundException("data/" + Configure.Filename);
+        }
+
+        public JobsCTests()
+        {
+            EngineLoop.Reset();
+            WebApiManager.Clear();
+            EngineLoop.SetFolders(DataDir(), Path.Combine(Path.GetTempPath(), "JobsCTests", Guid.NewGuid().ToString("N")));
+            Host.Program.SetSteamUser();
+            Host.Scenes.Register();
+        }
+
+        /// <summary>The options frame as its prefab gives it, activated the way the frame system activates it.</summary>
+        static OptionManager OpenOptions()
+        {
+            OptionManager options = null;
+            EngineLoop.Build(() =>
+            {
+                options = new GameObject("Option").AddComponent<OptionManager>();
+                var keyBinding = new GameObject("KeyBinding");
+                keyBinding.transform.SetParent(options.transform, false);
+                options.keyBindingManager = keyBinding.AddComponent<KeyBindingManager>();
+            });
+            options.OnFrameActivate();
+            EngineLoop.RunFrames(2);
+            return options;
+        }
+
+        static KeyBindingButtonComponent Row(OptionManager options, string title)
+        {
+            foreach (var row in options.keyBindingManager.buttonContainer.GetComponentsInChildren<KeyBindingButtonComponent>())
+            {
+                if (row.TitleLabel.text == title) return row;
+            }
+            throw new KeyNotFoundException(title);
+        }
+
+        // Job 22: a key bound on the options screen and saved is the binding the next start reads.
+        [Fact]
+        public void OptionsSaveAKeyBindingTheNextStartReadsBack()
+        {
+            var options = OpenOptions();
+            Row(options, "System:OPTION_USE").ClickButton(true);
+            EngineLoop.QueueKey(KeyCode.K);
+            EngineLoop.RunFrames(3);
+            Assert.Equal("K", Row(options, "System:OPTION_USE").LeftLabel.text);
+            options.Save();
+
+            // The next start: the game's input reads the saved bindings.
+            Assert.Equal(new List<KeyCode> { KeyCode.K }, new KeyCodeManager().GetKeyCodes(InputManager.KEYTYPE.action_use));
+            Assert.Equal(new List<KeyCode> { KeyCode.Space }, new KeyCodeManager().GetKeyCodes(InputManager.KEYTYPE.action_attack));
+        }
+
+        // Job 22, the harmless mistake: Escape on a selected row cancels it and binds nothing.
+        [Fact]
+        public void EscapeOnAKeyBindingRowBindsNothing()
+        {
+            var options = OpenOptions();
+            Row(options, "System:OPTION_USE").ClickButton(true);
+            EngineLoop.QueueKey(KeyCode.Escape);
+            EngineLoop.RunFrames(3);
+            options.keyBindingManager.Save();
+
+            Assert.Equal("U", Row(options, "System:OPTION_USE").LeftLabel.text);
+            Assert.Equal(new List<KeyCode> { KeyCode.U }, new KeyCodeManager().GetKeyCodes(InputManager.KEYTYPE.action_use));
+        }
+    }
+}
