@@ -83,5 +83,27 @@ namespace Game.Tests
             Assert.Equal("U", Row(options, "System:OPTION_USE").LeftLabel.text);
             Assert.Equal(new List<KeyCode> { KeyCode.U }, new KeyCodeManager().GetKeyCodes(InputManager.KEYTYPE.action_use));
         }
+
+        static T SteamState<T>(Type standIn, string field)
+        {
+            return (T)standIn.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        }
+
+        // Job 27: the stats a server answer carries go to Steam and are stored; rich presence shows the status.
+        [Fact]
+        public void ServerStatsAreStoredInSteamAndRichPresenceIsShown()
+        {
+            EngineLoop.LoadScene(Host.Scenes.Initialize);
+            EngineLoop.RunFrames(5);
+
+            RenriRia.CS.Singleton<UserData>.Instance.Update(Newtonsoft.Json.Linq.JToken.Parse("{\"stats\":[[52,3],[999,1]]}"));
+            SteamManager.SetRichPresence("#StatusDungeon", "Area 1");
+
+            var stored = SteamState<Dictionary<string, int>>(typeof(Steamworks.SteamUserStats), "stored");
+            Assert.Equal(3, stored["sold_fang"]);
+            var presence = SteamState<Dictionary<string, string>>(typeof(Steamworks.SteamFriends), "richPresence");
+            Assert.Equal("#StatusDungeon", presence["steam_display"]);
+            Assert.Equal("Area 1", presence["param"]);
+        }
     }
 }
