@@ -11,20 +11,11 @@ namespace Game.Tests
     [Collection("Engine")]
     public class JobsCTests
     {
-        static string DataDir()
-        {
-            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-            {
-                if (File.Exists(Path.Combine(dir.FullName, "data", Configure.Filename))) return Path.Combine(dir.FullName, "data");
-            }
-            throw new DirectoryNotFoundException("data/" + Configure.Filename);
-        }
-
         public JobsCTests()
         {
             EngineLoop.Reset();
             WebApiManager.Clear();
-            EngineLoop.SetFolders(DataDir(), Path.Combine(Path.GetTempPath(), "JobsCTests", Guid.NewGuid().ToString("N")));
+            EngineLoop.SetFolders(TestData.Dir, Path.Combine(Path.GetTempPath(), "JobsCTests", Guid.NewGuid().ToString("N")));
             Host.Program.SetSteamUser();
             Host.Scenes.Register();
         }
