@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -73,6 +74,43 @@ namespace Game.Tests
 
             Assert.Equal("U", Row(options, "System:OPTION_USE").LeftLabel.text);
             Assert.Equal(new List<KeyCode> { KeyCode.U }, new KeyCodeManager().GetKeyCodes(InputManager.KEYTYPE.action_use));
+        }
+
+        /// <summary>
+        /// Behind the piracy check: the first scene's resident objects, the game server stand-in on
+        /// this machine, the login (version, login, user/get_all) and the shipped scripts.
+        /// </summary>
+        static void LogIn()
+        {
+            var port = TestData.FreePort();
+            new Thread(() => GameServer.Program.Main(new[] { port.ToString(), TestData.Dir })) { IsBackground = true }.Start();
+            Thread.Sleep(300);
+            Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/\nWebApiManager.UseAes=false");
+            EngineLoop.LoadScene(Host.Scenes.Initialize);
+            WebApiManager.WEBAPI_URL = Configure.Get("Url.WebApi");
+            var loggedIn = false;
+            MonoAutoSingleton<WebApiManager>.Instance.Login(() => loggedIn = true);
+            Assert.True(EngineLoop.RunUntil(() => loggedIn, 3000));
+            _G.Cfs = new Cfs.Cfs(Path.Combine(TestData.Dir, "cfs"), new Uri("http://127.0.0.1:" + port + "/cfs/"), "local");
+            ScriptMachine.Instance.LoadFile("bootstrap.lua");
+            ScriptMachine.Instance.LoadFile("all.lua");
+        }
+
+        // Job 26: a script asks the game server through WebApiManager's binder and reads the answer.
+        [Fact]
+        public void ScriptRequestsTheServerThroughWebApiManager()
+        {
+            LogIn();
+            var machine = ScriptMachine.Instance;
+            var finished = false;
+            machine.ExecuteThreadWithString(
+                "local s = ScriptMachine.Subscriber(WebApiManager.RequestStrL('user/get_all', '{}'))\n" +
+                "while not s.Finished do coroutine.yield() end\n" +
+                "answer = s.Result", () => finished = true);
+            Assert.True(EngineLoop.RunUntil(() => finished, 600));
+            machine.DoExecute("function Answer() return answer end");
+            var answer = Newtonsoft.Json.Linq.JToken.Parse((string)machine.Execute("Answer"));
+            Assert.Equal(5000, (int)answer["gold"]);
         }
 
         static T SteamState<T>(Type standIn, string field)
