@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
+using UniRx;
 using Xunit;
 
 namespace Game.Tests
@@ -111,6 +112,40 @@ namespace Game.Tests
             machine.DoExecute("function Answer() return answer end");
             var answer = Newtonsoft.Json.Linq.JToken.Parse((string)machine.Execute("Answer"));
             Assert.Equal(5000, (int)answer["gold"]);
+        }
+
+        // Job 23: a tip that grants gold (home screen, no dungeon) shows its text and the server adds the gold.
+        [Fact]
+        public void HomeTipGrantingGoldShowsItsTextAndTheServerAddsTheGold()
+        {
+            LogIn();
+            TipsDialogManager tips = null;
+            EngineLoop.Build(() =>
+            {
+                // The home screen's tips dialog: no dungeon, item menu or UI controller linked to it.
+                var go = new GameObject("TipsDialog");
+                go.SetActive(false);
+                tips = go.AddComponent<TipsDialogManager>();
+                go.AddComponent<TweenPosition>();
+                foreach (Component linked in new Component[] { tips._gameManager, tips._homeManager, tips._itemManager, tips._uiController }) UnityEngine.Object.DestroyImmediate(linked.gameObject);
+                tips._gameManager = null;
+                tips._homeManager = null;
+                tips._itemManager = null;
+                tips._uiController = null;
+            });
+            var user = RenriRia.CS.Singleton<UserData>.Instance;
+            var gold = user.Gold;
+
+            tips.ClearMessage();
+            tips.AddMessage("[GETGOLD:250]Found some gold.");
+            tips.DispMessage();
+            Assert.True(EngineLoop.RunUntil(() => user.Gold == gold + 250, 600));
+
+            Assert.Contains("text=\"Found some gold.\"", EngineLoop.DumpScreen());
+            var answer = new Newtonsoft.Json.Linq.JObject();
+            WebApiManager.Request("user/get_all", new Newtonsoft.Json.Linq.JObject()).Subscribe(r => answer = (Newtonsoft.Json.Linq.JObject)r);
+            Assert.True(EngineLoop.RunUntil(() => answer["gold"] != null, 600));
+            Assert.Equal(gold + 250, (int)answer["gold"]);
         }
 
         static T SteamState<T>(Type standIn, string field)
