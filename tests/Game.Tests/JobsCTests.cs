@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Threading;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UniRx;
 using Xunit;
@@ -79,7 +80,8 @@ namespace Game.Tests
 
         /// <summary>
         /// Behind the piracy check: the first scene's resident objects, the game server stand-in on
-        /// this machine, the login (version, login, user/get_all) and the shipped scripts.
+        /// this machine, the master tables bound from the content store, the login (version, login, user/get_all) and
+        /// the shipped scripts.
         /// </summary>
         static void LogIn()
         {
@@ -88,11 +90,14 @@ namespace Game.Tests
             Thread.Sleep(300);
             Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/\nWebApiManager.UseAes=false");
             EngineLoop.LoadScene(Host.Scenes.Initialize);
+            _G.Cfs = new Cfs.Cfs(Path.Combine(TestData.Dir, "cfs"), new Uri("http://127.0.0.1:" + port + "/cfs/"), "local");
+            // The master tables the title's Managers.Bind binds (its sound list is not shipped).
+            MasterDataManager.Instance.Bind();
+            ExcelDataManager.Instance.Bind();
             WebApiManager.WEBAPI_URL = Configure.Get("Url.WebApi");
             var loggedIn = false;
             MonoAutoSingleton<WebApiManager>.Instance.Login(() => loggedIn = true);
             Assert.True(EngineLoop.RunUntil(() => loggedIn, 3000));
-            _G.Cfs = new Cfs.Cfs(Path.Combine(TestData.Dir, "cfs"), new Uri("http://127.0.0.1:" + port + "/cfs/"), "local");
             ScriptMachine.Instance.LoadFile("bootstrap.lua");
             ScriptMachine.Instance.LoadFile("all.lua");
         }
@@ -146,6 +151,42 @@ namespace Game.Tests
             WebApiManager.Request("user/get_all", new Newtonsoft.Json.Linq.JObject()).Subscribe(r => answer = (Newtonsoft.Json.Linq.JObject)r);
             Assert.True(EngineLoop.RunUntil(() => answer["gold"] != null, 600));
             Assert.Equal(gold + 250, (int)answer["gold"]);
+        }
+
+        /// <summary>The duel history frame as its prefab gives it (the drag area has its collider), started by the frame system.</summary>
+        static PvpHistoryManager OpenPvpHistory()
+        {
+            PvpHistoryManager history = null;
+            EngineLoop.Build(() =>
+            {
+                history = new GameObject("PvpHistory").AddComponent<PvpHistoryManager>();
+                history.scrollPanel.gameObject.AddComponent<BoxCollider>();
+            });
+            var started = false;
+            history.OnFrameStart(new FrameOption()).Subscribe(_ => started = true);
+            Assert.True(EngineLoop.RunUntil(() => started, 600));
+            EngineLoop.RunFrames(2);
+            return history;
+        }
+
+        // Job 11: the duel history shows "not found" with no duels, then the server's duel against its opponent.
+        [Fact]
+        public void PvpHistoryShowsTheServersDuels()
+        {
+            LogIn();
+            var empty = OpenPvpHistory();
+            Assert.True(empty.itemNotFound.activeSelf);
+            UnityEngine.Object.DestroyImmediate(empty.gameObject);
+
+            JToken duel = null;
+            WebApiManager.Request("pvp/battle", new JObject()).Subscribe(r => duel = r);
+            Assert.True(EngineLoop.RunUntil(() => duel != null, 600));
+
+            var history = OpenPvpHistory();
+            Assert.False(history.itemNotFound.activeSelf);
+            var screen = EngineLoop.DumpScreen();
+            Assert.Contains("Item:" + (int)duel["history"]["Id"], screen);
+            Assert.Contains("text=\"" + (string)duel["history"]["Data"]["Users"][1]["Name"] + "\"", screen);
         }
 
         static T SteamState<T>(Type standIn, string field)
