@@ -42,7 +42,8 @@ namespace Host
             EngineLoop.RegisterScene(Home, () =>
             {
                 new GameObject("WindowManager").AddComponent<WindowManager>();
-                new GameObject("HomeManager").AddComponent<HomeManager>();
+                FramesC.Home();
+                new GameObject(FramesC.HomeManagerName).AddComponent<HomeManager>();
             });
             EngineLoop.RegisterScene(Game, () =>
             {
