@@ -147,10 +147,7 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => user.Gold == gold + 250, 600));
 
             Assert.Contains("text=\"Found some gold.\"", EngineLoop.DumpScreen());
-            var answer = new Newtonsoft.Json.Linq.JObject();
-            WebApiManager.Request("user/get_all", new Newtonsoft.Json.Linq.JObject()).Subscribe(r => answer = (Newtonsoft.Json.Linq.JObject)r);
-            Assert.True(EngineLoop.RunUntil(() => answer["gold"] != null, 600));
-            Assert.Equal(gold + 250, (int)answer["gold"]);
+            Assert.Equal(gold + 250, (int)Ask("user/get_all", new JObject())["gold"]);
         }
 
         /// <summary>The duel history frame as its prefab gives it (the drag area has its collider), started by the frame system.</summary>
@@ -187,6 +184,31 @@ namespace Game.Tests
             var screen = EngineLoop.DumpScreen();
             Assert.Contains("Item:" + (int)duel["history"]["Id"], screen);
             Assert.Contains("text=\"" + (string)duel["history"]["Data"]["Users"][1]["Name"] + "\"", screen);
+        }
+
+        static JObject Ask(string api, JObject request)
+        {
+            JObject answer = null;
+            WebApiManager.Request(api, request).Subscribe(r => answer = (JObject)r);
+            Assert.True(EngineLoop.RunUntil(() => answer != null, 600));
+            return answer;
+        }
+
+        // Job 22: resetting the account on the options screen, confirmed, makes the server start the player over.
+        [Fact]
+        public void OptionsResetAccountConfirmedResetsThePlayerOnTheServer()
+        {
+            LogIn();
+            Assert.Equal(5100, (int)Ask("user/add", new JObject { ["gold"] = 100 })["gold"]);
+            var options = OpenOptions();
+
+            options.ResetAccount();
+            Assert.Contains("text=\"System:USER_RESET_ACCOUNT_TITLE\"", EngineLoop.DumpScreen());
+            // The dialog prefab's yes button (Ok2) calls OnOkPushed.
+            CommonDialog.Instance.OnOkPushed();
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.DumpScreen().Contains("text=\"System:USER_RESET_DONE_TITLE\""), 600));
+
+            Assert.Equal(5000, (int)Ask("user/get_all", new JObject())["gold"]);
         }
 
         static T SteamState<T>(Type standIn, string field)
