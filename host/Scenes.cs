@@ -43,8 +43,8 @@ namespace Host
             EngineLoop.RegisterScene(Home, () =>
             {
                 new GameObject("WindowManager").AddComponent<WindowManager>();
-                FramesC.Home();
-                var home = Root<HomeManager>(FramesC.HomeManagerName);
+                // Named as InviteDialogManager and the URL scheme receiver find it.
+                var home = Root<HomeManager>("_HomeManager");
                 // The notification counts sit in badges that HomeManager shows and hides (the label's parent).
                 foreach (Transform label in new[] { home.labelPresent.transform, home.gachaLabel.transform, home.missionLabel.transform })
                 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Newtonsoft.Json.Linq;
@@ -19,6 +20,8 @@ namespace Game.Tests
             EngineLoop.Reset();
             WebApiManager.Clear();
             EngineLoop.SetFolders(TestData.Dir, Path.Combine(Path.GetTempPath(), "JobsCTests", Guid.NewGuid().ToString("N")));
+            // The settings file, as read at the program's start (Configure may have been read before the folders were set).
+            Configure.Parse(File.ReadAllText(Path.Combine(TestData.Dir, Configure.Filename)));
             Host.Program.SetSteamUser();
             Host.Scenes.Register();
         }
@@ -88,7 +91,7 @@ namespace Game.Tests
             var port = TestData.FreePort();
             new Thread(() => GameServer.Program.Main(new[] { port.ToString(), TestData.Dir })) { IsBackground = true }.Start();
             Thread.Sleep(300);
-            Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/\nWebApiManager.UseAes=false");
+            Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/");
             EngineLoop.LoadScene(Host.Scenes.Initialize);
             _G.Cfs = new Cfs.Cfs(Path.Combine(TestData.Dir, "cfs"), new Uri("http://127.0.0.1:" + port + "/cfs/"), "local");
             // The master tables the title's Managers.Bind binds (its sound list is not shipped).
@@ -209,6 +212,28 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.DumpScreen().Contains("text=\"System:USER_RESET_DONE_TITLE\""), 600));
 
             Assert.Equal(5000, (int)Ask("user/get_all", new JObject())["gold"]);
+        }
+
+        // Job 25: a launch link stored by the URL scheme opens the web view at its address once the home screen is up.
+        [Fact]
+        public void LaunchLinkOpensTheWebViewOnTheHomeScreen()
+        {
+            var port = TestData.FreePort();
+            new Thread(() => GameServer.Program.Main(new[] { port.ToString(), TestData.Dir })) { IsBackground = true }.Start();
+            Thread.Sleep(300);
+            Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/");
+            var loaded = new List<string>();
+            Application.logMessageReceived += (m, st, t) => { if (m.StartsWith("InfoWebView: load ")) loaded.Add(m); };
+            PlayerPrefs.SetString("dragonfang", "dragonfang://webview?url=%2Fnews&name=News");
+
+            Assert.True(Host.Scenes.StartBehindCheck(6000));
+            Host.Scenes.ChangeScene(Host.Scenes.Title);
+            Assert.True(Host.Scenes.TouchTitle(6000));
+            Assert.True(EngineLoop.RunUntil(() => !PlayerPrefs.HasKey("dragonfang"), 6000));
+
+            Assert.Equal(Host.Scenes.Home, EngineLoop.CurrentScene);
+            // The relative address joins the web portal setting (http://127.0.0.1:3000/portal), over https on the portal's host, in the player's language.
+            Assert.Contains(loaded, m => m.StartsWith("InfoWebView: load https://127.0.0.1/portal/news?lang=en "));
         }
 
         static T SteamState<T>(Type standIn, string field)
