@@ -214,26 +214,46 @@ namespace Game.Tests
             Assert.Equal(5000, (int)Ask("user/get_all", new JObject())["gold"]);
         }
 
-        // Job 25: a launch link stored by the URL scheme opens the web view at its address once the home screen is up.
-        [Fact]
-        public void LaunchLinkOpensTheWebViewOnTheHomeScreen()
+        /// <summary>The program's own way in: the start behind the check, the title touched, the home screen up.</summary>
+        static void ReachHome(Action beforeStart = null)
         {
             var port = TestData.FreePort();
             new Thread(() => GameServer.Program.Main(new[] { port.ToString(), TestData.Dir })) { IsBackground = true }.Start();
             Thread.Sleep(300);
             Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/");
-            var loaded = new List<string>();
-            Application.logMessageReceived += (m, st, t) => { if (m.StartsWith("InfoWebView: load ")) loaded.Add(m); };
-            PlayerPrefs.SetString("dragonfang", "dragonfang://webview?url=%2Fnews&name=News");
-
+            beforeStart?.Invoke();
             Assert.True(Host.Scenes.StartBehindCheck(6000));
             Host.Scenes.ChangeScene(Host.Scenes.Title);
             Assert.True(Host.Scenes.TouchTitle(6000));
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 6000));
+        }
+
+        // Job 25: a launch link stored by the URL scheme opens the web view at its address once the home screen is up.
+        [Fact]
+        public void LaunchLinkOpensTheWebViewOnTheHomeScreen()
+        {
+            var loaded = new List<string>();
+            Application.logMessageReceived += (m, st, t) => { if (m.StartsWith("InfoWebView: load ")) loaded.Add(m); };
+            ReachHome(() => PlayerPrefs.SetString("dragonfang", "dragonfang://webview?url=%2Fnews&name=News"));
             Assert.True(EngineLoop.RunUntil(() => !PlayerPrefs.HasKey("dragonfang"), 6000));
 
             Assert.Equal(Host.Scenes.Home, EngineLoop.CurrentScene);
             // The relative address joins the web portal setting (http://127.0.0.1:3000/portal), over https on the portal's host, in the player's language.
             Assert.Contains(loaded, m => m.StartsWith("InfoWebView: load https://127.0.0.1/portal/news?lang=en "));
+        }
+
+        // Job 12: the home screen's tower start asks the server for a run and goes to the duel scene with it.
+        [Fact]
+        public void TowerStartFromHomeOpensARunOnTheServerAndGoesToTheDuelScene()
+        {
+            ReachHome();
+            EngineLoop.RunFrames(30);
+            HomeManager.instance.OpenUrl("send?msg=GotoSoloDuel");
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Pvp, 3000));
+
+            var run = PVPManagerParam.Instance.SoloDuelHistory;
+            Assert.Equal(PVPManagerParamMode.SoloDuelPlay, PVPManagerParam.Instance.PlayMode);
+            Assert.Equal(1, (int)Ask("solo_duel/restore", new JObject { ["id"] = run.Id })["solo_duel"]["StageNum"]);
         }
 
         static T SteamState<T>(Type standIn, string field)
