@@ -256,6 +256,24 @@ namespace Game.Tests
             Assert.Equal(1, (int)Ask("solo_duel/restore", new JObject { ["id"] = run.Id })["solo_duel"]["StageNum"]);
         }
 
+        // Job 24: the invite screen shows the player's own invite code as the server gave it at login.
+        [Fact]
+        public void InviteScreenShowsThePlayersInviteCode()
+        {
+            ReachHome();
+            EngineLoop.Build(() =>
+            {
+                var label = new GameObject("MyInviteCode");
+                label.SetActive(false);
+                label.AddComponent<UILabel>();
+                label.AddComponent<MyInviteCodeLabel>();
+                label.SetActive(true);
+            });
+            EngineLoop.RunFrames(1);
+
+            Assert.Contains("MyInviteCode [UILabel, MyInviteCodeLabel] text=\"INV100001\"", EngineLoop.DumpScreen());
+        }
+
         static T SteamState<T>(Type standIn, string field)
         {
             return (T)standIn.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
