@@ -43,7 +43,8 @@ namespace Host
             EngineLoop.RegisterScene(Home, () =>
             {
                 new GameObject("WindowManager").AddComponent<WindowManager>();
-                var home = Root<HomeManager>("HomeManager");
+                // Named as InviteDialogManager and the URL scheme receiver find it.
+                var home = Root<HomeManager>("_HomeManager");
                 // The notification counts sit in badges that HomeManager shows and hides (the label's parent).
                 foreach (Transform label in new[] { home.labelPresent.transform, home.gachaLabel.transform, home.missionLabel.transform })
                 {
