@@ -30,37 +30,99 @@ namespace Host
             EngineLoop.RegisterScene(Initialize, () =>
             {
                 Resident();
-                new GameObject("InitializeManager").AddComponent<InitializeManager>();
+                Root<InitializeManager>("InitializeManager");
             });
             EngineLoop.RegisterScene(Title, () =>
             {
                 new GameObject("WindowManager").AddComponent<WindowManager>();
-                var root = new GameObject("TitleManager");
-                root.AddComponent<RogueLib.LoadSaveManager>();
-                var title = root.AddComponent<TitleManager>();
+                var title = Root<TitleManager>("TitleManager", typeof(RogueLib.LoadSaveManager));
                 var touch = new GameObject("Touch");
-                touch.transform.SetParent(root.transform, false);
+                touch.transform.SetParent(title.transform, false);
                 EventDelegate.Set(touch.AddComponent<UIButton>().onClick, new EventDelegate(title, "OnTouched"));
             });
             EngineLoop.RegisterScene(Home, () =>
             {
                 new GameObject("WindowManager").AddComponent<WindowManager>();
-                new GameObject("HomeManager").AddComponent<HomeManager>();
+                // Named as InviteDialogManager and the URL scheme receiver find it.
+                var home = Root<HomeManager>("_HomeManager");
+                // The notification counts sit in badges that HomeManager shows and hides (the label's parent).
+                foreach (Transform label in new[] { home.labelPresent.transform, home.gachaLabel.transform, home.missionLabel.transform })
+                {
+                    var badge = new GameObject(label.name + "Badge");
+                    badge.transform.SetParent(home.transform, false);
+                    label.SetParent(badge.transform, false);
+                }
+                // The home screens HomeManager opens by name, on the objects it holds for them, and the hill they share.
+                HomePanelManager panels = home.panelManager;
+                panels.defaultPanelId = "Home";
+                panels.Panels = new[] { Panel("Home", home.panelHome), Panel("Worldmap", home.panelDungeonSelect), Panel("Shop", home.panelShop),
+                    Panel("Fang", home.panelMonsterMenu), Panel("WeaponEquipmentMenuTop", home.weaponEquipTopManager.gameObject) };
+                var hill = new GameObject("Hill");
+                hill.transform.SetParent(panels.transform, false);
+                UnityEngine.Object.DestroyImmediate(panels.Hill.gameObject);
+                panels.Hill = home.homeBackground.HillManager = hill.AddComponent<HillManager>();
+                Frames.Home(home);
             });
             EngineLoop.RegisterScene(Game, () =>
             {
                 new GameObject("WindowManager").AddComponent<WindowManager>();
                 Dungeon();
-                var game = new GameObject("GameManager").AddComponent<GameManager>();
+                var game = Root<GameManager>("GameManager");
                 LinkManagers();
                 Art(game);
             });
             EngineLoop.RegisterScene(Pvp, () =>
             {
                 new GameObject("WindowManager").AddComponent<WindowManager>();
-                new GameObject("PVPManager").AddComponent<PVPManager>();
-                LinkManagers();
+                Root<PVPManager>("PVPManager");
             });
+        }
+
+        /// <summary>
+        /// The scene roots' managers and the game scene's UI; a scene holds its own and none of the others.
+        /// </summary>
+        static readonly Type[] SceneManagers = { typeof(InitializeManager), typeof(TitleManager), typeof(HomeManager), typeof(GameManager), typeof(PVPManager),
+            typeof(UIController), typeof(ItemMenuManager) };
+
+        /// <summary>
+        /// The scene's root with its manager, as the scene file holds them. The engine stand-in gives
+        /// every field a blank object of its own; in the scene, a field under the root that names the
+        /// scene's manager, or the type of one object the manager holds, points at that object, and one
+        /// naming another scene's manager points at none. The root wakes once linked.
+        /// </summary>
+        static T Root<T>(string name, params Type[] beside) where T : MonoBehaviour
+        {
+            var root = new GameObject(name);
+            root.SetActive(false);
+            foreach (Type type in beside) root.AddComponent(type);
+            T manager = root.AddComponent<T>();
+            var shared = new Dictionary<Type, MonoBehaviour>();
+            foreach (Type scene in SceneManagers) shared[scene] = null;
+            foreach (var held in PublicFields(manager).Select(f => f.GetValue(manager)).OfType<MonoBehaviour>().GroupBy(m => m.GetType()))
+                if (held.Count() == 1) shared[held.Key] = held.First();
+            shared[typeof(T)] = manager;
+            foreach (MonoBehaviour c in root.GetComponentsInChildren<MonoBehaviour>(true))
+            {
+                if (c == manager || c == null) continue;
+                foreach (FieldInfo f in PublicFields(c))
+                {
+                    if (!shared.TryGetValue(f.FieldType, out MonoBehaviour one) || !(f.GetValue(c) is MonoBehaviour own) || own == one) continue;
+                    f.SetValue(c, one);
+                    UnityEngine.Object.DestroyImmediate(own.gameObject);
+                }
+            }
+            root.SetActive(true);
+            return manager;
+        }
+
+        static HomePanel Panel(string name, GameObject go)
+        {
+            return new HomePanel { Name = name, Panel = go.GetComponent<UIPanel>() ?? go.AddComponent<UIPanel>() };
+        }
+
+        static FieldInfo[] PublicFields(MonoBehaviour c)
+        {
+            return c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public);
         }
 
         /// <summary>
@@ -161,7 +223,6 @@ namespace Host
             new GameObject("MapBGManager").AddComponent<MapBGManager>();
             new GameObject("PlayConfigManager").AddComponent<PlayConfigManager>();
             new GameObject("BraveChainGuage").AddComponent<BraveChainGuage>();
-            new GameObject("MapChipsIconManager").AddComponent<MapChipsIconManager>();
 
             // The enemy prefab (its art is not shipped): the sprite its script animates is the one
             // under SpriteContainer/Sprite, which takes the enemy's atlas.
@@ -171,7 +232,8 @@ namespace Host
 
         /// <summary>
         /// The first scene's objects that stay for the whole run: Steam, and the scene changer and
-        /// downloader (immortal singletons) with the data managers and script machine beside them.
+        /// downloader (immortal singletons) with the data managers, script machine, focus and URL scheme
+        /// managers beside them.
         /// </summary>
         static void Resident()
         {
@@ -180,10 +242,13 @@ namespace Host
             managers.AddComponent<SceneChanger>();
             managers.AddComponent<FileDownloader>();
             managers.AddComponent<FangIconManager>();
+            managers.AddComponent<MapChipsIconManager>();
             managers.AddComponent<ScriptMachine>();
             managers.AddComponent<MasterDataManager>();
             managers.AddComponent<ExcelDataManager>();
             managers.AddComponent<StageDataManager>();
+            managers.AddComponent<FocusManager>();
+            managers.AddComponent<UrlSchemeManager>();
         }
 
         /// <summary>

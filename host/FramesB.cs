@@ -1,0 +1,104 @@
+using System.Linq;
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>
+    /// The frames of the item box and missions screens, which the build loads from
+    /// Resources by name: each prefab carries its screen's behaviour, and its row template's buttons
+    /// call the screen's handlers, as the editor joins them.
+    /// </summary>
+    public static class FramesB
+    {
+        static bool registered;
+
+        /// <summary>Gives the prefabs (loaded once for the whole run) their behaviours.</summary>
+        public static void Register()
+        {
+            if (registered) return;
+            registered = true;
+            var box = Resources.Load<GameObject>("ItemBoxManager");
+            var itemBox = box.AddComponent<ItemBoxManager>();
+            Object.DestroyImmediate(itemBox.itemBase.gameObject);
+            itemBox.itemBase = Row<ItemBoxItemManager>(box, "Item");
+            EventDelegate.Set(itemBox.itemBase.useButton.onClick, new EventDelegate(itemBox, "OnUseClick"));
+
+            var missions = Resources.Load<GameObject>("NewQuest");
+            var quests = missions.AddComponent<QuestManager>();
+            Object.DestroyImmediate(quests.itemPool.gameObject);
+            Object.DestroyImmediate(quests.ribbonPool.gameObject);
+            quests.itemPool = Row<PoolBehavior>(missions, "Quest");
+            quests.itemPool.gameObject.AddComponent<QuestItemManager>();
+            quests.ribbonPool = Row<PoolBehavior>(missions, "Ribbon");
+            Resources.Load<GameObject>("NewQuest/Ribbon/Body").transform.SetParent(quests.ribbonPool.transform, false);
+        }
+
+        /// <summary>The home scene's fairy spots, one for each position the screens move her to, and the item icons' atlas finder.</summary>
+        public static void Home()
+        {
+            var home = MonoSingleton<HomeManager>.Instance;
+            if (MonoImortalSingleton<MapChipsIconManager>.Instance == null) new GameObject("MapChipsIconManager").AddComponent<MapChipsIconManager>();
+            home.fairyManager.Positions = ((FairyPosition[])System.Enum.GetValues(typeof(FairyPosition)))
+                .Select(p => new FairyPositionData { Id = p, ShowBaloon = p != FairyPosition.Hidden }).ToArray();
+        }
+
+        /// <summary>
+        /// The fang menu's panel, its list row (three fang buttons), sort buttons, equip sets and
+        /// the sell panel's ten slots, sell button and confirmation.
+        /// </summary>
+        public static void FangMenu()
+        {
+            var home = MonoSingleton<HomeManager>.Instance;
+            var fangMenu = home._fangMenuManager;
+            Object.DestroyImmediate(fangMenu.fangSwordManager.gameObject);
+            fangMenu.fangSwordManager = Child<FangSwordManager>(fangMenu.gameObject, "FangSwordManager");
+            Object.DestroyImmediate(fangMenu.sortButtonManager.gameObject);
+            fangMenu.sortButtonManager = Child<FangSortButtonManager>(fangMenu.gameObject, "SortButtons");
+            var row = new GameObject("MonsterButtonBase");
+            row.SetActive(false);
+            row.transform.SetParent(fangMenu.transform, false);
+            var buttons = row.AddComponent<FangMenuMonsterButtonManager>();
+            for (int i = 0; i < 3; i++)
+            {
+                var button = Child<UIButton>(row, "Fang" + i).gameObject;
+                button.AddComponent<UIDragScrollView>();
+                var fang = buttons.monsterButton[i] = button.AddComponent<FangButton>();
+                Badge(fang.labelPlus.transform, button.transform);
+                Badge(fang.labelToppaCount.transform, button.transform);
+            }
+            fangMenu.MonsterButtonBase = row.AddComponent<PoolBehavior>();
+            Object.DestroyImmediate(fangMenu._sellManager.gameObject);
+            var sell = fangMenu._sellManager = Child<FangSellModeManager>(fangMenu.gameObject, "SellManager");
+            sell._fangMenuManager = fangMenu;
+            sell.sellFangs = Enumerable.Range(1, 10).Select(i => Child<SellFang>(sell.gameObject, "SellFang" + i.ToString("00"))).ToArray();
+            EventDelegate.Set(sell.button.onClick, new EventDelegate(sell, "OpenConfirm"));
+            sell.dialogConfirm.SetActive(false);
+            EventDelegate.Set(Child<UIButton>(sell.dialogConfirm, "ButtonOk").onClick, new EventDelegate(sell, "StartMonsterSell"));
+        }
+
+        /// <summary>Puts a count label on the badge sprite that is shown or hidden with it.</summary>
+        static void Badge(Transform label, Transform owner)
+        {
+            if (label.parent != owner) return;
+            var badge = Child<UISprite>(owner.gameObject, label.name + "Badge");
+            label.SetParent(badge.transform, false);
+        }
+
+        /// <summary>A part of a scene panel, under its parent.</summary>
+        static T Child<T>(GameObject parent, string name) where T : Component
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            return go.AddComponent<T>();
+        }
+
+        /// <summary>A row template under the frame, laid out by its collider's height.</summary>
+        static T Row<T>(GameObject frame, string name) where T : Component
+        {
+            var row = Resources.Load<GameObject>(frame.name + "/" + name);
+            row.transform.SetParent(frame.transform, false);
+            row.AddComponent<BoxCollider>().size = new Vector3(600, 63, 0);
+            return row.AddComponent<T>();
+        }
+    }
+}

@@ -1,0 +1,208 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The home screen's jobs (home, world map, gacha, friend gacha, shop and stamina, presents,
+    /// login bonus) from the home scene behind the piracy check, against the game server stand-in.
+    /// </summary>
+    [Collection("Engine")]
+    public class JobsATests
+    {
+        static string DataDir()
+        {
+            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                if (File.Exists(Path.Combine(dir.FullName, "data", Configure.Filename))) return Path.Combine(dir.FullName, "data");
+            }
+            throw new DirectoryNotFoundException("data/" + Configure.Filename);
+        }
+
+        static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        public JobsATests()
+        {
+            EngineLoop.Reset();
+            WebApiManager.Clear();
+            // Each test is a new start of the program: no player data kept from the last one.
+            RenriRia.CS.Singleton<UserData>.Instance.Clear();
+            EngineLoop.SetFolders(DataDir(), Path.Combine(Path.GetTempPath(), "JobsATests", Guid.NewGuid().ToString("N")));
+            Configure.Parse(File.ReadAllText(Path.Combine(DataDir(), Configure.Filename)));
+            Host.Program.SetSteamUser();
+            Host.Scenes.Register();
+            var port = FreePort();
+            new Thread(() => GameServer.Program.Main(new[] { port.ToString(), DataDir() })) { IsBackground = true }.Start();
+            Thread.Sleep(300);
+            Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/\nCfsHashClient=local\nWebApiManager.UseAes=false");
+        }
+
+        static UserData User { get { return RenriRia.CS.Singleton<UserData>.Instance; } }
+
+        /// <summary>Logs in behind the check, touches the title and waits for the home screen's sequence.</summary>
+        static void GoHome()
+        {
+            Assert.True(Host.Scenes.StartBehindCheck(6000));
+            Host.Scenes.ChangeScene(Host.Scenes.Title);
+            Assert.True(Host.Scenes.TouchTitle(6000));
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 6000));
+            EngineLoop.RunFrames(120);
+        }
+
+        /// <summary>The server's answer to name (the server's own state, read as the next request does).</summary>
+        static JObject Server(string name, JObject req = null)
+        {
+            JObject answer = null;
+            WebApiManager.Instance.Request(name, req ?? new JObject(), res => answer = (JObject)res);
+            Assert.True(EngineLoop.RunUntil(() => answer != null, 3000));
+            return answer;
+        }
+
+        static string Screen() { return EngineLoop.DumpScreen(); }
+
+        static int ServerGold() { return (int)Server("user/get_all")["gold"]; }
+
+        [Fact]
+        public void HomeScreenShowsStaminaAndRunsTheShippedHook()
+        {
+            GoHome();
+
+            // Hooks.OnEnterHomeScene (data/all.lua) is what lets the home sequence past its version check.
+            Assert.True(HomeManager.instance.is_version_checked);
+            Assert.Contains("labelValue [UILabel] text=\"30/30\"", Screen());
+            Assert.Contains("goldNumber [UILabel] text=\"5000\"", Screen());
+        }
+
+        [Fact]
+        public void LoginBonusCardShowsTheDaysRewardThatTheServerGives()
+        {
+            GoHome();
+            var bonus = HomeManager.instance.loginBonusManager;
+            Assert.True(EngineLoop.RunUntil(() => bonus.NormalButton.gameObject.activeInHierarchy, 600));
+            // Day 1 of sheet normal1 (data/master/login_bonus.json): 1000 gold, stamped as today.
+            var card = Screen();
+            Assert.Contains("Label(Reward) [UILabel] text=\"x1000\"", card);
+            Assert.Contains("Sprite(SealAnim)", card);
+
+            UICamera.Notify(bonus.NormalButton.gameObject, "OnClick", null);
+            Assert.True(EngineLoop.RunUntil(() => !HomeManager.instance.is_disp_login_bonus, 600));
+
+            Assert.DoesNotContain("NormalPanel", Screen());
+            Assert.Equal(6000, ServerGold());
+        }
+
+        static void Click(GameObject go) { UICamera.Notify(go, "OnClick", null); }
+
+        static GameObject RecoverButton { get { return HomeManager.instance.staminaBar.transform.FindChild("Button(Recover)").gameObject; } }
+
+        [Fact]
+        public void StaminaFillsForAnEmeraldOnTheServer()
+        {
+            GoHome();
+            // A dungeon started elsewhere took 5 of 30 (dungeon 101); the home screen shows the server's count.
+            Server("game/start", new JObject { ["dungeon_id"] = 101 });
+            HomeManager.instance.RefreshUserData();
+            Assert.True(EngineLoop.RunUntil(() => Screen().Contains("text=\"25/30\""), 600));
+
+            Click(RecoverButton);
+            Assert.True(CommonDialog.Instance.gameObject.activeInHierarchy);
+            Click(CommonDialog.Instance.Ok2Button);
+            Assert.True(EngineLoop.RunUntil(() => Screen().Contains("labelValue [UILabel] text=\"30/30\""), 600));
+
+            Assert.Contains("emeraldNumber [UILabel] text=\"49\"", Screen());
+            var server = Server("user/get_all");
+            Assert.Equal(30, (int)server["stamina"]);
+            Assert.Equal(49, (int)server["emerald_free"] + (int)server["emerald_paid"]);
+        }
+
+        [Fact]
+        public void FullStaminaIsNotFilled()
+        {
+            GoHome();
+            Click(RecoverButton);
+            EngineLoop.RunFrames(10);
+
+            Assert.Contains("labelResultHeader [UILabel] text=\"System:ALREADY_STAMINA_MAX_TITLE\"", Screen());
+            Assert.Equal(50, (int)Server("user/get_all")["emerald_free"] + (int)Server("user/get_all")["emerald_paid"]);
+        }
+
+        [Fact]
+        public void PresentOpensAndTheServerGivesItsGold()
+        {
+            GoHome();
+            Click(HomeManager.instance.transform.FindChild("Button(PresentBox)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("Present001") != null, 600));
+            Assert.Contains("Present002", Screen());
+
+            Click(GameObject.Find("Present001"));
+            Assert.True(EngineLoop.RunUntil(() => User.Presents[0].Read, 600));
+            EngineLoop.RunFrames(10);
+
+            Assert.DoesNotContain("Present001", Screen());
+            Assert.Contains("Present002", Screen());
+            var server = Server("user/get_all");
+            Assert.Equal(7000, (int)server["gold"]);
+            Assert.True((bool)Server("user/update_all", new JObject { ["latest_present_id"] = 0 })["presents"][0]["Read"]);
+        }
+
+        /// <summary>Opens the altar of summons and turns it to the normal (scale) altar.</summary>
+        static GachaManager OpenNormalAltar()
+        {
+            Click(HomeManager.instance.transform.FindChild("Button(Gacha)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("PanelGacha(Clone)") != null, 600));
+            EngineLoop.RunFrames(60);
+            var gacha = GameObject.Find("PanelGacha(Clone)").GetComponent<GachaManager>();
+            Click(gacha.gachaInfoManager.RightArrow.gameObject);
+            EngineLoop.RunFrames(120);
+            return gacha;
+        }
+
+        [Fact]
+        public void GachaDrawShowsTheNewFangThatTheServerHolds()
+        {
+            GoHome();
+            var fangs = User.Fangs.Count;
+            var gacha = OpenNormalAltar();
+            Click(gacha.altarManager.LeftButton.gameObject);
+            Assert.Equal("L184", CommonDialog.Instance.TitleLabel.text);
+            Click(CommonDialog.Instance.Ok2Button);
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("GachaAnim1Panel(Clone)") != null, 600));
+            EngineLoop.RunFrames(10);
+
+            var fang = User.Fangs[User.Fangs.Count - 1];
+            Assert.Equal(fangs + 1, User.Fangs.Count);
+            var result = GameObject.Find("GachaAnim1Panel(Clone)").GetComponent<GachaAnimeManager>();
+            Assert.Contains("spriteGetFang [UISprite] spriteName=\"" + result.spriteGetFang.spriteName + "\"", Screen());
+            var server = Server("user/get_all");
+            Assert.Contains(server["fangs"], f => (int)f["Id"] == fang.Id && (int)f["CardId"] == fang.CardId);
+            Assert.Equal(980, (int)server["scale"]);
+        }
+
+        [Fact]
+        public void FriendAltarIsClosedWhileTheSettingIsOff()
+        {
+            GoHome();
+            Click(HomeManager.instance.transform.FindChild("Button(Gacha)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("PanelGacha(Clone)") != null, 600));
+            EngineLoop.RunFrames(60);
+
+            // The altar opens on the friend shrine; is_friendGacha_active is not set in data/Configure.txt.
+            var screen = Screen();
+            Assert.Contains("FriendGachaDisabledNotice", screen);
+            Assert.DoesNotContain("FriendGachaButtonContainer", screen);
+        }
+    }
+}

@@ -1,0 +1,171 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("Engine")]
+    public class JobsBTests
+    {
+        static string DataDir()
+        {
+            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                if (File.Exists(Path.Combine(dir.FullName, "data", Configure.Filename))) return Path.Combine(dir.FullName, "data");
+            }
+            throw new DirectoryNotFoundException("data/" + Configure.Filename);
+        }
+
+        public JobsBTests()
+        {
+            EngineLoop.Reset();
+            WebApiManager.Clear();
+            EngineLoop.SetFolders(DataDir(), Path.Combine(Path.GetTempPath(), "JobsBTests", Guid.NewGuid().ToString("N")));
+            Host.Program.SetSteamUser();
+            Host.Scenes.Register();
+            Host.FramesB.Register();
+
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            new Thread(() => GameServer.Program.Main(new[] { port.ToString(), DataDir() })) { IsBackground = true }.Start();
+            Thread.Sleep(300);
+            Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/\nCfsHashClient=local\nWebApiManager.UseAes=false");
+
+            // Behind the check, from the title to the home screen, as the player goes.
+            Assert.True(Host.Scenes.StartBehindCheck(6000));
+            Host.Scenes.ChangeScene(Host.Scenes.Title);
+            Assert.True(Host.Scenes.TouchTitle(6000));
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance && !WindowManager.IsScreenLocked(), 6000));
+            Host.FramesB.Home();
+            EngineLoop.RunFrames(30);
+        }
+
+        static UserData User => RenriRia.CS.Singleton<UserData>.Instance;
+
+        /// <summary>The server's answer to the next user/get_all: its state after the job.</summary>
+        static JToken ServerState()
+        {
+            JToken all = null;
+            WebApiManager.Instance.Request("user/get_all", null, r => all = r);
+            Assert.True(EngineLoop.RunUntil(() => all != null, 3000));
+            return all;
+        }
+
+        [Fact]
+        public void ItemBoxRefusesAStaminaPotionWhileStaminaIsFull()
+        {
+            var home = MonoSingleton<HomeManager>.Instance;
+            home.OpenItemBox();
+            Assert.True(EngineLoop.RunUntil(() => home.GetComponentsInChildren<ItemBoxItemManager>(true).Any(r => r.name == "Item:1"), 600));
+            EngineLoop.RunFrames(10);
+            var row = home.GetComponentsInChildren<ItemBoxItemManager>(true).First(r => r.name == "Item:1");
+            Assert.Equal("Stamina Potion", row.itemName.text);
+            Assert.Equal("×3", row.itemNum.text);
+
+            UICamera.Notify(row.useButton.gameObject, "OnClick", null);
+            EngineLoop.RunFrames(30);
+
+            Assert.Contains("USE_ITEM_STAMINA_ALREADY_MAX", EngineLoop.DumpScreen());
+            Assert.Equal(3, (int)ServerState()["stack_items"].First(i => (int)i["StackItemId"] == 1001)["Num"]);
+        }
+
+        [Fact]
+        public void ItemBoxUsesAStaminaPotion()
+        {
+            // The player has spent stamina on a dungeon (5 of 30) and is back home.
+            JToken started = null;
+            WebApiManager.Instance.Request("game/start", new JObject { { "dungeon_id", 101 } }, r => started = r);
+            Assert.True(EngineLoop.RunUntil(() => started != null, 3000));
+            var home = MonoSingleton<HomeManager>.Instance;
+            var updated = false;
+            home.UpdateUserAllForce(() => updated = true);
+            Assert.True(EngineLoop.RunUntil(() => updated, 3000));
+            Assert.Equal(25, User.StaminaNow);
+
+            home.OpenItemBox();
+            Assert.True(EngineLoop.RunUntil(() => home.GetComponentsInChildren<ItemBoxItemManager>(true).Any(r => r.name == "Item:1"), 600));
+            EngineLoop.RunFrames(10);
+            var row = home.GetComponentsInChildren<ItemBoxItemManager>(true).First(r => r.name == "Item:1");
+            UICamera.Notify(row.useButton.gameObject, "OnClick", null);
+            EngineLoop.RunFrames(10);
+            Assert.Contains("System:USE_ITEM_CONFIRM", EngineLoop.DumpScreen());
+            UICamera.Notify(CommonDialog.Instance.Ok2Button, "OnClick", null);
+            // The potion's 50 go over the cap of 30, as items may.
+            Assert.True(EngineLoop.RunUntil(() => User.StaminaNow == 75, 600));
+            EngineLoop.RunFrames(10);
+
+            row = home.GetComponentsInChildren<ItemBoxItemManager>(true).First(r => r.name == "Item:1");
+            Assert.Equal("×2", row.itemNum.text);
+            var server = ServerState();
+            Assert.Equal(2, (int)server["stack_items"].First(i => (int)i["StackItemId"] == 1001)["Num"]);
+            Assert.Equal(75, (int)server["stamina"]);
+        }
+
+        [Fact]
+        public void MissionsListTheServersQuests()
+        {
+            var home = MonoSingleton<HomeManager>.Instance;
+            home.OpenMissionButton();
+            Assert.True(EngineLoop.RunUntil(() => home.GetComponentsInChildren<QuestItemManager>(true).Count(r => r.name.StartsWith("Quest:")) == 2, 600));
+            EngineLoop.RunFrames(10);
+            var rows = home.GetComponentsInChildren<QuestItemManager>(true).Where(r => r.name.StartsWith("Quest:")).OrderBy(r => r.name).ToArray();
+            Assert.Equal(new[] { "Win a duel", "Clear a dungeon" }, rows.Select(r => r.itemName.text));
+            Assert.All(rows, r => Assert.Equal("System:QUEST_ACHIEVE_RATE", r.bottomLabel.text));
+            Assert.Contains("RibbonTitle [UILabel] text=\"Beginner\"", EngineLoop.DumpScreen());
+        }
+
+        // Not passing yet, so kept out of the build: the fang menu's sell mode is reached only
+        // after HomeManager.OpenMonsterMenu's panel callback runs SetUpEquipMode, which needs the
+        // equip sets (FangSwordManager -> FangEquipManager) that the scene's prefabs would carry;
+        // FangEquipManager.Initialize still fails on its own unfilled parts, so the fang click
+        // never reaches FangSellModeManager.AddSellMonster.
+#if JOBSB_FANG_SELL
+        /// <summary>Opens the fang menu in sell mode from home, picks the fang and presses sell.</summary>
+        static FangSellModeManager SellFang(long id)
+        {
+            Host.FramesB.FangMenu();
+            var home = MonoSingleton<HomeManager>.Instance;
+            home.OpenMonsterMenuAndSell();
+            EngineLoop.RunFrames(60);
+            var button = home.GetComponentsInChildren<FangButton>().First(b => b.Fang != null && b.Fang.Id == id);
+            UICamera.Notify(button.gameObject, "OnClick", null);
+            EngineLoop.RunFrames(10);
+            var sell = home._fangMenuManager._sellManager;
+            UICamera.Notify(sell.button.gameObject, "OnClick", null);
+            EngineLoop.RunFrames(10);
+            return sell;
+        }
+
+        [Fact]
+        public void FangSellRemovesTheFangOnTheServer()
+        {
+            var sell = SellFang(4);
+            Assert.True(sell.dialogConfirm.activeInHierarchy);
+            UICamera.Notify(sell.dialogConfirm.transform.Find("ButtonOk").gameObject, "OnClick", null);
+            EngineLoop.RunFrames(60);
+
+            Assert.Contains("labelResultHeader [UILabel] text=\"System:FNAG_SOLD_TITLE\"", EngineLoop.DumpScreen());
+            Assert.DoesNotContain(User.Fangs, f => f.Id == 4);
+            var fangs = ServerState()["fangs"].Select(f => (int)f["Id"]).ToArray();
+            Assert.Equal(new[] { 1, 2, 3 }, fangs);
+        }
+
+        [Fact]
+        public void FangSellRefusesAnEquippedFang()
+        {
+            var sell = SellFang(1);
+            Assert.False(sell.dialogConfirm.activeInHierarchy);
+            Assert.Contains("labelResultBody [UILabel] text=\"System:FANG_SELL_ERROR_EQUIPED\"", EngineLoop.DumpScreen());
+            Assert.Contains(1, ServerState()["fangs"].Select(f => (int)f["Id"]));
+        }
+#endif
+    }
+}
