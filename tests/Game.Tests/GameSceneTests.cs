@@ -78,5 +78,21 @@ namespace Game.Tests
             Assert.Equal(1, Math.Max(Math.Abs(player.position.x - start.x), Math.Abs(player.position.y - start.y)));
             Assert.Equal(Host.Scenes.Game, EngineLoop.CurrentScene);
         }
+
+        [Fact]
+        public void TheAttackKeySwingsAndTheMessageLogShowsIt()
+        {
+            EnterDungeon(101);
+            EngineLoop.RunFrames(120);
+            Assert.True(EngineLoop.RunUntil(() => RogueEngine.Instance.phase == PHASE.PLAYER_ACTION_DECISION && GameManager.Instance.viewCommandList.Count == 0, 600));
+            var before = GameManager.Instance.logBuffer.getViewLog(100, false);
+            EngineLoop.QueueKey(KeyCode.Space, 3);
+            EngineLoop.RunFrames(120);
+
+            var after = GameManager.Instance.logBuffer.getViewLog(100, false);
+            // The game's texts are not shipped: the new line is the swing's message key.
+            Assert.StartsWith(before, after);
+            Assert.Matches(@"^\s*P\d+\s*$", after.Substring(before.Length));
+        }
     }
 }
