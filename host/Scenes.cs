@@ -74,7 +74,10 @@ namespace Host
             EngineLoop.RegisterScene(Pvp, () =>
             {
                 new GameObject("WindowManager").AddComponent<WindowManager>();
-                Root<PVPManager>("PVPManager");
+                Dungeon();
+                var pvp = Root<PVPManager>("PVPManager");
+                LinkManagers();
+                Art(pvp);
             });
         }
 

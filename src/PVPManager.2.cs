@@ -39,6 +39,7 @@ public partial class PVPManager : GameManager
     logBuffer.reset(101);
 
     pvp_play_speed_rate = UnityEngine.PlayerPrefs.GetInt("pvp_play_speed_rate", 1);
+    Singleton<GameManagerParam>.Instance.SpeedMode = GameManagerParam.SPEED_MODE.PVP;
     Time.timeScale = Singleton<GameManagerParam>.Instance.SpeedValue["TimeScale.Game.PVP" + pvp_play_speed_rate];
 
     // 対戦の場

@@ -1102,7 +1102,8 @@ namespace GameServer
                 ["Data"] = new JsonObject
                 {
                     ["Version"] = 1,
-                    ["StageId"] = 1,
+                    // The arena: the dungeon no stamina enters.
+                    ["StageId"] = master.Rows("dungeon_data").OfType<JsonObject>().Where(d => Int(d["stamina"]) == 0).Select(d => Int(d["start_stage_id"])).FirstOrDefault(),
                     ["MaxTurn"] = 30,
                     ["Seed"] = random.Next().ToString(),
                     ["IsFirstPromote"] = gradeAfter > grade,
