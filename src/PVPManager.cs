@@ -1588,7 +1588,7 @@ public partial class PVPManager : GameManager
     ExcelDataManager excelData = ExcelDataManager.Instance;
     Transform enemyPrefabsRoot = this._mapRoot.transform.parent.FindChild("EnemyPrefabs");
     foreach (RogueLib.EnemyClass enemyClass in RogueLib.PVPEngine.enemyManager.FindAllEnemy()) {
-      Master.Enemy excelEnemyData = excelData.GetEnemyData(enemyClass.mimeticExcelId);
+      Master.Enemy excelEnemyData = excelData.GetEnemyData(enemyClass.mimeticExcelId != 0 ? enemyClass.mimeticExcelId : enemyClass.excelId);
       int kind = excelEnemyData.PrefabId;
       // Each prefab kind is loaded once and kept in _enemyPrefab. The wait ends on success or on
       // any load error; after an error the rest of the kinds are skipped without waiting.
@@ -1613,7 +1613,7 @@ public partial class PVPManager : GameManager
 
     foreach (int enemyNo in RogueLib.PVPEngine.enemyManager.actionList) {
       RogueLib.EnemyClass enemyClass = RogueLib.PVPEngine.enemyManager.enemyClasses[enemyNo];
-      Master.Enemy excelEnemyData = excelData.GetEnemyData(enemyClass.mimeticExcelId);
+      Master.Enemy excelEnemyData = excelData.GetEnemyData(enemyClass.mimeticExcelId != 0 ? enemyClass.mimeticExcelId : enemyClass.excelId);
       int kind = excelEnemyData.PrefabId;
       if (_enemyPrefab[kind] == null) {
         EnemyManager.LoadAsync(kind, (eo) => {
