@@ -78,6 +78,15 @@ namespace Host
                 var pvp = Root<PVPManager>("PVPManager");
                 LinkManagers();
                 Art(pvp);
+                // Each party's HP gauge and fang medals.
+                pvp.partyGuage = new PVPPartyHitPointGuage[2];
+                for (int i = 0; i < 2; i++)
+                {
+                    var party = new GameObject("Party" + (i + 1));
+                    party.transform.SetParent(pvp.transform, false);
+                    pvp.partyGuage[i] = party.AddComponent<PVPPartyHitPointGuage>();
+                    party.AddComponent<PVPFangMedalManager>().pvpPartyNo = i + 1;
+                }
             });
         }
 
