@@ -85,7 +85,15 @@ namespace Host
                     var party = new GameObject("Party" + (i + 1));
                     party.transform.SetParent(pvp.transform, false);
                     pvp.partyGuage[i] = party.AddComponent<PVPPartyHitPointGuage>();
-                    party.AddComponent<PVPFangMedalManager>().pvpPartyNo = i + 1;
+                    var medal = party.AddComponent<PVPFangMedalManager>();
+                    medal.pvpPartyNo = i + 1;
+                    medal.spriteFangs = new FangMedalSprite[5];
+                    for (int j = 0; j < 5; j++)
+                    {
+                        var slot = new GameObject("Fang" + (j + 1));
+                        slot.transform.SetParent(party.transform, false);
+                        medal.spriteFangs[j] = slot.AddComponent<FangMedalSprite>();
+                    }
                 }
             });
         }

@@ -124,6 +124,7 @@ public partial class PVPManager : GameManager
       yield return new WaitForSeconds(1.5f);
     }
     OnStartBattle();
+    pvpengine.StartStage();
     IsPVPDemoReady = true;
     is_play_game = true;
     SoundManager.PlayBGM(RogueLib.MapManager.Instance.StageData.BgmName);
@@ -144,6 +145,8 @@ public partial class PVPManager : GameManager
       // 先頭がリーダー
       pvpengine.SetCharacter(partyNo, fangs[i], i == 0);
     }
+    // 立ち位置はステージの印から
+    if (fangs.Length > 0) pvpengine.SetFormation(partyNo, RoguePVP.FORMATION.TYPE.RANDOM);
   }
 
   // パーティごとのメダル(牙の一覧)
