@@ -207,6 +207,14 @@ namespace Host
             UnityEngine.Object.FindObjectOfType<InputManager>()._uiController = game._uiController;
             game._uiController._filterTutorial.gameObject.SetActive(false);
 
+            // The rest-turn gear turns by its tween, flashing its sprite and pulsing; the turn's end frees it.
+            var gear = game.gearRestTurn;
+            EventDelegate.Set(gear.AddComponent<TweenRotation>().onFinished, new EventDelegate(gear.GetComponent<RestTurnGearManager>() ?? gear.AddComponent<RestTurnGearManager>(), "EndTween"));
+            gear.AddComponent<TweenScale>();
+            var gearSprite = new GameObject("Sprite");
+            gearSprite.transform.SetParent(gear.transform, false);
+            gearSprite.AddComponent<TweenAlpha>();
+
             // The boss's HP gauge sits in a panel of its own, which the game shows and hides.
             var bossPanel = new GameObject("BossHPGauge");
             bossPanel.transform.SetParent(game.transform, false);
