@@ -183,6 +183,17 @@ namespace Host
                 if (field.Name.IndexOf("dialog", StringComparison.OrdinalIgnoreCase) >= 0 && field.GetValue(game) is GameObject dialog) dialog.SetActive(false);
             }
 
+            // The player's damage number carries its label.
+            game._playerManager.effectDamage.AddComponent<UILabel>();
+
+            // The stair dialog's answers: go down, or stay on this floor.
+            foreach (var answer in new[] { ("Yes", "StairDown"), ("No", "eventReady") })
+            {
+                var button = new GameObject(answer.Item1);
+                button.transform.SetParent(game._dialogStair.transform, false);
+                EventDelegate.Set(button.AddComponent<UIButton>().onClick, new EventDelegate(game, answer.Item2));
+            }
+
             // The key input reads the scene's one UI controller, whose tutorial filter is hidden.
             UnityEngine.Object.FindObjectOfType<InputManager>()._uiController = game._uiController;
             game._uiController._filterTutorial.gameObject.SetActive(false);
@@ -223,6 +234,7 @@ namespace Host
             new GameObject("MapBGManager").AddComponent<MapBGManager>();
             new GameObject("PlayConfigManager").AddComponent<PlayConfigManager>();
             new GameObject("BraveChainGuage").AddComponent<BraveChainGuage>();
+            new GameObject("KillBonusManager").AddComponent<KillBonusManager>();
 
             // The enemy prefab (its art is not shipped): the sprite its script animates is the one
             // under SpriteContainer/Sprite, which takes the enemy's atlas.

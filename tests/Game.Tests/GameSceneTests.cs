@@ -90,9 +90,63 @@ namespace Game.Tests
             EngineLoop.RunFrames(120);
 
             var after = GameManager.Instance.logBuffer.getViewLog(100, false);
-            // The game's texts are not shipped: the new line is the swing's message key.
+            // The game's texts are not shipped: the first new line is the swing's message key (the
+            // enemy's answer and the turn's end follow).
             Assert.StartsWith(before, after);
-            Assert.Matches(@"^\s*P\d+\s*$", after.Substring(before.Length));
+            Assert.Matches(@"^\s*P\d+\n", after.Substring(before.Length));
+        }
+
+        /// <summary>Where the floor's stairs are (the goal command the map keeps on their cell).</summary>
+        static POINT Stairs(MapManager map)
+        {
+            for (int x = 0; x < RogueLib.STATE.MapDefine.MAP_MAX_X; x++)
+                for (int y = 0; y < RogueLib.STATE.MapDefine.MAP_MAX_Y; y++)
+                    if (map.mapArray[x, y].goalCommand.Contains("stairs")) return new POINT(x, y);
+            return null;
+        }
+
+        [Fact]
+        public void WalkingOntoTheStairsAndAnsweringTheDialogLeadsToTheNextFloor()
+        {
+            EnterDungeon(101);
+            var map = RogueEngine.Instance.mapManager;
+            var stairs = Stairs(map);
+            var walk = map.StepWalkableNow();
+            // Arrow keys step straight: the route avoids diagonal steps.
+            PathFinder.Stepable straight = (from, to) => from.x != to.x && from.y != to.y ? 9999 : walk(from, to);
+            var player = PlayerManager.Instance.playerClass;
+            var stairDialog = GameManager.Instance._dialogStair;
+
+            for (int step = 0; step < 60 && !stairDialog.activeSelf; step++)
+            {
+                Assert.True(EngineLoop.RunUntil(() => stairDialog.activeSelf || (RogueEngine.Instance.phase == PHASE.PLAYER_ACTION_DECISION && GameManager.Instance.viewCommandList.Count == 0), 600));
+                if (stairDialog.activeSelf) break;
+                var route = map.PathFinder.FindPath(new POINT(player.position.x, player.position.y), stairs, 1000, straight);
+                // An enemy in the way: the player strikes it until the way is free.
+                if (route == null) { EngineLoop.QueueKey(KeyCode.Space, 3); EngineLoop.RunFrames(30); continue; }
+                var next = route[0].x == player.position.x && route[0].y == player.position.y ? route[1] : route[0];
+                EngineLoop.QueueKey(next.x > player.position.x ? KeyCode.RightArrow : next.x < player.position.x ? KeyCode.LeftArrow : next.y < player.position.y ? KeyCode.UpArrow : KeyCode.DownArrow, 3);
+                EngineLoop.RunFrames(30);
+            }
+            Assert.True(EngineLoop.RunUntil(() => stairDialog.activeSelf, 600));
+
+            // The player answers "go down" on the stair dialog.
+            UICamera.Notify(stairDialog.transform.FindChild("Yes").gameObject, "OnClick", null);
+            Assert.True(EngineLoop.RunUntil(() => RogueEngine.Instance.GetFloorNo() == 2 && GameManager.Instance.IsRunMainLoopFlag && RogueEngine.Instance.phase == PHASE.PLAYER_ACTION_DECISION, 3000));
+            Assert.Equal(1002, RogueEngine.Instance.Stage.stageId);
+            Assert.Equal(Host.Scenes.Game, EngineLoop.CurrentScene);
+        }
+
+        [Fact]
+        public void TheStatusDisplayShowsThePlayersValues()
+        {
+            EnterDungeon(101);
+            EngineLoop.RunFrames(60);
+            var player = PlayerManager.Instance.playerClass;
+            var screen = EngineLoop.DumpScreen();
+            Assert.Contains("text=\"HP " + player.hitPoint.ToString("00") + "/" + player.maxHitPoint.ToString("00") + "\"", screen);
+            Assert.Contains("text=\"LV " + player.level.ToString("00") + "\"", screen);
+            Assert.Equal(player.gold.ToString(), GameManager.Instance.labelGold.text);
         }
     }
 }
