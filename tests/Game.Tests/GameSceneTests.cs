@@ -43,6 +43,7 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => !WindowManager.IsScreenLocked(), 6000));
 
             RenriRia.CS.PlayerPrefs.SetInt("dungeon_id", dungeonId);
+            RenriRia.CS.PlayerPrefs.SetBool("in_tutorial_dungeon", false);
             var started = false;
             WebApiManager.Instance.Request("game/start", new JObject { ["dungeon_id"] = dungeonId }, res =>
             {
@@ -147,6 +148,27 @@ namespace Game.Tests
             Assert.Contains("text=\"HP " + player.hitPoint.ToString("00") + "/" + player.maxHitPoint.ToString("00") + "\"", screen);
             Assert.Contains("text=\"LV " + player.level.ToString("00") + "\"", screen);
             Assert.Equal(player.gold.ToString(), GameManager.Instance.labelGold.text);
+        }
+
+        [Fact]
+        public void WaitingBesideTheEnemyEndsInGameOver()
+        {
+            EnterDungeon(101);
+            var player = PlayerManager.Instance.playerClass;
+            var gameOver = GameManager.Instance._dialogGameOver;
+
+            // The floor's enemy stands beside the start: the player skips turn after turn.
+            for (int turn = 0; turn < 100 && !gameOver.activeSelf; turn++)
+            {
+                EngineLoop.RunUntil(() => gameOver.activeSelf || (RogueEngine.Instance.phase == PHASE.PLAYER_ACTION_DECISION && GameManager.Instance.viewCommandList.Count == 0), 600);
+                if (gameOver.activeSelf) break;
+                EngineLoop.QueueKey(KeyCode.LeftControl, 3);
+                EngineLoop.RunFrames(30);
+            }
+
+            Assert.True(EngineLoop.RunUntil(() => gameOver.activeSelf, 600));
+            Assert.True(GameManager.Instance.IsGameOver());
+            Assert.True(player.hitPoint <= 0);
         }
     }
 }
