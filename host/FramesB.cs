@@ -76,6 +76,26 @@ namespace Host
             EventDelegate.Set(Child<UIButton>(sell.dialogConfirm, "ButtonOk").onClick, new EventDelegate(sell, "StartMonsterSell"));
         }
 
+        /// <summary>The armaments' icon finder, the armament screen's list with its icon template (a button with its mark and sort label), and the sell panel's ten slots and sell button.</summary>
+        public static void Armaments()
+        {
+            if (MonoImortalSingleton<ArmIconManager>.Instance == null) new GameObject("ArmIconManager").AddComponent<ArmIconManager>();
+            var top = MonoSingleton<HomeManager>.Instance.weaponEquipTopManager;
+            Object.DestroyImmediate(top.equipListManager.gameObject);
+            var list = top.equipListManager = Child<WeaponEquipListManager>(top.gameObject, "WeaponEquipListManager");
+            var icon = Child<UIButton>(list.gameObject, "WeaponIcon").gameObject;
+            icon.SetActive(false);
+            icon.AddComponent<WeaponIconManager>();
+            Child<UISprite>(icon, "Sprite(Mark)");
+            Child<UILabel>(icon, "Sprite(SortKey)");
+            list.itemBase = icon.AddComponent<PoolBehavior>();
+            Object.DestroyImmediate(top.sellManager.gameObject);
+            var sell = top.sellManager = Child<WeaponSellManager>(top.gameObject, "WeaponSellManager");
+            sell.weaponIcons = Enumerable.Range(1, 10).Select(i => Child<WeaponIconManager>(sell.gameObject, "Weapon" + i.ToString("00"))).ToArray();
+            EventDelegate.Set(sell.sellButton.onClick, new EventDelegate(sell, "OnSellClick"));
+            sell.selectedWeaponSprite = sell.weaponIcons.Select(i => Child<UISprite>(i.gameObject, "Selected")).ToArray();
+        }
+
         /// <summary>Puts a count label on the badge sprite that is shown or hidden with it.</summary>
         static void Badge(Transform label, Transform owner)
         {

@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using Newtonsoft.Json.Linq;
+using UniRx;
 using UnityEngine;
 using Xunit;
 
@@ -120,6 +121,57 @@ namespace Game.Tests
             Assert.Equal(new[] { "Win a duel", "Clear a dungeon" }, rows.Select(r => r.itemName.text));
             Assert.All(rows, r => Assert.Equal("System:QUEST_ACHIEVE_RATE", r.bottomLabel.text));
             Assert.Contains("RibbonTitle [UILabel] text=\"Beginner\"", EngineLoop.DumpScreen());
+        }
+
+        /// <summary>Opens the armament screen from home on its sell tab and clicks the armament's icon in the list.</summary>
+        static WeaponSellManager PickArmamentToSell(long id)
+        {
+            Host.FramesB.Armaments();
+            var home = MonoSingleton<HomeManager>.Instance;
+            home.OpenArmamentMenu();
+            EngineLoop.RunFrames(60);
+            var top = home.weaponEquipTopManager;
+            top.OnSellClick();
+            EngineLoop.RunFrames(10);
+            UICamera.Notify(top.equipListManager.scrollPanel.transform.Find("Armament:" + id).gameObject, "OnClick", null);
+            EngineLoop.RunFrames(10);
+            return top.sellManager;
+        }
+
+        [Fact]
+        public void ArmamentSellRemovesTheArmamentOnTheServer()
+        {
+            // The player takes armament 2 off the first set, as the equip tab saves it.
+            User.UserArms.UpdateEquipArmIds(0, 1, 0);
+            var saved = false;
+            User.UserArms.SaveEquipSet().Subscribe(_ => saved = true);
+            Assert.True(EngineLoop.RunUntil(() => saved, 3000));
+
+            var gold = User.Gold;
+            var sell = PickArmamentToSell(2);
+            Assert.Equal("1/10", sell.labelSelect.text);
+            UICamera.Notify(sell.sellButton.gameObject, "OnClick", null);
+            EngineLoop.RunFrames(10);
+            Assert.Contains("System:ARM_SELL_CONFIRM", EngineLoop.DumpScreen());
+            UICamera.Notify(CommonDialog.Instance.Ok2Button, "OnClick", null);
+            Assert.True(EngineLoop.RunUntil(() => User.Armaments.All(a => a.Id != 2), 600));
+            EngineLoop.RunFrames(10);
+
+            Assert.Contains("System:ARM_SOLD", EngineLoop.DumpScreen());
+            Assert.Equal("0/10", sell.labelSelect.text);
+            var server = ServerState();
+            Assert.Equal(new[] { 1 }, server["armaments"].Select(a => (int)a["Id"]));
+            Assert.True(User.Gold > gold);
+            Assert.Equal(User.Gold, (int)server["gold"]);
+        }
+
+        [Fact]
+        public void ArmamentSellRefusesAnEquippedArmament()
+        {
+            var sell = PickArmamentToSell(1);
+            Assert.Equal("0/10", sell.labelSelect.text);
+            Assert.False(sell.sellButton.isEnabled);
+            Assert.Equal(new[] { 1, 2 }, ServerState()["armaments"].Select(a => (int)a["Id"]));
         }
 
         // Not passing yet, so kept out of the build: the fang menu's sell mode is reached only
