@@ -43,15 +43,24 @@ namespace Host
         }
 
         /// <summary>
-        /// The fang menu's panel, its list row (three fang buttons), sort buttons, equip sets and
+        /// The fang menu under its panel (it builds its list when the panel opens), its list row (three fang buttons), sort buttons, equip sets and
         /// the sell panel's ten slots, sell button and confirmation.
         /// </summary>
         public static void FangMenu()
         {
             var home = MonoSingleton<HomeManager>.Instance;
             var fangMenu = home._fangMenuManager;
+            fangMenu.transform.SetParent(home.panelMonsterMenu.transform, false);
             Object.DestroyImmediate(fangMenu.fangSwordManager.gameObject);
-            fangMenu.fangSwordManager = Child<FangSwordManager>(fangMenu.gameObject, "FangSwordManager");
+            var swordObject = new GameObject("FangSwordManager");
+            swordObject.SetActive(false);
+            swordObject.transform.SetParent(fangMenu.transform, false);
+            var sword = fangMenu.fangSwordManager = swordObject.AddComponent<FangSwordManager>();
+            Child<Transform>(sword.scrollView.gameObject, "Container");
+            sword.baseEquipManager = EquipSet(swordObject);
+            swordObject.SetActive(true);
+            var belt = fangMenu.panelEquip.GetComponent<PanelBeltDialog>() ?? fangMenu.panelEquip.AddComponent<PanelBeltDialog>();
+            belt.MonsterSwordManager = BeltSword(fangMenu.panelEquip);
             Object.DestroyImmediate(fangMenu.sortButtonManager.gameObject);
             fangMenu.sortButtonManager = Child<FangSortButtonManager>(fangMenu.gameObject, "SortButtons");
             var row = new GameObject("MonsterButtonBase");
@@ -94,6 +103,61 @@ namespace Host
             sell.weaponIcons = Enumerable.Range(1, 10).Select(i => Child<WeaponIconManager>(sell.gameObject, "Weapon" + i.ToString("00"))).ToArray();
             EventDelegate.Set(sell.sellButton.onClick, new EventDelegate(sell, "OnSellClick"));
             sell.selectedWeaponSprite = sell.weaponIcons.Select(i => Child<UISprite>(i.gameObject, "Selected")).ToArray();
+        }
+
+        /// <summary>The template of one equip set: its panel, three fang slots and elemental labels.</summary>
+        static GameObject EquipSet(GameObject sword)
+        {
+            var set = new GameObject("MonsterEquipManager");
+            set.SetActive(false);
+            set.transform.SetParent(sword.transform, false);
+            var equip = set.AddComponent<FangEquipManager>();
+            equip.panelBelt.AddComponent<UIPanel>();
+            equip.objectData = Slots(set);
+            equip.currentFangSprites = equip.objectData.Select(o => Child<UISprite>(o.fangObject, "Current")).ToArray();
+            equip.fangButtons = equip.objectData.Select(o => o.fangObject.GetComponent<MonsterButtonSimple>()).ToArray();
+            equip.labelElementalDamage = Enumerable.Range(0, 3).Select(i => Child<UILabel>(set, "labelElementalDamage" + i)).ToArray();
+            return set;
+        }
+
+        /// <summary>The belt's sword of equip sets, as the belt shows it over the fang menu, with its own set template.</summary>
+        static GameObject BeltSword(GameObject belt)
+        {
+            var swordObject = new GameObject("MonsterSwordManager");
+            swordObject.SetActive(false);
+            swordObject.transform.SetParent(belt.transform, false);
+            var sword = swordObject.AddComponent<MonsterSwordManager>();
+            Child<Transform>(sword.scrollView.gameObject, "Container");
+            var set = new GameObject("MonsterEquipManager");
+            set.SetActive(false);
+            set.transform.SetParent(swordObject.transform, false);
+            var equip = set.AddComponent<MonsterEquipManager>();
+            equip.panelBelt.AddComponent<UIPanel>();
+            equip.objectData = Slots(set);
+            sword.baseEquipManager = set;
+            return swordObject;
+        }
+
+        /// <summary>An equip set's three fang slots: a button with the fang's icon and skill icon (each on its back), its kind and its labels.</summary>
+        static MonsterEquipManagerFang[] Slots(GameObject set)
+        {
+            return Enumerable.Range(0, 3).Select(i =>
+            {
+                var slot = Child<UIButton>(set, "Fang" + i).gameObject;
+                slot.AddComponent<MonsterButtonSimple>();
+                var icon = Child<UISprite>(slot, "spriteMonster");
+                var skill = Child<UISprite>(slot, "spriteFangSkill");
+                Child<UISprite>(icon.gameObject, "Sprite(Back)");
+                Child<UISprite>(skill.gameObject, "Sprite(Back)");
+                return new MonsterEquipManagerFang
+                {
+                    fangObject = slot, spriteMonster = icon, spriteFangSkill = skill, spriteFang = Child<UISprite>(slot, "spriteFang"),
+                    labelMonsterName = Child<UILabel>(slot, "labelMonsterName"), labelMonsterLevel = Child<UILabel>(slot, "labelMonsterLevel"),
+                    labelMonsterHP = Child<UILabel>(slot, "labelMonsterHP"), labelMonsterAttack = Child<UILabel>(slot, "labelMonsterAttack"),
+                    labelMonsterDefense = Child<UILabel>(slot, "labelMonsterDefense"), labelMonsterCost = Child<UILabel>(slot, "labelMonsterCost"),
+                    labelMonsterBrave = Child<UILabel>(slot, "labelMonsterBrave"),
+                };
+            }).ToArray();
         }
 
         /// <summary>Puts a count label on the badge sprite that is shown or hidden with it.</summary>

@@ -174,12 +174,6 @@ namespace Game.Tests
             Assert.Equal(new[] { 1, 2 }, ServerState()["armaments"].Select(a => (int)a["Id"]));
         }
 
-        // Not passing yet, so kept out of the build: the fang menu's sell mode is reached only
-        // after HomeManager.OpenMonsterMenu's panel callback runs SetUpEquipMode, which needs the
-        // equip sets (FangSwordManager -> FangEquipManager) that the scene's prefabs would carry;
-        // FangEquipManager.Initialize still fails on its own unfilled parts, so the fang click
-        // never reaches FangSellModeManager.AddSellMonster.
-#if JOBSB_FANG_SELL
         /// <summary>Opens the fang menu in sell mode from home, picks the fang and presses sell.</summary>
         static FangSellModeManager SellFang(long id)
         {
@@ -213,11 +207,11 @@ namespace Game.Tests
         [Fact]
         public void FangSellRefusesAnEquippedFang()
         {
+            // Sell mode sets the equipped fang's button busy, so the click picks nothing.
             var sell = SellFang(1);
             Assert.False(sell.dialogConfirm.activeInHierarchy);
-            Assert.Contains("labelResultBody [UILabel] text=\"System:FANG_SELL_ERROR_EQUIPED\"", EngineLoop.DumpScreen());
+            Assert.Equal("0/10", sell.labelSelect.text);
             Assert.Contains(1, ServerState()["fangs"].Select(f => (int)f["Id"]));
         }
-#endif
     }
 }
