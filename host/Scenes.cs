@@ -43,7 +43,8 @@ namespace Host
             EngineLoop.RegisterScene(Home, () =>
             {
                 new GameObject("WindowManager").AddComponent<WindowManager>();
-                var home = Root<HomeManager>("HomeManager");
+                // Named as InviteDialogManager and the URL scheme receiver find it.
+                var home = Root<HomeManager>("_HomeManager");
                 // The notification counts sit in badges that HomeManager shows and hides (the label's parent).
                 foreach (Transform label in new[] { home.labelPresent.transform, home.gachaLabel.transform, home.missionLabel.transform })
                 {
@@ -60,11 +61,15 @@ namespace Host
                 hill.transform.SetParent(panels.transform, false);
                 UnityEngine.Object.DestroyImmediate(panels.Hill.gameObject);
                 panels.Hill = home.homeBackground.HillManager = hill.AddComponent<HillManager>();
+                Frames.Home(home);
             });
             EngineLoop.RegisterScene(Game, () =>
             {
                 new GameObject("WindowManager").AddComponent<WindowManager>();
-                Root<GameManager>("GameManager");
+                Dungeon();
+                var game = Root<GameManager>("GameManager");
+                LinkManagers();
+                Art(game);
             });
             EngineLoop.RegisterScene(Pvp, () =>
             {
@@ -121,6 +126,111 @@ namespace Host
         }
 
         /// <summary>
+        /// As the scene file links every reference to a manager (a class found by singleton) to the
+        /// one object of the scene: the blank stand-ins the engine made for such fields are replaced
+        /// by the scene's own (the one nearest the root, or the first made), and never wake.
+        /// </summary>
+        static void LinkManagers()
+        {
+            var managers = UnityEngine.Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>()
+                .Where(b => IsManager(b.GetType())).OrderBy(b => Depth(b.transform)).ToList();
+            var stale = new HashSet<MonoBehaviour>();
+            foreach (var b in UnityEngine.Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>())
+            {
+                for (var t = b.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                {
+                    foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (!(f.GetValue(b) is MonoBehaviour m) || !IsManager(m.GetType())) continue;
+                        var one = managers.First(c => m.GetType().IsInstanceOfType(c));
+                        if (one == m) continue;
+                        f.SetValue(b, one);
+                        stale.Add(m);
+                    }
+                }
+            }
+            foreach (var m in stale) UnityEngine.Object.DestroyImmediate(m);
+        }
+
+        static bool IsManager(Type type)
+        {
+            for (var t = type; t != null; t = t.BaseType)
+            {
+                if (t.IsGenericType && t.Name.Contains("Singleton")) return true;
+                if (t.GetProperty("Instance", BindingFlags.Static | BindingFlags.Public | BindingFlags.DeclaredOnly)?.PropertyType == t) return true;
+            }
+            return false;
+        }
+
+        static int Depth(Transform t)
+        {
+            return t.parent == null ? 0 : 1 + Depth(t.parent);
+        }
+
+        /// <summary>
+        /// What the game scene's art (not shipped) gives the scripts: the mini-map's floor chip
+        /// carries the atlas the mini-map draws from; the party's medals have their slots.
+        /// </summary>
+        static void Art(GameManager game)
+        {
+            var floor = MiniMapManager.Instance.miniMapFloor;
+            floor.GetComponent<UISprite>().atlas = floor.AddComponent<UIAtlas>();
+
+            // The fairy's dialog and the scene's dialogs are hidden until opened.
+            game.fairyDialog.gameObject.SetActive(false);
+            foreach (var field in typeof(GameManager).GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                if (field.Name.IndexOf("dialog", StringComparison.OrdinalIgnoreCase) >= 0 && field.GetValue(game) is GameObject dialog) dialog.SetActive(false);
+            }
+
+            // The key input reads the scene's one UI controller, whose tutorial filter is hidden.
+            UnityEngine.Object.FindObjectOfType<InputManager>()._uiController = game._uiController;
+            game._uiController._filterTutorial.gameObject.SetActive(false);
+
+            // The boss's HP gauge sits in a panel of its own, which the game shows and hides.
+            var bossPanel = new GameObject("BossHPGauge");
+            bossPanel.transform.SetParent(game.transform, false);
+            game._bosshpGaugeController.transform.SetParent(bossPanel.transform, false);
+
+            // The three fang medals of the party, each with its gauge and labels.
+            var medals = MonoSingleton<FangMedalManager>.Instance;
+            medals.spriteFangs = new FangMedalSprite[3];
+            medals.enemyManagers = new EnemyManager[3];
+            for (int i = 0; i < 3; i++)
+            {
+                var slot = new GameObject("Fang" + (i + 1));
+                slot.transform.SetParent(medals.transform, false);
+                medals.spriteFangs[i] = slot.AddComponent<FangMedalSprite>();
+            }
+        }
+
+        /// <summary>
+        /// The dungeon's engine (RogueLib, with its map under a child named MapManager), the key
+        /// input and the map drawing the game scene finds by singleton.
+        /// </summary>
+        static void Dungeon()
+        {
+            var engine = new GameObject("RogueEngine");
+            var rogue = engine.AddComponent<RogueLib.RogueEngine>();
+            engine.AddComponent<RogueLib.RogueDataManager>();
+            engine.AddComponent<RogueLib.LoadSaveManager>();
+            var map = new GameObject("MapManager");
+            map.transform.SetParent(engine.transform, false);
+            UnityEngine.Object.DestroyImmediate(rogue.mapManager.gameObject);
+            rogue.mapManager = map.AddComponent<RogueLib.MapManager>();
+            new GameObject("InputManager").AddComponent<InputManager>();
+            new GameObject("MapChipManager").AddComponent<MapChipManager>();
+            new GameObject("MapBGManager").AddComponent<MapBGManager>();
+            new GameObject("PlayConfigManager").AddComponent<PlayConfigManager>();
+            new GameObject("BraveChainGuage").AddComponent<BraveChainGuage>();
+
+            // The enemy prefab (its art is not shipped): the sprite its script animates is the one
+            // under SpriteContainer/Sprite, which takes the enemy's atlas.
+            var enemy = (GameObject)Resources.Load("Enemy/Enemy", typeof(GameObject));
+            enemy.GetComponent<EnemyManager>()._spriteEnemy = enemy.transform.FindChild("SpriteContainer/Sprite").GetComponent<UISprite>();
+        }
+
+        /// <summary>
         /// The first scene's objects that stay for the whole run: Steam, and the scene changer and
         /// downloader (immortal singletons) with the data managers, script machine, focus and URL scheme
         /// managers beside them.
@@ -132,6 +242,7 @@ namespace Host
             managers.AddComponent<SceneChanger>();
             managers.AddComponent<FileDownloader>();
             managers.AddComponent<FangIconManager>();
+            managers.AddComponent<MapChipsIconManager>();
             managers.AddComponent<ScriptMachine>();
             managers.AddComponent<MasterDataManager>();
             managers.AddComponent<ExcelDataManager>();

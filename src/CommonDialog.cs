@@ -42,6 +42,11 @@ public class CommonDialog : MonoAutoSingleton<CommonDialog>
         // A dialog whose OK button already answers was built with its parts; otherwise it makes them.
         if (OkButton != null && OkButton.GetComponent<UIButton>().onClick.Count > 0)
         {
+            // Parts set beforehand (a prefab's) are kept; their buttons answer as the made ones do.
+            EventDelegate.Set(OkButton.GetComponent<UIButton>().onClick, OnOkPushed);
+            EventDelegate.Set(Ok2Button.GetComponent<UIButton>().onClick, OnOkPushed);
+            EventDelegate.Set(Cancel2Button.GetComponent<UIButton>().onClick, OnCancelPushed);
+            EventDelegate.Set(Other2Button.GetComponent<UIButton>().onClick, OnOtherPushed);
             return;
         }
         TitleLabel = makeLabel(gameObject, "Label(Title)");

@@ -1,0 +1,299 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using UniRx;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Screen jobs 11, 12 and 22 to 27 of shared/jobs.md, run through the program's own classes.</summary>
+    [Collection("Engine")]
+    public class JobsCTests
+    {
+        public JobsCTests()
+        {
+            EngineLoop.Reset();
+            WebApiManager.Clear();
+            EngineLoop.SetFolders(TestData.Dir, Path.Combine(Path.GetTempPath(), "JobsCTests", Guid.NewGuid().ToString("N")));
+            // The settings file, as read at the program's start (Configure may have been read before the folders were set).
+            Configure.Parse(File.ReadAllText(Path.Combine(TestData.Dir, Configure.Filename)));
+            Host.Program.SetSteamUser();
+            Host.Scenes.Register();
+        }
+
+        /// <summary>The options frame as its prefab gives it, activated the way the frame system activates it.</summary>
+        static OptionManager OpenOptions()
+        {
+            OptionManager options = null;
+            EngineLoop.Build(() =>
+            {
+                options = new GameObject("Option").AddComponent<OptionManager>();
+                var keyBinding = new GameObject("KeyBinding");
+                keyBinding.transform.SetParent(options.transform, false);
+                options.keyBindingManager = keyBinding.AddComponent<KeyBindingManager>();
+            });
+            options.OnFrameActivate();
+            EngineLoop.RunFrames(2);
+            return options;
+        }
+
+        static KeyBindingButtonComponent Row(OptionManager options, string title)
+        {
+            foreach (var row in options.keyBindingManager.buttonContainer.GetComponentsInChildren<KeyBindingButtonComponent>())
+            {
+                if (row.TitleLabel.text == title) return row;
+            }
+            throw new KeyNotFoundException(title);
+        }
+
+        // Job 22: a key bound on the options screen and saved is the binding the next start reads.
+        [Fact]
+        public void OptionsSaveAKeyBindingTheNextStartReadsBack()
+        {
+            var options = OpenOptions();
+            Row(options, "System:OPTION_USE").ClickButton(true);
+            EngineLoop.QueueKey(KeyCode.K);
+            EngineLoop.RunFrames(3);
+            Assert.Equal("K", Row(options, "System:OPTION_USE").LeftLabel.text);
+            options.Save();
+
+            // The next start: the game's input reads the saved bindings.
+            Assert.Equal(new List<KeyCode> { KeyCode.K }, new KeyCodeManager().GetKeyCodes(InputManager.KEYTYPE.action_use));
+            Assert.Equal(new List<KeyCode> { KeyCode.Space }, new KeyCodeManager().GetKeyCodes(InputManager.KEYTYPE.action_attack));
+        }
+
+        // Job 22, the harmless mistake: Escape on a selected row cancels it and binds nothing.
+        [Fact]
+        public void EscapeOnAKeyBindingRowBindsNothing()
+        {
+            var options = OpenOptions();
+            Row(options, "System:OPTION_USE").ClickButton(true);
+            EngineLoop.QueueKey(KeyCode.Escape);
+            EngineLoop.RunFrames(3);
+            options.keyBindingManager.Save();
+
+            Assert.Equal("U", Row(options, "System:OPTION_USE").LeftLabel.text);
+            Assert.Equal(new List<KeyCode> { KeyCode.U }, new KeyCodeManager().GetKeyCodes(InputManager.KEYTYPE.action_use));
+        }
+
+        /// <summary>
+        /// Behind the piracy check: the first scene's resident objects, the game server stand-in on
+        /// this machine, the master tables bound from the content store, the login (version, login, user/get_all) and
+        /// the shipped scripts.
+        /// </summary>
+        static void LogIn()
+        {
+            var port = TestData.FreePort();
+            new Thread(() => GameServer.Program.Main(new[] { port.ToString(), TestData.Dir })) { IsBackground = true }.Start();
+            Thread.Sleep(300);
+            Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/");
+            EngineLoop.LoadScene(Host.Scenes.Initialize);
+            _G.Cfs = new Cfs.Cfs(Path.Combine(TestData.Dir, "cfs"), new Uri("http://127.0.0.1:" + port + "/cfs/"), "local");
+            // The master tables the title's Managers.Bind binds (its sound list is not shipped).
+            MasterDataManager.Instance.Bind();
+            ExcelDataManager.Instance.Bind();
+            WebApiManager.WEBAPI_URL = Configure.Get("Url.WebApi");
+            var loggedIn = false;
+            MonoAutoSingleton<WebApiManager>.Instance.Login(() => loggedIn = true);
+            Assert.True(EngineLoop.RunUntil(() => loggedIn, 3000));
+            ScriptMachine.Instance.LoadFile("bootstrap.lua");
+            ScriptMachine.Instance.LoadFile("all.lua");
+        }
+
+        // Job 26: a script asks the game server through WebApiManager's binder and reads the answer.
+        [Fact]
+        public void ScriptRequestsTheServerThroughWebApiManager()
+        {
+            LogIn();
+            var machine = ScriptMachine.Instance;
+            var finished = false;
+            machine.ExecuteThreadWithString(
+                "local s = ScriptMachine.Subscriber(WebApiManager.RequestStrL('user/get_all', '{}'))\n" +
+                "while not s.Finished do coroutine.yield() end\n" +
+                "answer = s.Result", () => finished = true);
+            Assert.True(EngineLoop.RunUntil(() => finished, 600));
+            machine.DoExecute("function Answer() return answer end");
+            var answer = Newtonsoft.Json.Linq.JToken.Parse((string)machine.Execute("Answer"));
+            Assert.Equal(5000, (int)answer["gold"]);
+        }
+
+        // Job 23: a tip that grants gold (home screen, no dungeon) shows its text and the server adds the gold.
+        [Fact]
+        public void HomeTipGrantingGoldShowsItsTextAndTheServerAddsTheGold()
+        {
+            LogIn();
+            TipsDialogManager tips = null;
+            EngineLoop.Build(() =>
+            {
+                // The home screen's tips dialog: no dungeon, item menu or UI controller linked to it.
+                var go = new GameObject("TipsDialog");
+                go.SetActive(false);
+                tips = go.AddComponent<TipsDialogManager>();
+                go.AddComponent<TweenPosition>();
+                foreach (Component linked in new Component[] { tips._gameManager, tips._homeManager, tips._itemManager, tips._uiController }) UnityEngine.Object.DestroyImmediate(linked.gameObject);
+                tips._gameManager = null;
+                tips._homeManager = null;
+                tips._itemManager = null;
+                tips._uiController = null;
+            });
+            var user = RenriRia.CS.Singleton<UserData>.Instance;
+            var gold = user.Gold;
+
+            tips.ClearMessage();
+            tips.AddMessage("[GETGOLD:250]Found some gold.");
+            tips.DispMessage();
+            Assert.True(EngineLoop.RunUntil(() => user.Gold == gold + 250, 600));
+
+            Assert.Contains("text=\"Found some gold.\"", EngineLoop.DumpScreen());
+            Assert.Equal(gold + 250, (int)Ask("user/get_all", new JObject())["gold"]);
+        }
+
+        /// <summary>The duel history frame as its prefab gives it (the drag area has its collider), started by the frame system.</summary>
+        static PvpHistoryManager OpenPvpHistory()
+        {
+            PvpHistoryManager history = null;
+            EngineLoop.Build(() =>
+            {
+                history = new GameObject("PvpHistory").AddComponent<PvpHistoryManager>();
+                history.scrollPanel.gameObject.AddComponent<BoxCollider>();
+            });
+            var started = false;
+            history.OnFrameStart(new FrameOption()).Subscribe(_ => started = true);
+            Assert.True(EngineLoop.RunUntil(() => started, 600));
+            EngineLoop.RunFrames(2);
+            return history;
+        }
+
+        // Job 11: the duel history shows "not found" with no duels, then the server's duel against its opponent.
+        [Fact]
+        public void PvpHistoryShowsTheServersDuels()
+        {
+            LogIn();
+            var empty = OpenPvpHistory();
+            Assert.True(empty.itemNotFound.activeSelf);
+            UnityEngine.Object.DestroyImmediate(empty.gameObject);
+
+            JToken duel = null;
+            WebApiManager.Request("pvp/battle", new JObject()).Subscribe(r => duel = r);
+            Assert.True(EngineLoop.RunUntil(() => duel != null, 600));
+
+            var history = OpenPvpHistory();
+            Assert.False(history.itemNotFound.activeSelf);
+            var screen = EngineLoop.DumpScreen();
+            Assert.Contains("Item:" + (int)duel["history"]["Id"], screen);
+            Assert.Contains("text=\"" + (string)duel["history"]["Data"]["Users"][1]["Name"] + "\"", screen);
+        }
+
+        static JObject Ask(string api, JObject request)
+        {
+            JObject answer = null;
+            WebApiManager.Request(api, request).Subscribe(r => answer = (JObject)r);
+            Assert.True(EngineLoop.RunUntil(() => answer != null, 600));
+            return answer;
+        }
+
+        // Job 22: resetting the account on the options screen, confirmed, makes the server start the player over.
+        [Fact]
+        public void OptionsResetAccountConfirmedResetsThePlayerOnTheServer()
+        {
+            LogIn();
+            Assert.Equal(5100, (int)Ask("user/add", new JObject { ["gold"] = 100 })["gold"]);
+            var options = OpenOptions();
+
+            options.ResetAccount();
+            Assert.Contains("text=\"System:USER_RESET_ACCOUNT_TITLE\"", EngineLoop.DumpScreen());
+            // The dialog prefab's yes button (Ok2) calls OnOkPushed.
+            CommonDialog.Instance.OnOkPushed();
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.DumpScreen().Contains("text=\"System:USER_RESET_DONE_TITLE\""), 600));
+
+            Assert.Equal(5000, (int)Ask("user/get_all", new JObject())["gold"]);
+        }
+
+        /// <summary>The program's own way in: the start behind the check, the title touched, the home screen up.</summary>
+        static void ReachHome(Action beforeStart = null)
+        {
+            var port = TestData.FreePort();
+            new Thread(() => GameServer.Program.Main(new[] { port.ToString(), TestData.Dir })) { IsBackground = true }.Start();
+            Thread.Sleep(300);
+            Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/");
+            beforeStart?.Invoke();
+            Assert.True(Host.Scenes.StartBehindCheck(6000));
+            Host.Scenes.ChangeScene(Host.Scenes.Title);
+            Assert.True(Host.Scenes.TouchTitle(6000));
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 6000));
+        }
+
+        // Job 25: a launch link stored by the URL scheme opens the web view at its address once the home screen is up.
+        [Fact]
+        public void LaunchLinkOpensTheWebViewOnTheHomeScreen()
+        {
+            var loaded = new List<string>();
+            Application.logMessageReceived += (m, st, t) => { if (m.StartsWith("InfoWebView: load ")) loaded.Add(m); };
+            ReachHome(() => PlayerPrefs.SetString("dragonfang", "dragonfang://webview?url=%2Fnews&name=News"));
+            Assert.True(EngineLoop.RunUntil(() => !PlayerPrefs.HasKey("dragonfang"), 6000));
+
+            Assert.Equal(Host.Scenes.Home, EngineLoop.CurrentScene);
+            // The relative address joins the web portal setting (http://127.0.0.1:3000/portal), over https on the portal's host, in the player's language.
+            Assert.Contains(loaded, m => m.StartsWith("InfoWebView: load https://127.0.0.1/portal/news?lang=en "));
+        }
+
+        // Job 12: the home screen's tower start asks the server for a run and goes to the duel scene with it.
+        [Fact]
+        public void TowerStartFromHomeOpensARunOnTheServerAndGoesToTheDuelScene()
+        {
+            ReachHome();
+            EngineLoop.RunFrames(30);
+            HomeManager.instance.OpenUrl("send?msg=GotoSoloDuel");
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Pvp, 3000));
+
+            var run = PVPManagerParam.Instance.SoloDuelHistory;
+            Assert.Equal(PVPManagerParamMode.SoloDuelPlay, PVPManagerParam.Instance.PlayMode);
+            Assert.Equal(1, (int)Ask("solo_duel/restore", new JObject { ["id"] = run.Id })["solo_duel"]["StageNum"]);
+        }
+
+        // Job 24: the invite screen shows the player's own invite code as the server gave it at login.
+        [Fact]
+        public void InviteScreenShowsThePlayersInviteCode()
+        {
+            ReachHome();
+            EngineLoop.Build(() =>
+            {
+                var label = new GameObject("MyInviteCode");
+                label.SetActive(false);
+                label.AddComponent<UILabel>();
+                label.AddComponent<MyInviteCodeLabel>();
+                label.SetActive(true);
+            });
+            EngineLoop.RunFrames(1);
+
+            Assert.Contains("MyInviteCode [UILabel, MyInviteCodeLabel] text=\"INV100001\"", EngineLoop.DumpScreen());
+        }
+
+        static T SteamState<T>(Type standIn, string field)
+        {
+            return (T)standIn.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        }
+
+        // Job 27: the stats a server answer carries go to Steam and are stored; rich presence shows the status.
+        [Fact]
+        public void ServerStatsAreStoredInSteamAndRichPresenceIsShown()
+        {
+            EngineLoop.LoadScene(Host.Scenes.Initialize);
+            EngineLoop.RunFrames(5);
+
+            RenriRia.CS.Singleton<UserData>.Instance.Update(Newtonsoft.Json.Linq.JToken.Parse("{\"stats\":[[52,3],[999,1]]}"));
+            SteamManager.SetRichPresence("#StatusDungeon", "Area 1");
+
+            var stored = SteamState<Dictionary<string, int>>(typeof(Steamworks.SteamUserStats), "stored");
+            Assert.Equal(3, stored["sold_fang"]);
+            var presence = SteamState<Dictionary<string, string>>(typeof(Steamworks.SteamFriends), "richPresence");
+            Assert.Equal("#StatusDungeon", presence["steam_display"]);
+            Assert.Equal("Area 1", presence["param"]);
+        }
+    }
+}
