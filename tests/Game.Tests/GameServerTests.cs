@@ -11,36 +11,12 @@ using Xunit;
 [Collection("Engine")]
 public class GameServerTests
 {
-    static string DataDir()
-    {
-        for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-        {
-            if (Directory.Exists(Path.Combine(dir.FullName, "data", "master"))) return Path.Combine(dir.FullName, "data");
-        }
-        throw new DirectoryNotFoundException("data/");
-    }
-
-    // The game server stand-in, on a free port of 127.0.0.1; the settings point the client at it.
-    static void StartServer()
-    {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        new Thread(() => GameServer.Program.Main(new[] { port.ToString(), DataDir() })) { IsBackground = true }.Start();
-        Thread.Sleep(500);
-        Configure.Parse("Url.WebApi=http://127.0.0.1:" + port);
-        WebApiManager.WEBAPI_URL = Configure.Get("Url.WebApi");
-    }
-
     [Fact]
     public void LoginFillsUserDataAndASaleIsSeenInTheNextGetAll()
     {
-        EngineLoop.Reset();
-        WebApiManager.Clear();
-        EngineLoop.SetFolders(DataDir(), Path.Combine(Path.GetTempPath(), "GameServerTests", Guid.NewGuid().ToString("N")));
-        Configure.Parse(File.ReadAllText(Path.Combine(DataDir(), Configure.Filename)));
-        StartServer();
+        Game.Tests.TestData.NewStart("GameServerTests");
+        Game.Tests.TestData.StartServer();
+        WebApiManager.WEBAPI_URL = Configure.Get("Url.WebApi");
         new GameObject("SceneChanger").AddComponent<SceneChanger>();
 
         var loggedIn = false;

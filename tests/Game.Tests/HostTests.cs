@@ -12,41 +12,17 @@ namespace Game.Tests
     [Collection("Engine")]
     public class HostTests
     {
-        static string DataDir()
-        {
-            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-            {
-                if (File.Exists(Path.Combine(dir.FullName, "data", Configure.Filename))) return Path.Combine(dir.FullName, "data");
-            }
-            throw new DirectoryNotFoundException("data/" + Configure.Filename);
-        }
-
-        static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
         public HostTests()
         {
-            EngineLoop.Reset();
-            WebApiManager.Clear();
+            TestData.NewStart("HostTests");
             RenriRia.CS.Singleton<UserData>.Instance.IsReady = false;
-            EngineLoop.SetFolders(DataDir(), Path.Combine(Path.GetTempPath(), "HostTests", Guid.NewGuid().ToString("N")));
-            // The settings file, as read at the program's start (Configure may have been read before the folders were set).
-            Configure.Parse(File.ReadAllText(Path.Combine(DataDir(), Configure.Filename)));
-            Host.Program.SetSteamUser();
-            Host.Scenes.Register();
         }
 
         [Fact]
         public void PlainStartStopsAtThePiracyCheckWithoutALoginRequest()
         {
             // Where the game server would be, a listener that only counts what reaches it.
-            var port = FreePort();
+            var port = TestData.FreePort();
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
@@ -81,10 +57,7 @@ namespace Game.Tests
         [Fact]
         public void StartBehindTheCheckAtTitleReachesHomeWithThePlayersData()
         {
-            var port = FreePort();
-            new Thread(() => GameServer.Program.Main(new[] { port.ToString(), DataDir() })) { IsBackground = true }.Start();
-            Thread.Sleep(500);
-            Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/");
+            TestData.StartServer();
 
             Assert.True(Host.Scenes.StartBehindCheck(6000));
             Host.Scenes.ChangeScene(Host.Scenes.Title);

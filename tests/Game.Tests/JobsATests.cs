@@ -16,38 +16,12 @@ namespace Game.Tests
     [Collection("Engine")]
     public class JobsATests
     {
-        static string DataDir()
-        {
-            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-            {
-                if (File.Exists(Path.Combine(dir.FullName, "data", Configure.Filename))) return Path.Combine(dir.FullName, "data");
-            }
-            throw new DirectoryNotFoundException("data/" + Configure.Filename);
-        }
-
-        static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
         public JobsATests()
         {
-            EngineLoop.Reset();
-            WebApiManager.Clear();
+            TestData.NewStart("JobsATests");
             // Each test is a new start of the program: no player data kept from the last one.
             RenriRia.CS.Singleton<UserData>.Instance.Clear();
-            EngineLoop.SetFolders(DataDir(), Path.Combine(Path.GetTempPath(), "JobsATests", Guid.NewGuid().ToString("N")));
-            Configure.Parse(File.ReadAllText(Path.Combine(DataDir(), Configure.Filename)));
-            Host.Program.SetSteamUser();
-            Host.Scenes.Register();
-            var port = FreePort();
-            new Thread(() => GameServer.Program.Main(new[] { port.ToString(), DataDir() })) { IsBackground = true }.Start();
-            Thread.Sleep(300);
-            Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/\nCfsHashClient=local\nWebApiManager.UseAes=false");
+            TestData.StartServer();
         }
 
         static UserData User { get { return RenriRia.CS.Singleton<UserData>.Instance; } }

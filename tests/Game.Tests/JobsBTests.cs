@@ -14,31 +14,11 @@ namespace Game.Tests
     [Collection("Engine")]
     public class JobsBTests
     {
-        static string DataDir()
-        {
-            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-            {
-                if (File.Exists(Path.Combine(dir.FullName, "data", Configure.Filename))) return Path.Combine(dir.FullName, "data");
-            }
-            throw new DirectoryNotFoundException("data/" + Configure.Filename);
-        }
-
         public JobsBTests()
         {
-            EngineLoop.Reset();
-            WebApiManager.Clear();
-            EngineLoop.SetFolders(DataDir(), Path.Combine(Path.GetTempPath(), "JobsBTests", Guid.NewGuid().ToString("N")));
-            Host.Program.SetSteamUser();
-            Host.Scenes.Register();
+            TestData.NewStart("JobsBTests");
             Host.FramesB.Register();
-
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            new Thread(() => GameServer.Program.Main(new[] { port.ToString(), DataDir() })) { IsBackground = true }.Start();
-            Thread.Sleep(300);
-            Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/\nCfsHashClient=local\nWebApiManager.UseAes=false");
+            TestData.StartServer();
 
             // Behind the check, from the title to the home screen, as the player goes.
             Assert.True(Host.Scenes.StartBehindCheck(6000));

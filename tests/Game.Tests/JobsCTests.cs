@@ -17,13 +17,7 @@ namespace Game.Tests
     {
         public JobsCTests()
         {
-            EngineLoop.Reset();
-            WebApiManager.Clear();
-            EngineLoop.SetFolders(TestData.Dir, Path.Combine(Path.GetTempPath(), "JobsCTests", Guid.NewGuid().ToString("N")));
-            // The settings file, as read at the program's start (Configure may have been read before the folders were set).
-            Configure.Parse(File.ReadAllText(Path.Combine(TestData.Dir, Configure.Filename)));
-            Host.Program.SetSteamUser();
-            Host.Scenes.Register();
+            TestData.NewStart("JobsCTests");
         }
 
         /// <summary>The options frame as its prefab gives it, activated the way the frame system activates it.</summary>
@@ -88,10 +82,7 @@ namespace Game.Tests
         /// </summary>
         static void LogIn()
         {
-            var port = TestData.FreePort();
-            new Thread(() => GameServer.Program.Main(new[] { port.ToString(), TestData.Dir })) { IsBackground = true }.Start();
-            Thread.Sleep(300);
-            Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/");
+            var port = TestData.StartServer();
             EngineLoop.LoadScene(Host.Scenes.Initialize);
             _G.Cfs = new Cfs.Cfs(Path.Combine(TestData.Dir, "cfs"), new Uri("http://127.0.0.1:" + port + "/cfs/"), "local");
             // The master tables the title's Managers.Bind binds (its sound list is not shipped).
@@ -217,10 +208,7 @@ namespace Game.Tests
         /// <summary>The program's own way in: the start behind the check, the title touched, the home screen up.</summary>
         static void ReachHome(Action beforeStart = null)
         {
-            var port = TestData.FreePort();
-            new Thread(() => GameServer.Program.Main(new[] { port.ToString(), TestData.Dir })) { IsBackground = true }.Start();
-            Thread.Sleep(300);
-            Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/");
+            var port = TestData.StartServer();
             beforeStart?.Invoke();
             Assert.True(Host.Scenes.StartBehindCheck(6000));
             Host.Scenes.ChangeScene(Host.Scenes.Title);

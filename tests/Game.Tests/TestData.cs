@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
 
 // The engine stand-in is one static world: tests run one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -9,8 +11,8 @@ using System.Net.Sockets;
 namespace Game.Tests
 {
     /// <summary>
-    /// What the tests share: the repository's data folder (settings, content store) and a free
-    /// loopback port for the game server stand-in.
+    /// What the tests share: the repository's data folder (settings, content store), a new start
+    /// of the program in the engine stand-in, and the game server stand-in on a free loopback port.
     /// </summary>
     static class TestData
     {
@@ -31,6 +33,31 @@ namespace Game.Tests
             probe.Start();
             var port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// A new start of the program: a clean engine world with its folders, the shipped settings
+        /// as read at the start (Configure may have been read before the folders were set), the
+        /// host's Steam user and scenes.
+        /// </summary>
+        public static void NewStart(string name)
+        {
+            EngineLoop.Reset();
+            WebApiManager.Clear();
+            EngineLoop.SetFolders(Dir, Path.Combine(Path.GetTempPath(), name, Guid.NewGuid().ToString("N")));
+            Configure.Parse(File.ReadAllText(Path.Combine(Dir, Configure.Filename)));
+            Host.Program.SetSteamUser();
+            Host.Scenes.Register();
+        }
+
+        /// <summary>The game server stand-in on a free port of 127.0.0.1; the settings point the client at it.</summary>
+        public static int StartServer()
+        {
+            var port = FreePort();
+            new Thread(() => GameServer.Program.Main(new[] { port.ToString(), Dir })) { IsBackground = true }.Start();
+            Thread.Sleep(300);
+            Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/");
             return port;
         }
     }
