@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using Newtonsoft.Json.Linq;
+using UniRx;
 using UnityEngine;
 using Xunit;
 
@@ -13,31 +14,11 @@ namespace Game.Tests
     [Collection("Engine")]
     public class JobsBTests
     {
-        static string DataDir()
-        {
-            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-            {
-                if (File.Exists(Path.Combine(dir.FullName, "data", Configure.Filename))) return Path.Combine(dir.FullName, "data");
-            }
-            throw new DirectoryNotFoundException("data/" + Configure.Filename);
-        }
-
         public JobsBTests()
         {
-            EngineLoop.Reset();
-            WebApiManager.Clear();
-            EngineLoop.SetFolders(DataDir(), Path.Combine(Path.GetTempPath(), "JobsBTests", Guid.NewGuid().ToString("N")));
-            Host.Program.SetSteamUser();
-            Host.Scenes.Register();
+            TestData.NewStart("JobsBTests");
             Host.FramesB.Register();
-
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            new Thread(() => GameServer.Program.Main(new[] { port.ToString(), DataDir() })) { IsBackground = true }.Start();
-            Thread.Sleep(300);
-            Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/\nCfsHashClient=local\nWebApiManager.UseAes=false");
+            TestData.StartServer();
 
             // Behind the check, from the title to the home screen, as the player goes.
             Assert.True(Host.Scenes.StartBehindCheck(6000));
@@ -122,12 +103,57 @@ namespace Game.Tests
             Assert.Contains("RibbonTitle [UILabel] text=\"Beginner\"", EngineLoop.DumpScreen());
         }
 
-        // Not passing yet, so kept out of the build: the fang menu's sell mode is reached only
-        // after HomeManager.OpenMonsterMenu's panel callback runs SetUpEquipMode, which needs the
-        // equip sets (FangSwordManager -> FangEquipManager) that the scene's prefabs would carry;
-        // FangEquipManager.Initialize still fails on its own unfilled parts, so the fang click
-        // never reaches FangSellModeManager.AddSellMonster.
-#if JOBSB_FANG_SELL
+        /// <summary>Opens the armament screen from home on its sell tab and clicks the armament's icon in the list.</summary>
+        static WeaponSellManager PickArmamentToSell(long id)
+        {
+            Host.FramesB.Armaments();
+            var home = MonoSingleton<HomeManager>.Instance;
+            home.OpenArmamentMenu();
+            EngineLoop.RunFrames(60);
+            var top = home.weaponEquipTopManager;
+            top.OnSellClick();
+            EngineLoop.RunFrames(10);
+            UICamera.Notify(top.equipListManager.scrollPanel.transform.Find("Armament:" + id).gameObject, "OnClick", null);
+            EngineLoop.RunFrames(10);
+            return top.sellManager;
+        }
+
+        [Fact]
+        public void ArmamentSellRemovesTheArmamentOnTheServer()
+        {
+            // The player takes armament 2 off the first set, as the equip tab saves it.
+            User.UserArms.UpdateEquipArmIds(0, 1, 0);
+            var saved = false;
+            User.UserArms.SaveEquipSet().Subscribe(_ => saved = true);
+            Assert.True(EngineLoop.RunUntil(() => saved, 3000));
+
+            var gold = User.Gold;
+            var sell = PickArmamentToSell(2);
+            Assert.Equal("1/10", sell.labelSelect.text);
+            UICamera.Notify(sell.sellButton.gameObject, "OnClick", null);
+            EngineLoop.RunFrames(10);
+            Assert.Contains("System:ARM_SELL_CONFIRM", EngineLoop.DumpScreen());
+            UICamera.Notify(CommonDialog.Instance.Ok2Button, "OnClick", null);
+            Assert.True(EngineLoop.RunUntil(() => User.Armaments.All(a => a.Id != 2), 600));
+            EngineLoop.RunFrames(10);
+
+            Assert.Contains("System:ARM_SOLD", EngineLoop.DumpScreen());
+            Assert.Equal("0/10", sell.labelSelect.text);
+            var server = ServerState();
+            Assert.Equal(new[] { 1 }, server["armaments"].Select(a => (int)a["Id"]));
+            Assert.True(User.Gold > gold);
+            Assert.Equal(User.Gold, (int)server["gold"]);
+        }
+
+        [Fact]
+        public void ArmamentSellRefusesAnEquippedArmament()
+        {
+            var sell = PickArmamentToSell(1);
+            Assert.Equal("0/10", sell.labelSelect.text);
+            Assert.False(sell.sellButton.isEnabled);
+            Assert.Equal(new[] { 1, 2 }, ServerState()["armaments"].Select(a => (int)a["Id"]));
+        }
+
         /// <summary>Opens the fang menu in sell mode from home, picks the fang and presses sell.</summary>
         static FangSellModeManager SellFang(long id)
         {
@@ -161,11 +187,11 @@ namespace Game.Tests
         [Fact]
         public void FangSellRefusesAnEquippedFang()
         {
+            // Sell mode sets the equipped fang's button busy, so the click picks nothing.
             var sell = SellFang(1);
             Assert.False(sell.dialogConfirm.activeInHierarchy);
-            Assert.Contains("labelResultBody [UILabel] text=\"System:FANG_SELL_ERROR_EQUIPED\"", EngineLoop.DumpScreen());
+            Assert.Equal("0/10", sell.labelSelect.text);
             Assert.Contains(1, ServerState()["fangs"].Select(f => (int)f["Id"]));
         }
-#endif
     }
 }
