@@ -62,9 +62,9 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Pvp && PVPManager.HasInstance && Field<bool>(PVPManager.Instance, "is_play_game"), 3000));
             Assert.True(EngineLoop.RunUntil(() => Field<bool>(PVPManager.Instance, "is_gameover"), 20000));
 
-            // The battle played out on the arena: one party still stands, and the log shows the end.
+            // The battle played out on the arena: one party still stands (or the turns ran out), and the log shows the end.
             var standing = RogueLib.PVPEngine.partys.FindAllParty().Where(p => p.GetTotalHitPointNow() > 0).ToList();
-            Assert.Single(standing);
+            Assert.True(standing.Count == 1 || RogueLib.PVPEngine.rule.nowTurn >= (int)battle["history"]["Data"]["MaxTurn"]);
             Assert.EndsWith("決着！", PVPManager.Instance.logBuffer.getViewLog(100, false).TrimEnd());
             // The winner is the one the server's history names, and the server keeps that history.
             var history = battle["history"];
