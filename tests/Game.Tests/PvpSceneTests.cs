@@ -1,8 +1,5 @@
-using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using Newtonsoft.Json.Linq;
 using RenriRia.CS;
 using UnityEngine;
@@ -15,15 +12,8 @@ namespace Game.Tests
     {
         public PvpSceneTests()
         {
-            EngineLoop.Reset();
-            WebApiManager.Clear();
-            EngineLoop.SetFolders(TestData.Dir, Path.Combine(Path.GetTempPath(), "PvpSceneTests", Guid.NewGuid().ToString("N")));
-            Host.Program.SetSteamUser();
-            Host.Scenes.Register();
-            var port = TestData.FreePort();
-            new Thread(() => GameServer.Program.Main(new[] { port.ToString(), TestData.Dir })) { IsBackground = true }.Start();
-            Thread.Sleep(500);
-            Configure.Parse(File.ReadAllText(Path.Combine(TestData.Dir, Configure.Filename)) + "\nUrl.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/");
+            TestData.NewStart("PvpSceneTests");
+            TestData.StartServer();
         }
 
         static T Field<T>(object o, string name)
