@@ -95,11 +95,6 @@ namespace Host
                         medal.spriteFangs[j] = slot.AddComponent<FangMedalSprite>();
                     }
                 }
-                // The result dialog, which the battle's end finds by name under the UI root.
-                var uiRoot = GameObject.Find("UI Root") ?? new GameObject("UI Root");
-                var result = new GameObject("Panel(90_ResultDialog)");
-                result.transform.SetParent(uiRoot.transform, false);
-                result.AddComponent<PVPResultDialogManager>();
             });
         }
 
