@@ -55,6 +55,12 @@ public class UIButtonColor : MonoBehaviour
         set { enabled = value; }
     }
 
+    // The default colour is the widget's colour when the button wakes.
+    void Awake()
+    {
+        if (!mInitDone) OnInit();
+    }
+
     protected virtual void OnInit()
     {
         mInitDone = true;
