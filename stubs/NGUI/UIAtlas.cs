@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UIAtlas and UISpriteData: an atlas is a material and the list of its sprites
-// (name, place, size, padding).
+// (name, size, padding).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -8,8 +8,6 @@ using UnityEngine;
 public class UISpriteData
 {
     public string name = "Sprite";
-    public int x;
-    public int y;
     public int width;
     public int height;
     public int paddingLeft;
@@ -23,17 +21,9 @@ public class UIAtlas : MonoBehaviour
     [SerializeField] Material material;
     [SerializeField] List<UISpriteData> mSprites = new List<UISpriteData>();
 
-    public Material spriteMaterial
-    {
-        get { return material; }
-        set { material = value; }
-    }
+    public Material spriteMaterial { get { return material; } }
 
-    public List<UISpriteData> spriteList
-    {
-        get { return mSprites; }
-        set { mSprites = value; }
-    }
+    public List<UISpriteData> spriteList { get { return mSprites; } }
 
     // The sprite of that name, or null.
     public UISpriteData GetSprite(string name)

@@ -13,17 +13,9 @@ public class UIProgressBar : MonoBehaviour
 
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    public UIWidget foregroundWidget
-    {
-        get { return mFG; }
-        set { mFG = value; }
-    }
+    public UIWidget foregroundWidget { get { return mFG; } }
 
-    public UIWidget backgroundWidget
-    {
-        get { return mBG; }
-        set { mBG = value; }
-    }
+    public UIWidget backgroundWidget { get { return mBG; } }
 
     public float value
     {

@@ -12,13 +12,6 @@ public abstract class UIRect : MonoBehaviour
         public float relative;
         public int absolute;
 
-        public AnchorPoint() { }
-
-        public AnchorPoint(float relative)
-        {
-            this.relative = relative;
-        }
-
         public void Set(float relative, float absolute)
         {
             this.relative = relative;
@@ -26,7 +19,7 @@ public abstract class UIRect : MonoBehaviour
         }
     }
 
-    public AnchorPoint bottomAnchor = new AnchorPoint(0f);
+    public AnchorPoint bottomAnchor = new AnchorPoint();
 
     public abstract float alpha { get; set; }
 }

@@ -64,11 +64,7 @@ public class UIWidget : UIRect
 
     public Vector2 localSize { get { return new Vector2(mWidth, mHeight); } }
 
-    public Pivot rawPivot
-    {
-        get { return mPivot; }
-        set { mPivot = value; }
-    }
+    public Pivot rawPivot { get { return mPivot; } }
 
     public virtual Material material { get { return null; } }
 
