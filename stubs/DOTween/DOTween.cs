@@ -95,7 +95,7 @@ namespace DG.Tweening
                 }
                 catch (Exception e)
                 {
-                    // A tween whose target fails is dropped; the others go on.
+                    // A tween whose getter or setter fails is dropped; the others go on.
                     Debug.LogException(e);
                     t.Despawn();
                 }

@@ -45,7 +45,7 @@ namespace DG.Tweening
             {
                 started = true;
                 Startup();
-                if (onStart != null) onStart();
+                Call(onStart);
                 if (!active || complete) return;
             }
             float local = t - delay;
@@ -67,7 +67,21 @@ namespace DG.Tweening
             if (done && !complete)
             {
                 complete = true;
-                if (onComplete != null) onComplete();
+                Call(onComplete);
+            }
+        }
+
+        // A callback that throws is logged and the tween goes on.
+        internal static void Call(TweenCallback callback)
+        {
+            if (callback == null) return;
+            try
+            {
+                callback();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
             }
         }
 
@@ -104,7 +118,7 @@ namespace DG.Tweening
             if (!active) return;
             active = false;
             DOTween.Remove(this);
-            if (onKill != null) onKill();
+            Call(onKill);
         }
     }
 
@@ -271,7 +285,7 @@ namespace DG.Tweening
                 if (item.at > to) break;
                 if (item.callback != null)
                 {
-                    if (item.at > from || (inclusive && item.at >= from)) item.callback();
+                    if (item.at > from || (inclusive && item.at >= from)) Call(item.callback);
                 }
                 else if (!item.tween.complete)
                 {
