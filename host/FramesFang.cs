@@ -40,15 +40,48 @@ namespace Host
         }
 
         /// <summary>
-        /// Gives the window a sprite or label of its own for each widget field the home scene's
-        /// root linked to its manager's only one of that type (Scenes.Root): the window's widgets are its own.
+        /// The merge panel: its fang menu, its own widgets, the base slot and five feed slots (each a button,
+        /// named 01 to 05, over the fang's icon), their selection frames, the merge button, and the
+        /// merge play prefab that a tap closes.
+        /// </summary>
+        public static void FangMerge()
+        {
+            var fangMenu = MonoSingleton<HomeManager>.Instance._fangMenuManager;
+            var merge = fangMenu._mergeManager;
+            merge._fangMenuManager = fangMenu;
+            OwnWidgets(merge);
+            Button(merge.spriteBaseMonster.transform.parent.gameObject, "ButtonBase", merge, "BackSelectBaseMonster");
+            merge.spriteFeedsMonsters = Enumerable.Range(1, 5).Select(i =>
+            {
+                var slot = EngineLoop.CreateBlank("ButtonFeed" + i.ToString("00"), merge.transform);
+                EventDelegate.Set(slot.AddComponent<UIButton>().onClick, new EventDelegate(merge, "OpenFeedsSelectPanel"));
+                slot.AddComponent<MonsterButtonSimple>();
+                return EngineLoop.CreateBlank("spriteFeedsMonster", slot.transform).AddComponent<UISprite>();
+            }).ToArray();
+            merge.spriteSelectedSprite = Enumerable.Range(1, 5).Select(i => EngineLoop.CreateBlank("Selected" + i.ToString("00"), merge.transform).AddComponent<UISprite>()).ToArray();
+            EventDelegate.Set(merge.mergeStart.onClick, new EventDelegate(merge, "StartMonsterMerge"));
+            var play = (GameObject)Resources.Load("Home/MergeAnimeBase");
+            if (play.GetComponents<MergePlayManager>().Length == 0)
+            {
+                EventDelegate.Set(play.AddComponent<UIButton>().onClick, new EventDelegate(play.AddComponent<MergePlayManager>(), "Close"));
+            }
+        }
+
+        /// <summary>
+        /// Gives the window a part of its own for each part the engine stand-in left empty below its
+        /// depth, and for each widget field the home scene's root linked to its manager's only one of
+        /// that type (Scenes.Root): the window's widgets are its own.
         /// </summary>
         static void OwnWidgets(MonoBehaviour window)
         {
             foreach (var f in window.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
             {
-                if (!(f.GetValue(window) is UIWidget w) || Under(w.transform, window.transform)) continue;
-                f.SetValue(window, EngineLoop.CreateBlank(f.Name, window.transform).AddComponent(f.FieldType));
+                var type = f.FieldType;
+                if (type != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)) continue;
+                var value = f.GetValue(window) as Object;
+                if (value != null && !(value is UIWidget w && !Under(w.transform, window.transform))) continue;
+                var go = EngineLoop.CreateBlank(f.Name, window.transform);
+                f.SetValue(window, type == typeof(GameObject) ? go : (object)go.GetComponent(type));
             }
         }
 

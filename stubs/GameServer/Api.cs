@@ -840,7 +840,9 @@ namespace GameServer
             {
                 var feed = Find("fangs", id);
                 var template = master.Row("fang_template", Int(feed["CardId"]));
-                fang["Exp"] = Int(fang["Exp"]) + Int(template?["plus_exp"]);
+                // As the client counts it: the feed's level times its plus experience, half again for the same property.
+                var same = (string)template?["property"] == (string)master.Row("fang_template", Int(fang["CardId"]))?["property"];
+                fang["Exp"] = Int(fang["Exp"]) + (int)(Int(feed["Level"], 1) * Int(template?["plus_exp"]) * (same ? 1.5 : 1));
                 fang["Luck"] = Int(fang["Luck"]) + Int(template?["plus_luck"]);
             }
             if ((string)req["merge_mode"] == "limitbreak")

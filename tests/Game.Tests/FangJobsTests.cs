@@ -14,6 +14,7 @@ namespace Game.Tests
     {
         public FangJobsTests()
         {
+            log.Clear();
             TestData.NewStart("FangJobsTests");
             RenriRia.CS.Singleton<UserData>.Instance.Clear();
             Host.FramesB.Register();
@@ -66,11 +67,12 @@ namespace Game.Tests
             EngineLoop.RunFrames(10);
         }
 
-        /// <summary>Opens the fang menu from home (its equip list) with its detail window.</summary>
-        static FangMenuManager OpenFangMenu()
+        /// <summary>Opens the fang menu from home (by default on its equip list) with its detail window and merge panel.</summary>
+        static FangMenuManager OpenFangMenu(System.Action open = null)
         {
             Host.FramesFang.FangMenu();
-            Home.OpenMonsterMenu();
+            Host.FramesFang.FangMerge();
+            (open ?? (() => Home.OpenMonsterMenu()))();
             EngineLoop.RunFrames(60);
             return Home._fangMenuManager;
         }
@@ -81,7 +83,6 @@ namespace Game.Tests
             var detail = OpenFangMenu()._detailManager;
             RightClick(FangButton(2).gameObject);
             Assert.True(detail.IsShow);
-            Dump();
             Assert.True(EngineLoop.RunUntil(() => !detail.labelLoading.activeSelf, 300));
             Assert.Equal("btn_monster_unlocked", detail.spriteButtonProtect.spriteName);
 
@@ -93,6 +94,38 @@ namespace Game.Tests
             Assert.False(detail.ParenetContainer.activeSelf);
             Assert.True(User.FindFangById(2).Protected);
             Assert.True((bool)ServerFang(2)["Protected"]);
+        }
+
+        [Fact]
+        public void FangMergeFeedsTheBaseAndShowsTheServersLevelAndExp()
+        {
+            // Fang 4 (an Aqua Slime, not equipped) feeds fang 2 (an Aqua Slime).
+            var menu = OpenFangMenu(Home.OpenMonsterMenuAndMerge);
+            Click(FangButton(2).gameObject);
+            EngineLoop.RunFrames(10);
+            Click(FangButton(4).gameObject);
+            EngineLoop.RunFrames(10);
+            var merge = menu._mergeManager;
+            Assert.Equal("75", merge.labelExp.text);
+            Assert.Equal("250", merge.labelNextExp.text);
+
+            Click(merge.mergeStart.gameObject);
+            Assert.True(EngineLoop.RunUntil(() => Home.GetComponentInChildren<MergePlayManager>() != null, 300));
+            EngineLoop.RunFrames(30);
+            Click(Home.GetComponentInChildren<MergePlayManager>().gameObject);
+            EngineLoop.RunFrames(10);
+
+            // The merged fang is the base again, with the server's experience: 75 of the 250 to the next level.
+            Assert.Null(Home.GetComponentInChildren<MergePlayManager>());
+            Assert.Equal(2, merge.GetBaseMonsterFang().Id);
+            Assert.Equal("1/ 20", merge.labelLevel.text);
+            Assert.Equal("175", merge.labelNextExp.text);
+            var server = Server("user/get_all");
+            var fang = server["fangs"].First(f => (long)f["Id"] == 2);
+            Assert.Equal(75, (int)fang["Exp"]);
+            Assert.Equal(1, (int)fang["Level"]);
+            Assert.DoesNotContain(server["fangs"], f => (long)f["Id"] == 4);
+            Assert.Equal(User.Gold, (int)server["gold"]);
         }
     }
 }
