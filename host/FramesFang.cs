@@ -5,7 +5,7 @@ namespace Host
 {
     /// <summary>
     /// The scene content of the fang and armament jobs beside FramesB's: the fang detail window
-    /// under its container, with its lock and close buttons and the plates its parts sit on.
+    /// under its container, with its lock and close buttons, the menu's mode tabs and the plates its parts sit on.
     /// </summary>
     public static class FramesFang
     {
@@ -24,6 +24,11 @@ namespace Host
             detail.transform.SetParent(detail.ParenetContainer.transform, false);
             detail.gameObject.SetActive(true);
             Button(detail.gameObject, "ButtonClose", detail, "CloseWindow");
+            // The menu's mode tabs.
+            Tab(fangMenu.EquipIcon, fangMenu, "SetUpEquipMode");
+            Tab(fangMenu.MergeIcon, fangMenu, "SetMergeBaseModePowerUp");
+            Tab(fangMenu.ListBreakIcon, fangMenu, "SetMergeBaseModeLimitBreak");
+            Tab(fangMenu.SellIcon, fangMenu, "SetSellMode");
             EventDelegate.Set(detail.spriteButtonProtect.gameObject.AddComponent<UIButton>().onClick, new EventDelegate(detail, "ProtectMonster"));
             // The serif, its special text and the MVP label each sit on their own plate; the auto-direction sprite on its button, beside its lock label.
             Plate<UISprite>(detail, detail.labelSerif);
@@ -105,6 +110,13 @@ namespace Host
             var go = new GameObject(name);
             go.transform.SetParent(parent.transform, false);
             return go.AddComponent<T>();
+        }
+
+        /// <summary>Makes the icon a button that calls target's method.</summary>
+        static void Tab(GameObject icon, MonoBehaviour target, string method)
+        {
+            var button = icon.GetComponents<UIButton>().FirstOrDefault() ?? icon.AddComponent<UIButton>();
+            EventDelegate.Set(button.onClick, new EventDelegate(target, method));
         }
 
         /// <summary>A button under parent that calls target's method.</summary>

@@ -127,5 +127,35 @@ namespace Game.Tests
             Assert.DoesNotContain(server["fangs"], f => (long)f["Id"] == 4);
             Assert.Equal(User.Gold, (int)server["gold"]);
         }
+
+        [Fact]
+        public void FangLimitBreakIsRefusedWithoutItsItemFang()
+        {
+            // A cleared dungeon dropped an Aqua Slime at its top level (20); the home screen reads the server's data again.
+            Server("game/result", new JObject { ["dungeon_id"] = 101, ["drop_fangs"] = new JArray { new JObject { ["EnemyId"] = 2, ["Level"] = 20 } } });
+            Home.RefreshUserData();
+            Assert.True(EngineLoop.RunUntil(() => User.Fangs.Count == 5 && !WindowManager.IsScreenLocked(), 3000));
+            var top = User.Fangs.Single(f => f.Level == 20);
+
+            var menu = OpenFangMenu();
+            Click(menu.ListBreakIcon);
+            EngineLoop.RunFrames(10);
+            Assert.True(menu.IsLimitBreakMerge);
+            // A fang below its top level is greyed: a click picks no base.
+            var merge = menu._mergeManager;
+            Click(FangButton(2).gameObject);
+            EngineLoop.RunFrames(10);
+            Assert.Null(merge.GetBaseMonsterFang());
+            Click(FangButton(top.Id).gameObject);
+            EngineLoop.RunFrames(10);
+            Assert.Equal(top.Id, merge.GetBaseMonsterFang().Id);
+            Click(FangButton(4).gameObject);
+            EngineLoop.RunFrames(10);
+
+            // Its first break asks for the item fang 13071, which the player hasn't got.
+            Assert.True(merge.labelNoToppabo.activeSelf);
+            Assert.False(merge.mergeStart.isEnabled);
+            Assert.Equal(0, (int?)Server("user/get_all")["fangs"].First(f => (long)f["Id"] == top.Id)["LimitBreakCount"] ?? 0);
+        }
     }
 }
