@@ -121,7 +121,7 @@ namespace Host
         }
 
         /// <summary>The belt's sword of equip sets, as the belt shows it over the fang menu, with its own set template.</summary>
-        static GameObject BeltSword(GameObject belt)
+        internal static GameObject BeltSword(GameObject belt)
         {
             var swordObject = new GameObject("MonsterSwordManager");
             swordObject.SetActive(false);
