@@ -8,6 +8,36 @@ namespace Host
     /// </summary>
     public static class FramesDungeon
     {
+        public const string Result = "04_Result";
+
+        /// <summary>
+        /// The result scene: under the UI root, the result screen's parts that ResultManager finds by
+        /// name (the counters' sprites with their tweens, the labels, the buttons) and the manager.
+        /// </summary>
+        public static void Register()
+        {
+            EngineLoop.RegisterScene(Result, () =>
+            {
+                new GameObject("WindowManager").AddComponent<WindowManager>();
+                var root = new GameObject("UI Root");
+                root.AddComponent<UIRoot>();
+                foreach (var sprite in new[] { "02_Sprite(Gold)", "03_Sprite(Exp)", "04_Sprite(Fang)" }) Child<TweenAlpha>(root, sprite);
+                foreach (var label in new[] { "00_Label(Result)", "02_Label(Gold)", "03_Label(Exp)", "03_Label(HomeLv)", "04_Label(NoFangMessage)" }) Child<UILabel>(root, label);
+                Child<UIProgressBar>(root, "03_Container(Gauge)");
+                // The next button waits (off) until the result has been counted up.
+                var next = Child<UIButton>(root, "Button (Next)");
+                next.enabled = false;
+                next.gameObject.AddComponent<TweenAlpha>();
+                Child<UIButton>(root, "Button (Sell)");
+                Child<UIButton>(root, "Button (SellAll)");
+                root.transform.FindChild("04_Label(NoFangMessage)").gameObject.SetActive(false);
+                var result = Child<ResultManager>(root, "ResultManager");
+                // The drop list's fang detail (made from its prefab when the list starts) is closed until a drop opens it.
+                Child<FangDetailManager>(result.DialogGacha10Result.GetComponent<FangGetResultManager>().fangDetailPrefab, "MonsterDetail").gameObject.SetActive(false);
+                EventDelegate.Set(next.onClick, new EventDelegate(result, "NextScene"));
+            });
+        }
+
         /// <summary>
         /// The belt dialog a dungeon opens (hidden until then): its sword of fang sets, the start
         /// button and the arrow that turns the sets.

@@ -27,6 +27,7 @@ namespace Host
 
         public static void Register()
         {
+            FramesDungeon.Register();
             EngineLoop.RegisterScene(Initialize, () =>
             {
                 Resident();

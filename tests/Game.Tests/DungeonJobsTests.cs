@@ -81,5 +81,68 @@ namespace Game.Tests
             Assert.Equal(Host.Scenes.Home, EngineLoop.CurrentScene);
             Assert.Equal(30, (int)Server("user/get_all")["stamina"]);
         }
+
+        /// <summary>Starts the dungeon from the home screen's belt and waits for its first floor.</summary>
+        static void EnterDungeon(int dungeonId)
+        {
+            GoHome();
+            HomeManager.instance.GotoDungeon(dungeonId, true);
+            EngineLoop.RunFrames(30);
+            Click(Belt.buttonStart);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Game && GameManager.HasInstance && GameManager.Instance.IsRunMainLoopFlag, 3000));
+        }
+
+        /// <summary>Walks the floor's route to its stairs with the arrow keys (striking what stands in the way) until the stair dialog opens.</summary>
+        static void WalkToStairs()
+        {
+            var map = RogueEngine.Instance.mapManager;
+            POINT stairs = null;
+            for (int x = 0; x < RogueLib.STATE.MapDefine.MAP_MAX_X; x++)
+                for (int y = 0; y < RogueLib.STATE.MapDefine.MAP_MAX_Y; y++)
+                    if (map.mapArray[x, y].goalCommand.Contains("stairs")) stairs = new POINT(x, y);
+            var walk = map.StepWalkableNow();
+            PathFinder.Stepable straight = (from, to) => from.x != to.x && from.y != to.y ? 9999 : walk(from, to);
+            var player = PlayerManager.Instance.playerClass;
+            var stairDialog = GameManager.Instance._dialogStair;
+            for (int step = 0; step < 60 && !stairDialog.activeSelf; step++)
+            {
+                Assert.True(EngineLoop.RunUntil(() => stairDialog.activeSelf || (RogueEngine.Instance.phase == PHASE.PLAYER_ACTION_DECISION && GameManager.Instance.viewCommandList.Count == 0), 600));
+                if (stairDialog.activeSelf) break;
+                var route = map.PathFinder.FindPath(new POINT(player.position.x, player.position.y), stairs, 1000, straight);
+                if (route == null) { EngineLoop.QueueKey(KeyCode.Space, 3); EngineLoop.RunFrames(30); continue; }
+                var next = route[0].x == player.position.x && route[0].y == player.position.y ? route[1] : route[0];
+                EngineLoop.QueueKey(next.x > player.position.x ? KeyCode.RightArrow : next.x < player.position.x ? KeyCode.LeftArrow : next.y < player.position.y ? KeyCode.UpArrow : KeyCode.DownArrow, 3);
+                EngineLoop.RunFrames(30);
+            }
+            Assert.True(EngineLoop.RunUntil(() => stairDialog.activeSelf, 600));
+        }
+
+        [Fact]
+        public void TheLastFloorsStairsClearTheDungeonAndTheResultLeadsHome()
+        {
+            // Dungeon 102 has one floor: its stairs are the way out.
+            EnterDungeon(102);
+            WalkToStairs();
+            var before = Server("user/get_all");
+            var gold = PlayerManager.Instance.playerClass.gold;
+            Click(GameManager.Instance._dialogStair.transform.FindChild("Yes").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.FramesDungeon.Result && ResultManager.Instance != null, 3000));
+            var next = GameObject.Find("Button (Next)").GetComponent<UIButton>();
+            Assert.True(EngineLoop.RunUntil(() => next.enabled, 1200));
+
+            // The result screen names the dungeon and counts up the run's gold; nothing dropped.
+            var screen = Screen();
+            Assert.Contains("00_Label(Result) [UILabel] text=\"〜 Green Forest 〜\\nForest Depths\"", screen);
+            Assert.Contains("02_Label(Gold) [UILabel] text=\"" + gold.ToString("N0") + "\"", screen);
+            Assert.Contains("04_Label(NoFangMessage)", screen);
+            // game/result gave the run's gold and experience, and opened the area's next dungeon.
+            var after = Server("user/get_all");
+            Assert.Equal((int)before["gold"] + gold, (int)after["gold"]);
+            Assert.True((int)after["exp"] > (int)before["exp"]);
+            Assert.Equal(2, (int)after["dungeon_no"]);
+
+            Click(next.gameObject);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 3000));
+        }
     }
 }
