@@ -62,6 +62,7 @@ namespace Host
                 UnityEngine.Object.DestroyImmediate(panels.Hill.gameObject);
                 panels.Hill = home.homeBackground.HillManager = hill.AddComponent<HillManager>();
                 Frames.Home(home);
+                FramesPvp.Home();
             });
             EngineLoop.RegisterScene(Game, () =>
             {
@@ -95,6 +96,7 @@ namespace Host
                         medal.spriteFangs[j] = slot.AddComponent<FangMedalSprite>();
                     }
                 }
+                FramesPvp.Pvp(pvp);
             });
         }
 

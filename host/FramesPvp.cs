@@ -1,0 +1,102 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>
+    /// The scene content of the PvP jobs that the scene files hold (not in the repository): the
+    /// frames the home screen loads by name for the duel party, the duel start, the restore-DP
+    /// question and the duel history (the engine stand-in loads a blank prefab for each), and in
+    /// the PvP scene the system buttons and the result dialog that the battle's end shows.
+    /// </summary>
+    public static class FramesPvp
+    {
+        public static void Home()
+        {
+            // The party screen: the party page it copies five times, with its five plates and fang buttons; the drag area's collider.
+            var equip = Frame<PvpEquipManager>("Panel(32_PvpEquip)");
+            if (equip != null)
+            {
+                var party = equip.pvpEquipPartyBase;
+                Fill(party, 1);
+                party.fangButtons = Enumerable.Range(0, 5).Select(i => Part<FangButtonManager>(party.gameObject, "Fang" + i, 1)).ToArray();
+                party.fangPlates = Enumerable.Range(0, 5).Select(i => Part<EquipFangPlate>(party.gameObject, "Plate" + i, 1)).ToArray();
+                equip.scrollPanel.AddComponent<BoxCollider>();
+                EventDelegate.Set(equip.leftButton.onClick, new EventDelegate(equip, "OnLeftClick"));
+                EventDelegate.Set(equip.rightButton.onClick, new EventDelegate(equip, "OnRightClick"));
+                EventDelegate.Set(Part<UIButton>(equip.gameObject, "Button(AutoEquip)", 0).onClick, new EventDelegate(equip, "OnAutoEquipClick"));
+            }
+            // The duel start screen: its five fang buttons and its buttons.
+            var ready = Frame<PvpReadyManager>("PvpReady");
+            if (ready != null)
+            {
+                ready.fangButtons = Enumerable.Range(0, 5).Select(i => Part<FangButtonManager>(ready.gameObject, "Fang" + i, 1)).ToArray();
+                EventDelegate.Set(Part<UIButton>(ready.gameObject, "Button(Battle)", 0).onClick, new EventDelegate(ready, "OnBattleClick"));
+                EventDelegate.Set(ready.leftButton.onClick, new EventDelegate(ready, "OnLeftClick"));
+                EventDelegate.Set(ready.rightButton.onClick, new EventDelegate(ready, "OnRightClick"));
+                EventDelegate.Set(ready.autoEquipButton.onClick, new EventDelegate(ready, "OnAutoEquipClick"));
+            }
+            // The question when DP has run out: close (0), restore with an emerald (1), use a DP potion (2).
+            var restore = Frame<GenericDialog>("PvpReadyConfirmRestoreCp");
+            for (int i = 0; restore != null && i < 3; i++)
+            {
+                EventDelegate.Set(Part<UIButton>(restore.gameObject, "Button:" + i, 0).onClick, new EventDelegate(restore, "OnButtonClick"));
+            }
+        }
+
+        /// <summary>
+        /// The PvP scene's system buttons (pause, speed, result: fields the scene assigns, which the
+        /// battle's end turns off) and the result dialog under the UI root, hidden until the end shows it.
+        /// </summary>
+        public static void Pvp(PVPManager pvp)
+        {
+            foreach (var (field, method) in new[] { ("button_pause", "OnPause"), ("button_speed_rate", "OnChangeSpeed"), ("button_result", "OnResult") })
+            {
+                var button = Part<UIButton>(pvp.gameObject, field, 0);
+                EventDelegate.Set(button.onClick, new EventDelegate(pvp, method));
+                typeof(PVPManager).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(pvp, button);
+            }
+            var uiRoot = GameObject.Find("UI Root") ?? new GameObject("UI Root");
+            var result = EngineLoop.CreateBlank("Panel(90_ResultDialog)", uiRoot.transform);
+            result.AddComponent<PVPResultDialogManager>();
+            result.SetActive(false);
+        }
+
+        /// <summary>The frame behaviour on the prefab loaded by name, made once with its parts; null if it was made before.</summary>
+        static T Frame<T>(string path) where T : MonoBehaviour
+        {
+            var prefab = Resources.Load<GameObject>(path);
+            if (prefab.GetComponentsInChildren<T>(true).Length > 0) return null;
+            var frame = prefab.AddComponent<T>();
+            Fill(frame, 2);
+            return frame;
+        }
+
+        /// <summary>A part under its parent, with its own parts depth levels down.</summary>
+        static T Part<T>(GameObject parent, string name, int depth) where T : Component
+        {
+            var part = EngineLoop.CreateBlank(name, parent.transform).AddComponent<T>();
+            if (part is MonoBehaviour behaviour) Fill(behaviour, depth);
+            return part;
+        }
+
+        /// <summary>Gives the parts the engine stand-in leaves empty below its depth a blank object each, depth levels down.</summary>
+        static void Fill(MonoBehaviour c, int depth)
+        {
+            foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                var type = f.FieldType;
+                if (type != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)) continue;
+                var value = f.GetValue(c) as Object;
+                if (value == null)
+                {
+                    var go = EngineLoop.CreateBlank(f.Name, c.transform);
+                    value = type == typeof(GameObject) ? go : (Object)go.GetComponent(type);
+                    f.SetValue(c, value);
+                }
+                if (depth > 0 && value is MonoBehaviour part) Fill(part, depth - 1);
+            }
+        }
+    }
+}

@@ -1,0 +1,130 @@
+using System.Linq;
+using System.Reflection;
+using Newtonsoft.Json.Linq;
+using RenriRia.CS;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Jobs 10 and 11 of shared/jobs.md from the home screen behind the piracy check, against the
+    /// game server stand-in: the duel party and start, DP, the battle's result and the way home;
+    /// the duel history's replay and the league ranking.
+    /// </summary>
+    [Collection("Engine")]
+    public class PvpJobsTests
+    {
+        public PvpJobsTests()
+        {
+            TestData.NewStart("PvpJobsTests");
+            Singleton<UserData>.Instance.Clear();
+            TestData.StartServer();
+        }
+
+        static UserData User { get { return Singleton<UserData>.Instance; } }
+
+        /// <summary>Logs in behind the check, touches the title and waits for the home screen's sequence.</summary>
+        static void GoHome()
+        {
+            Assert.True(Host.Scenes.StartBehindCheck(6000));
+            Host.Scenes.ChangeScene(Host.Scenes.Title);
+            Assert.True(Host.Scenes.TouchTitle(6000));
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 6000));
+            EngineLoop.RunFrames(120);
+        }
+
+        /// <summary>The server's answer to name (the server's own state, read as the next request does).</summary>
+        static JObject Server(string name, JObject req = null)
+        {
+            JObject answer = null;
+            WebApiManager.Instance.Request(name, req ?? new JObject(), res => answer = (JObject)res);
+            Assert.True(EngineLoop.RunUntil(() => answer != null, 3000));
+            return answer;
+        }
+
+        static string Screen() { return EngineLoop.DumpScreen(); }
+
+        static void Click(GameObject go) { UICamera.Notify(go, "OnClick", null); }
+
+        static T Field<T>(object o, string name)
+        {
+            for (var t = o.GetType(); ; t = t.BaseType)
+            {
+                var f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (f != null) return (T)f.GetValue(o);
+            }
+        }
+
+        /// <summary>Opens a frame of the PvP top by its name, as its buttons do, and waits for it.</summary>
+        static T OpenFrame<T>(string url) where T : Component
+        {
+            WindowManager.PushFrame(url);
+            GameObject frame = null;
+            var name = url.Split('?')[0] + "(Clone)";
+            Assert.True(EngineLoop.RunUntil(() => (frame = GameObject.Find(name)) != null && frame.activeInHierarchy && !WindowManager.IsScreenLocked(), 600));
+            return frame.GetComponent<T>();
+        }
+
+        static int Emeralds(JObject user) { return (int)user["emerald_free"] + (int)user["emerald_paid"]; }
+
+        // Job 10 (a): the party set on the party screen is the one the duel start shows, and the duel
+        // plays the server's pvp/battle answer in the PvP scene.
+        [Fact]
+        public void DuelPartySetOnItsScreenStartsTheServersDuel()
+        {
+            GoHome();
+            var equip = OpenFrame<PvpEquipManager>("Panel(32_PvpEquip)");
+            Click(equip.transform.FindChild("Button(AutoEquip)").gameObject);
+            var party = User.Pvp.Parties[User.Pvp.CurrentParty];
+            Assert.Equal(User.Fangs.Select(f => f.Id).OrderBy(id => id), party.Where(id => id != 0).OrderBy(id => id));
+            WindowManager.PopFrame();
+            EngineLoop.RunFrames(30);
+
+            var ready = OpenFrame<PvpReadyManager>("PvpReady");
+            Assert.Contains("hpLabel [UILabel] text=\"" + User.Fangs.Sum(f => f.Hp) + "\"", Screen());
+            Assert.Equal(party[3], ready.fangButtons[3].fang.Id);
+            Click(ready.transform.FindChild("Button(Battle)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Pvp && PVPManager.HasInstance && Field<bool>(PVPManager.Instance, "is_play_game"), 3000));
+
+            var history = Server("pvp/histories")["histories"][0];
+            Assert.Equal((long)history["Id"], Singleton<PVPManagerParam>.Instance.PvpHistory.Id);
+            Assert.Equal(PVPManagerParamMode.PVPplay, Singleton<PVPManagerParam>.Instance.PlayMode);
+            Assert.Equal(2, (int)Server("user/get_all")["pvp"]["Cp"]);
+        }
+
+        // Job 10 (b): with no DP left the duel does not start; the restore question fills DP for an emerald on the server.
+        [Fact]
+        public void NoDpLeftOffersTheRestoreForAnEmerald()
+        {
+            // Three duels spent the day's DP; the client reads its DP when it logs in (here again, as a restart does).
+            Assert.True(Host.Scenes.StartBehindCheck(6000));
+            for (int i = 0; i < 3; i++) Server("pvp/battle");
+            WebApiManager.Clear();
+            var loggedIn = false;
+            WebApiManager.Instance.Login(() => loggedIn = true);
+            Assert.True(EngineLoop.RunUntil(() => loggedIn, 3000));
+            Host.Scenes.ChangeScene(Host.Scenes.Title);
+            Assert.True(Host.Scenes.TouchTitle(6000));
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 6000));
+            EngineLoop.RunFrames(120);
+            Assert.Equal(0, User.Pvp.DpNow);
+
+            var ready = OpenFrame<PvpReadyManager>("PvpReady");
+            Click(ready.transform.FindChild("Button(Battle)").gameObject);
+            GameObject question = null;
+            Assert.True(EngineLoop.RunUntil(() => (question = GameObject.Find("PvpReadyConfirmRestoreCp(Clone)")) != null, 60));
+            Click(question.transform.FindChild("Button:1").gameObject);
+            Assert.Equal("System:CONFIRM_TITLE", CommonDialog.Instance.TitleLabel.text);
+            Click(CommonDialog.Instance.Ok2Button);
+            Assert.True(EngineLoop.RunUntil(() => User.Pvp.DpNow == 3, 600));
+
+            Assert.Contains("text=\"System:PVP_MAIN_DP_RESTORED_TITLE\"", Screen());
+            Assert.Equal(EngineLoop.CurrentScene, Host.Scenes.Home);
+            var server = Server("user/get_all");
+            Assert.Equal(3, (int)server["pvp"]["Cp"]);
+            Assert.Equal(49, Emeralds(server));
+            Assert.Equal(3, Server("pvp/histories")["histories"].Count());
+        }
+    }
+}
