@@ -93,6 +93,38 @@ namespace Game.Tests
             Assert.Equal(2, (int)Server("user/get_all")["pvp"]["Cp"]);
         }
 
+        /// <summary>Starts a duel from the duel start screen and waits for the PvP scene to play it.</summary>
+        static PVPManager StartDuel()
+        {
+            var ready = OpenFrame<PvpReadyManager>("PvpReady");
+            Click(ready.transform.FindChild("Button(Battle)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Pvp && PVPManager.HasInstance && Field<bool>(PVPManager.Instance, "is_play_game"), 3000));
+            return (PVPManager)PVPManager.Instance;
+        }
+
+        // Job 10 (c): the battle's end shows the result dialog with the server's outcome and points; its Next leads home.
+        [Fact]
+        public void DuelResultShowsTheServersOutcomeAndLeadsHome()
+        {
+            GoHome();
+            var pvp = StartDuel();
+            var history = Server("pvp/histories")["histories"][0];
+            Assert.True(EngineLoop.RunUntil(() => Field<bool>(pvp, "is_gameover"), 20000));
+            var result = Util.UIFindName("Panel(90_ResultDialog)").GetComponent<PVPResultDialogManager>();
+            Assert.True(EngineLoop.RunUntil(() => result.buttonsNext.activeInHierarchy, 2000));
+
+            var won = (int)history["Winner"] == User.Id;
+            Assert.Equal(won, result.objWin.activeSelf);
+            Assert.Equal(!won, result.objLose.activeSelf);
+            var me = history["Data"]["Users"][0];
+            Assert.Contains("labelRankPoint [UILabel] text=\"" + (int)me["PointAfter"] + "/" + Master.PvpGrade.List[(int)me["GradeAfter"]].PromotePoint + "\"", Screen());
+            Assert.False(Field<UIButton>(pvp, "button_result").isEnabled);
+
+            // The dialog's Next button.
+            pvp.OnBackHome();
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 3000));
+        }
+
         // Job 10 (b): with no DP left the duel does not start; the restore question fills DP for an emerald on the server.
         [Fact]
         public void NoDpLeftOffersTheRestoreForAnEmerald()
