@@ -64,6 +64,7 @@ namespace Host
                 panels.Hill = home.homeBackground.HillManager = hill.AddComponent<HillManager>();
                 Frames.Home(home);
                 FramesDungeon.Home(home);
+                FramesPvp.Home();
             });
             EngineLoop.RegisterScene(Game, () =>
             {
@@ -97,6 +98,7 @@ namespace Host
                         medal.spriteFangs[j] = slot.AddComponent<FangMedalSprite>();
                     }
                 }
+                FramesPvp.Pvp(pvp);
             });
         }
 
