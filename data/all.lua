@@ -6,6 +6,12 @@ function Hooks.OnEnterHomeScene()
 	HomeManager.GetInstance().is_version_checked = true
 end
 
+-- The tower's main screen runs this as it opens; the ready screens start a tower run (solo_duel/start)
+-- only once the tower is ready, which only a script sets.
+function Hooks.OnSoloDuelMainStart()
+	HomeManager.GetInstance().IsSoloDuelReady = true
+end
+
 -- The end of a solo duel sends the sum of the points of the TreasureBonus values this returns.
 function CalculateTreasurePoint(param, charas, dungeon)
 	return {}
