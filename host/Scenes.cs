@@ -65,6 +65,7 @@ namespace Host
                 Frames.Home(home);
                 FramesDungeon.Home(home);
                 FramesPvp.Home();
+                FramesDuel.Home(home);
             });
             EngineLoop.RegisterScene(Game, () =>
             {
