@@ -474,8 +474,8 @@ namespace GameServer
             {
                 p["name"] = (string)req["name"];
             }
-            // A login bonus waits once a login (the day's row of login_bonus sheet "normal1").
-            p["login_bonus_pending"] = master.Rows("login_bonus").Count > 0;
+            // A login bonus waits once a day (the day's row of login_bonus sheet "normal1").
+            p["login_bonus_pending"] = master.Rows("login_bonus").Count > 0 && (string)p["login_bonus_date"] != DateTime.Today.ToString("yyyy-MM-dd");
             return new JsonObject
             {
                 ["id"] = Int(p["id"]),
@@ -539,6 +539,7 @@ namespace GameServer
                 return res;
             }
             Profile["login_bonus_pending"] = false;
+            Profile["login_bonus_date"] = DateTime.Today.ToString("yyyy-MM-dd");
             var day = Int(Profile["login_bonus_day"]) % rows.Count;
             Profile["login_bonus_day"] = day + 1;
             Give(ActionOf(rows[day]["action"]));

@@ -3,7 +3,6 @@ using Newtonsoft.Json.Linq;
 using RogueLib;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Game.Tests
 {
@@ -14,15 +13,14 @@ namespace Game.Tests
     [Collection("Engine")]
     public class DungeonJobsTests
     {
-        readonly ITestOutputHelper output;
+        readonly int port;
 
-        public DungeonJobsTests(ITestOutputHelper output)
+        public DungeonJobsTests()
         {
-            this.output = output;
             TestData.NewStart("DungeonJobsTests");
             // Each test is a new start of the program: no player data kept from the last one.
             RenriRia.CS.Singleton<UserData>.Instance.Clear();
-            TestData.StartServer();
+            port = TestData.StartServer();
         }
 
         /// <summary>Logs in behind the check, touches the title and waits for the home screen's sequence.</summary>
@@ -143,6 +141,68 @@ namespace Game.Tests
 
             Click(next.gameObject);
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 3000));
+        }
+
+        /// <summary>
+        /// A new start of the program on the same machine: a clean engine world that keeps the
+        /// persistent folder (settings and the dungeon's save), against the same server.
+        /// </summary>
+        void StartAgain()
+        {
+            var persistent = Application.persistentDataPath;
+            EngineLoop.Reset();
+            WebApiManager.Clear();
+            EngineLoop.SetFolders(TestData.Dir, persistent);
+            Configure.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(TestData.Dir, Configure.Filename)));
+            Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/");
+            Host.Program.SetSteamUser();
+            Host.Scenes.Register();
+            RenriRia.CS.Singleton<UserData>.Instance.Clear();
+        }
+
+        /// <summary>Waits for the player's turn (nothing left to show) on the game screen.</summary>
+        static void PlayersTurn()
+        {
+            Assert.True(EngineLoop.RunUntil(() => RogueEngine.Instance.phase == PHASE.PLAYER_ACTION_DECISION && GameManager.Instance.viewCommandList.Count == 0, 600));
+        }
+
+        [Fact]
+        public void ADungeonSavedInARunIsResumedFromTheTitleOnTheNextStart()
+        {
+            EnterDungeon(101);
+            // The player reaches the stairs (which lets the game save), stays on this floor, and steps off.
+            WalkToStairs();
+            Click(GameManager.Instance._dialogStair.transform.FindChild("No").gameObject);
+            var player = PlayerManager.Instance.playerClass;
+            var stairs = new POINT(player.position.x, player.position.y);
+            foreach (var key in new[] { KeyCode.LeftArrow, KeyCode.RightArrow, KeyCode.UpArrow, KeyCode.DownArrow })
+            {
+                PlayersTurn();
+                EngineLoop.QueueKey(key, 3);
+                EngineLoop.RunFrames(60);
+                if (player.position.x != stairs.x || player.position.y != stairs.y) break;
+            }
+            PlayersTurn();
+            var at = new POINT(player.position.x, player.position.y);
+            // A tap on the stairs (what UIController's tap hands the engine) saves the run where the player stands.
+            Assert.True(RogueEngine.Instance.PlayerReadyAutoMove(stairs.x - at.x, stairs.y - at.y));
+            RogueEngine.Instance.PlayerAutoMoveRelative(stairs.x - at.x, stairs.y - at.y);
+            Assert.True(LoadSaveManager.Instance.Check());
+
+            // The program ends there; on the next start the title offers to resume, and the player answers yes.
+            StartAgain();
+            Assert.True(Host.Scenes.StartBehindCheck(6000));
+            Host.Scenes.ChangeScene(Host.Scenes.Title);
+            Assert.True(Host.Scenes.TouchTitle(6000));
+            Assert.True(EngineLoop.RunUntil(() => CommonDialog.Instance != null && CommonDialog.Instance.gameObject.activeInHierarchy, 60));
+            Assert.Equal("System:RESTORE_CONFIRM_TITLE", CommonDialog.Instance.TitleLabel.text);
+            Click(CommonDialog.Instance.Ok2Button);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Game && GameManager.HasInstance && GameManager.Instance.IsRunMainLoopFlag, 3000));
+
+            player = PlayerManager.Instance.playerClass;
+            Assert.Equal(1001, RogueEngine.Instance.Stage.stageId);
+            Assert.Equal(at.x, player.position.x);
+            Assert.Equal(at.y, player.position.y);
         }
     }
 }
