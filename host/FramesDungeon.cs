@@ -4,7 +4,7 @@ namespace Host
 {
     /// <summary>
     /// The scene content of the dungeon's jobs that the scene files hold (not in the repository):
-    /// the belt dialog's buttons on the home screen.
+    /// the belt dialog on the home screen and the result scene.
     /// </summary>
     public static class FramesDungeon
     {
