@@ -45,6 +45,25 @@ namespace Host
         }
 
         /// <summary>
+        /// The fang menu's box button (the box expander beside the menu opens the expansion dialog)
+        /// and the expansion dialog prefab: its labels and its close, +5 and +50 buttons, whose ids are their answers.
+        /// </summary>
+        public static void FangBox()
+        {
+            var fangMenu = MonoSingleton<HomeManager>.Instance._fangMenuManager;
+            var expander = new GameObject("MonsterBoxExpandManager").AddComponent<MonsterBoxExpandManager>();
+            expander.transform.SetParent(fangMenu.transform, false);
+            Button(fangMenu.gameObject, "ButtonBoxExpand", expander, "OpenDialog");
+            var prefab = (GameObject)Resources.Load("FangBoxExpansion", typeof(GameObject));
+            if (prefab.GetComponents<GenericDialog>().Length > 0) return;
+            var dialog = prefab.AddComponent<GenericDialog>();
+            var disp = prefab.AddComponent<FangBoxDispManager>();
+            disp.CloseButoon = Button(prefab, "Button:0", dialog, "OnButtonClick").GetComponent<UIButton>();
+            disp.Increase5Command = Button(prefab, "Button:1", dialog, "OnButtonClick").GetComponent<UIButton>();
+            disp.Increase50Command = Button(prefab, "Button:2", dialog, "OnButtonClick").GetComponent<UIButton>();
+        }
+
+        /// <summary>
         /// The merge panel: its fang menu, its own widgets, the base slot and five feed slots (each a button,
         /// named 01 to 05, over the fang's icon), their selection frames, the merge button, and the
         /// merge play prefab that a tap closes.

@@ -157,5 +157,53 @@ namespace Game.Tests
             Assert.False(merge.mergeStart.isEnabled);
             Assert.Equal(0, (int?)Server("user/get_all")["fangs"].First(f => (long)f["Id"] == top.Id)["LimitBreakCount"] ?? 0);
         }
+
+        /// <summary>Opens the fang box expansion dialog from the fang menu's box button.</summary>
+        static GenericDialog OpenFangBoxDialog()
+        {
+            var menu = OpenFangMenu();
+            Host.FramesFang.FangBox();
+            Click(menu.transform.Find("ButtonBoxExpand").gameObject);
+            EngineLoop.RunFrames(10);
+            var dialog = Object.FindObjectsOfType(typeof(GenericDialog)).Cast<GenericDialog>().Single(d => d.gameObject.activeInHierarchy);
+            Assert.Equal("System:FANG_BOX_EXPAND_TITLE", dialog.GetComponent<FangBoxDispManager>().DialogTitle.text);
+            return dialog;
+        }
+
+        [Fact]
+        public void FangBoxGrowsByFiveForAnEmerald()
+        {
+            var dialog = OpenFangBoxDialog();
+            Click(dialog.transform.Find("Button:1").gameObject);
+            EngineLoop.RunFrames(10);
+            Assert.Contains("System:FANG_BOX_EXPAND_CONFIRM", Screen());
+            Click(CommonDialog.Instance.Ok2Button);
+            Assert.True(EngineLoop.RunUntil(() => User.MonsterBoxMax == 35, 600));
+            EngineLoop.RunFrames(10);
+
+            Assert.Contains("System:FANG_BOX_EXPANDED_WITH_AGAIN", Screen());
+            var server = Server("user/get_all");
+            Assert.Equal(35, (int)server["fang_box"]);
+            Assert.Equal(49, (int)server["emerald_free"] + (int)server["emerald_paid"]);
+            Assert.Equal(49, User.Emerald);
+        }
+
+        [Fact]
+        public void FangBoxIsNotGrownByFiftyWithoutTenEmeralds()
+        {
+            // Nine premium draws took 45 of the 50 emeralds.
+            Server("lot/draw", new JObject { ["kind"] = "PREMIUM", ["num"] = 9 });
+            Home.RefreshUserData();
+            Assert.True(EngineLoop.RunUntil(() => User.Emerald == 5 && !WindowManager.IsScreenLocked(), 3000));
+
+            var dialog = OpenFangBoxDialog();
+            Click(dialog.transform.Find("Button:2").gameObject);
+            EngineLoop.RunFrames(10);
+
+            Assert.Contains("System:SHORTTAGE_EMERALD_TITLE", Screen());
+            var server = Server("user/get_all");
+            Assert.Equal(30, (int)server["fang_box"]);
+            Assert.Equal(5, (int)server["emerald_free"] + (int)server["emerald_paid"]);
+        }
     }
 }
