@@ -205,5 +205,25 @@ namespace Game.Tests
             Assert.Equal(30, (int)server["fang_box"]);
             Assert.Equal(5, (int)server["emerald_free"] + (int)server["emerald_paid"]);
         }
+
+        [Fact]
+        public void FangEquipSetIsSavedOnTheServerWhenTheMenuCloses()
+        {
+            var menu = OpenFangMenu();
+            var set = menu.fangSwordManager._equipManagers[0];
+            // The first slot's fang (1) comes off the belt; fang 4 from the list takes its place.
+            Click(set.fangButtons[0].gameObject);
+            EngineLoop.RunFrames(10);
+            Assert.Null(User.EquipFangSets[0][0]);
+            Click(FangButton(4).gameObject);
+            EngineLoop.RunFrames(10);
+            Assert.Equal(4, User.EquipFangSets[0][0].Id);
+            Assert.Equal("Aqua Slime", set.objectData[0].labelMonsterName.text);
+
+            Home.CloseDialog();
+            EngineLoop.RunFrames(60);
+
+            Assert.Equal(new[] { 4, 2, 3 }, Server("user/get_all")["equip_fangs"][0].Select(i => (int)i));
+        }
     }
 }
