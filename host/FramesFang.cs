@@ -63,6 +63,25 @@ namespace Host
             disp.Increase50Command = Button(prefab, "Button:2", dialog, "OnButtonClick").GetComponent<UIButton>();
         }
 
+        /// <summary>The armament screen's equip panel beside FramesB's list: its own widgets, the player figure's weapon and shield, each slot's blank label and release button, and the set's arrow buttons.</summary>
+        public static void Armaments()
+        {
+            var top = MonoSingleton<HomeManager>.Instance.weaponEquipTopManager;
+            var equip = top.equipManager;
+            OwnWidgets(equip);
+            equip.labelElementalDamage = Enumerable.Range(0, 3).Select(i => Child<UILabel>(equip.gameObject, "labelElementalDamage" + i)).ToArray();
+            equip.player.armSprites = new[] { Child<UISprite>(equip.player.gameObject, "Weapon"), Child<UISprite>(equip.player.gameObject, "Shield") };
+            foreach (var desc in new[] { equip.Desc0, equip.Desc1 })
+            {
+                OwnWidgets(desc);
+                OwnWidgets(desc.icon);
+                Child<UILabel>(desc.gameObject, "Label(Blank)");
+                Child<UIButton>(desc.gameObject, "Button(Release)");
+            }
+            Button(equip.gameObject, "Button(Left)", equip, "OnLeftClick");
+            Button(equip.gameObject, "Button(Right)", equip, "OnRightClick");
+        }
+
         /// <summary>
         /// The merge panel: its fang menu, its own widgets, the base slot and five feed slots (each a button,
         /// named 01 to 05, over the fang's icon), their selection frames, the merge button, and the

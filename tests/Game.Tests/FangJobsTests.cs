@@ -225,5 +225,39 @@ namespace Game.Tests
 
             Assert.Equal(new[] { 4, 2, 3 }, Server("user/get_all")["equip_fangs"][0].Select(i => (int)i));
         }
+
+        /// <summary>Opens the armament screen from home (its equip tab) with its list.</summary>
+        static WeaponEquipTopManager OpenArmaments()
+        {
+            Host.FramesB.Armaments();
+            Host.FramesFang.Armaments();
+            Home.OpenArmamentMenu();
+            EngineLoop.RunFrames(60);
+            return Home.weaponEquipTopManager;
+        }
+
+        static GameObject ArmamentIcon(WeaponEquipTopManager top, long id) { return top.equipListManager.scrollPanel.transform.Find("Armament:" + id).gameObject; }
+
+        [Fact]
+        public void ArmamentEquipSetIsSavedOnTheServerWhenTheScreenCloses()
+        {
+            var top = OpenArmaments();
+            var equip = top.equipManager;
+            // The next set (No. 2) is empty; the sword goes in its weapon slot.
+            Click(equip.transform.Find("Button(Right)").gameObject);
+            EngineLoop.RunFrames(10);
+            Assert.Equal("No. 2", equip.currentSetLabel.text);
+            Click(ArmamentIcon(top, 1));
+            EngineLoop.RunFrames(10);
+            Assert.Equal(1, User.UserArms.GetCurrentArmamentSet()[0].Id);
+            Assert.Equal(User.Armaments.First(a => a.Id == 1).GetNameWithLevel(), equip.Desc0.nameLabel.text);
+
+            Home.CloseDialog();
+            EngineLoop.RunFrames(60);
+
+            var server = Server("user/get_all");
+            Assert.Equal(new[] { 1, 0 }, server["equip_armaments"][1].Select(i => (int)i));
+            Assert.Equal(1, (int)server["current_equip_arm_set"]);
+        }
     }
 }
