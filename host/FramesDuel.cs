@@ -22,6 +22,49 @@ namespace Host
                 ready.fangButtons = Enumerable.Range(1, 5).Select(i => Child<FangButtonManager>(ready.gameObject, "Fang" + i)).ToArray();
                 EventDelegate.Set(Child<UIButton>(ready.gameObject, "Button(Battle)").onClick, new EventDelegate(ready, "OnBattleClick"));
             }
+            FriendGacha();
+        }
+
+        /// <summary>
+        /// The altar's friend panel: its open button, the room list (a row template that joins the
+        /// room it names, a create button) on the panel's top dialog, the room (its bet and start
+        /// buttons) and the draw's result beside it; and the system panel the altar asks on opening.
+        /// </summary>
+        static void FriendGacha()
+        {
+            var root = GameObject.Find("UI Root") ?? new GameObject("UI Root");
+            Child<GeneralDialogManager>(root, "Panel(80_System)");
+
+            var altar = Resources.Load<GameObject>("PanelGacha").GetComponent<GachaManager>().altarManager;
+            var top = altar.friendPanel.transform.Find("Container/Panel(Dialogs)/Sprite(DialogFriendTop)").gameObject;
+            var listObject = top.transform.Find("RoomList").gameObject;
+            if (listObject.GetComponents(typeof(FriendGachaRoomListManager)).Length > 0) return;
+            EventDelegate.Set(altar.FriendGachaButtonContainer.transform.Find("Button(FriendGacha)").GetComponent<UIButton>().onClick, new EventDelegate(altar, "ClickFriendGachaButton"));
+            altar.friendPanel.SetActive(false);
+
+            var room = altar.friendPanel.transform.Find("Room").gameObject.AddComponent<FriendGachaRoomManager>();
+            Fill(room, 1);
+            room.gameObject.SetActive(false);
+            Object.DestroyImmediate(room.friendGachaPanel);
+            room.friendGachaPanel = top;
+            // The draw's result shows beside the room, which it hides.
+            room.GachaResultController.transform.SetParent(altar.friendPanel.transform, false);
+            Object.DestroyImmediate(room.GachaResultController.gachaRoomPanel);
+            room.GachaResultController.gachaRoomPanel = room.gameObject;
+            room.GachaResultController.gameObject.SetActive(false);
+            // Each player's plate shows the player's fang.
+            Fill(room.PlayerButtonBase.transform.Find("Button(Monster01)").GetComponent<MonsterButton>(), 0);
+            EventDelegate.Set(room.BetButton.GetComponent<UIButton>().onClick, new EventDelegate(room, "BetGacha"));
+            EventDelegate.Set(room.GoButton.GetComponent<UIButton>().onClick, new EventDelegate(room, "DrawGacha"));
+
+            var list = listObject.AddComponent<FriendGachaRoomListManager>();
+            list.FriendGachaRoom = room;
+            Fill(list, 0);
+            list.friendGachaPanel = top;
+            list.RoomButtonBase.SetActive(false);
+            Fill(list.RoomButtonBase.transform.Find("Button(Monster01)").GetComponent<MonsterButton>(), 0);
+            EventDelegate.Set(list.RoomButtonBase.GetComponent<UIButton>().onClick, new EventDelegate(list, "JoinRoom"));
+            EventDelegate.Set(top.transform.Find("Button(CreateRoom)").GetComponent<UIButton>().onClick, new EventDelegate(list, "CreateRoom"));
         }
 
         /// <summary>The frame behaviour on the prefab loaded by name, made once with its parts; null if it was made before.</summary>
@@ -30,6 +73,30 @@ namespace Host
             var prefab = Resources.Load<GameObject>(path);
             if (prefab.GetComponentsInChildren<T>(true).Length > 0) return null;
             return prefab.AddComponent<T>();
+        }
+
+        /// <summary>
+        /// Gives the parts (public or [SerializeField]) the engine stand-in leaves empty below its
+        /// depth a blank object each, depth levels down.
+        /// </summary>
+        static void Fill(MonoBehaviour c, int depth)
+        {
+            for (var t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    var type = f.FieldType;
+                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
+                    if (type != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)) continue;
+                    var value = f.GetValue(c) as Object;
+                    if (value == null)
+                    {
+                        var go = EngineLoop.CreateBlank(f.Name, c.transform);
+                        f.SetValue(c, value = type == typeof(GameObject) ? go : (Object)go.GetComponent(type));
+                    }
+                    if (depth > 0 && value is MonoBehaviour part) Fill(part, depth - 1);
+                }
+            }
         }
 
         /// <summary>A part of a frame, under its parent.</summary>

@@ -984,8 +984,10 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Everyone in the room who bet draws one fang; only this player's is kept here, the others'
-        /// are theirs to keep. The bet is spent from friend points (item 2015).
+        /// Everyone in the room who bet (users: user code -> {bet}) draws one fang; only this
+        /// player's is kept here, the others' are theirs to keep. This player's bet is a friend
+        /// ticket (item 1006) if there is one, else 5 emeralds. Each user and each fang is named
+        /// by user_id (this player's id; others by their code), as the room's clients match them.
         /// </summary>
         JsonObject DrawWithFriend(JsonObject req)
         {
@@ -994,23 +996,34 @@ namespace GameServer
             foreach (var kv in req["users"] as JsonObject ?? new JsonObject())
             {
                 var userCode = int.Parse(kv.Key);
-                var bet = Int(kv.Value?["bet"]);
-                users.Add(new JsonObject { ["user_id"] = userCode, ["bet"] = bet });
+                var me = userCode == Int(Profile["user_code"]);
+                var userId = me ? Int(Profile["id"]) : userCode;
+                var user = new JsonObject { ["user_id"] = userId, ["UserId"] = userId };
+                users.Add(user);
+                if (!(kv.Value?["bet"]?.GetValue<bool>() ?? false)) continue;
                 JsonObject fang;
-                if (userCode == Int(Profile["user_code"]))
+                if (me)
                 {
-                    if (!SpendItem(2015, bet)) return Error("Not enough friend points.");
+                    if (!SpendItem(1006, 1) && !SpendEmerald(5)) return Error("Not enough emeralds.");
                     fang = NewFang(RandomCardId()).DeepClone().AsObject();
                 }
                 else
                 {
                     fang = new JsonObject { ["Id"] = 0, ["CardId"] = RandomCardId(), ["Level"] = 1, ["SkillLevel"] = 1 };
                 }
-                fang["user_id"] = userCode;
-                fangs.Add(fang);
+                fangs.Add(new JsonObject
+                {
+                    ["user_id"] = userId, ["UserId"] = userId, ["Type"] = -1, ["IsFirstLot"] = false,
+                    ["DrawerName"] = me ? (string)Profile["name"] : string.Empty, ["Fang"] = fang,
+                });
+            }
+            foreach (var user in users.OfType<JsonObject>().Where(u => Int(u["UserId"]) == Int(Profile["id"])))
+            {
+                user["Emerald"] = Emerald;
+                user["StackItem"] = StackItem(1006).DeepClone();
             }
             AddStat("lot_friend", 1);
-            return new JsonObject { ["users"] = users, ["fangs"] = fangs, ["stack_item"] = StackItem(2015).DeepClone() };
+            return WithEmerald(new JsonObject { ["users"] = users, ["fangs"] = fangs });
         }
 
         #endregion

@@ -27,10 +27,19 @@ namespace Steamworks
             }
         }
 
-        /// <summary>Queues a callback for every Callback&lt;T&gt; registered when it is dispatched.</summary>
-        internal static void Post<T>(T data) where T : struct
+        /// <summary>
+        /// Queues a callback for every Callback&lt;T&gt; registered when it is dispatched; given
+        /// recipients, only while the local user is one of them (each Steam client hears its own).
+        /// </summary>
+        internal static void Post<T>(T data, params CSteamID[] recipients) where T : struct
         {
-            pending.Enqueue(() => Callback<T>.Dispatch(data));
+            pending.Enqueue(() =>
+            {
+                if (recipients.Length == 0 || Array.IndexOf(recipients, SteamUser.GetSteamID()) >= 0)
+                {
+                    Callback<T>.Dispatch(data);
+                }
+            });
         }
 
         /// <summary>Queues the result of an API call for the CallResult&lt;T&gt; set to the returned handle.</summary>

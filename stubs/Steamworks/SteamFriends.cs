@@ -1,6 +1,8 @@
 // Stands in for Steamworks.NET's SteamFriends: the local user's name from a setting (SteamStandIn),
-// an empty friend list, and rich presence kept in memory.
+// the friend list SteamStandIn holds (each friend's game shows the lobby it is in), and rich
+// presence kept in memory.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Steamworks
 {
@@ -15,32 +17,43 @@ namespace Steamworks
 
         public static int GetFriendCount(EFriendFlags iFriendFlags)
         {
-            return 0;
+            return SteamStandIn.Friends.Count;
         }
 
         /// <summary>
-        /// The friend list is empty, so every index is out of range and gives Nil.
+        /// An index out of range gives Nil.
         /// </summary>
         public static CSteamID GetFriendByIndex(int iFriend, EFriendFlags iFriendFlags)
         {
-            return CSteamID.Nil;
+            return iFriend >= 0 && iFriend < SteamStandIn.Friends.Count ? new CSteamID(SteamStandIn.Friends.Keys.ElementAt(iFriend)) : CSteamID.Nil;
         }
 
         /// <summary>
-        /// Only friends have a game to report, and there are none.
+        /// A friend is in the game with the lobby it is in (Nil when in none); false for anyone else.
         /// </summary>
         public static bool GetFriendGamePlayed(CSteamID steamIDFriend, out FriendGameInfo_t pFriendGameInfo)
         {
             pFriendGameInfo = new FriendGameInfo_t();
-            return false;
+            if (!SteamStandIn.Friends.ContainsKey(steamIDFriend.m_SteamID))
+            {
+                return false;
+            }
+            pFriendGameInfo.m_steamIDLobby = SteamMatchmaking.LobbyOf(steamIDFriend);
+            return true;
         }
 
         /// <summary>
-        /// The local user's own id gives its name; any other id is unknown and gives an empty name.
+        /// The local user's own id gives its name, a friend's id the friend's; any other id is
+        /// unknown and gives an empty name.
         /// </summary>
         public static string GetFriendPersonaName(CSteamID steamIDFriend)
         {
-            return steamIDFriend == SteamUser.GetSteamID() ? SteamStandIn.PersonaName : string.Empty;
+            string name;
+            if (steamIDFriend == SteamUser.GetSteamID())
+            {
+                return SteamStandIn.PersonaName;
+            }
+            return SteamStandIn.Friends.TryGetValue(steamIDFriend.m_SteamID, out name) ? name : string.Empty;
         }
 
         /// <summary>

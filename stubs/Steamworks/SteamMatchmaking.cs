@@ -2,7 +2,7 @@
 // creates, joins and leaves, with lobby data, member data, a member list and chat messages. What
 // Steam answers later comes back through SteamAPI.RunCallbacks: LobbyCreated_t to the CallResult
 // of CreateLobby, and LobbyEnter_t, LobbyDataUpdate_t, LobbyChatUpdate_t and LobbyChatMsg_t to the
-// registered Callbacks.
+// registered Callbacks of the users they concern (the one who entered, or the lobby's members).
 using System;
 using System.Collections.Generic;
 
@@ -41,7 +41,7 @@ namespace Steamworks
             lobby.Members.Add(lobby.Owner);
             lobbies.Add(id, lobby);
             SteamAPICall_t call = SteamAPI.PostCallResult(new LobbyCreated_t { m_eResult = EResult.k_EResultOK, m_ulSteamIDLobby = id.m_SteamID });
-            SteamAPI.Post(new LobbyEnter_t { m_ulSteamIDLobby = id.m_SteamID, m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess });
+            SteamAPI.Post(new LobbyEnter_t { m_ulSteamIDLobby = id.m_SteamID, m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess }, lobby.Owner);
             return call;
         }
 
@@ -66,11 +66,11 @@ namespace Steamworks
                 if (!lobby.Members.Contains(me))
                 {
                     lobby.Members.Add(me);
-                    SteamAPI.Post(new LobbyChatUpdate_t());
+                    SteamAPI.Post(new LobbyChatUpdate_t(), lobby.Members.ToArray());
                 }
                 enter.m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess;
             }
-            SteamAPI.Post(enter);
+            SteamAPI.Post(enter, me);
             return SteamAPI.PostCallResult(enter);
         }
 
@@ -130,7 +130,7 @@ namespace Steamworks
                 return false;
             }
             lobby.Data[pchKey] = pchValue;
-            SteamAPI.Post(new LobbyDataUpdate_t { m_ulSteamIDLobby = steamIDLobby.m_SteamID, m_ulSteamIDMember = steamIDLobby.m_SteamID, m_bSuccess = 1 });
+            SteamAPI.Post(new LobbyDataUpdate_t { m_ulSteamIDLobby = steamIDLobby.m_SteamID, m_ulSteamIDMember = steamIDLobby.m_SteamID, m_bSuccess = 1 }, lobby.Members.ToArray());
             return true;
         }
 
@@ -166,7 +166,7 @@ namespace Steamworks
                 lobby.MemberData.Add(me, data);
             }
             data[pchKey] = pchValue;
-            SteamAPI.Post(new LobbyDataUpdate_t { m_ulSteamIDLobby = steamIDLobby.m_SteamID, m_ulSteamIDMember = me.m_SteamID, m_bSuccess = 1 });
+            SteamAPI.Post(new LobbyDataUpdate_t { m_ulSteamIDLobby = steamIDLobby.m_SteamID, m_ulSteamIDMember = me.m_SteamID, m_bSuccess = 1 }, lobby.Members.ToArray());
         }
 
         public static string GetLobbyMemberData(CSteamID steamIDLobby, CSteamID steamIDUser, string pchKey)
@@ -192,7 +192,7 @@ namespace Steamworks
             {
                 return false;
             }
-            SteamAPI.Post(new LobbyDataUpdate_t { m_ulSteamIDLobby = steamIDLobby.m_SteamID, m_ulSteamIDMember = steamIDLobby.m_SteamID, m_bSuccess = 1 });
+            SteamAPI.Post(new LobbyDataUpdate_t { m_ulSteamIDLobby = steamIDLobby.m_SteamID, m_ulSteamIDMember = steamIDLobby.m_SteamID, m_bSuccess = 1 }, SteamUser.GetSteamID());
             return true;
         }
 
@@ -239,7 +239,7 @@ namespace Steamworks
                 m_ulSteamIDUser = me.m_SteamID,
                 m_eChatEntryType = (byte)EChatEntryType.k_EChatEntryTypeChatMsg,
                 m_iChatID = (uint)(lobby.Chat.Count - 1),
-            });
+            }, lobby.Members.ToArray());
             return true;
         }
 
@@ -262,6 +262,19 @@ namespace Steamworks
             int length = Math.Min(entry.Body.Length, cubData);
             Array.Copy(entry.Body, pvData, length);
             return length;
+        }
+
+        /// <summary>The lobby the user is in (the first, if several), or Nil (SteamFriends' game info of a friend).</summary>
+        internal static CSteamID LobbyOf(CSteamID user)
+        {
+            foreach (KeyValuePair<CSteamID, Lobby> lobby in lobbies)
+            {
+                if (lobby.Value.Members.Contains(user))
+                {
+                    return lobby.Key;
+                }
+            }
+            return CSteamID.Nil;
         }
 
         private static Lobby OwnedLobby(CSteamID steamIDLobby)

@@ -1,5 +1,6 @@
 // Not part of Steamworks: the settings of the Steam stand-in, which the host sets from the game's
-// settings and tests set for themselves. Steam's one local user and the language its client runs in.
+// settings and tests set for themselves. Steam's one local user and the language its client runs in;
+// a test may add the user's friends, and act as one of them by switching SteamId for its own calls.
 using System.Collections.Generic;
 
 namespace Steamworks
@@ -15,6 +16,9 @@ namespace Steamworks
         /// <summary>The game's language as Steam names it, such as "english" or "japanese"
         /// (SteamApps.GetCurrentGameLanguage).</summary>
         public static string GameLanguage { get; set; } = "english";
+
+        /// <summary>The local user's friends on Steam, by id, with their names (none unless a test adds them).</summary>
+        public static readonly Dictionary<ulong, string> Friends = new Dictionary<ulong, string>();
 
         internal static readonly HashSet<uint> InstalledDlc = new HashSet<uint>();
 

@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Steamworks;
 using RenriRia.CS;
 using UniRx;
 using UnityEngine;
@@ -21,6 +24,8 @@ namespace Game.Tests
         {
             this.output = output;
             TestData.NewStart("DuelJobsTests");
+            // Steam starts once a run (SteamManager); each test is a new run.
+            SteamManager.s_EverInitialized = false;
             Singleton<UserData>.Instance.Clear();
             TestData.StartServer();
         }
@@ -105,6 +110,114 @@ namespace Game.Tests
             Assert.Contains("Label(Title) [UILabel] text=\"System:NO_EQUIP_TITLE\"", Screen());
             Assert.Equal(Host.Scenes.Home, EngineLoop.CurrentScene);
             Assert.Null(Server("user/get_all")["solo_duel_playing"]);
+        }
+
+
+        const ulong FriendSteamId = 76561197960265730;
+        const int FriendCode = 200002;
+
+        /// <summary>The friend's own Steam client: the stand-in's one local user is the friend for these calls.</summary>
+        static void AsFriend(Action act)
+        {
+            var me = SteamStandIn.SteamId;
+            SteamStandIn.SteamId = FriendSteamId;
+            try { act(); } finally { SteamStandIn.SteamId = me; }
+        }
+
+        static string FriendData()
+        {
+            return JsonConvert.SerializeObject(new MultiplayerRoomPlayerData
+            {
+                userId = 2, userCode = FriendCode, name = "Friend", env = WebApiManager.WEBAPI_ENV,
+                deviceId = "friend-device", fangCardId = 11002, homeLevel = 10,
+            });
+        }
+
+        /// <summary>With the friend gacha on, opens the altar (it opens on the friend shrine) and its friend panel.</summary>
+        static AltarManager OpenFriendAltar()
+        {
+            Configure.Parse("is_friendGacha_active=true");
+            Click(HomeManager.instance.transform.FindChild("Button(Gacha)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("PanelGacha(Clone)") != null, 600));
+            EngineLoop.RunFrames(60);
+            var altar = GameObject.Find("PanelGacha(Clone)").GetComponent<GachaManager>().altarManager;
+            Assert.DoesNotContain("FriendGachaDisabledNotice", Screen());
+            Click(altar.FriendGachaButtonContainer.transform.Find("Button(FriendGacha)").gameObject);
+            EngineLoop.RunFrames(10);
+            return altar;
+        }
+
+        // Job 14: a friend's room shows in the list; the player joins it through the Steam lobby and
+        // bets, the room's owner (the friend's client) draws, and the player's client shows its new
+        // fang, which the server holds, paid with 5 emeralds.
+        [Fact]
+        public void FriendRoomDrawGivesThePlayerAFangTheServerHolds()
+        {
+            SteamStandIn.Friends.Clear();
+            SteamStandIn.Friends[FriendSteamId] = "Friend";
+            AsFriend(() => SteamMatchmaking.CreateLobby(ELobbyType.k_ELobbyTypePublic, 1));
+            SteamFriends.GetFriendGamePlayed(new CSteamID(FriendSteamId), out FriendGameInfo_t game);
+            var lobby = game.m_steamIDLobby;
+            AsFriend(() =>
+            {
+                SteamMatchmaking.SetLobbyMemberLimit(lobby, 4);
+                SteamMatchmaking.SetLobbyData(lobby, "data", FriendData());
+                SteamMatchmaking.SetLobbyMemberData(lobby, "data", FriendData());
+            });
+            GoHome();
+            var fangs = Singleton<UserData>.Instance.Fangs.Count;
+            var altar = OpenFriendAltar();
+
+            // The friend's room in the list; the player joins it and sees both players.
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find(lobby.ToString()) != null, 600));
+            Click(GameObject.Find(lobby.ToString()));
+            var room = altar.friendPanel.GetComponentInChildren<FriendGachaRoomManager>(true);
+            Assert.True(EngineLoop.RunUntil(() => room.gameObject.activeInHierarchy && room.LabelUser.text != "", 600));
+            Assert.Contains("Label(UserName) [UILabel] text=\"Friend\"", Screen());
+            Assert.Contains("Label(UserName) [UILabel] text=\"Player\"", Screen());
+            Click(room.BetButton);
+            EngineLoop.RunFrames(5);
+
+            // The owner's client draws for the room's bets, as the members' lobby data give them, and tells the room.
+            var users = new JObject();
+            for (int i = 0; i < SteamMatchmaking.GetNumLobbyMembers(lobby); i++)
+            {
+                var data = JsonConvert.DeserializeObject<MultiplayerRoomPlayerData>(SteamMatchmaking.GetLobbyMemberData(lobby, SteamMatchmaking.GetLobbyMemberByIndex(lobby, i), "data"));
+                users[data.userCode.ToString()] = new JObject { ["bet"] = data.bet };
+            }
+            var draw = Server("lot/draw_with_friend", new JObject { ["users"] = users, ["level"] = 1 });
+            foreach (var user in draw["users"])
+            {
+                user["fangs"] = new JArray(draw["fangs"].Where(f => (int)f["user_id"] == (int)user["user_id"]));
+            }
+            var command = Encoding.UTF8.GetBytes(new JObject { ["command"] = "gacha", ["users"] = draw["users"], ["bonus_level"] = 1, ["bet_count"] = 1 }.ToString(Formatting.None));
+            AsFriend(() => SteamMatchmaking.SendLobbyChatMsg(lobby, command, command.Length));
+
+            // The player's client: the new fang in its box and in the result's shrine, under the player's name.
+            Assert.True(EngineLoop.RunUntil(() => Singleton<UserData>.Instance.Fangs.Count == fangs + 1, 600));
+            var fang = Singleton<UserData>.Instance.Fangs[fangs];
+            Assert.Matches(@"Sprite\(NameBase\)\s+Label \[UILabel\] text=""Player""", Screen());
+            Assert.Contains("labelBonusLevel [UILabel] text=\"Lv.1\"", Screen());
+            var server = Server("user/get_all");
+            Assert.Contains(server["fangs"], f => (int)f["Id"] == fang.Id && (int)f["CardId"] == fang.CardId);
+            Assert.Equal(45, (int)server["emerald_free"] + (int)server["emerald_paid"]);
+
+            SteamMultiplayer.Instance.LeaveRoom();
+            AsFriend(() => SteamMatchmaking.LeaveLobby(lobby));
+        }
+
+        // Job 14: below the home level a room needs (10), creating one is refused and the room list stays.
+        [Fact]
+        public void FriendRoomIsNotCreatedBelowTheHomeLevel()
+        {
+            GoHome();
+            var altar = OpenFriendAltar();
+            Click(altar.friendPanel.transform.Find("Container/Panel(Dialogs)/Sprite(DialogFriendTop)/Button(CreateRoom)").gameObject);
+            EngineLoop.RunFrames(10);
+
+            Assert.Contains("Label(Message) [UILabel] text=\"System:BUY_TICKET_NOT_ENOUGH_HOME_LEVEL\"", Screen());
+            Assert.False(altar.friendPanel.GetComponentInChildren<FriendGachaRoomManager>(true).gameObject.activeSelf);
+            Assert.True(altar.friendPanel.transform.Find("Container/Panel(Dialogs)/Sprite(DialogFriendTop)").gameObject.activeSelf);
         }
     }
 }
