@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -11,17 +10,10 @@ namespace Host
     /// </summary>
     public static class FramesDuel
     {
-        public static void Home(HomeManager home)
+        public static void Home()
         {
-            // The tower's main screen.
+            // The tower's main screen (the duel's ready screen is FramesPvp's).
             Frame<SoloDuelMainManager>("SoloDuelMain");
-            // The duel's ready screen: the party's five slots, its start button.
-            var ready = Frame<PvpReadyManager>("PvpReady");
-            if (ready != null)
-            {
-                ready.fangButtons = Enumerable.Range(1, 5).Select(i => Child<FangButtonManager>(ready.gameObject, "Fang" + i)).ToArray();
-                EventDelegate.Set(Child<UIButton>(ready.gameObject, "Button(Battle)").onClick, new EventDelegate(ready, "OnBattleClick"));
-            }
             FriendGacha();
         }
 

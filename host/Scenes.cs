@@ -65,7 +65,7 @@ namespace Host
                 Frames.Home(home);
                 FramesDungeon.Home(home);
                 FramesPvp.Home();
-                FramesDuel.Home(home);
+                FramesDuel.Home();
             });
             EngineLoop.RegisterScene(Game, () =>
             {

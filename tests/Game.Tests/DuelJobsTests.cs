@@ -204,6 +204,7 @@ namespace Game.Tests
 
             SteamMultiplayer.Instance.LeaveRoom();
             AsFriend(() => SteamMatchmaking.LeaveLobby(lobby));
+            SteamStandIn.Friends.Clear();
         }
 
         // Job 14: below the home level a room needs (10), creating one is refused and the room list stays.
