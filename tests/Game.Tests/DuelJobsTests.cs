@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -10,7 +8,6 @@ using RenriRia.CS;
 using UniRx;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Game.Tests
 {
@@ -18,11 +15,8 @@ namespace Game.Tests
     [Collection("Engine")]
     public class DuelJobsTests
     {
-        readonly ITestOutputHelper output;
-
-        public DuelJobsTests(ITestOutputHelper output)
+        public DuelJobsTests()
         {
-            this.output = output;
             TestData.NewStart("DuelJobsTests");
             // Steam starts once a run (SteamManager); each test is a new run.
             SteamManager.s_EverInitialized = false;
@@ -47,16 +41,6 @@ namespace Game.Tests
             WebApiManager.Instance.Request(name, req ?? new JObject(), res => answer = (JObject)res);
             Assert.True(EngineLoop.RunUntil(() => answer != null, 3000));
             return answer;
-        }
-
-        static object F(object o, string name)
-        {
-            for (var t = o.GetType(); t != null; t = t.BaseType)
-            {
-                var f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                if (f != null) return f.GetValue(o);
-            }
-            return null;
         }
 
         static string Screen() { return EngineLoop.DumpScreen(); }
@@ -101,6 +85,7 @@ namespace Game.Tests
         public void TowerReadyScreenRefusesAnEmptyParty()
         {
             GoHome();
+            // The party as the equip screen leaves it with every fang taken off.
             Singleton<UserData>.Instance.Pvp.Parties[0] = new long[] { 0, 0, 0, 0, 0 };
             var ready = OpenTowerAndReady();
 
@@ -111,7 +96,6 @@ namespace Game.Tests
             Assert.Equal(Host.Scenes.Home, EngineLoop.CurrentScene);
             Assert.Null(Server("user/get_all")["solo_duel_playing"]);
         }
-
 
         const ulong FriendSteamId = 76561197960265730;
         const int FriendCode = 200002;
