@@ -37,6 +37,13 @@ namespace Host
                 EventDelegate.Set(ready.rightButton.onClick, new EventDelegate(ready, "OnRightClick"));
                 EventDelegate.Set(ready.autoEquipButton.onClick, new EventDelegate(ready, "OnAutoEquipClick"));
             }
+            // The duel history: its row template, whose replay button starts the replay; the drag area's collider.
+            var history = Frame<PvpHistoryManager>("PvpHistory");
+            if (history != null)
+            {
+                history.scrollPanel.gameObject.AddComponent<BoxCollider>();
+                EventDelegate.Set(history.itemBase.replayButton.onClick, new EventDelegate(history, "OnReplayClick"));
+            }
             // The question when DP has run out: close (0), restore with an emerald (1), use a DP potion (2).
             var restore = Frame<GenericDialog>("PvpReadyConfirmRestoreCp");
             for (int i = 0; restore != null && i < 3; i++)
@@ -56,6 +63,26 @@ namespace Host
                 var button = Part<UIButton>(pvp.gameObject, field, 0);
                 EventDelegate.Set(button.onClick, new EventDelegate(pvp, method));
                 typeof(PVPManager).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(pvp, button);
+            }
+            // The parts under the scene's root that hold the scene's game manager hold the PvP manager.
+            foreach (var part in pvp.GetComponentsInChildren<MonoBehaviour>(true))
+            {
+                foreach (var f in part.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public).Where(f => f.FieldType == typeof(GameManager) && f.GetValue(part) == null))
+                {
+                    f.SetValue(part, pvp);
+                }
+            }
+            // The item menu's fairy guide is hidden until an item shows it; each party's fang medal is a sprite
+            // the player can press, with a detail window hidden until then.
+            pvp._itemManager.fairyGuide.gameObject.SetActive(false);
+            foreach (var medal in pvp.GetComponentsInChildren<PVPFangMedalManager>(true))
+            {
+                medal._detailManager.gameObject.SetActive(false);
+                foreach (var slot in medal.spriteFangs)
+                {
+                    slot.gameObject.AddComponent<UISprite>();
+                    slot.gameObject.AddComponent<UIButton>();
+                }
             }
             var uiRoot = GameObject.Find("UI Root") ?? new GameObject("UI Root");
             var result = EngineLoop.CreateBlank("Panel(90_ResultDialog)", uiRoot.transform);

@@ -143,7 +143,7 @@ public partial class PVPManager : GameManager
     if (fangs == null) return;
     for (int i = 0; i < fangs.Length; i++) {
       // 先頭がリーダー
-      pvpengine.SetCharacter(partyNo, fangs[i], i == 0);
+      if (fangs[i] != null) pvpengine.SetCharacter(partyNo, fangs[i], i == 0);
     }
     // 立ち位置はステージの印から
     if (fangs.Length > 0) pvpengine.SetFormation(partyNo, RoguePVP.FORMATION.TYPE.RANDOM);

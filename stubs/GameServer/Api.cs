@@ -1075,7 +1075,9 @@ namespace GameServer
             var dummy = dummies.FirstOrDefault(d => Int(d["id"]) == dummyId) ?? dummies[random.Next(dummies.Count)];
 
             var party = (Pvp["Parties"] as JsonArray)?[Int(Pvp["CurrentParty"])] as JsonArray ?? new JsonArray();
-            var myFangs = Ids(party).Select(id => Find("fangs", id)).Where(f => f != null).ToList();
+            // The party's five slots as it holds them, an empty slot null.
+            var mySlots = Ids(party).Select(id => Find("fangs", id)).ToList();
+            var myFangs = mySlots.Where(f => f != null).ToList();
             var theirFangs = dummy["fangs"].AsArray().OfType<JsonObject>().ToList();
             Func<JsonObject, int> power = f => Int(f["Level"], 1) * 10 + Int(f["PlusHp"]) + Int(f["PlusAttack"]) + Int(f["PlusDefense"]);
             var win = myFangs.Sum(power) >= theirFangs.Sum(power);
@@ -1112,8 +1114,8 @@ namespace GameServer
                         {
                             ["UserId"] = me, ["Name"] = (string)Profile["name"],
                             ["Grade"] = grade, ["Point"] = point, ["GradeAfter"] = gradeAfter, ["PointAfter"] = pointAfter,
-                            ["Fangs"] = new JsonArray(myFangs.Select(f => f.DeepClone()).ToArray()),
-                            ["FangsAfter"] = new JsonArray(myFangs.Select(f => f.DeepClone()).ToArray()),
+                            ["Fangs"] = new JsonArray(mySlots.Select(f => f?.DeepClone()).ToArray()),
+                            ["FangsAfter"] = new JsonArray(mySlots.Select(f => f?.DeepClone()).ToArray()),
                         },
                         new JsonObject
                         {

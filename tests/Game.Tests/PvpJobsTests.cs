@@ -125,6 +125,37 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 3000));
         }
 
+        // Job 11: a duel of the history replays from its row: the duel start shows the stored party, and the PvP
+        // scene plays the stored battle (its seed and parties) to the winner the server's history names.
+        [Fact]
+        public void HistoryReplayPlaysTheStoredDuelToItsWinner()
+        {
+            GoHome();
+            var duel = Server("pvp/battle")["history"];
+            var list = OpenFrame<PvpHistoryManager>("PvpHistory");
+            GameObject replay = null;
+            Assert.True(EngineLoop.RunUntil(() => (replay = GameObject.Find("ReplayButton:" + (int)duel["Id"])) != null, 60));
+            Click(replay);
+            EngineLoop.RunFrames(30);
+            GameObject frame = null;
+            Assert.True(EngineLoop.RunUntil(() => (frame = GameObject.Find("PvpReady(Clone)")) != null && frame.activeInHierarchy && !WindowManager.IsScreenLocked(), 600));
+            var ready = frame.GetComponent<PvpReadyManager>();
+            Assert.Equal((long)duel["Data"]["Users"][0]["Fangs"][0]["Id"], ready.fangButtons[0].fang.Id);
+            Assert.False(ready.leftButton.gameObject.activeSelf);
+
+            Click(ready.transform.FindChild("Button(Battle)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Pvp && PVPManager.HasInstance && Field<bool>(PVPManager.Instance, "is_play_game"), 3000));
+            var pvp = (PVPManager)PVPManager.Instance;
+            var param = Singleton<PVPManagerParam>.Instance;
+            Assert.Equal(PVPManagerParamMode.PVPreplay, param.PlayMode);
+            Assert.Equal((string)duel["Data"]["Seed"], param.PvpHistory.Data.Seed);
+            Assert.True(EngineLoop.RunUntil(() => Field<bool>(pvp, "is_gameover"), 20000));
+            Assert.EndsWith("決着！", pvp.logBuffer.getViewLog(100, false).TrimEnd());
+            Assert.Equal((int)duel["Winner"] == User.Id, Field<bool>(pvp, "is_pvp_win"));
+            // A replay spends no DP and keeps no new duel.
+            Assert.Single(Server("pvp/histories")["histories"]);
+        }
+
         // Job 10 (b): with no DP left the duel does not start; the restore question fills DP for an emerald on the server.
         [Fact]
         public void NoDpLeftOffersTheRestoreForAnEmerald()
