@@ -27,6 +27,7 @@ namespace Host
 
         public static void Register()
         {
+            FramesDungeon.Register();
             EngineLoop.RegisterScene(Initialize, () =>
             {
                 Resident();
@@ -62,7 +63,9 @@ namespace Host
                 UnityEngine.Object.DestroyImmediate(panels.Hill.gameObject);
                 panels.Hill = home.homeBackground.HillManager = hill.AddComponent<HillManager>();
                 Frames.Home(home);
+                FramesDungeon.Home(home);
                 FramesPvp.Home();
+                FramesDuel.Home(home);
             });
             EngineLoop.RegisterScene(Game, () =>
             {
