@@ -109,7 +109,7 @@ namespace Game.Tests
             GoHome();
             var pvp = StartDuel();
             var history = Server("pvp/histories")["histories"][0];
-            Assert.True(EngineLoop.RunUntil(() => Field<bool>(pvp, "is_gameover"), 20000));
+            PlayToTheEnd(pvp);
             var result = Util.UIFindName("Panel(90_ResultDialog)").GetComponent<PVPResultDialogManager>();
             Assert.True(EngineLoop.RunUntil(() => result.buttonsNext.activeInHierarchy, 2000));
 
@@ -125,18 +125,31 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 3000));
         }
 
+        /// <summary>The PvP scene's play at its fastest speed (the speed button, pressed twice), until the battle is decided; the parties' HP and the turn it ended on.</summary>
+        static string PlayToTheEnd(PVPManager pvp)
+        {
+            for (int i = 0; i < 2; i++) Click(Field<UIButton>(pvp, "button_speed_rate").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => Field<bool>(pvp, "is_gameover"), 20000));
+            Assert.EndsWith("決着！", pvp.logBuffer.getViewLog(100, false).TrimEnd());
+            return string.Join(",", RogueLib.PVPEngine.partys.FindAllParty().Select(p => p.GetTotalHitPointNow())) + " turn " + RogueLib.PVPEngine.rule.nowTurn;
+        }
+
         // Job 11: a duel of the history replays from its row: the duel start shows the stored party, and the PvP
-        // scene plays the stored battle (its seed and parties) to the winner the server's history names.
+        // scene plays the stored battle again (its seed and parties) to the same end, under the winner the history names.
         [Fact]
-        public void HistoryReplayPlaysTheStoredDuelToItsWinner()
+        public void HistoryReplayPlaysTheStoredDuelAgain()
         {
             GoHome();
-            var duel = Server("pvp/battle")["history"];
-            var list = OpenFrame<PvpHistoryManager>("PvpHistory");
+            var played = PlayToTheEnd(StartDuel());
+            var duel = Server("pvp/histories")["histories"][0];
+            ((PVPManager)PVPManager.Instance).OnBackHome();
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 3000));
+            EngineLoop.RunFrames(120);
+
+            OpenFrame<PvpHistoryManager>("PvpHistory");
             GameObject replay = null;
             Assert.True(EngineLoop.RunUntil(() => (replay = GameObject.Find("ReplayButton:" + (int)duel["Id"])) != null, 60));
             Click(replay);
-            EngineLoop.RunFrames(30);
             GameObject frame = null;
             Assert.True(EngineLoop.RunUntil(() => (frame = GameObject.Find("PvpReady(Clone)")) != null && frame.activeInHierarchy && !WindowManager.IsScreenLocked(), 600));
             var ready = frame.GetComponent<PvpReadyManager>();
@@ -146,14 +159,12 @@ namespace Game.Tests
             Click(ready.transform.FindChild("Button(Battle)").gameObject);
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Pvp && PVPManager.HasInstance && Field<bool>(PVPManager.Instance, "is_play_game"), 3000));
             var pvp = (PVPManager)PVPManager.Instance;
-            var param = Singleton<PVPManagerParam>.Instance;
-            Assert.Equal(PVPManagerParamMode.PVPreplay, param.PlayMode);
-            Assert.Equal((string)duel["Data"]["Seed"], param.PvpHistory.Data.Seed);
-            Assert.True(EngineLoop.RunUntil(() => Field<bool>(pvp, "is_gameover"), 20000));
-            Assert.EndsWith("決着！", pvp.logBuffer.getViewLog(100, false).TrimEnd());
+            Assert.Equal(PVPManagerParamMode.PVPreplay, Singleton<PVPManagerParam>.Instance.PlayMode);
+            Assert.Equal(played, PlayToTheEnd(pvp));
             Assert.Equal((int)duel["Winner"] == User.Id, Field<bool>(pvp, "is_pvp_win"));
             // A replay spends no DP and keeps no new duel.
             Assert.Single(Server("pvp/histories")["histories"]);
+            Assert.Equal(2, (int)Server("user/get_all")["pvp"]["Cp"]);
         }
 
         // Job 10 (b): with no DP left the duel does not start; the restore question fills DP for an emerald on the server.
@@ -183,7 +194,7 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => User.Pvp.DpNow == 3, 600));
 
             Assert.Contains("text=\"System:PVP_MAIN_DP_RESTORED_TITLE\"", Screen());
-            Assert.Equal(EngineLoop.CurrentScene, Host.Scenes.Home);
+            Assert.Equal(Host.Scenes.Home, EngineLoop.CurrentScene);
             var server = Server("user/get_all");
             Assert.Equal(3, (int)server["pvp"]["Cp"]);
             Assert.Equal(49, Emeralds(server));
