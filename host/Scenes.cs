@@ -62,6 +62,7 @@ namespace Host
                 UnityEngine.Object.DestroyImmediate(panels.Hill.gameObject);
                 panels.Hill = home.homeBackground.HillManager = hill.AddComponent<HillManager>();
                 Frames.Home(home);
+                FramesMap.Home(home);
             });
             EngineLoop.RegisterScene(Game, () =>
             {

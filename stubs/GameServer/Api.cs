@@ -440,7 +440,7 @@ namespace GameServer
                 ["tutorial_finished"] = p["tutorial_finished"]?.DeepClone(),
                 ["settings"] = state["settings"].DeepClone(),
                 ["time_tables"] = state["time_tables"].DeepClone(),
-                ["event"] = new JsonObject { ["EventAreas"] = new JsonArray(), ["EventDungeons"] = new JsonArray() },
+                ["event"] = new JsonObject { ["EventAreas"] = EventAreas(), ["EventDungeons"] = new JsonArray() },
                 ["quest_summary"] = new JsonObject
                 {
                     ["found"] = quests.Count(q => (string)q["Status"] == "Found"),
@@ -456,6 +456,18 @@ namespace GameServer
             res["pvp"] = pvp;
             res["rankings"] = new JsonArray();
             return WithStamina(WithEmerald(res));
+        }
+
+        /// <summary>The event areas of the schedule; one whose area asks for an unlock item stays locked until unlocked.</summary>
+        JsonArray EventAreas()
+        {
+            return new JsonArray(List("event_areas").OfType<JsonObject>().Select(e =>
+            {
+                var area = e.DeepClone().AsObject();
+                var id = Int(e["AreaId"]);
+                area["Locked"] = Int(master.Row("area_data", id)?["unlock_stack_item_id"]) != 0 && !List("unlocked_areas").Any(a => Int(a) == id);
+                return (JsonNode)area;
+            }).ToArray());
         }
 
         #endregion

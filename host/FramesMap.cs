@@ -1,0 +1,111 @@
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>
+    /// The home scene's world map and story parts that the scene file holds (not in the
+    /// repository): the story player, the home's map buttons, the map menu with its scroll view,
+    /// area row and dungeon row templates, the map's marker template and the map prefab's spots.
+    /// </summary>
+    public static class FramesMap
+    {
+        public static void Home(HomeManager home)
+        {
+            // The fairy's dialog (found by its name) is hidden until a story or the fairy plays it;
+            // the story player speaks through it.
+            home.fairyDialog.gameObject.name = "FairyDialogManager";
+            home.fairyDialog.gameObject.SetActive(false);
+            var story = Child<StoryManager>(home.gameObject, "StoryManager");
+            Object.DestroyImmediate(story.fairyDialog.gameObject);
+            story.fairyDialog = home.fairyDialog;
+
+            // The home's buttons to the story map and the event map (their skip parameter left false).
+            EventDelegate.Set(Child<UIButton>(home.gameObject, "Button(AreaSelect)").onClick, () => home.OpenAreaSelect(false));
+            EventDelegate.Set(Child<UIButton>(home.gameObject, "Button(EventSelect)").onClick, () => home.OpenEventSelect(false));
+
+            var map = home.panelDungeonSelect.GetComponent<WorldmapManager>();
+            Button(map.gameObject, "Button(Mode)", map, "ClickMode");
+
+            // The map the panel copies for each worldmap, with its marker template.
+            Object.DestroyImmediate(map.MapBase);
+            var mapBase = Inactive(map.gameObject, "MapBase");
+            var worldmap = mapBase.AddComponent<WorldmapMap>();
+            Object.DestroyImmediate(worldmap.WorldmapPointBase);
+            worldmap.WorldmapPointBase = Inactive(mapBase, "WorldmapPOI");
+            worldmap.WorldmapPointBase.AddComponent<WorldmapMapPOI>();
+            map.MapBase = mapBase;
+
+            // The menu lists the areas in a scroll view whose container the menu's collider spans.
+            Object.DestroyImmediate(map.MenuManager.gameObject);
+            var scroll = Child<UIScrollView>(map.MenuContainer, "ScrollView");
+            var container = Child<UISprite>(scroll.gameObject, "Container");
+            var menuObject = Inactive(container.gameObject, "MenuManager");
+            var menu = map.MenuManager = menuObject.AddComponent<WorldmapMenuManager>();
+            Object.DestroyImmediate(menu.Worldmap.gameObject);
+            menu.Worldmap = map;
+            Object.DestroyImmediate(menu.ScrollviewPanel.gameObject);
+            menu.ScrollviewPanel = container.gameObject.AddComponent<BoxCollider>();
+            Object.DestroyImmediate(menu.FairyDialogManager.gameObject);
+            menu.FairyDialogManager = home.fairyDialog;
+            menu.MonsterSwordManager.gameObject.SetActive(false);
+
+            // An area row (its button opens it) with its dungeon row template (its button enters the dungeon).
+            Object.DestroyImmediate(menu.AreaButtonBase);
+            var areaObject = Inactive(menuObject, "AreaButtonBase");
+            var area = areaObject.AddComponent<WorldmapAreaButton>();
+            Object.DestroyImmediate(area.WorldmapMenu.gameObject);
+            area.WorldmapMenu = menu;
+            EventDelegate.Set(areaObject.AddComponent<UIButton>().onClick, new EventDelegate(area, "ClickAreaButton"));
+            Object.DestroyImmediate(area.DungeonButtonBase);
+            var dungeonObject = Inactive(areaObject, "DungeonButtonBase");
+            var dungeon = dungeonObject.AddComponent<WorldmapDungeonButton>();
+            Object.DestroyImmediate(dungeon.WorldmapMenu.gameObject);
+            dungeon.WorldmapMenu = menu;
+            EventDelegate.Set(dungeon.button.onClick, new EventDelegate(dungeon, "Click"));
+            Object.DestroyImmediate(dungeon.MissionButtonBase);
+            dungeon.MissionButtonBase = Inactive(dungeonObject, "MissionButtonBase");
+            var mission = dungeon.MissionButtonBase.AddComponent<WorldmapMissionButton>();
+            Object.DestroyImmediate(mission.WorldmapMenu.gameObject);
+            mission.WorldmapMenu = menu;
+            area.DungeonButtonBase = dungeonObject;
+            menu.AreaButtonBase = areaObject;
+            menuObject.SetActive(true);
+
+            // The map art: each area's spot and cloud, in the order the areas' map data index them.
+            var art = Resources.Load<GameObject>("Worldmap01/Worldmap01");
+            if (art.GetComponent<WorldmapMapData>().Areas.Length == 0)
+            {
+                art.GetComponent<WorldmapMapData>().Areas = new[] { Spot(art, 0, new Vector3(-200, 100, 0)), Spot(art, 1, new Vector3(200, -100, 0)) };
+            }
+        }
+
+        static WorldmapAreaData Spot(GameObject art, int index, Vector3 position)
+        {
+            var spot = new GameObject("Area" + index);
+            spot.transform.SetParent(art.transform, false);
+            spot.transform.localPosition = position;
+            return new WorldmapAreaData { Position = spot.transform, Cloud = Child<UISprite>(spot, "Cloud") };
+        }
+
+        static void Button(GameObject parent, string name, MonoBehaviour target, string method)
+        {
+            EventDelegate.Set(Child<UIButton>(parent, name).onClick, new EventDelegate(target, method));
+        }
+
+        /// <summary>A template or part that stays hidden until it is set up.</summary>
+        static GameObject Inactive(GameObject parent, string name)
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+
+        static T Child<T>(GameObject parent, string name) where T : Component
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            return go.AddComponent<T>();
+        }
+    }
+}

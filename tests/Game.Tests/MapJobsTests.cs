@@ -1,0 +1,142 @@
+using System;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The world map (job 5), quests (18), story and fairy guide (23) from the home scene behind
+    /// the piracy check, against the game server stand-in.
+    /// </summary>
+    [Collection("Engine")]
+    public class MapJobsTests
+    {
+        public MapJobsTests()
+        {
+            TestData.NewStart("MapJobsTests");
+            RenriRia.CS.Singleton<UserData>.Instance.Clear();
+            TestData.StartServer();
+        }
+
+        static void GoHome()
+        {
+            Assert.True(Host.Scenes.StartBehindCheck(6000));
+            Host.Scenes.ChangeScene(Host.Scenes.Title);
+            Assert.True(Host.Scenes.TouchTitle(6000));
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 6000));
+            EngineLoop.RunFrames(120);
+            // The day's login bonus card comes first; the player taps it away.
+            var bonus = HomeManager.instance.loginBonusManager;
+            Assert.True(EngineLoop.RunUntil(() => bonus.NormalButton.gameObject.activeInHierarchy, 600));
+            UICamera.Notify(bonus.NormalButton.gameObject, "OnClick", null);
+            Assert.True(EngineLoop.RunUntil(() => !HomeManager.instance.is_disp_login_bonus, 600));
+            EngineLoop.RunFrames(30);
+        }
+
+        static JObject Server(string name, JObject req = null)
+        {
+            JObject answer = null;
+            WebApiManager.Instance.Request(name, req ?? new JObject(), res => answer = (JObject)res);
+            Assert.True(EngineLoop.RunUntil(() => answer != null, 3000));
+            return answer;
+        }
+
+        static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }
+
+        static string Screen() { return EngineLoop.DumpScreen(); }
+
+        static void Click(GameObject go) { UICamera.Notify(go, "OnClick", null); }
+
+        static GameObject HomeButton(string name) { return HomeManager.instance.transform.FindChild(name).gameObject; }
+
+        static WorldmapManager Map { get { return HomeManager.instance.panelDungeonSelect.GetComponent<WorldmapManager>(); } }
+
+        /// <summary>Waits for the world map to be the home's panel, in the mode it opened in.</summary>
+        static void WaitMap(WorldmapMode mode)
+        {
+            Assert.True(EngineLoop.RunUntil(() => HomeManager.instance.panelManager.CurrentPanel?.Name == "Worldmap" && Map.Mode == mode, 600));
+            EngineLoop.RunFrames(30);
+        }
+
+        /// <summary>The world map's row of the area (Area001, ...) and the dungeon row under it, once shown.</summary>
+        static GameObject MapRow(string path)
+        {
+            var menu = HomeManager.instance.panelDungeonSelect.GetComponent<WorldmapManager>().MenuManager.transform;
+            Assert.True(EngineLoop.RunUntil(() => menu.FindChild(path) != null && menu.FindChild(path).gameObject.activeInHierarchy, 600));
+            return menu.FindChild(path).gameObject;
+        }
+
+        static JObject EventArea(JObject user) { return (JObject)user["event"]["EventAreas"].Single(a => (int)a["AreaId"] == 3); }
+
+        static int Keys(JObject user) { return user["stack_items"].Where(i => (int)i["StackItemId"] == 1013).Sum(i => (int)i["Num"]); }
+
+        // Job 5: the world map opens from home on the player's area; its dungeon is entered (the fang check
+        // opens) and home is told to come back to the map, which the next home start does.
+        [Fact]
+        public void WorldMapOpensAndItsDungeonLeadsBackToTheMap()
+        {
+            GoHome();
+            Click(HomeButton("Button(AreaSelect)"));
+            WaitMap(WorldmapMode.Story);
+            var area = MapRow("Area001");
+            Assert.Equal("Green Forest", area.GetComponent<WorldmapAreaButton>().labelName.text);
+            var dungeon = MapRow("Area001/Dungeon001").GetComponent<WorldmapDungeonButton>();
+            Assert.Contains("labelName [UILabel] text=\"Forest Path\"", Screen());
+
+            Click(dungeon.button.gameObject);
+            EngineLoop.RunFrames(10);
+            Assert.Equal((int)HomeRedirectEnum.DungeonNormal, RenriRia.CS.PlayerPrefs.GetInt("home_redirect", 0));
+            // Before the dungeon starts, the belt shows the fangs the player takes along.
+            Assert.True(HomeManager.instance.panelBeltDialog.GetComponent<PanelBeltDialog>().IsMode(PanelBeltDialog.SHOW_MODE.MonsterSword_DialogMode));
+
+            // Back from the dungeon, home opens on the story map.
+            Host.Scenes.ChangeScene(Host.Scenes.Home);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 1200));
+            WaitMap(WorldmapMode.Story);
+            MapRow("Area001/Dungeon001");
+            Assert.Equal(0, RenriRia.CS.PlayerPrefs.GetInt("home_redirect", 0));
+        }
+
+        // Job 5: the locked event area asks for its key; the server takes it and opens the area.
+        [Fact]
+        public void EventAreaUnlocksForItsKeyOnTheServer()
+        {
+            GoHome();
+            Assert.True(EventArea(Server("user/get_all"))["Locked"].Value<bool>());
+            Click(HomeButton("Button(EventSelect)"));
+            WaitMap(WorldmapMode.Event);
+            Assert.Equal("Sealed Grove", MapRow("Area001").GetComponent<WorldmapAreaButton>().labelName.text);
+            Assert.Equal("System:DUNGEON_USE_TICKET_CONFIRM_TITLE", CommonDialog.Instance.TitleLabel.text);
+
+            Click(CommonDialog.Instance.Ok2Button);
+            MapRow("Area001/Dungeon001");
+            Assert.Contains("labelName [UILabel] text=\"Sealed Path\"", Screen());
+            Assert.Equal("System:DUNGEON_TICKET_USED_TITLE", CommonDialog.Instance.TitleLabel.text);
+            var user = Server("user/get_all");
+            Assert.False(EventArea(user)["Locked"].Value<bool>());
+            Assert.Equal(0, Keys(user));
+        }
+
+        // Job 5: without the key the map offers the shop instead, and the area stays locked.
+        [Fact]
+        public void EventAreaStaysLockedWithoutItsKey()
+        {
+            GoHome();
+            // The key was used up elsewhere; home reloads the player's items.
+            Server("user/use_item", new JObject { ["stack_item_id"] = 1013 });
+            HomeManager.instance.RefreshUserData();
+            Assert.True(EngineLoop.RunUntil(() => UserData.Instance.FindStackItemById(1013).Num == 0, 600));
+
+            Click(HomeButton("Button(EventSelect)"));
+            WaitMap(WorldmapMode.Event);
+            Assert.Equal("System:DUNGEON_USE_TICKET_NOT_ENOUGH_TICKET_TITLE", CommonDialog.Instance.TitleLabel.text);
+            Click(CommonDialog.Instance.Cancel2Button);
+            EngineLoop.RunFrames(30);
+
+            Assert.Null(Map.MenuManager.transform.FindChild("Area001/Dungeon001"));
+            Assert.True(EventArea(Server("user/get_all"))["Locked"].Value<bool>());
+        }
+    }
+}
