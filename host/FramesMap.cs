@@ -79,6 +79,30 @@ namespace Host
             }
         }
 
+        /// <summary>
+        /// The missions frame (given its behaviour by FramesB.Register): a row's button sits in its
+        /// button object, two levels under the row as the frame's click handler finds the row, and
+        /// the frame holds the stamp effect an achieved row copies (its confetti and finish mark).
+        /// </summary>
+        public static void Missions()
+        {
+            var quests = Resources.Load<GameObject>("NewQuest").GetComponent<QuestManager>();
+            var row = quests.itemPool.GetComponent<QuestItemManager>();
+            if (row.rewardButton.transform.parent == row.buttonObject.transform) return;
+            row.rewardButton.transform.SetParent(row.buttonObject.transform, false);
+            EventDelegate.Set(row.rewardButton.onClick, new EventDelegate(quests, "OnItemClick"));
+
+            Object.DestroyImmediate(quests.animationContainer.gameObject);
+            var container = Child<UIPanel>(quests.gameObject, "AnimationContainer");
+            var effect = new GameObject("Effect188_QuestAchievedLong");
+            effect.transform.SetParent(container.transform, false);
+            Child<ParticleSystem>(effect, "Confetti");
+            var mark = new GameObject("Container");
+            mark.transform.SetParent(effect.transform, false);
+            Child<UISprite>(Child<Transform>(mark, "Sprite(FinishMark)").gameObject, "Sprite");
+            quests.animationContainer = container.transform;
+        }
+
         static WorldmapAreaData Spot(GameObject art, int index, Vector3 position)
         {
             var spot = new GameObject("Area" + index);

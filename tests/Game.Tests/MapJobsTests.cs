@@ -138,5 +138,33 @@ namespace Game.Tests
             Assert.Null(Map.MenuManager.transform.FindChild("Area001/Dungeon001"));
             Assert.True(EventArea(Server("user/get_all"))["Locked"].Value<bool>());
         }
+
+        // Job 18: a dungeon clear achieves the mission "Clear a dungeon"; its reward is taken on the missions
+        // screen and the server pays it.
+        [Fact]
+        public void AchievedMissionPaysItsRewardOnTheServer()
+        {
+            Host.FramesB.Register();
+            Host.FramesMap.Missions();
+            GoHome();
+            // A dungeon was cleared (the server counts it).
+            Server("game/result", new JObject { ["dungeon_id"] = 101 });
+            var emerald = (int)Server("user/get_all")["emerald_free"];
+
+            var home = HomeManager.instance;
+            home.OpenMissionButton();
+            Assert.True(EngineLoop.RunUntil(() => home.GetComponentsInChildren<QuestItemManager>(true).Any(r => r.name == "Quest:2"), 600));
+            EngineLoop.RunFrames(10);
+            var row = home.GetComponentsInChildren<QuestItemManager>(true).First(r => r.name == "Quest:2");
+            Assert.Equal("System:QUEST_ACHIEVED", row.bottomLabel.text);
+            Assert.Equal("System:MISSION_RECEIVE", row.buttonLabel.text);
+
+            Click(row.rewardButton.gameObject);
+            Assert.True(EngineLoop.RunUntil(() => row.achievedMark.spriteName == "System:QUEST_DONE_STAMP", 600));
+
+            var user = Server("user/get_all");
+            Assert.Equal(emerald + 5, (int)user["emerald_free"]);
+            Assert.Equal("Given", (string)Server("quests/list")["quests"].Single(q => (int)q["Id"] == 2)["Status"]);
+        }
     }
 }
