@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 namespace Host
@@ -18,6 +19,22 @@ namespace Host
             var story = Child<StoryManager>(home.gameObject, "StoryManager");
             Object.DestroyImmediate(story.fairyDialog.gameObject);
             story.fairyDialog = home.fairyDialog;
+
+            // A tap on the dialog sends its next line.
+            EventDelegate.Set(home.fairyDialog.gameObject.AddComponent<UIButton>().onClick, new EventDelegate(home.fairyDialog, "NextMessage"));
+            // The list of stories read, opened from home; its buttons are named by story number.
+            Object.DestroyImmediate(story.objectStroyList);
+            story.objectStroyList = Inactive(story.gameObject, "StoryList");
+            Button(story.objectStroyList, "Story01", story, "PlayStoryByButton");
+            Button(home.gameObject, "Button(StoryList)", story, "OpenStoryList");
+
+            // On the home panel the fairy waits at her help spot: a tap on her says her next line or,
+            // with none left, opens a tip; a tap on the tip closes it.
+            home.panelManager.Panels.First(p => p.Name == "Home").Fairy = FairyPosition.Help;
+            EventDelegate.Set(home.fairyManager.Fairy.AddComponent<UIButton>().onClick, new EventDelegate(home.fairyManager, "NextText"));
+            var tips = home.fairyManager.FadeTips = Child<UISprite>(home.fairyManager.gameObject, "FadeTips");
+            tips.gameObject.SetActive(false);
+            EventDelegate.Set(tips.gameObject.AddComponent<UIButton>().onClick, new EventDelegate(home.fairyManager, "CloseTips"));
 
             // The home's buttons to the story map and the event map (their skip parameter left false).
             EventDelegate.Set(Child<UIButton>(home.gameObject, "Button(AreaSelect)").onClick, () => home.OpenAreaSelect(false));

@@ -166,5 +166,45 @@ namespace Game.Tests
             Assert.Equal(emerald + 5, (int)user["emerald_free"]);
             Assert.Equal("Given", (string)Server("quests/list")["quests"].Single(q => (int)q["Id"] == 2)["Status"]);
         }
+
+        // Job 23: a story from the list of stories read plays through the fairy's dialog, a line a tap
+        // (the game's texts are not shipped: the lines show their keys).
+        [Fact]
+        public void StoryFromTheListPlaysInTheFairyDialog()
+        {
+            GoHome();
+            var story = StoryManager.instance;
+            Click(HomeButton("Button(StoryList)"));
+            Assert.True(story.objectStroyList.activeInHierarchy);
+
+            Click(story.objectStroyList.transform.FindChild("Story01").gameObject);
+            var dialog = HomeManager.instance.fairyDialog;
+            Assert.True(dialog.gameObject.activeInHierarchy);
+            Assert.Contains("labelMessage [UILabel] text=\"Story:S0101\"", Screen());
+
+            Click(dialog.gameObject);
+            Assert.Contains("labelMessage [UILabel] text=\"Story:S0102\"", Screen());
+        }
+
+        // Job 23: the fairy waits at her help spot on the home screen; a tap on her opens a tip, a tap on the
+        // tip closes it and she goes back to her spot.
+        [Fact]
+        public void FairyOpensATipAndGoesBack()
+        {
+            GoHome();
+            var fairy = HomeManager.instance.fairyManager;
+            Assert.Equal(FairyPosition.Help, fairy.CurrentId);
+
+            Click(fairy.Fairy);
+            EngineLoop.RunFrames(30);
+            Assert.Equal(FairyPosition.Front, fairy.CurrentId);
+            Assert.True(fairy.FadeTips.gameObject.activeInHierarchy);
+            Assert.StartsWith("Tips\n\nTIPS00", fairy.BaloonLabel.text);
+
+            Click(fairy.FadeTips.gameObject);
+            EngineLoop.RunFrames(30);
+            Assert.False(fairy.FadeTips.gameObject.activeInHierarchy);
+            Assert.Equal(FairyPosition.Help, fairy.CurrentId);
+        }
     }
 }
