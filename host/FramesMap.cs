@@ -4,9 +4,10 @@ using UnityEngine;
 namespace Host
 {
     /// <summary>
-    /// The home scene's world map and story parts that the scene file holds (not in the
-    /// repository): the story player, the home's map buttons, the map menu with its scroll view,
-    /// area row and dungeon row templates, the map's marker template and the map prefab's spots.
+    /// The home scene's parts of the world map, story, fairy and missions jobs that the scene file
+    /// holds (not in the repository): the story player and its list, the fairy's help spot and
+    /// tips, the home's map buttons, the map menu with its scroll view, area row and dungeon row
+    /// templates, the map's marker template and the map prefab's spots; the missions row button.
     /// </summary>
     public static class FramesMap
     {
@@ -116,7 +117,9 @@ namespace Host
             Child<ParticleSystem>(effect, "Confetti");
             var mark = new GameObject("Container");
             mark.transform.SetParent(effect.transform, false);
-            Child<UISprite>(Child<Transform>(mark, "Sprite(FinishMark)").gameObject, "Sprite");
+            var finish = new GameObject("Sprite(FinishMark)");
+            finish.transform.SetParent(mark.transform, false);
+            Child<UISprite>(finish, "Sprite");
             quests.animationContainer = container.transform;
         }
 

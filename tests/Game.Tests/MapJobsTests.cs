@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -43,8 +42,6 @@ namespace Game.Tests
             return answer;
         }
 
-        static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }
-
         static string Screen() { return EngineLoop.DumpScreen(); }
 
         static void Click(GameObject go) { UICamera.Notify(go, "OnClick", null); }
@@ -63,7 +60,7 @@ namespace Game.Tests
         /// <summary>The world map's row of the area (Area001, ...) and the dungeon row under it, once shown.</summary>
         static GameObject MapRow(string path)
         {
-            var menu = HomeManager.instance.panelDungeonSelect.GetComponent<WorldmapManager>().MenuManager.transform;
+            var menu = Map.MenuManager.transform;
             Assert.True(EngineLoop.RunUntil(() => menu.FindChild(path) != null && menu.FindChild(path).gameObject.activeInHierarchy, 600));
             return menu.FindChild(path).gameObject;
         }
@@ -92,8 +89,9 @@ namespace Game.Tests
             Assert.True(HomeManager.instance.panelBeltDialog.GetComponent<PanelBeltDialog>().IsMode(PanelBeltDialog.SHOW_MODE.MonsterSword_DialogMode));
 
             // Back from the dungeon, home opens on the story map.
+            var left = HomeManager.instance;
             Host.Scenes.ChangeScene(Host.Scenes.Home);
-            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 1200));
+            Assert.True(EngineLoop.RunUntil(() => HomeManager.HasInstance && HomeManager.instance != left, 1200));
             WaitMap(WorldmapMode.Story);
             MapRow("Area001/Dungeon001");
             Assert.Equal(0, RenriRia.CS.PlayerPrefs.GetInt("home_redirect", 0));
