@@ -66,6 +66,7 @@ namespace Host
                 FramesDungeon.Home(home);
                 FramesPvp.Home();
                 FramesDuel.Home();
+                FramesMap.Home(home);
             });
             EngineLoop.RegisterScene(Game, () =>
             {
