@@ -53,16 +53,15 @@ namespace Host
         }
 
         /// <summary>
-        /// The PvP scene's system buttons (pause, speed, result: fields the scene assigns, which the
-        /// battle's end turns off) and the result dialog under the UI root, hidden until the end shows it.
+        /// The PvP scene's system buttons under the UI root (pause, speed, result: the battle finds
+        /// them by name and its end turns them off) and the result dialog, hidden until the end shows it.
         /// </summary>
         public static void Pvp(PVPManager pvp)
         {
-            foreach (var (field, method) in new[] { ("button_pause", "OnPause"), ("button_speed_rate", "OnChangeSpeed"), ("button_result", "OnResult") })
+            var uiRoot = GameObject.Find("UI Root") ?? new GameObject("UI Root");
+            foreach (var (name, method) in new[] { ("Button(Pause)", "OnPause"), ("Button(Speed)", "OnChangeSpeed"), ("Button(Result)", "OnResult") })
             {
-                var button = Part<UIButton>(pvp.gameObject, field, 0);
-                EventDelegate.Set(button.onClick, new EventDelegate(pvp, method));
-                typeof(PVPManager).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(pvp, button);
+                EventDelegate.Set(Part<UIButton>(uiRoot, name, 0).onClick, new EventDelegate(pvp, method));
             }
             // The parts under the scene's root that hold the scene's game manager hold the PvP manager.
             foreach (var part in pvp.GetComponentsInChildren<MonoBehaviour>(true))
@@ -84,7 +83,6 @@ namespace Host
                     slot.gameObject.AddComponent<UIButton>();
                 }
             }
-            var uiRoot = GameObject.Find("UI Root") ?? new GameObject("UI Root");
             var result = EngineLoop.CreateBlank("Panel(90_ResultDialog)", uiRoot.transform);
             result.AddComponent<PVPResultDialogManager>();
             result.SetActive(false);

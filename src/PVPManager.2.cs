@@ -112,6 +112,7 @@ public partial class PVPManager : GameManager
     }
     prepareGame();
     findMedals();
+    findSystemButtons();
     IsPVPReady = true;
     updateMap(true, false);
     UpdateHPGaugeAll();
@@ -160,6 +161,13 @@ public partial class PVPManager : GameManager
         medals[medal.pvpPartyNo - 1] = medal.gameObject;
       }
     }
+  }
+
+  // 再生中のシステムボタン(一時停止、速度、結果)
+  void findSystemButtons() {
+    button_pause = Util.UIFindName("Button(Pause)").GetComponent<UIButton>();
+    button_speed_rate = Util.UIFindName("Button(Speed)").GetComponent<UIButton>();
+    button_result = Util.UIFindName("Button(Result)").GetComponent<UIButton>();
   }
 
   void ShowPvpError(string message) {

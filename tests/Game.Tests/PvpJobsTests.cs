@@ -118,7 +118,7 @@ namespace Game.Tests
             Assert.Equal(!won, result.objLose.activeSelf);
             var me = history["Data"]["Users"][0];
             Assert.Contains("labelRankPoint [UILabel] text=\"" + (int)me["PointAfter"] + "/" + Master.PvpGrade.List[(int)me["GradeAfter"]].PromotePoint + "\"", Screen());
-            Assert.False(Field<UIButton>(pvp, "button_result").isEnabled);
+            Assert.False(Util.UIFindName("Button(Result)").GetComponent<UIButton>().isEnabled);
 
             // The dialog's Next button.
             pvp.OnBackHome();
@@ -128,7 +128,7 @@ namespace Game.Tests
         /// <summary>The PvP scene's play at its fastest speed (the speed button, pressed twice), until the battle is decided; the parties' HP and the turn it ended on.</summary>
         static string PlayToTheEnd(PVPManager pvp)
         {
-            for (int i = 0; i < 2; i++) Click(Field<UIButton>(pvp, "button_speed_rate").gameObject);
+            for (int i = 0; i < 2; i++) Click(Util.UIFindName("Button(Speed)"));
             Assert.True(EngineLoop.RunUntil(() => Field<bool>(pvp, "is_gameover"), 20000));
             Assert.EndsWith("決着！", pvp.logBuffer.getViewLog(100, false).TrimEnd());
             return string.Join(",", RogueLib.PVPEngine.partys.FindAllParty().Select(p => p.GetTotalHitPointNow())) + " turn " + RogueLib.PVPEngine.rule.nowTurn;
