@@ -13,9 +13,10 @@ namespace Host
     {
         public static void Home(HomeManager home)
         {
-            // The fairy's dialog (found by its name) is hidden until a story or the fairy plays it;
-            // the story player speaks through it.
+            // The fairy's dialog, which the screens find by its name while the scene starts, is then
+            // hidden until a story or the fairy plays it; the story player speaks through it.
             home.fairyDialog.gameObject.name = "FairyDialogManager";
+            _ = FairyDialogManager.instance;
             home.fairyDialog.gameObject.SetActive(false);
             var story = Child<StoryManager>(home.gameObject, "StoryManager");
             Object.DestroyImmediate(story.fairyDialog.gameObject);

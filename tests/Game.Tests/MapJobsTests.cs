@@ -50,11 +50,12 @@ namespace Game.Tests
 
         static WorldmapManager Map { get { return HomeManager.instance.panelDungeonSelect.GetComponent<WorldmapManager>(); } }
 
-        /// <summary>Waits for the world map to be the home's panel, in the mode it opened in.</summary>
+        /// <summary>Waits for the world map to be the home's panel, in the mode it opened in, with its menu slid in.</summary>
         static void WaitMap(WorldmapMode mode)
         {
-            Assert.True(EngineLoop.RunUntil(() => HomeManager.instance.panelManager.CurrentPanel?.Name == "Worldmap" && Map.Mode == mode, 600));
-            EngineLoop.RunFrames(30);
+            Assert.True(EngineLoop.RunUntil(() => HomeManager.instance.panelManager.CurrentPanel?.Name == "Worldmap" && Map.Mode == mode
+                && Map.MenuContainer.transform.localPosition == new Vector3(695, -100, 0), 900));
+            EngineLoop.RunFrames(10);
         }
 
         /// <summary>The world map's row of the area (Area001, ...) and the dungeon row under it, once shown.</summary>
