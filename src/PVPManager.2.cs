@@ -112,6 +112,7 @@ public partial class PVPManager : GameManager
     }
     prepareGame();
     findMedals();
+    findSystemButtons();
     IsPVPReady = true;
     updateMap(true, false);
     UpdateHPGaugeAll();
@@ -143,7 +144,7 @@ public partial class PVPManager : GameManager
     if (fangs == null) return;
     for (int i = 0; i < fangs.Length; i++) {
       // 先頭がリーダー
-      pvpengine.SetCharacter(partyNo, fangs[i], i == 0);
+      if (fangs[i] != null) pvpengine.SetCharacter(partyNo, fangs[i], i == 0);
     }
     // 立ち位置はステージの印から
     if (fangs.Length > 0) pvpengine.SetFormation(partyNo, RoguePVP.FORMATION.TYPE.RANDOM);
@@ -160,6 +161,13 @@ public partial class PVPManager : GameManager
         medals[medal.pvpPartyNo - 1] = medal.gameObject;
       }
     }
+  }
+
+  // 再生中のシステムボタン(一時停止、速度、結果)
+  void findSystemButtons() {
+    button_pause = Util.UIFindName("Button(Pause)").GetComponent<UIButton>();
+    button_speed_rate = Util.UIFindName("Button(Speed)").GetComponent<UIButton>();
+    button_result = Util.UIFindName("Button(Result)").GetComponent<UIButton>();
   }
 
   void ShowPvpError(string message) {

@@ -440,7 +440,7 @@ namespace GameServer
                 ["tutorial_finished"] = p["tutorial_finished"]?.DeepClone(),
                 ["settings"] = state["settings"].DeepClone(),
                 ["time_tables"] = state["time_tables"].DeepClone(),
-                ["event"] = new JsonObject { ["EventAreas"] = new JsonArray(), ["EventDungeons"] = new JsonArray() },
+                ["event"] = new JsonObject { ["EventAreas"] = EventAreas(), ["EventDungeons"] = new JsonArray() },
                 ["quest_summary"] = new JsonObject
                 {
                     ["found"] = quests.Count(q => (string)q["Status"] == "Found"),
@@ -456,6 +456,18 @@ namespace GameServer
             res["pvp"] = pvp;
             res["rankings"] = new JsonArray();
             return WithStamina(WithEmerald(res));
+        }
+
+        /// <summary>The event areas of the schedule; one whose area asks for an unlock item stays locked until unlocked.</summary>
+        JsonArray EventAreas()
+        {
+            return new JsonArray(List("event_areas").OfType<JsonObject>().Select(e =>
+            {
+                var area = e.DeepClone().AsObject();
+                var id = Int(e["AreaId"]);
+                area["Locked"] = Int(master.Row("area_data", id)?["unlock_stack_item_id"]) != 0 && !List("unlocked_areas").Any(a => Int(a) == id);
+                return (JsonNode)area;
+            }).ToArray());
         }
 
         #endregion
@@ -987,8 +999,10 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Everyone in the room who bet draws one fang; only this player's is kept here, the others'
-        /// are theirs to keep. The bet is spent from friend points (item 2015).
+        /// Everyone in the room who bet (users: user code -> {bet}) draws one fang; only this
+        /// player's is kept here, the others' are theirs to keep. This player's bet is a friend
+        /// ticket (item 1006) if there is one, else 5 emeralds. Each user and each fang is named
+        /// by user_id (this player's id; others by their code), as the room's clients match them.
         /// </summary>
         JsonObject DrawWithFriend(JsonObject req)
         {
@@ -997,23 +1011,34 @@ namespace GameServer
             foreach (var kv in req["users"] as JsonObject ?? new JsonObject())
             {
                 var userCode = int.Parse(kv.Key);
-                var bet = Int(kv.Value?["bet"]);
-                users.Add(new JsonObject { ["user_id"] = userCode, ["bet"] = bet });
+                var me = userCode == Int(Profile["user_code"]);
+                var userId = me ? Int(Profile["id"]) : userCode;
+                var user = new JsonObject { ["user_id"] = userId, ["UserId"] = userId };
+                users.Add(user);
+                if (!(kv.Value?["bet"]?.GetValue<bool>() ?? false)) continue;
                 JsonObject fang;
-                if (userCode == Int(Profile["user_code"]))
+                if (me)
                 {
-                    if (!SpendItem(2015, bet)) return Error("Not enough friend points.");
+                    if (!SpendItem(1006, 1) && !SpendEmerald(5)) return Error("Not enough emeralds.");
                     fang = NewFang(RandomCardId()).DeepClone().AsObject();
                 }
                 else
                 {
                     fang = new JsonObject { ["Id"] = 0, ["CardId"] = RandomCardId(), ["Level"] = 1, ["SkillLevel"] = 1 };
                 }
-                fang["user_id"] = userCode;
-                fangs.Add(fang);
+                fangs.Add(new JsonObject
+                {
+                    ["user_id"] = userId, ["UserId"] = userId, ["Type"] = -1, ["IsFirstLot"] = false,
+                    ["DrawerName"] = me ? (string)Profile["name"] : string.Empty, ["Fang"] = fang,
+                });
+            }
+            foreach (var user in users.OfType<JsonObject>().Where(u => Int(u["UserId"]) == Int(Profile["id"])))
+            {
+                user["Emerald"] = Emerald;
+                user["StackItem"] = StackItem(1006).DeepClone();
             }
             AddStat("lot_friend", 1);
-            return new JsonObject { ["users"] = users, ["fangs"] = fangs, ["stack_item"] = StackItem(2015).DeepClone() };
+            return WithEmerald(new JsonObject { ["users"] = users, ["fangs"] = fangs });
         }
 
         #endregion
@@ -1078,7 +1103,9 @@ namespace GameServer
             var dummy = dummies.FirstOrDefault(d => Int(d["id"]) == dummyId) ?? dummies[random.Next(dummies.Count)];
 
             var party = (Pvp["Parties"] as JsonArray)?[Int(Pvp["CurrentParty"])] as JsonArray ?? new JsonArray();
-            var myFangs = Ids(party).Select(id => Find("fangs", id)).Where(f => f != null).ToList();
+            // The party's five slots as it holds them, an empty slot null.
+            var mySlots = Ids(party).Select(id => Find("fangs", id)).ToList();
+            var myFangs = mySlots.Where(f => f != null).ToList();
             var theirFangs = dummy["fangs"].AsArray().OfType<JsonObject>().ToList();
             Func<JsonObject, int> power = f => Int(f["Level"], 1) * 10 + Int(f["PlusHp"]) + Int(f["PlusAttack"]) + Int(f["PlusDefense"]);
             var win = myFangs.Sum(power) >= theirFangs.Sum(power);
@@ -1115,8 +1142,8 @@ namespace GameServer
                         {
                             ["UserId"] = me, ["Name"] = (string)Profile["name"],
                             ["Grade"] = grade, ["Point"] = point, ["GradeAfter"] = gradeAfter, ["PointAfter"] = pointAfter,
-                            ["Fangs"] = new JsonArray(myFangs.Select(f => f.DeepClone()).ToArray()),
-                            ["FangsAfter"] = new JsonArray(myFangs.Select(f => f.DeepClone()).ToArray()),
+                            ["Fangs"] = new JsonArray(mySlots.Select(f => f?.DeepClone()).ToArray()),
+                            ["FangsAfter"] = new JsonArray(mySlots.Select(f => f?.DeepClone()).ToArray()),
                         },
                         new JsonObject
                         {
