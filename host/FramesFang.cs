@@ -63,7 +63,10 @@ namespace Host
             disp.Increase50Command = Button(prefab, "Button:2", dialog, "OnButtonClick").GetComponent<UIButton>();
         }
 
-        /// <summary>The armament screen's equip panel beside FramesB's list: its own widgets, the player figure's weapon and shield, each slot's blank label and release button, and the set's arrow buttons.</summary>
+        /// <summary>
+        /// The armament screen beside FramesB's list: the equip panel (its own widgets, the player figure's weapon and shield,
+        /// each slot's blank label and release button, the set's arrows), the tabs, the ability tab and the merge effect frame.
+        /// </summary>
         public static void Armaments()
         {
             var top = MonoSingleton<HomeManager>.Instance.weaponEquipTopManager;
@@ -80,6 +83,51 @@ namespace Host
             }
             Button(equip.gameObject, "Button(Left)", equip, "OnLeftClick");
             Button(equip.gameObject, "Button(Right)", equip, "OnRightClick");
+            // The tabs.
+            Tab(top.equipIcon, top, "OnEquipClick");
+            Tab(top.mergeIcon, top, "OnMergeClick");
+            Tab(top.abilityIcon, top, "OnMergeAbilityClick");
+            Tab(top.sellIcon, top, "OnSellClick");
+            // The ability tab: its own widgets, five fang icons, the row templates of each kind of ability (name, level and level-up chance) and its merge button.
+            var grow = top.abilityGrowManager;
+            OwnWidgets(grow);
+            OwnWidgets(grow.icon);
+            grow.mergeIcons = Enumerable.Range(1, 5).Select(i => EngineLoop.CreateBlank("MergeFang" + i.ToString("00"), grow.transform).AddComponent<FangButtonManager>()).ToArray();
+            grow.AbilityBase = AbilityRow(grow, "AbilityBase");
+            grow.NativeAbilityBase = AbilityRow(grow, "NativeAbilityBase");
+            grow.SealedAbilityBase = AbilityRow(grow, "SealedAbilityBase");
+            grow.BlankAbilityBase = AbilityRow(grow, "BlankAbilityBase");
+            grow.NoneAbilityBase = AbilityRow(grow, "NoneAbilityBase");
+            EventDelegate.Set(grow.AbilityMergeButton.onClick, new EventDelegate(grow, "OnAbilityMergeClick"));
+            // The merge effect frame: its own widgets, its ability row templates, and a tap that closes it.
+            var effectPrefab = (GameObject)Resources.Load("ArmamentMergeEffect", typeof(GameObject));
+            if (effectPrefab.GetComponents<ArmamentMergeEffectManager>().Length == 0)
+            {
+                var effect = effectPrefab.AddComponent<ArmamentMergeEffectManager>();
+                OwnWidgets(effect);
+                OwnWidgets(effect.armDesc);
+                OwnWidgets(effect.armDesc.icon);
+                effect.normalAbilityBase = AbilityRow(effect, "normalAbilityBase");
+                effect.nativeAbilityBase = AbilityRow(effect, "nativeAbilityBase");
+                effect.noneAbilityBase = AbilityRow(effect, "noneAbilityBase");
+                effect.blankAbilityBase = AbilityRow(effect, "blankAbilityBase");
+                effect.sealedAbilityBase = AbilityRow(effect, "sealedAbilityBase");
+                EventDelegate.Set(effectPrefab.AddComponent<UIButton>().onClick, new EventDelegate(effect, "CloseFromDialogManager"));
+            }
+            // Beside the armament screen, the fang list shows in the fang panel, which the ability tab opens.
+            var home = MonoSingleton<HomeManager>.Instance;
+            home._fangMenuManager.transform.SetParent(home._fangPanel.transform, false);
+        }
+
+        static PoolBehavior AbilityRow(MonoBehaviour owner, string name)
+        {
+            var row = EngineLoop.CreateBlank(name, owner.transform);
+            row.SetActive(false);
+            foreach (var label in new[] { "NameLabel", "LevelLabel", "LevelUpLabel" }) Child<UILabel>(row, label);
+            Child<UISprite>(row, "Sprite(BalloonProbability)");
+            Child<UIButton>(row, "Button(FangAbility)");
+            Child<UIButton>(row, "Button(JewelAbility)");
+            return row.AddComponent<PoolBehavior>();
         }
 
         /// <summary>

@@ -230,6 +230,8 @@ namespace Game.Tests
         static WeaponEquipTopManager OpenArmaments()
         {
             Host.FramesB.Armaments();
+            Host.FramesFang.FangMenu();
+            Host.FramesFang.FangMerge();
             Host.FramesFang.Armaments();
             Home.OpenArmamentMenu();
             EngineLoop.RunFrames(60);
@@ -258,6 +260,38 @@ namespace Game.Tests
             var server = Server("user/get_all");
             Assert.Equal(new[] { 1, 0 }, server["equip_armaments"][1].Select(i => (int)i));
             Assert.Equal(1, (int)server["current_equip_arm_set"]);
+        }
+
+        [Fact]
+        public void ArmamentAbilityGrowsOnTheServerFromAFang()
+        {
+            // On the ability tab the sword (Attack Up 1/5) is the base and fang 4 feeds it.
+            var top = OpenArmaments();
+            Click(top.abilityIcon);
+            EngineLoop.RunFrames(10);
+            Click(ArmamentIcon(top, 1));
+            EngineLoop.RunFrames(30);
+            var grow = top.abilityGrowManager;
+            Assert.Contains("LevelLabel [UILabel] text=\"1/5\"", Screen());
+            Click(FangButton(4).gameObject);
+            EngineLoop.RunFrames(10);
+            Assert.True(grow.AbilityMergeButton.isEnabled);
+            Click(grow.AbilityMergeButton.gameObject);
+            EngineLoop.RunFrames(10);
+            Assert.Contains("System:ARM_MERGE_FANG_CONFIRM", Screen());
+            Click(CommonDialog.Instance.Ok2Button);
+
+            // The merge effect shows until a tap closes it; then the tab shows the sword's new level.
+            Assert.True(EngineLoop.RunUntil(() => Object.FindObjectsOfType(typeof(ArmamentMergeEffectManager)).Cast<ArmamentMergeEffectManager>().Any(e => e.gameObject.activeInHierarchy), 300));
+            EngineLoop.RunFrames(30);
+            var effect = Object.FindObjectsOfType(typeof(ArmamentMergeEffectManager)).Cast<ArmamentMergeEffectManager>().First(e => e.gameObject.activeInHierarchy);
+            Click(effect.gameObject);
+            EngineLoop.RunFrames(30);
+            Assert.Contains("LevelLabel [UILabel] text=\"2/5\"", Screen());
+            Assert.DoesNotContain(User.Fangs, f => f.Id == 4);
+            var server = Server("user/get_all");
+            Assert.Equal(2, (int)server["armaments"].First(a => (long)a["Id"] == 1)["SoulLevel0"]);
+            Assert.DoesNotContain(server["fangs"], f => (long)f["Id"] == 4);
         }
     }
 }
