@@ -88,6 +88,15 @@ namespace Host
             Tab(top.mergeIcon, top, "OnMergeClick");
             Tab(top.abilityIcon, top, "OnMergeAbilityClick");
             Tab(top.sellIcon, top, "OnSellClick");
+            // The merge tab: its own widgets and its base and material slots.
+            var merge = top.mergeManager;
+            OwnWidgets(merge);
+            foreach (var desc in new[] { merge.baseArmDesc, merge.resourceArmDesc })
+            {
+                OwnWidgets(desc);
+                OwnWidgets(desc.icon);
+            }
+            EventDelegate.Set(merge.upgradeButton.onClick, new EventDelegate(merge, "OnItemClick"));
             // The ability tab: its own widgets, five fang icons, the row templates of each kind of ability (name, level and level-up chance) and its merge button.
             var grow = top.abilityGrowManager;
             OwnWidgets(grow);

@@ -293,5 +293,21 @@ namespace Game.Tests
             Assert.Equal(2, (int)server["armaments"].First(a => (long)a["Id"] == 1)["SoulLevel0"]);
             Assert.DoesNotContain(server["fangs"], f => (long)f["Id"] == 4);
         }
+
+        [Fact]
+        public void ArmamentMergeFindsNoMaterialForTheSword()
+        {
+            // Merging needs a second Bronze Sword or a stone; the player has only the sword and the equipped shield.
+            var top = OpenArmaments();
+            Click(top.mergeIcon);
+            EngineLoop.RunFrames(10);
+            Click(ArmamentIcon(top, 1));
+            EngineLoop.RunFrames(10);
+            var merge = top.mergeManager;
+            Assert.Equal(User.Armaments.First(a => a.Id == 1).GetNameWithLevel(), merge.baseArmDesc.nameLabel.text);
+            Assert.Equal("0", merge.itemCountLabel.text);
+            Assert.False(merge.upgradeButton.isEnabled);
+            Assert.Equal(0, (int)Server("user/get_all")["armaments"].First(a => (long)a["Id"] == 1)["Level"]);
+        }
     }
 }
