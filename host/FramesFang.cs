@@ -4,16 +4,33 @@ using UnityEngine;
 namespace Host
 {
     /// <summary>
-    /// The scene content of the fang and armament jobs beside FramesB's: the fang detail window
-    /// under its container, with its lock and close buttons, the menu's mode tabs and the plates its parts sit on.
+    /// The scene content of the fang and armament jobs beside FramesB's: in the fang menu the detail
+    /// window, the mode tabs, the merge panel and the box button; in the armament screen the equip,
+    /// merge and ability tabs; and the prefabs they open (merge play, box expansion, merge effect).
     /// </summary>
     public static class FramesFang
     {
-        /// <summary>The fang menu as FramesB builds it, with its detail window.</summary>
-        public static void FangMenu()
+        public static void Home(HomeManager home)
         {
-            FramesB.FangMenu();
-            var fangMenu = MonoSingleton<HomeManager>.Instance._fangMenuManager;
+            FangDetail(home._fangMenuManager);
+            FangMerge(home._fangMenuManager);
+            FangBox(home._fangMenuManager);
+            Armaments(home.weaponEquipTopManager);
+        }
+
+        /// <summary>Beside the armament screen, the fang list shows in the fang panel, which the ability tab opens.</summary>
+        public static void FangListBesideArmaments()
+        {
+            var home = MonoSingleton<HomeManager>.Instance;
+            home._fangMenuManager.transform.SetParent(home._fangPanel.transform, false);
+        }
+
+        /// <summary>
+        /// The fang detail window under its container, with its lock and close buttons and the plates
+        /// its parts sit on, the enemy prefab its figure is; the menu's mode tabs.
+        /// </summary>
+        static void FangDetail(FangMenuManager fangMenu)
+        {
             var detail = fangMenu._detailManager;
             detail._monsterManager = fangMenu;
             OwnWidgets(detail);
@@ -48,9 +65,8 @@ namespace Host
         /// The fang menu's box button (the box expander beside the menu opens the expansion dialog)
         /// and the expansion dialog prefab: its labels and its close, +5 and +50 buttons, whose ids are their answers.
         /// </summary>
-        public static void FangBox()
+        static void FangBox(FangMenuManager fangMenu)
         {
-            var fangMenu = MonoSingleton<HomeManager>.Instance._fangMenuManager;
             var expander = new GameObject("MonsterBoxExpandManager").AddComponent<MonsterBoxExpandManager>();
             expander.transform.SetParent(fangMenu.transform, false);
             Button(fangMenu.gameObject, "ButtonBoxExpand", expander, "OpenDialog");
@@ -64,12 +80,11 @@ namespace Host
         }
 
         /// <summary>
-        /// The armament screen beside FramesB's list: the equip panel (its own widgets, the player figure's weapon and shield,
+        /// The armament screen beside FramesB's list and sell tab: the equip panel (its own widgets, the player figure's weapon and shield,
         /// each slot's blank label and release button, the set's arrows), the tabs, the ability tab and the merge effect frame.
         /// </summary>
-        public static void Armaments()
+        static void Armaments(WeaponEquipTopManager top)
         {
-            var top = MonoSingleton<HomeManager>.Instance.weaponEquipTopManager;
             var equip = top.equipManager;
             OwnWidgets(equip);
             equip.labelElementalDamage = Enumerable.Range(0, 3).Select(i => Child<UILabel>(equip.gameObject, "labelElementalDamage" + i)).ToArray();
@@ -123,9 +138,6 @@ namespace Host
                 effect.sealedAbilityBase = AbilityRow(effect, "sealedAbilityBase");
                 EventDelegate.Set(effectPrefab.AddComponent<UIButton>().onClick, new EventDelegate(effect, "CloseFromDialogManager"));
             }
-            // Beside the armament screen, the fang list shows in the fang panel, which the ability tab opens.
-            var home = MonoSingleton<HomeManager>.Instance;
-            home._fangMenuManager.transform.SetParent(home._fangPanel.transform, false);
         }
 
         static PoolBehavior AbilityRow(MonoBehaviour owner, string name)
@@ -144,9 +156,8 @@ namespace Host
         /// named 01 to 05, over the fang's icon), their selection frames, the merge button, and the
         /// merge play prefab that a tap closes.
         /// </summary>
-        public static void FangMerge()
+        static void FangMerge(FangMenuManager fangMenu)
         {
-            var fangMenu = MonoSingleton<HomeManager>.Instance._fangMenuManager;
             var merge = fangMenu._mergeManager;
             merge._fangMenuManager = fangMenu;
             OwnWidgets(merge);

@@ -67,6 +67,7 @@ namespace Host
                 FramesPvp.Home();
                 FramesDuel.Home();
                 FramesMap.Home(home);
+                FramesFang.Home(home);
             });
             EngineLoop.RegisterScene(Game, () =>
             {

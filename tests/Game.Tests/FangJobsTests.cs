@@ -67,11 +67,10 @@ namespace Game.Tests
             EngineLoop.RunFrames(10);
         }
 
-        /// <summary>Opens the fang menu from home (by default on its equip list) with its detail window and merge panel.</summary>
+        /// <summary>Opens the fang menu from home (by default on its equip list).</summary>
         static FangMenuManager OpenFangMenu(System.Action open = null)
         {
-            Host.FramesFang.FangMenu();
-            Host.FramesFang.FangMerge();
+            Host.FramesB.FangMenu();
             (open ?? (() => Home.OpenMonsterMenu()))();
             EngineLoop.RunFrames(60);
             return Home._fangMenuManager;
@@ -162,7 +161,6 @@ namespace Game.Tests
         static GenericDialog OpenFangBoxDialog()
         {
             var menu = OpenFangMenu();
-            Host.FramesFang.FangBox();
             Click(menu.transform.Find("ButtonBoxExpand").gameObject);
             EngineLoop.RunFrames(10);
             var dialog = Object.FindObjectsOfType(typeof(GenericDialog)).Cast<GenericDialog>().Single(d => d.gameObject.activeInHierarchy);
@@ -226,13 +224,12 @@ namespace Game.Tests
             Assert.Equal(new[] { 4, 2, 3 }, Server("user/get_all")["equip_fangs"][0].Select(i => (int)i));
         }
 
-        /// <summary>Opens the armament screen from home (its equip tab) with its list.</summary>
+        /// <summary>Opens the armament screen from home (its equip tab) with its list, and the fang list beside it.</summary>
         static WeaponEquipTopManager OpenArmaments()
         {
             Host.FramesB.Armaments();
-            Host.FramesFang.FangMenu();
-            Host.FramesFang.FangMerge();
-            Host.FramesFang.Armaments();
+            Host.FramesB.FangMenu();
+            Host.FramesFang.FangListBesideArmaments();
             Home.OpenArmamentMenu();
             EngineLoop.RunFrames(60);
             return Home.weaponEquipTopManager;
