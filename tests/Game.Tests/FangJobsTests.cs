@@ -14,17 +14,12 @@ namespace Game.Tests
     {
         public FangJobsTests()
         {
-            log.Clear();
             TestData.NewStart("FangJobsTests");
             RenriRia.CS.Singleton<UserData>.Instance.Clear();
             Host.FramesB.Register();
             TestData.StartServer();
             GoHome();
         }
-
-        static readonly System.Text.StringBuilder log = new System.Text.StringBuilder();
-        static FangJobsTests() { Application.logMessageReceived += (c, st, t) => { if (t != LogType.Log) log.AppendLine(c + "\n" + st); }; }
-        static void Dump() { System.IO.File.WriteAllText("/tmp/fangs2/screen.txt", Screen() + "\n-----\n" + log); }
 
         static UserData User => RenriRia.CS.Singleton<UserData>.Instance;
 
