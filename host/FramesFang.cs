@@ -16,6 +16,71 @@ namespace Host
             FangMerge(home._fangMenuManager);
             FangBox(home._fangMenuManager);
             Armaments(home.weaponEquipTopManager);
+            AddAbility(home);
+        }
+
+        /// <summary>
+        /// Adding an ability to a blank slot: the choice dialog (by fang 1, by material 2, close 0),
+        /// the add-ability frame (its widgets, five fang icons and gauges, its fang and merge buttons),
+        /// and the second fang list it opens (rows of five buttons, and the decide button of its add-ability panel).
+        /// </summary>
+        static void AddAbility(HomeManager home)
+        {
+            var choice = (GameObject)Resources.Load("DialogAddAbility", typeof(GameObject));
+            if (choice.GetComponents<GenericDialog>().Length == 0)
+            {
+                var dialog = choice.AddComponent<GenericDialog>();
+                foreach (var id in new[] { 0, 1, 2 }) Button(choice, "Button:" + id, dialog, "OnButtonClick");
+            }
+            var framePrefab = (GameObject)Resources.Load("ArmamentAddAbility", typeof(GameObject));
+            if (framePrefab.GetComponents<ArmamentAddAbilityManager>().Length == 0)
+            {
+                var add = framePrefab.AddComponent<ArmamentAddAbilityManager>();
+                OwnWidgets(add);
+                OwnWidgets(add.icon);
+                add.mergeIcons = Enumerable.Range(1, 5).Select(i => EngineLoop.CreateBlank("MergeFang" + i.ToString("00"), framePrefab.transform).AddComponent<FangButtonManager>()).ToArray();
+                add.successRateGauge = Enumerable.Range(1, 5).Select(i =>
+                {
+                    // A blank of its own depth, so that the bar gets its foreground.
+                    var gauge = EngineLoop.CreateBlank("Gauge" + i.ToString("00"));
+                    gauge.transform.SetParent(framePrefab.transform, false);
+                    return gauge.AddComponent<UIProgressBar>();
+                }).ToArray();
+                Button(framePrefab, "Button(AbilityBase)", add, "OnAbilityBaseClick");
+                EventDelegate.Set(add.mergeButton.onClick, new EventDelegate(add, "OnAbilityMergeClick"));
+            }
+            // The frames go under the top anchor, where the list's sort finds the add-ability frame by name.
+            MonoSingleton<WindowManager>.Instance.rootWindow.name = "Anchor(01_Top)";
+            var monsters = home._monsterManager;
+            OwnWidgets(monsters);
+            // The list lives in the fang menu's panel, which the add-ability frame pushes; its detail panel waits closed; its success rate sits on a balloon.
+            monsters.transform.SetParent(home.panelMonsterMenu.transform, false);
+            monsters.gameObject.SetActive(true);
+            monsters.panelDetail.SetActive(false);
+            Plate<UISprite>(monsters, monsters.successRateLabel);
+            var merge = monsters._mergeManager;
+            merge._monsterManager = monsters;
+            OwnWidgets(merge);
+            merge.spriteFeedsMonsters = FeedSlots(merge, null);
+            var row = EngineLoop.CreateBlank("MonsterButtonBase", monsters.transform);
+            row.SetActive(false);
+            var buttons = row.AddComponent<MonsterButtonManager>();
+            for (int i = 0; i < 5; i++)
+            {
+                var button = EngineLoop.CreateBlank("Fang" + i, row.transform);
+                button.AddComponent<UIButton>();
+                button.AddComponent<UIDragScrollView>();
+                var monster = buttons.monsterButton[i] = button.AddComponent<MonsterButton>();
+                OwnWidgets(monster);
+                // The plus and limit-break counts each sit on their badge.
+                Plate<UISprite>(monster, monster.labelPlus);
+                Plate<UISprite>(monster, monster.labelToppaCount);
+            }
+            monsters.MonsterButtonBase = row.AddComponent<PoolBehavior>();
+            // Each line's marker is a copy of the hidden marker template; a line gets its row of buttons as it comes into view.
+            EngineLoop.CreateBlank("MonsterDataMarker", monsters.transform).SetActive(false);
+            var panel = EngineLoop.CreateBlank("Sprite(AddAbilityManager)", monsters.panelAbilityAdd.transform);
+            Button(panel, "Button(Decide)", monsters, "DecideAddAbilityFang");
         }
 
         /// <summary>Beside the armament screen, the fang list shows in the fang panel, which the ability tab opens.</summary>
@@ -121,6 +186,7 @@ namespace Host
             grow.NativeAbilityBase = AbilityRow(grow, "NativeAbilityBase");
             grow.SealedAbilityBase = AbilityRow(grow, "SealedAbilityBase");
             grow.BlankAbilityBase = AbilityRow(grow, "BlankAbilityBase");
+            EventDelegate.Set(grow.BlankAbilityBase.gameObject.AddComponent<UIButton>().onClick, new EventDelegate(grow, "BlankAbilityClick"));
             grow.NoneAbilityBase = AbilityRow(grow, "NoneAbilityBase");
             EventDelegate.Set(grow.AbilityMergeButton.onClick, new EventDelegate(grow, "OnAbilityMergeClick"));
             // The merge effect frame: its own widgets, its ability row templates, and a tap that closes it.
@@ -133,18 +199,19 @@ namespace Host
                 OwnWidgets(effect.armDesc.icon);
                 effect.normalAbilityBase = AbilityRow(effect, "normalAbilityBase");
                 effect.nativeAbilityBase = AbilityRow(effect, "nativeAbilityBase");
-                effect.noneAbilityBase = AbilityRow(effect, "noneAbilityBase");
-                effect.blankAbilityBase = AbilityRow(effect, "blankAbilityBase");
+                effect.noneAbilityBase = AbilityRow(effect, "noneAbilityBase", false);
+                effect.blankAbilityBase = AbilityRow(effect, "blankAbilityBase", false);
                 effect.sealedAbilityBase = AbilityRow(effect, "sealedAbilityBase");
                 EventDelegate.Set(effectPrefab.AddComponent<UIButton>().onClick, new EventDelegate(effect, "CloseFromDialogManager"));
             }
         }
 
-        static PoolBehavior AbilityRow(MonoBehaviour owner, string name)
+        /// <summary>An ability row template: its name, and for a held ability its level and level-up chance; its buttons.</summary>
+        static PoolBehavior AbilityRow(MonoBehaviour owner, string name, bool held = true)
         {
             var row = EngineLoop.CreateBlank(name, owner.transform);
             row.SetActive(false);
-            foreach (var label in new[] { "NameLabel", "LevelLabel", "LevelUpLabel" }) Child<UILabel>(row, label);
+            foreach (var label in held ? new[] { "NameLabel", "LevelLabel", "LevelUpLabel" } : new[] { "NameLabel" }) Child<UILabel>(row, label);
             Child<UISprite>(row, "Sprite(BalloonProbability)");
             Child<UIButton>(row, "Button(FangAbility)");
             Child<UIButton>(row, "Button(JewelAbility)");
@@ -162,13 +229,7 @@ namespace Host
             merge._fangMenuManager = fangMenu;
             OwnWidgets(merge);
             Button(merge.spriteBaseMonster.transform.parent.gameObject, "ButtonBase", merge, "BackSelectBaseMonster");
-            merge.spriteFeedsMonsters = Enumerable.Range(1, 5).Select(i =>
-            {
-                var slot = EngineLoop.CreateBlank("ButtonFeed" + i.ToString("00"), merge.transform);
-                EventDelegate.Set(slot.AddComponent<UIButton>().onClick, new EventDelegate(merge, "OpenFeedsSelectPanel"));
-                slot.AddComponent<MonsterButtonSimple>();
-                return EngineLoop.CreateBlank("spriteFeedsMonster", slot.transform).AddComponent<UISprite>();
-            }).ToArray();
+            merge.spriteFeedsMonsters = FeedSlots(merge, "OpenFeedsSelectPanel");
             merge.spriteSelectedSprite = Enumerable.Range(1, 5).Select(i => EngineLoop.CreateBlank("Selected" + i.ToString("00"), merge.transform).AddComponent<UISprite>()).ToArray();
             EventDelegate.Set(merge.mergeStart.onClick, new EventDelegate(merge, "StartMonsterMerge"));
             var play = (GameObject)Resources.Load("Home/MergeAnimeBase");
@@ -178,8 +239,21 @@ namespace Host
             }
         }
 
+        /// <summary>Five feed slots (buttons named 01 to 05 over the fang's icon) that call the merge panel's method.</summary>
+        static UISprite[] FeedSlots(MonoBehaviour merge, string method)
+        {
+            return Enumerable.Range(1, 5).Select(i =>
+            {
+                var slot = EngineLoop.CreateBlank("ButtonFeed" + i.ToString("00"), merge.transform);
+                var button = slot.AddComponent<UIButton>();
+                if (method != null) EventDelegate.Set(button.onClick, new EventDelegate(merge, method));
+                slot.AddComponent<MonsterButtonSimple>();
+                return EngineLoop.CreateBlank("spriteFeedsMonster", slot.transform).AddComponent<UISprite>();
+            }).ToArray();
+        }
+
         /// <summary>
-        /// Gives the window a part of its own for each part the engine stand-in left empty below its
+        /// Gives the window a part of its own for each part (or array element) the engine stand-in left empty below its
         /// depth, and for each widget field the home scene's root linked to its manager's only one of
         /// that type (Scenes.Root): the window's widgets are its own.
         /// </summary>
@@ -188,6 +262,14 @@ namespace Host
             foreach (var f in window.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
             {
                 var type = f.FieldType;
+                if (type.IsArray && typeof(Component).IsAssignableFrom(type.GetElementType()) && f.GetValue(window) is System.Array parts)
+                {
+                    for (int i = 0; i < parts.Length; i++)
+                    {
+                        if (parts.GetValue(i) as Object == null) parts.SetValue(EngineLoop.CreateBlank(f.Name + i, window.transform).GetComponent(type.GetElementType()), i);
+                    }
+                    continue;
+                }
                 if (type != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)) continue;
                 var value = f.GetValue(window) as Object;
                 if (value != null && !(value is UIWidget w && !Under(w.transform, window.transform))) continue;
@@ -202,8 +284,8 @@ namespace Host
             return false;
         }
 
-        /// <summary>Puts part on a plate of its own (a T) under the detail window.</summary>
-        static T Plate<T>(FangDetailManager detail, Component part) where T : Component
+        /// <summary>Puts part on a plate of its own (a T) under the window.</summary>
+        static T Plate<T>(MonoBehaviour detail, Component part) where T : Component
         {
             var plate = new GameObject("Plate(" + part.name + ")");
             plate.transform.SetParent(detail.transform, false);

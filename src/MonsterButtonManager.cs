@@ -15,9 +15,8 @@ public class MonsterButtonManager : MonoBehaviour
     public void SetMonsterFang(MonsterFang _fang, int button_no)
     {
         fang = _fang;
-        // Maps an absolute list index to a column of a three-wide row, e.g. 7 becomes column 1;
-        // only slots 0-2 of the five-slot arrays are used here.
-        int bn = button_no % 3;
+        // Maps an absolute list index to a column of a five-wide row, e.g. 7 becomes column 2.
+        int bn = button_no % 5;
         
         if (fang != null)
         {

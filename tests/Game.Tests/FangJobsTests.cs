@@ -301,5 +301,43 @@ namespace Game.Tests
             Assert.False(merge.upgradeButton.isEnabled);
             Assert.Equal(0, (int)Server("user/get_all")["armaments"].First(a => (long)a["Id"] == 1)["Level"]);
         }
+
+        static T Shown<T>() where T : Component { return Object.FindObjectsOfType(typeof(T)).Cast<T>().FirstOrDefault(c => c.gameObject.activeInHierarchy); }
+
+        [Fact]
+        public void ArmamentAbilityIsAddedToABlankSlotFromAFang()
+        {
+            // On the ability tab the shield's second slot (its first beside the native one) is blank; fang 4 gives it its shield ability (Guard).
+            var top = OpenArmaments();
+            Click(top.abilityIcon);
+            EngineLoop.RunFrames(10);
+            Click(ArmamentIcon(top, 2));
+            EngineLoop.RunFrames(30);
+            Click(top.abilityGrowManager.background.transform.Find("Ability:1").gameObject);
+            EngineLoop.RunFrames(10);
+            Click(Shown<GenericDialog>().transform.Find("Button:1").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => Shown<ArmamentAddAbilityManager>() != null, 300));
+            var add = Shown<ArmamentAddAbilityManager>();
+            // Its fang button opens the fang list (the second one, of rows of five); fang 4 is picked and decided.
+            Click(add.transform.Find("Button(AbilityBase)").gameObject);
+            EngineLoop.RunFrames(60);
+            var monsters = Home._monsterManager;
+            Click(monsters.GetComponentsInChildren<MonsterButton>().First(b => b.Fang != null && b.Fang.Id == 4).gameObject);
+            EngineLoop.RunFrames(10);
+            Click(monsters.panelAbilityAdd.transform.Find("Sprite(AddAbilityManager)/Button(Decide)").gameObject);
+            EngineLoop.RunFrames(30);
+            Assert.Equal("Guard", add.abilityNameLabel.text);
+            // The merge effect shows until a tap closes it.
+            Click(add.mergeButton.gameObject);
+            Assert.True(EngineLoop.RunUntil(() => Shown<ArmamentMergeEffectManager>() != null, 300));
+            EngineLoop.RunFrames(30);
+            Click(Shown<ArmamentMergeEffectManager>().gameObject);
+            EngineLoop.RunFrames(30);
+
+            Assert.Equal(2, User.Armaments.First(a => a.Id == 2).SoulId1);
+            var server = Server("user/get_all");
+            Assert.Equal(2, (int)server["armaments"].First(a => (long)a["Id"] == 2)["SoulId1"]);
+            Assert.DoesNotContain(server["fangs"], f => (long)f["Id"] == 4);
+        }
     }
 }
