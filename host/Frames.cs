@@ -14,7 +14,7 @@ namespace Host
     {
         public static void Home(HomeManager home)
         {
-            home.fairyManager.Positions = Array.ConvertAll((FairyPosition[])Enum.GetValues(typeof(FairyPosition)), p => new FairyPositionData { Id = p });
+            home.fairyManager.Positions = Array.ConvertAll((FairyPosition[])Enum.GetValues(typeof(FairyPosition)), p => new FairyPositionData { Id = p, ShowBaloon = p != FairyPosition.Hidden });
             // The login bonus cards: the day cell each grid copies, the buttons that go on.
             var bonus = home.loginBonusManager;
             foreach (var grid in new[] { bonus.NormalGrid, bonus.SpecialGrid })
@@ -25,9 +25,9 @@ namespace Host
             EventDelegate.Set(bonus.SpecialButton.onClick, new EventDelegate(bonus, "Next"));
             // The stamina bar: its count tweens to a new value; its button offers to fill it.
             home.staminaBar.tweenTime = 0.5f;
-            Button(home.staminaBar.transform, "Button(Recover)", home, "OpenStaminaRecoveryDialog");
+            Button(home.staminaBar.gameObject, "Button(Recover)", home, "OpenStaminaRecoveryDialog");
             // The present box: its button on the home screen, its list frame with a row template.
-            Button(home.transform, "Button(PresentBox)", home, "OpenPresentBox");
+            Button(home.gameObject, "Button(PresentBox)", home, "OpenPresentBox");
             var list = Frame<PresentListManager>("PresentBoxList");
             if (list != null)
             {
@@ -36,7 +36,7 @@ namespace Host
                 EventDelegate.Set(list.presentButtonBase.AddComponent<UIButton>().onClick, new EventDelegate(row, "OnClickButton"));
             }
             // The altar of summons: its button on the home screen, the frame's arrow and draw buttons.
-            Button(home.transform, "Button(Gacha)", home, "OpenGacha");
+            Button(home.gameObject, "Button(Gacha)", home, "OpenGacha");
             var gacha = Frame<GachaManager>("PanelGacha");
             if (gacha != null)
             {
@@ -48,15 +48,16 @@ namespace Host
             }
         }
 
-        static void Button(Transform parent, string name, MonoBehaviour target, string method)
+        /// <summary>A button under parent that calls target's method.</summary>
+        internal static GameObject Button(GameObject parent, string name, MonoBehaviour target, string method)
         {
-            var button = new GameObject(name);
-            button.transform.SetParent(parent, false);
-            EventDelegate.Set(button.AddComponent<UIButton>().onClick, new EventDelegate(target, method));
+            var button = Child<UIButton>(parent, name);
+            EventDelegate.Set(button.onClick, new EventDelegate(target, method));
+            return button.gameObject;
         }
 
         /// <summary>The frame behaviour on the prefab loaded by name, made once with its parts; null if it was made before.</summary>
-        static T Frame<T>(string path) where T : MonoBehaviour
+        internal static T Frame<T>(string path) where T : MonoBehaviour
         {
             var prefab = Resources.Load<GameObject>(path);
             if (prefab.GetComponentsInChildren<T>(true).Length > 0) return null;
@@ -65,22 +66,53 @@ namespace Host
             return frame;
         }
 
-        /// <summary>Gives the parts the engine stand-in leaves empty below its depth a blank object each, depth levels down.</summary>
-        static void Fill(MonoBehaviour c, int depth)
+        /// <summary>
+        /// Gives the parts (public or [SerializeField]) the engine stand-in leaves empty below its
+        /// depth a blank object each, depth levels down.
+        /// </summary>
+        internal static void Fill(MonoBehaviour c, int depth)
         {
-            foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+            for (var t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
             {
-                var type = f.FieldType;
-                if (type != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)) continue;
-                var value = f.GetValue(c) as UnityEngine.Object;
-                if (value == null)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    var go = EngineLoop.CreateBlank(f.Name, c.transform);
-                    value = type == typeof(GameObject) ? go : (UnityEngine.Object)go.GetComponent(type);
-                    f.SetValue(c, value);
+                    var type = f.FieldType;
+                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
+                    if (type != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)) continue;
+                    var value = f.GetValue(c) as UnityEngine.Object;
+                    if (value == null)
+                    {
+                        var go = EngineLoop.CreateBlank(f.Name, c.transform);
+                        f.SetValue(c, value = type == typeof(GameObject) ? go : (UnityEngine.Object)go.GetComponent(type));
+                    }
+                    if (depth > 0 && value is MonoBehaviour part) Fill(part, depth - 1);
                 }
-                if (depth > 0 && value is MonoBehaviour part) Fill(part, depth - 1);
             }
+        }
+
+        /// <summary>A part of a scene panel, under its parent.</summary>
+        internal static T Child<T>(GameObject parent, string name) where T : Component
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            return go.AddComponent<T>();
+        }
+
+        /// <summary>A part under its parent, with its own parts depth levels down.</summary>
+        internal static T Part<T>(GameObject parent, string name, int depth) where T : Component
+        {
+            var part = EngineLoop.CreateBlank(name, parent.transform).AddComponent<T>();
+            if (part is MonoBehaviour behaviour) Fill(behaviour, depth);
+            return part;
+        }
+
+        /// <summary>A template or part that stays hidden until it is set up.</summary>
+        internal static GameObject Inactive(GameObject parent, string name)
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            go.transform.SetParent(parent.transform, false);
+            return go;
         }
     }
 }

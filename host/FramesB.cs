@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using static Host.Frames;
 
 namespace Host
 {
@@ -33,15 +34,6 @@ namespace Host
             Resources.Load<GameObject>("NewQuest/Ribbon/Body").transform.SetParent(quests.ribbonPool.transform, false);
         }
 
-        /// <summary>The home scene's fairy spots, one for each position the screens move her to, and the item icons' atlas finder.</summary>
-        public static void Home()
-        {
-            var home = MonoSingleton<HomeManager>.Instance;
-            if (MonoImortalSingleton<MapChipsIconManager>.Instance == null) new GameObject("MapChipsIconManager").AddComponent<MapChipsIconManager>();
-            home.fairyManager.Positions = ((FairyPosition[])System.Enum.GetValues(typeof(FairyPosition)))
-                .Select(p => new FairyPositionData { Id = p, ShowBaloon = p != FairyPosition.Hidden }).ToArray();
-        }
-
         /// <summary>
         /// The fang menu under its panel (it builds its list when the panel opens), its list row (three fang buttons), sort buttons, equip sets and
         /// the sell panel's ten slots, sell button and confirmation.
@@ -52,9 +44,7 @@ namespace Host
             var fangMenu = home._fangMenuManager;
             fangMenu.transform.SetParent(home.panelMonsterMenu.transform, false);
             Object.DestroyImmediate(fangMenu.fangSwordManager.gameObject);
-            var swordObject = new GameObject("FangSwordManager");
-            swordObject.SetActive(false);
-            swordObject.transform.SetParent(fangMenu.transform, false);
+            var swordObject = Inactive(fangMenu.gameObject, "FangSwordManager");
             var sword = fangMenu.fangSwordManager = swordObject.AddComponent<FangSwordManager>();
             Child<Transform>(sword.scrollView.gameObject, "Container");
             sword.baseEquipManager = EquipSet(swordObject);
@@ -63,9 +53,7 @@ namespace Host
             belt.MonsterSwordManager = BeltSword(fangMenu.panelEquip);
             Object.DestroyImmediate(fangMenu.sortButtonManager.gameObject);
             fangMenu.sortButtonManager = Child<FangSortButtonManager>(fangMenu.gameObject, "SortButtons");
-            var row = new GameObject("MonsterButtonBase");
-            row.SetActive(false);
-            row.transform.SetParent(fangMenu.transform, false);
+            var row = Inactive(fangMenu.gameObject, "MonsterButtonBase");
             var buttons = row.AddComponent<FangMenuMonsterButtonManager>();
             for (int i = 0; i < 3; i++)
             {
@@ -108,9 +96,7 @@ namespace Host
         /// <summary>The template of one equip set: its panel, three fang slots and elemental labels.</summary>
         static GameObject EquipSet(GameObject sword)
         {
-            var set = new GameObject("MonsterEquipManager");
-            set.SetActive(false);
-            set.transform.SetParent(sword.transform, false);
+            var set = Inactive(sword, "MonsterEquipManager");
             var equip = set.AddComponent<FangEquipManager>();
             equip.panelBelt.AddComponent<UIPanel>();
             equip.objectData = Slots(set);
@@ -123,14 +109,10 @@ namespace Host
         /// <summary>The belt's sword of equip sets, as the belt shows it over the fang menu, with its own set template.</summary>
         internal static GameObject BeltSword(GameObject belt)
         {
-            var swordObject = new GameObject("MonsterSwordManager");
-            swordObject.SetActive(false);
-            swordObject.transform.SetParent(belt.transform, false);
+            var swordObject = Inactive(belt, "MonsterSwordManager");
             var sword = swordObject.AddComponent<MonsterSwordManager>();
             Child<Transform>(sword.scrollView.gameObject, "Container");
-            var set = new GameObject("MonsterEquipManager");
-            set.SetActive(false);
-            set.transform.SetParent(swordObject.transform, false);
+            var set = Inactive(swordObject, "MonsterEquipManager");
             var equip = set.AddComponent<MonsterEquipManager>();
             equip.panelBelt.AddComponent<UIPanel>();
             equip.objectData = Slots(set);
@@ -166,14 +148,6 @@ namespace Host
             if (label.parent != owner) return;
             var badge = Child<UISprite>(owner.gameObject, label.name + "Badge");
             label.SetParent(badge.transform, false);
-        }
-
-        /// <summary>A part of a scene panel, under its parent.</summary>
-        static T Child<T>(GameObject parent, string name) where T : Component
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent.transform, false);
-            return go.AddComponent<T>();
         }
 
         /// <summary>A row template under the frame, laid out by its collider's height.</summary>

@@ -1,5 +1,5 @@
-using System.Reflection;
 using UnityEngine;
+using static Host.Frames;
 
 namespace Host
 {
@@ -57,46 +57,6 @@ namespace Host
             Fill(list.RoomButtonBase.transform.Find("Button(Monster01)").GetComponent<MonsterButton>(), 0);
             EventDelegate.Set(list.RoomButtonBase.GetComponent<UIButton>().onClick, new EventDelegate(list, "JoinRoom"));
             EventDelegate.Set(top.transform.Find("Button(CreateRoom)").GetComponent<UIButton>().onClick, new EventDelegate(list, "CreateRoom"));
-        }
-
-        /// <summary>The frame behaviour on the prefab loaded by name, made once with its parts; null if it was made before.</summary>
-        static T Frame<T>(string path) where T : MonoBehaviour
-        {
-            var prefab = Resources.Load<GameObject>(path);
-            if (prefab.GetComponentsInChildren<T>(true).Length > 0) return null;
-            return prefab.AddComponent<T>();
-        }
-
-        /// <summary>
-        /// Gives the parts (public or [SerializeField]) the engine stand-in leaves empty below its
-        /// depth a blank object each, depth levels down.
-        /// </summary>
-        static void Fill(MonoBehaviour c, int depth)
-        {
-            for (var t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-            {
-                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    var type = f.FieldType;
-                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
-                    if (type != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)) continue;
-                    var value = f.GetValue(c) as Object;
-                    if (value == null)
-                    {
-                        var go = EngineLoop.CreateBlank(f.Name, c.transform);
-                        f.SetValue(c, value = type == typeof(GameObject) ? go : (Object)go.GetComponent(type));
-                    }
-                    if (depth > 0 && value is MonoBehaviour part) Fill(part, depth - 1);
-                }
-            }
-        }
-
-        /// <summary>A part of a frame, under its parent.</summary>
-        static T Child<T>(GameObject parent, string name) where T : Component
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent.transform, false);
-            return go.AddComponent<T>();
         }
     }
 }

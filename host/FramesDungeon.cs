@@ -1,4 +1,5 @@
 using UnityEngine;
+using static Host.Frames;
 
 namespace Host
 {
@@ -59,14 +60,6 @@ namespace Host
             sword.autoSuperSprite.transform.SetParent(Child<UIGrid>(sword.gameObject, "Grid").transform, false);
             EventDelegate.Set(sword.buttonStart.AddComponent<UIButton>().onClick, new EventDelegate(home, "CheckFangEquipAndGoToGame"));
             EventDelegate.Set(sword.arrowRight.AddComponent<UIButton>().onClick, new EventDelegate(sword, "OnButtonRightArrow"));
-        }
-
-        /// <summary>A part of a scene panel, under its parent.</summary>
-        static T Child<T>(GameObject parent, string name) where T : Component
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent.transform, false);
-            return go.AddComponent<T>();
         }
     }
 }

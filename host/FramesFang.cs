@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using static Host.Frames;
 
 namespace Host
 {
@@ -293,27 +294,11 @@ namespace Host
             return plate.AddComponent<T>();
         }
 
-        static T Child<T>(GameObject parent, string name) where T : Component
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent.transform, false);
-            return go.AddComponent<T>();
-        }
-
         /// <summary>Makes the icon a button that calls target's method.</summary>
         static void Tab(GameObject icon, MonoBehaviour target, string method)
         {
             var button = icon.GetComponents<UIButton>().FirstOrDefault() ?? icon.AddComponent<UIButton>();
             EventDelegate.Set(button.onClick, new EventDelegate(target, method));
-        }
-
-        /// <summary>A button under parent that calls target's method.</summary>
-        static GameObject Button(GameObject parent, string name, MonoBehaviour target, string method)
-        {
-            var button = new GameObject(name);
-            button.transform.SetParent(parent.transform, false);
-            EventDelegate.Set(button.AddComponent<UIButton>().onClick, new EventDelegate(target, method));
-            return button;
         }
     }
 }

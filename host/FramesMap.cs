@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using static Host.Frames;
 
 namespace Host
 {
@@ -130,27 +131,6 @@ namespace Host
             spot.transform.SetParent(art.transform, false);
             spot.transform.localPosition = position;
             return new WorldmapAreaData { Position = spot.transform, Cloud = Child<UISprite>(spot, "Cloud") };
-        }
-
-        static void Button(GameObject parent, string name, MonoBehaviour target, string method)
-        {
-            EventDelegate.Set(Child<UIButton>(parent, name).onClick, new EventDelegate(target, method));
-        }
-
-        /// <summary>A template or part that stays hidden until it is set up.</summary>
-        static GameObject Inactive(GameObject parent, string name)
-        {
-            var go = new GameObject(name);
-            go.SetActive(false);
-            go.transform.SetParent(parent.transform, false);
-            return go;
-        }
-
-        static T Child<T>(GameObject parent, string name) where T : Component
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent.transform, false);
-            return go.AddComponent<T>();
         }
     }
 }

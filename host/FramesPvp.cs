@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using static Host.Frames;
 
 namespace Host
 {
@@ -86,42 +87,6 @@ namespace Host
             var result = EngineLoop.CreateBlank("Panel(90_ResultDialog)", uiRoot.transform);
             result.AddComponent<PVPResultDialogManager>();
             result.SetActive(false);
-        }
-
-        /// <summary>The frame behaviour on the prefab loaded by name, made once with its parts; null if it was made before.</summary>
-        static T Frame<T>(string path) where T : MonoBehaviour
-        {
-            var prefab = Resources.Load<GameObject>(path);
-            if (prefab.GetComponentsInChildren<T>(true).Length > 0) return null;
-            var frame = prefab.AddComponent<T>();
-            Fill(frame, 2);
-            return frame;
-        }
-
-        /// <summary>A part under its parent, with its own parts depth levels down.</summary>
-        static T Part<T>(GameObject parent, string name, int depth) where T : Component
-        {
-            var part = EngineLoop.CreateBlank(name, parent.transform).AddComponent<T>();
-            if (part is MonoBehaviour behaviour) Fill(behaviour, depth);
-            return part;
-        }
-
-        /// <summary>Gives the parts the engine stand-in leaves empty below its depth a blank object each, depth levels down.</summary>
-        static void Fill(MonoBehaviour c, int depth)
-        {
-            foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-            {
-                var type = f.FieldType;
-                if (type != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)) continue;
-                var value = f.GetValue(c) as Object;
-                if (value == null)
-                {
-                    var go = EngineLoop.CreateBlank(f.Name, c.transform);
-                    value = type == typeof(GameObject) ? go : (Object)go.GetComponent(type);
-                    f.SetValue(c, value);
-                }
-                if (depth > 0 && value is MonoBehaviour part) Fill(part, depth - 1);
-            }
         }
     }
 }

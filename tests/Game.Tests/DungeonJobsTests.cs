@@ -3,6 +3,7 @@ using Newtonsoft.Json.Linq;
 using RogueLib;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestData;
 
 namespace Game.Tests
 {
@@ -22,29 +23,6 @@ namespace Game.Tests
             RenriRia.CS.Singleton<UserData>.Instance.Clear();
             port = TestData.StartServer();
         }
-
-        /// <summary>Logs in behind the check, touches the title and waits for the home screen's sequence.</summary>
-        static void GoHome()
-        {
-            Assert.True(Host.Scenes.StartBehindCheck(6000));
-            Host.Scenes.ChangeScene(Host.Scenes.Title);
-            Assert.True(Host.Scenes.TouchTitle(6000));
-            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 6000));
-            EngineLoop.RunFrames(120);
-        }
-
-        /// <summary>The server's answer to name (the server's own state, read as the next request does).</summary>
-        static JObject Server(string name, JObject req = null)
-        {
-            JObject answer = null;
-            WebApiManager.Instance.Request(name, req ?? new JObject(), res => answer = (JObject)res);
-            Assert.True(EngineLoop.RunUntil(() => answer != null, 3000));
-            return answer;
-        }
-
-        static string Screen() { return EngineLoop.DumpScreen(); }
-
-        static void Click(GameObject go) { UICamera.Notify(go, "OnClick", null); }
 
         static MonsterSwordManager Belt { get { return HomeManager.instance.panelBeltDialog.GetComponent<PanelBeltDialog>().MonsterSwordManager.GetComponent<MonsterSwordManager>(); } }
 

@@ -2,6 +2,7 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestData;
 
 namespace Game.Tests
 {
@@ -24,30 +25,6 @@ namespace Game.Tests
         static UserData User => RenriRia.CS.Singleton<UserData>.Instance;
 
         static HomeManager Home => MonoSingleton<HomeManager>.Instance;
-
-        /// <summary>Logs in behind the check, touches the title and waits for the home screen.</summary>
-        static void GoHome()
-        {
-            Assert.True(Host.Scenes.StartBehindCheck(6000));
-            Host.Scenes.ChangeScene(Host.Scenes.Title);
-            Assert.True(Host.Scenes.TouchTitle(6000));
-            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance && !WindowManager.IsScreenLocked(), 6000));
-            Host.FramesB.Home();
-            EngineLoop.RunFrames(30);
-        }
-
-        /// <summary>The server's answer to name (its own state, read as the next request does).</summary>
-        static JObject Server(string name, JObject req = null)
-        {
-            JObject answer = null;
-            WebApiManager.Instance.Request(name, req ?? new JObject(), res => answer = (JObject)res);
-            Assert.True(EngineLoop.RunUntil(() => answer != null, 3000));
-            return answer;
-        }
-
-        static string Screen() { return EngineLoop.DumpScreen(); }
-
-        static void Click(GameObject go) { UICamera.Notify(go, "OnClick", null); }
 
         static JToken ServerFang(long id) { return Server("user/get_all")["fangs"].First(f => (long)f["Id"] == id); }
 

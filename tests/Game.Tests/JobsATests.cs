@@ -6,6 +6,7 @@ using System.Threading;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestData;
 
 namespace Game.Tests
 {
@@ -25,27 +26,6 @@ namespace Game.Tests
         }
 
         static UserData User { get { return RenriRia.CS.Singleton<UserData>.Instance; } }
-
-        /// <summary>Logs in behind the check, touches the title and waits for the home screen's sequence.</summary>
-        static void GoHome()
-        {
-            Assert.True(Host.Scenes.StartBehindCheck(6000));
-            Host.Scenes.ChangeScene(Host.Scenes.Title);
-            Assert.True(Host.Scenes.TouchTitle(6000));
-            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 6000));
-            EngineLoop.RunFrames(120);
-        }
-
-        /// <summary>The server's answer to name (the server's own state, read as the next request does).</summary>
-        static JObject Server(string name, JObject req = null)
-        {
-            JObject answer = null;
-            WebApiManager.Instance.Request(name, req ?? new JObject(), res => answer = (JObject)res);
-            Assert.True(EngineLoop.RunUntil(() => answer != null, 3000));
-            return answer;
-        }
-
-        static string Screen() { return EngineLoop.DumpScreen(); }
 
         static int ServerGold() { return (int)Server("user/get_all")["gold"]; }
 
@@ -77,8 +57,6 @@ namespace Game.Tests
             Assert.DoesNotContain("NormalPanel", Screen());
             Assert.Equal(6000, ServerGold());
         }
-
-        static void Click(GameObject go) { UICamera.Notify(go, "OnClick", null); }
 
         static GameObject RecoverButton { get { return HomeManager.instance.staminaBar.transform.FindChild("Button(Recover)").gameObject; } }
 

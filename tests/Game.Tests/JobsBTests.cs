@@ -21,12 +21,7 @@ namespace Game.Tests
             TestData.StartServer();
 
             // Behind the check, from the title to the home screen, as the player goes.
-            Assert.True(Host.Scenes.StartBehindCheck(6000));
-            Host.Scenes.ChangeScene(Host.Scenes.Title);
-            Assert.True(Host.Scenes.TouchTitle(6000));
-            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance && !WindowManager.IsScreenLocked(), 6000));
-            Host.FramesB.Home();
-            EngineLoop.RunFrames(30);
+            TestData.GoHome();
         }
 
         static UserData User => RenriRia.CS.Singleton<UserData>.Instance;

@@ -2,6 +2,7 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestData;
 
 namespace Game.Tests
 {
@@ -21,11 +22,7 @@ namespace Game.Tests
 
         static void GoHome()
         {
-            Assert.True(Host.Scenes.StartBehindCheck(6000));
-            Host.Scenes.ChangeScene(Host.Scenes.Title);
-            Assert.True(Host.Scenes.TouchTitle(6000));
-            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 6000));
-            EngineLoop.RunFrames(120);
+            TestData.GoHome();
             // The day's login bonus card comes first; the player taps it away.
             var bonus = HomeManager.instance.loginBonusManager;
             Assert.True(EngineLoop.RunUntil(() => bonus.NormalButton.gameObject.activeInHierarchy, 600));
@@ -33,18 +30,6 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => !HomeManager.instance.is_disp_login_bonus, 600));
             EngineLoop.RunFrames(30);
         }
-
-        static JObject Server(string name, JObject req = null)
-        {
-            JObject answer = null;
-            WebApiManager.Instance.Request(name, req ?? new JObject(), res => answer = (JObject)res);
-            Assert.True(EngineLoop.RunUntil(() => answer != null, 3000));
-            return answer;
-        }
-
-        static string Screen() { return EngineLoop.DumpScreen(); }
-
-        static void Click(GameObject go) { UICamera.Notify(go, "OnClick", null); }
 
         static GameObject HomeButton(string name) { return HomeManager.instance.transform.FindChild(name).gameObject; }
 

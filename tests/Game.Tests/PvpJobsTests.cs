@@ -4,6 +4,7 @@ using Newtonsoft.Json.Linq;
 using RenriRia.CS;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestData;
 
 namespace Game.Tests
 {
@@ -23,29 +24,6 @@ namespace Game.Tests
         }
 
         static UserData User { get { return Singleton<UserData>.Instance; } }
-
-        /// <summary>Logs in behind the check, touches the title and waits for the home screen's sequence.</summary>
-        static void GoHome()
-        {
-            Assert.True(Host.Scenes.StartBehindCheck(6000));
-            Host.Scenes.ChangeScene(Host.Scenes.Title);
-            Assert.True(Host.Scenes.TouchTitle(6000));
-            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 6000));
-            EngineLoop.RunFrames(120);
-        }
-
-        /// <summary>The server's answer to name (the server's own state, read as the next request does).</summary>
-        static JObject Server(string name, JObject req = null)
-        {
-            JObject answer = null;
-            WebApiManager.Instance.Request(name, req ?? new JObject(), res => answer = (JObject)res);
-            Assert.True(EngineLoop.RunUntil(() => answer != null, 3000));
-            return answer;
-        }
-
-        static string Screen() { return EngineLoop.DumpScreen(); }
-
-        static void Click(GameObject go) { UICamera.Notify(go, "OnClick", null); }
 
         static T Field<T>(object o, string name)
         {

@@ -3,7 +3,9 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
+using Xunit;
 
 // The engine stand-in is one static world: tests run one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -12,7 +14,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// What the tests share: the repository's data folder (settings, content store), a new start
-    /// of the program in the engine stand-in, and the game server stand-in on a free loopback port.
+    /// of the program in the engine stand-in, the game server stand-in on a free loopback port, and
+    /// the way to the home screen, the server's answers and clicks as the jobs' tests use them.
     /// </summary>
     static class TestData
     {
@@ -48,6 +51,8 @@ namespace Game.Tests
             EngineLoop.SetFolders(Dir, Path.Combine(Path.GetTempPath(), name, Guid.NewGuid().ToString("N")));
             Configure.Parse(File.ReadAllText(Path.Combine(Dir, Configure.Filename)));
             Host.Program.SetSteamUser();
+            // Steam starts once a run (SteamManager); each new start is a new run.
+            SteamManager.s_EverInitialized = false;
             Host.Scenes.Register();
         }
 
@@ -60,5 +65,28 @@ namespace Game.Tests
             Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/");
             return port;
         }
+
+        /// <summary>Logs in behind the check, touches the title and waits for the home screen's sequence.</summary>
+        public static void GoHome()
+        {
+            Assert.True(Host.Scenes.StartBehindCheck(6000));
+            Host.Scenes.ChangeScene(Host.Scenes.Title);
+            Assert.True(Host.Scenes.TouchTitle(6000));
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 6000));
+            EngineLoop.RunFrames(120);
+        }
+
+        /// <summary>The server's answer to name (the server's own state, read as the next request does).</summary>
+        public static JObject Server(string name, JObject req = null)
+        {
+            JObject answer = null;
+            WebApiManager.Instance.Request(name, req ?? new JObject(), res => answer = (JObject)res);
+            Assert.True(EngineLoop.RunUntil(() => answer != null, 3000));
+            return answer;
+        }
+
+        public static string Screen() { return EngineLoop.DumpScreen(); }
+
+        public static void Click(GameObject go) { UICamera.Notify(go, "OnClick", null); }
     }
 }
