@@ -35,14 +35,16 @@ namespace Host
         }
 
         /// <summary>
-        /// The fang menu under its panel (it builds its list when the panel opens), its list row (three fang buttons), sort buttons, equip sets and
-        /// the sell panel's ten slots, sell button and confirmation.
+        /// The fang menu under its panel (it builds its list when the panel opens), which is also the fang panel the armament
+        /// screen's ability tab opens; its list row (three fang buttons), sort buttons, equip sets and the sell panel's ten slots,
+        /// sell button and confirmation.
         /// </summary>
-        public static void FangMenu()
+        public static void FangMenu(HomeManager home)
         {
-            var home = MonoSingleton<HomeManager>.Instance;
             var fangMenu = home._fangMenuManager;
             fangMenu.transform.SetParent(home.panelMonsterMenu.transform, false);
+            Object.DestroyImmediate(home._fangPanel);
+            home._fangPanel = home.panelMonsterMenu;
             Object.DestroyImmediate(fangMenu.fangSwordManager.gameObject);
             var swordObject = Inactive(fangMenu.gameObject, "FangSwordManager");
             var sword = fangMenu.fangSwordManager = swordObject.AddComponent<FangSwordManager>();
@@ -73,11 +75,10 @@ namespace Host
             EventDelegate.Set(Child<UIButton>(sell.dialogConfirm, "ButtonOk").onClick, new EventDelegate(sell, "StartMonsterSell"));
         }
 
-        /// <summary>The armaments' icon finder, the armament screen's list with its icon template (a button with its mark and sort label), and the sell panel's ten slots and sell button.</summary>
-        public static void Armaments()
+        /// <summary>The armament screen's list with its icon template (a button with its mark and sort label), and the sell panel's ten slots and sell button.</summary>
+        public static void Armaments(HomeManager home)
         {
-            if (MonoImortalSingleton<ArmIconManager>.Instance == null) new GameObject("ArmIconManager").AddComponent<ArmIconManager>();
-            var top = MonoSingleton<HomeManager>.Instance.weaponEquipTopManager;
+            var top = home.weaponEquipTopManager;
             Object.DestroyImmediate(top.equipListManager.gameObject);
             var list = top.equipListManager = Child<WeaponEquipListManager>(top.gameObject, "WeaponEquipListManager");
             var icon = Child<UIButton>(list.gameObject, "WeaponIcon").gameObject;

@@ -84,13 +84,6 @@ namespace Host
             Button(panel, "Button(Decide)", monsters, "DecideAddAbilityFang");
         }
 
-        /// <summary>Beside the armament screen, the fang list shows in the fang panel, which the ability tab opens.</summary>
-        public static void FangListBesideArmaments()
-        {
-            var home = MonoSingleton<HomeManager>.Instance;
-            home._fangMenuManager.transform.SetParent(home._fangPanel.transform, false);
-        }
-
         /// <summary>
         /// The fang detail window under its container, with its lock and close buttons and the plates
         /// its parts sit on, the enemy prefab its figure is; the menu's mode tabs.

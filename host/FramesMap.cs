@@ -97,6 +97,7 @@ namespace Host
             {
                 art.GetComponent<WorldmapMapData>().Areas = new[] { Spot(art, 0, new Vector3(-200, 100, 0)), Spot(art, 1, new Vector3(200, -100, 0)) };
             }
+            Missions();
         }
 
         /// <summary>
@@ -104,7 +105,7 @@ namespace Host
         /// button object, two levels under the row as the frame's click handler finds the row, and
         /// the frame holds the stamp effect an achieved row copies (its confetti and finish mark).
         /// </summary>
-        public static void Missions()
+        static void Missions()
         {
             var quests = Resources.Load<GameObject>("NewQuest").GetComponent<QuestManager>();
             var row = quests.itemPool.GetComponent<QuestItemManager>();

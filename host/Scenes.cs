@@ -28,6 +28,7 @@ namespace Host
         public static void Register()
         {
             FramesDungeon.Register();
+            FramesB.Register();
             EngineLoop.RegisterScene(Initialize, () =>
             {
                 Resident();
@@ -68,6 +69,8 @@ namespace Host
                 FramesDuel.Home();
                 FramesMap.Home(home);
                 FramesFang.Home(home);
+                FramesB.FangMenu(home);
+                FramesB.Armaments(home);
             });
             EngineLoop.RegisterScene(Game, () =>
             {
@@ -279,8 +282,8 @@ namespace Host
 
         /// <summary>
         /// The first scene's objects that stay for the whole run: Steam, and the scene changer and
-        /// downloader (immortal singletons) with the data managers, script machine, focus and URL scheme
-        /// managers beside them.
+        /// downloader (immortal singletons) with the icon finders (fangs, map chips, armaments), data
+        /// managers, script machine, focus and URL scheme managers beside them.
         /// </summary>
         static void Resident()
         {
@@ -290,6 +293,7 @@ namespace Host
             managers.AddComponent<FileDownloader>();
             managers.AddComponent<FangIconManager>();
             managers.AddComponent<MapChipsIconManager>();
+            managers.AddComponent<ArmIconManager>();
             managers.AddComponent<ScriptMachine>();
             managers.AddComponent<MasterDataManager>();
             managers.AddComponent<ExcelDataManager>();

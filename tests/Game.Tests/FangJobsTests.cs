@@ -17,7 +17,6 @@ namespace Game.Tests
         {
             TestData.NewStart("FangJobsTests");
             RenriRia.CS.Singleton<UserData>.Instance.Clear();
-            Host.FramesB.Register();
             TestData.StartServer();
             GoHome();
         }
@@ -42,7 +41,6 @@ namespace Game.Tests
         /// <summary>Opens the fang menu from home (by default on its equip list).</summary>
         static FangMenuManager OpenFangMenu(System.Action open = null)
         {
-            Host.FramesB.FangMenu();
             (open ?? (() => Home.OpenMonsterMenu()))();
             EngineLoop.RunFrames(60);
             return Home._fangMenuManager;
@@ -196,12 +194,9 @@ namespace Game.Tests
             Assert.Equal(new[] { 4, 2, 3 }, Server("user/get_all")["equip_fangs"][0].Select(i => (int)i));
         }
 
-        /// <summary>Opens the armament screen from home (its equip tab) with its list, and the fang list beside it.</summary>
+        /// <summary>Opens the armament screen from home (its equip tab).</summary>
         static WeaponEquipTopManager OpenArmaments()
         {
-            Host.FramesB.Armaments();
-            Host.FramesB.FangMenu();
-            Host.FramesFang.FangListBesideArmaments();
             Home.OpenArmamentMenu();
             EngineLoop.RunFrames(60);
             return Home.weaponEquipTopManager;

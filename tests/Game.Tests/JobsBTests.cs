@@ -17,7 +17,6 @@ namespace Game.Tests
         public JobsBTests()
         {
             TestData.NewStart("JobsBTests");
-            Host.FramesB.Register();
             TestData.StartServer();
 
             // Behind the check, from the title to the home screen, as the player goes.
@@ -101,7 +100,6 @@ namespace Game.Tests
         /// <summary>Opens the armament screen from home on its sell tab and clicks the armament's icon in the list.</summary>
         static WeaponSellManager PickArmamentToSell(long id)
         {
-            Host.FramesB.Armaments();
             var home = MonoSingleton<HomeManager>.Instance;
             home.OpenArmamentMenu();
             EngineLoop.RunFrames(60);
@@ -152,7 +150,6 @@ namespace Game.Tests
         /// <summary>Opens the fang menu in sell mode from home, picks the fang and presses sell.</summary>
         static FangSellModeManager SellFang(long id)
         {
-            Host.FramesB.FangMenu();
             var home = MonoSingleton<HomeManager>.Instance;
             home.OpenMonsterMenuAndSell();
             EngineLoop.RunFrames(60);

@@ -128,8 +128,6 @@ namespace Game.Tests
         [Fact]
         public void AchievedMissionPaysItsRewardOnTheServer()
         {
-            Host.FramesB.Register();
-            Host.FramesMap.Missions();
             GoHome();
             // A dungeon was cleared (the server counts it).
             Server("game/result", new JObject { ["dungeon_id"] = 101 });
