@@ -49,7 +49,7 @@ namespace Host
             var swordObject = Inactive(fangMenu.gameObject, "FangSwordManager");
             var sword = fangMenu.fangSwordManager = swordObject.AddComponent<FangSwordManager>();
             Child<Transform>(sword.scrollView.gameObject, "Container");
-            sword.baseEquipManager = EquipSet(swordObject);
+            sword.baseEquipManager = EquipSet(swordObject, fangMenu);
             swordObject.SetActive(true);
             var belt = fangMenu.panelEquip.GetComponent<PanelBeltDialog>() ?? fangMenu.panelEquip.AddComponent<PanelBeltDialog>();
             belt.MonsterSwordManager = BeltSword(fangMenu.panelEquip);
@@ -94,11 +94,13 @@ namespace Host
             sell.selectedWeaponSprite = sell.weaponIcons.Select(i => Child<UISprite>(i.gameObject, "Selected")).ToArray();
         }
 
-        /// <summary>The template of one equip set: its panel, three fang slots and elemental labels.</summary>
-        static GameObject EquipSet(GameObject sword)
+        /// <summary>The template of one equip set of the menu: its panel, three fang slots and elemental labels.</summary>
+        static GameObject EquipSet(GameObject sword, FangMenuManager fangMenu)
         {
             var set = Inactive(sword, "MonsterEquipManager");
             var equip = set.AddComponent<FangEquipManager>();
+            Object.DestroyImmediate(equip._fangMenuManager.gameObject);
+            equip._fangMenuManager = fangMenu;
             equip.panelBelt.AddComponent<UIPanel>();
             equip.objectData = Slots(set);
             equip.currentFangSprites = equip.objectData.Select(o => Child<UISprite>(o.fangObject, "Current")).ToArray();
