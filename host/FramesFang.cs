@@ -246,11 +246,7 @@ namespace Host
             }).ToArray();
         }
 
-        /// <summary>
-        /// Gives the window a part of its own for each part (or array element) the engine stand-in left empty below its
-        /// depth, and for each widget field the home scene's root linked to its manager's only one of
-        /// that type (Scenes.Root): the window's widgets are its own.
-        /// </summary>
+        /// <summary>Gives the window a part of its own for each part (or array element) the engine stand-in left empty below its depth.</summary>
         static void OwnWidgets(MonoBehaviour window)
         {
             foreach (var f in window.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
@@ -266,16 +262,10 @@ namespace Host
                 }
                 if (type != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)) continue;
                 var value = f.GetValue(window) as Object;
-                if (value != null && !(value is UIWidget w && !Under(w.transform, window.transform))) continue;
+                if (value != null) continue;
                 var go = EngineLoop.CreateBlank(f.Name, window.transform);
                 f.SetValue(window, type == typeof(GameObject) ? go : (object)go.GetComponent(type));
             }
-        }
-
-        static bool Under(Transform t, Transform root)
-        {
-            for (; t != null; t = t.parent) if (t == root) return true;
-            return false;
         }
 
         /// <summary>Puts part on a plate of its own (a T) under the window.</summary>

@@ -35,7 +35,7 @@ namespace Host
             // with none left, opens a tip; a tap on the tip closes it.
             home.panelManager.Panels.First(p => p.Name == "Home").Fairy = FairyPosition.Help;
             EventDelegate.Set(home.fairyManager.Fairy.AddComponent<UIButton>().onClick, new EventDelegate(home.fairyManager, "NextText"));
-            var tips = home.fairyManager.FadeTips = Child<UISprite>(home.fairyManager.gameObject, "FadeTips");
+            var tips = home.fairyManager.FadeTips;
             tips.gameObject.SetActive(false);
             EventDelegate.Set(tips.gameObject.AddComponent<UIButton>().onClick, new EventDelegate(home.fairyManager, "CloseTips"));
 

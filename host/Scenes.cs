@@ -117,8 +117,9 @@ namespace Host
         /// <summary>
         /// The scene's root with its manager, as the scene file holds them. The engine stand-in gives
         /// every field a blank object of its own; in the scene, a field under the root that names the
-        /// scene's manager, or the type of one object the manager holds, points at that object, and one
-        /// naming another scene's manager points at none. The root wakes once linked.
+        /// scene's manager, or the manager type (a class found by singleton) of one object the manager
+        /// holds, points at that object, and one naming another scene's manager points at none. The
+        /// root wakes once linked.
         /// </summary>
         static T Root<T>(string name, params Type[] beside) where T : MonoBehaviour
         {
@@ -129,7 +130,7 @@ namespace Host
             var shared = new Dictionary<Type, MonoBehaviour>();
             foreach (Type scene in SceneManagers) shared[scene] = null;
             foreach (var held in PublicFields(manager).Select(f => f.GetValue(manager)).OfType<MonoBehaviour>().GroupBy(m => m.GetType()))
-                if (held.Count() == 1) shared[held.Key] = held.First();
+                if (held.Count() == 1 && IsManager(held.Key)) shared[held.Key] = held.First();
             shared[typeof(T)] = manager;
             foreach (MonoBehaviour c in root.GetComponentsInChildren<MonoBehaviour>(true))
             {
