@@ -39,7 +39,7 @@ namespace Host
                 var add = framePrefab.AddComponent<ArmamentAddAbilityManager>();
                 OwnWidgets(add);
                 OwnWidgets(add.icon);
-                add.mergeIcons = Enumerable.Range(1, 5).Select(i => EngineLoop.CreateBlank("MergeFang" + i.ToString("00"), framePrefab.transform).AddComponent<FangButtonManager>()).ToArray();
+                add.mergeIcons = MergeIcons(add);
                 add.successRateGauge = Enumerable.Range(1, 5).Select(i =>
                 {
                     // A blank of its own depth, so that the bar gets its foreground.
@@ -175,7 +175,7 @@ namespace Host
             var grow = top.abilityGrowManager;
             OwnWidgets(grow);
             OwnWidgets(grow.icon);
-            grow.mergeIcons = Enumerable.Range(1, 5).Select(i => EngineLoop.CreateBlank("MergeFang" + i.ToString("00"), grow.transform).AddComponent<FangButtonManager>()).ToArray();
+            grow.mergeIcons = MergeIcons(grow);
             grow.AbilityBase = AbilityRow(grow, "AbilityBase");
             grow.NativeAbilityBase = AbilityRow(grow, "NativeAbilityBase");
             grow.SealedAbilityBase = AbilityRow(grow, "SealedAbilityBase");
@@ -198,6 +198,12 @@ namespace Host
                 effect.sealedAbilityBase = AbilityRow(effect, "sealedAbilityBase");
                 EventDelegate.Set(effectPrefab.AddComponent<UIButton>().onClick, new EventDelegate(effect, "CloseFromDialogManager"));
             }
+        }
+
+        /// <summary>The five fang icons (MergeFang01 to 05) whose fangs feed the armament's ability.</summary>
+        static FangButtonManager[] MergeIcons(MonoBehaviour owner)
+        {
+            return Enumerable.Range(1, 5).Select(i => EngineLoop.CreateBlank("MergeFang" + i.ToString("00"), owner.transform).AddComponent<FangButtonManager>()).ToArray();
         }
 
         /// <summary>An ability row template: its name, and for a held ability its level and level-up chance; its buttons.</summary>
