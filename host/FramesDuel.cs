@@ -18,6 +18,21 @@ namespace Host
         }
 
         /// <summary>
+        /// The duel scene's tower parts: the overkill and silent-demo filters, hidden until the battle
+        /// shows them; the overkill panel and the tower's result dialog (hidden) under the UI root.
+        /// </summary>
+        public static void Pvp(PVPManager pvp)
+        {
+            pvp.objOverKillFilter.SetActive(false);
+            pvp.ObjSilentDemoFilter.SetActive(false);
+            var uiRoot = GameObject.Find("UI Root") ?? new GameObject("UI Root");
+            EngineLoop.CreateBlank("Panel(20_OverKill)", uiRoot.transform).AddComponent<OverKillManager>();
+            var result = EngineLoop.CreateBlank("Panel(91_SoloDuelResultDialog)", uiRoot.transform);
+            result.AddComponent<PVPResultDialogManager>();
+            result.SetActive(false);
+        }
+
+        /// <summary>
         /// The altar's friend panel: its open button, the room list (a row template that joins the
         /// room it names, a create button) on the panel's top dialog, the room (its bet and start
         /// buttons) and the draw's result beside it; and the system panel the altar asks on opening.

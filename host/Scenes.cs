@@ -102,6 +102,7 @@ namespace Host
                     }
                 }
                 FramesPvp.Pvp(pvp);
+                FramesDuel.Pvp(pvp);
             });
         }
 

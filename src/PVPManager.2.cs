@@ -49,7 +49,7 @@ public partial class PVPManager : GameManager
       stage_id = pvpparam.SoloDuelHistory.StageId;
       history_id = pvpparam.SoloDuelHistory.Id;
       seed = pvpparam.SoloDuelHistory.Seed;
-      maxTurn = 0;
+      maxTurn = int.MaxValue;
     }
     else {
       stage_id = pvpparam.PvpHistory.Data.StageId;
@@ -82,8 +82,9 @@ public partial class PVPManager : GameManager
           pvpengine.SetCoverCharacter(1, fang);
         }
       }
+      setBossParty(ExcelDataManager.Instance.GetSoloDuelTeam(stage_id));
       pvpengine.PopInfo(pvpparam.SoloDuelHistory.FangStatuses, pvpparam.SoloDuelHistory.FriendFangStatuses, pvpparam.SoloDuelHistory.BossStatuses);
-      pvpengine.SetTakeField(1);
+      pvpengine.SetTakeField(1, 2);
     }
     else {
       PvpHistory.HistoryUser[] users = pvpparam.PvpHistory.Data.Users;
@@ -148,6 +149,15 @@ public partial class PVPManager : GameManager
     }
     // 立ち位置はステージの印から
     if (fangs.Length > 0) pvpengine.SetFormation(partyNo, RoguePVP.FORMATION.TYPE.RANDOM);
+  }
+
+  // 塔の敵はステージの決闘表から(敵番号順、先頭がリーダー)
+  void setBossParty(List<Master.SoloDuel> team) {
+    for (int i = 0; i < team.Count; i++) {
+      RoguePVP.Character boss = pvpengine.SetCharacter(2, MonsterFang.FromCardId(team[i].Id), i == 0);
+      if (boss != null) boss.enemyClass.SetSoloDuelParam(team[i]);
+    }
+    if (team.Count > 0) pvpengine.SetFormation(2, RoguePVP.FORMATION.TYPE.RANDOM);
   }
 
   // パーティごとのメダル(牙の一覧)

@@ -1249,7 +1249,8 @@ namespace GameServer
             state["solo_duel"] = new JsonObject
             {
                 ["Id"] = id,
-                ["DungeonId"] = dungeonId,
+                // The requested tower, or (none named) the dungeon the run's stage starts.
+                ["DungeonId"] = dungeonId != 0 ? dungeonId : Int(master.Row("dungeon_data", "start_stage_id", stage)?["id"]),
                 ["StageId"] = stage,
                 ["StageNum"] = 1,
                 ["Seed"] = random.Next().ToString(),

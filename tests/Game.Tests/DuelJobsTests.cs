@@ -80,6 +80,51 @@ namespace Game.Tests
             Assert.Equal(run.Id, (long)Server("user/get_all")["solo_duel_playing"]);
         }
 
+        static T Field<T>(object o, string name)
+        {
+            for (var t = o.GetType(); ; t = t.BaseType)
+            {
+                var f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly);
+                if (f != null) return (T)f.GetValue(o);
+            }
+        }
+
+        /// <summary>From home, the tower's ready screen's battle button; the floor's battle in the duel scene at its fastest speed until it is decided.</summary>
+        static PVPManager FightAFloor()
+        {
+            var ready = OpenTowerAndReady();
+            Click(ready.transform.FindChild("Button(Battle)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Pvp && PVPManager.HasInstance && Field<bool>(PVPManager.Instance, "is_play_game"), 3000));
+            var pvp = (PVPManager)PVPManager.Instance;
+            for (int i = 0; i < 2; i++) Click(Util.UIFindName("Button(Speed)"));
+            Assert.True(EngineLoop.RunUntil(() => Field<bool>(pvp, "is_gameover"), 20000));
+            return pvp;
+        }
+
+        // Job 12 (a): the floor's bosses (the solo duel rows of the run's stage) take the field against the
+        // party; the battle is fought until the bosses fall, the tower's result dialog shows the win, and
+        // the server counts the floor (solo_duel/result).
+        [Fact]
+        public void TowerFloorBattleIsFoughtAgainstTheStagesBosses()
+        {
+            GoHome();
+            var pvp = FightAFloor();
+
+            var bosses = RogueLib.PVPEngine.characters.FindInParty(2);
+            Assert.Equal(new[] { 11002, 11003 }, bosses.Select(b => b.enemyClass.ExcelData.Id));
+            Assert.Equal(60, bosses[0].enemyClass.maxHitPoint);
+            Assert.True(RogueLib.PVPEngine.rule.nowTurn > 0);
+            Assert.Equal(0, RogueLib.PVPEngine.partys.Get1(2).GetTotalHitPointNow());
+            Assert.True(Field<bool>(pvp, "is_pvp_win"));
+
+            var result = Util.UIFindName("Panel(91_SoloDuelResultDialog)").GetComponent<PVPResultDialogManager>();
+            Assert.True(EngineLoop.RunUntil(() => result.gameObject.activeInHierarchy, 600));
+            Assert.True(result.objWin.activeSelf);
+            Assert.Contains("labelMessage [UILabel] text=\"〜 Arena 〜\\nArena\"", Screen());
+            var run = (JObject)Server("solo_duel/restore", new JObject { ["id"] = PVPManagerParam.Instance.SoloDuelHistory.Id })["solo_duel"];
+            Assert.Equal(2, (int)run["StageNum"]);
+        }
+
         // Job 12: with no fang in the party's first slot the ready screen says so and starts no run.
         [Fact]
         public void TowerReadyScreenRefusesAnEmptyParty()
