@@ -19,7 +19,8 @@ namespace Host
 
         /// <summary>
         /// The duel scene's tower parts: the overkill and silent-demo filters, hidden until the battle
-        /// shows them; the overkill panel and the tower's result dialog (hidden) under the UI root.
+        /// shows them; the overkill panel and the tower's result dialog (hidden) under the UI root; the
+        /// tower's treasure frame.
         /// </summary>
         public static void Pvp(PVPManager pvp)
         {
@@ -30,6 +31,18 @@ namespace Host
             var result = EngineLoop.CreateBlank("Panel(91_SoloDuelResultDialog)", uiRoot.transform);
             result.AddComponent<PVPResultDialogManager>();
             result.SetActive(false);
+
+            // The treasure frame a cleared tower shows: its next button, and the parts of the box
+            // template the frame fills in.
+            var treasure = Frame<SoloDuelTreasureManager>("SoloDuelTreasure");
+            if (treasure == null) return;
+            Fill(treasure, 0);
+            var box = treasure.treasureBoxBase.gameObject;
+            foreach (var name in new[] { "Sprite(BoxAfter)", "Sprite(BoxBefore)", "Sprite(Reward)", "Sprite(FangBack)" }) Child<UISprite>(box, name);
+            Child<UILabel>(box, "Label(Number)");
+            box.AddComponent<Animation>();
+            box.AddComponent<AnimationExtension>();
+            EventDelegate.Set(Child<UIButton>(treasure.gameObject, "Button(Next)").onClick, new EventDelegate(treasure, "OnNextClick"));
         }
 
         /// <summary>

@@ -1262,6 +1262,8 @@ namespace GameServer
                 ["FriendFangs"] = new JsonArray(),
                 ["FriendFangStatuses"] = new JsonArray(),
                 ["BossStatuses"] = bosses,
+                // The friend the request names, not linked.
+                ["Friend"] = new JsonObject { ["Id"] = Int(req["friend_user_id"]), ["Status"] = 0, ["Fangs"] = new JsonArray() },
             };
             return new JsonObject { ["solo_duel"] = state["solo_duel"].DeepClone() };
         }
@@ -1310,7 +1312,7 @@ namespace GameServer
             return new JsonObject();
         }
 
-        /// <summary>The run ends; a treasure point in gold for each point, achieved missions as reported.</summary>
+        /// <summary>The run ends; a treasure point in gold for each point (and a cleared tower's floors), achieved missions as reported.</summary>
         JsonObject SoloDuelClear(JsonObject req)
         {
             var run = SoloDuel(Int(req["id"]));
@@ -1320,6 +1322,8 @@ namespace GameServer
             var results = new JsonArray();
             var boxes = new JsonArray();
             var point = Int(req["treasure_point"]);
+            // A cleared tower pays 100 gold a floor climbed as well.
+            if (req["cleared"]?.GetValue<bool>() == true) point += 100 * (Int(run["StageNum"]) - 1);
             if (point > 0)
             {
                 var action = new JsonObject { ["Gold"] = point };

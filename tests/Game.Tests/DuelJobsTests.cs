@@ -125,6 +125,34 @@ namespace Game.Tests
             Assert.Equal(2, (int)run["StageNum"]);
         }
 
+        // Job 12 (b): the won tower's result leads on (the dialog's next) to the tower's clear: the server
+        // pays the cleared floor's treasure box (100 gold), the treasure frame shows it, and its buttons
+        // open the box and close the frame, which leads home with the run over.
+        [Fact]
+        public void ClearedTowerPaysItsTreasureBox()
+        {
+            GoHome();
+            var gold = (int)Server("user/get_all")["gold"];
+            var pvp = FightAFloor();
+            var result = Util.UIFindName("Panel(91_SoloDuelResultDialog)").GetComponent<PVPResultDialogManager>();
+            Assert.True(EngineLoop.RunUntil(() => result.gameObject.activeInHierarchy, 600));
+            pvp.OnBackHome();
+
+            SoloDuelTreasureManager treasure = null;
+            Assert.True(EngineLoop.RunUntil(() => (treasure = UnityEngine.Object.FindObjectOfType<SoloDuelTreasureManager>()) != null && treasure.gameObject.activeInHierarchy, 600));
+            EngineLoop.RunFrames(30);
+            var box = GameObject.Find("SoloDuelTreasureBox:0");
+            Assert.Equal("mc_item_gold", Util.FindByName<UISprite>(box, "Sprite(Reward)").spriteName);
+            Assert.Contains("Label(Number) [UILabel] text=\"x100\"", Screen());
+            Assert.Equal(gold + 100, Singleton<UserData>.Instance.Gold);
+            Assert.Equal(gold + 100, (int)Server("user/get_all")["gold"]);
+            Click(treasure.transform.Find("Button(Next)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => treasure.lebelNext.text == "System:CLOSE" && !WindowManager.IsScreenLocked(), 600));
+            Click(treasure.transform.Find("Button(Next)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 3000));
+            Assert.Null(Server("user/get_all")["solo_duel_playing"]);
+        }
+
         // Job 12: with no fang in the party's first slot the ready screen says so and starts no run.
         [Fact]
         public void TowerReadyScreenRefusesAnEmptyParty()
