@@ -20,7 +20,7 @@ namespace Host
         /// <summary>
         /// The duel scene's tower parts: the overkill and silent-demo filters, hidden until the battle
         /// shows them; the overkill panel and the tower's result dialog (hidden) under the UI root; the
-        /// tower's treasure frame.
+        /// lost floor's dialog and its buttons; the tower's treasure frame.
         /// </summary>
         public static void Pvp(PVPManager pvp)
         {
@@ -31,6 +31,11 @@ namespace Host
             var result = EngineLoop.CreateBlank("Panel(91_SoloDuelResultDialog)", uiRoot.transform);
             result.AddComponent<PVPResultDialogManager>();
             result.SetActive(false);
+            // The lost floor's dialog (continue or retire), hidden until a floor is lost.
+            Fill(pvp.dialogGameOver, 0);
+            pvp.dialogGameOver.gameObject.SetActive(false);
+            EventDelegate.Set(pvp.dialogGameOver.buttonContinue.AddComponent<UIButton>().onClick, new EventDelegate(pvp, "ContinueSoloDuel"));
+            EventDelegate.Set(pvp.dialogGameOver.buttonRetire.AddComponent<UIButton>().onClick, new EventDelegate(pvp, "RetireSoloDuel"));
 
             // The treasure frame a cleared tower shows: its next button, and the parts of the box
             // template the frame fills in.

@@ -1219,8 +1219,8 @@ namespace GameServer
         #region solo duel
 
         /// <summary>
-        /// A tower run with the current party: the fangs' statuses from their levels, the bosses
-        /// from the dungeon's solo_duel rows.
+        /// A tower run with the current party: the fangs' statuses from their levels, the first stage
+        /// of the solo_duel rows (its bosses).
         /// </summary>
         JsonObject SoloDuelStart(JsonObject req)
         {
@@ -1241,8 +1241,6 @@ namespace GameServer
             }
             var dungeonId = Int(req["dungeon_id"]);
             var stage = master.Rows("solo_duel").OfType<JsonObject>().Select(r => Int(r["stage_id"])).DefaultIfEmpty(1).Min();
-            var bosses = new JsonArray(master.Rows("solo_duel").OfType<JsonObject>().Where(r => Int(r["stage_id"]) == stage)
-                .Select(r => (JsonNode)new JsonObject { ["Id"] = Int(r["id"]), ["Hp"] = Int(r["hp"]), ["MaxHp"] = Int(r["hp"]) }).ToArray());
             var id = Int(Profile["solo_duel_last_id"]) + 1;
             Profile["solo_duel_last_id"] = id;
             Profile["solo_duel_playing"] = id;
@@ -1261,7 +1259,8 @@ namespace GameServer
                 ["Fangs"] = new JsonArray(fangs.Where(f => f != null).Select(f => f.DeepClone()).ToArray()),
                 ["FriendFangs"] = new JsonArray(),
                 ["FriendFangStatuses"] = new JsonArray(),
-                ["BossStatuses"] = bosses,
+                // The bosses' state is what the client saves of a floor; a new run has none.
+                ["BossStatuses"] = new JsonArray(),
                 // The friend the request names, not linked.
                 ["Friend"] = new JsonObject { ["Id"] = Int(req["friend_user_id"]), ["Status"] = 0, ["Fangs"] = new JsonArray() },
             };

@@ -89,11 +89,20 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>From home, the tower's ready screen's battle button; the floor's battle in the duel scene at its fastest speed until it is decided.</summary>
-        static PVPManager FightAFloor()
+        /// <summary>
+        /// From home, the tower's ready screen's battle button; the floor's battle in the duel scene at its
+        /// fastest speed until it is decided. With partyHp, the run's party starts the floor with that HP a fang.
+        /// </summary>
+        static PVPManager FightAFloor(int partyHp = 0)
         {
             var ready = OpenTowerAndReady();
+            PVPManagerParam.Instance.SoloDuelHistory = null;
             Click(ready.transform.FindChild("Button(Battle)").gameObject);
+            if (partyHp > 0)
+            {
+                Assert.True(EngineLoop.RunUntil(() => PVPManagerParam.Instance.SoloDuelHistory != null, 600));
+                foreach (var status in PVPManagerParam.Instance.SoloDuelHistory.FangStatuses) status.Hp = partyHp;
+            }
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Pvp && PVPManager.HasInstance && Field<bool>(PVPManager.Instance, "is_play_game"), 3000));
             var pvp = (PVPManager)PVPManager.Instance;
             for (int i = 0; i < 2; i++) Click(Util.UIFindName("Button(Speed)"));
@@ -149,6 +158,21 @@ namespace Game.Tests
             Click(treasure.transform.Find("Button(Next)").gameObject);
             Assert.True(EngineLoop.RunUntil(() => treasure.lebelNext.text == "System:CLOSE" && !WindowManager.IsScreenLocked(), 600));
             Click(treasure.transform.Find("Button(Next)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 3000));
+            Assert.Null(Server("user/get_all")["solo_duel_playing"]);
+        }
+
+        // Job 12 (b): a lost floor offers continue or retire; retiring ends the run on the server and leads home.
+        [Fact]
+        public void LostFloorRetiresTheRunAndLeadsHome()
+        {
+            GoHome();
+            var pvp = FightAFloor(1);
+            Assert.False(Field<bool>(pvp, "is_pvp_win"));
+            Assert.Equal(0, RogueLib.PVPEngine.partys.Get1(1).GetTotalHitPointNow());
+            Assert.True(EngineLoop.RunUntil(() => pvp.dialogGameOver.gameObject.activeInHierarchy, 600));
+            Assert.True(pvp.dialogGameOver.buttonRetire.activeSelf);
+            Click(pvp.dialogGameOver.buttonRetire);
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 3000));
             Assert.Null(Server("user/get_all")["solo_duel_playing"]);
         }
