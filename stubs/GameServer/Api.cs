@@ -1219,8 +1219,8 @@ namespace GameServer
         #region solo duel
 
         /// <summary>
-        /// A tower run with the current party: the fangs' statuses from their levels, the bosses
-        /// from the dungeon's solo_duel rows.
+        /// A tower run with the current party: the fangs' statuses from their levels, the first stage
+        /// of the solo_duel rows (its bosses).
         /// </summary>
         JsonObject SoloDuelStart(JsonObject req)
         {
@@ -1241,15 +1241,14 @@ namespace GameServer
             }
             var dungeonId = Int(req["dungeon_id"]);
             var stage = master.Rows("solo_duel").OfType<JsonObject>().Select(r => Int(r["stage_id"])).DefaultIfEmpty(1).Min();
-            var bosses = new JsonArray(master.Rows("solo_duel").OfType<JsonObject>().Where(r => Int(r["stage_id"]) == stage)
-                .Select(r => (JsonNode)new JsonObject { ["Id"] = Int(r["id"]), ["Hp"] = Int(r["hp"]), ["MaxHp"] = Int(r["hp"]) }).ToArray());
             var id = Int(Profile["solo_duel_last_id"]) + 1;
             Profile["solo_duel_last_id"] = id;
             Profile["solo_duel_playing"] = id;
             state["solo_duel"] = new JsonObject
             {
                 ["Id"] = id,
-                ["DungeonId"] = dungeonId,
+                // The requested tower, or (none named) the dungeon the run's stage starts.
+                ["DungeonId"] = dungeonId != 0 ? dungeonId : Int(master.Row("dungeon_data", "start_stage_id", stage)?["id"]),
                 ["StageId"] = stage,
                 ["StageNum"] = 1,
                 ["Seed"] = random.Next().ToString(),
@@ -1260,7 +1259,10 @@ namespace GameServer
                 ["Fangs"] = new JsonArray(fangs.Where(f => f != null).Select(f => f.DeepClone()).ToArray()),
                 ["FriendFangs"] = new JsonArray(),
                 ["FriendFangStatuses"] = new JsonArray(),
-                ["BossStatuses"] = bosses,
+                // The bosses' state is what the client saves of a floor; a new run has none.
+                ["BossStatuses"] = new JsonArray(),
+                // The friend the request names, not linked.
+                ["Friend"] = new JsonObject { ["Id"] = Int(req["friend_user_id"]), ["Status"] = 0, ["Fangs"] = new JsonArray() },
             };
             return new JsonObject { ["solo_duel"] = state["solo_duel"].DeepClone() };
         }
@@ -1309,7 +1311,7 @@ namespace GameServer
             return new JsonObject();
         }
 
-        /// <summary>The run ends; a treasure point in gold for each point, achieved missions as reported.</summary>
+        /// <summary>The run ends; a treasure point in gold for each point (and a cleared tower's floors), achieved missions as reported.</summary>
         JsonObject SoloDuelClear(JsonObject req)
         {
             var run = SoloDuel(Int(req["id"]));
@@ -1319,6 +1321,8 @@ namespace GameServer
             var results = new JsonArray();
             var boxes = new JsonArray();
             var point = Int(req["treasure_point"]);
+            // A cleared tower pays 100 gold a floor climbed as well.
+            if (req["cleared"]?.GetValue<bool>() == true) point += 100 * (Int(run["StageNum"]) - 1);
             if (point > 0)
             {
                 var action = new JsonObject { ["Gold"] = point };
