@@ -122,15 +122,22 @@ namespace Game.Tests
             Assert.Equal(User.Gold, (int)server["gold"]);
         }
 
-        [Fact]
-        public void FangLimitBreakIsRefusedWithoutItsItemFang()
+        /// <summary>
+        /// A cleared dungeon dropped an Aqua Slime at its top level (20); with the item fang, the player also
+        /// read the present that holds the item fang 13071. The home screen reads the server's data again.
+        /// </summary>
+        static MonsterFang TopLevelSlime(bool withItemFang)
         {
-            // A cleared dungeon dropped an Aqua Slime at its top level (20); the home screen reads the server's data again.
             Server("game/result", new JObject { ["dungeon_id"] = 101, ["drop_fangs"] = new JArray { new JObject { ["EnemyId"] = 2, ["Level"] = 20 } } });
+            if (withItemFang) Server("presents/read", new JObject { ["id"] = 3 });
             Home.RefreshUserData();
-            Assert.True(EngineLoop.RunUntil(() => User.Fangs.Count == 5 && !WindowManager.IsScreenLocked(), 3000));
-            var top = User.Fangs.Single(f => f.Level == 20);
+            Assert.True(EngineLoop.RunUntil(() => User.Fangs.Count == (withItemFang ? 6 : 5) && !WindowManager.IsScreenLocked(), 3000));
+            return User.Fangs.Single(f => f.Level == 20);
+        }
 
+        /// <summary>Opens the fang menu's limit break list and picks the base, then fang 4 (an Aqua Slime) as its partner.</summary>
+        static FangMergeManager PickLimitBreak(MonsterFang top)
+        {
             var menu = OpenFangMenu();
             Click(menu.ListBreakIcon);
             EngineLoop.RunFrames(10);
@@ -145,6 +152,38 @@ namespace Game.Tests
             Assert.Equal(top.Id, merge.GetBaseMonsterFang().Id);
             Click(FangButton(4).gameObject);
             EngineLoop.RunFrames(10);
+            return merge;
+        }
+
+        [Fact]
+        public void FangLimitBreakWithItsItemFangRaisesTheServersCount()
+        {
+            var top = TopLevelSlime(true);
+            var item = User.Fangs.Single(f => f.CardId == 13071);
+            var merge = PickLimitBreak(top);
+            Assert.False(merge.labelNoToppabo.activeSelf);
+            Assert.True(merge.mergeStart.isEnabled);
+
+            Click(merge.mergeStart.gameObject);
+            Assert.True(EngineLoop.RunUntil(() => Home.GetComponentInChildren<MergePlayManager>() != null, 300));
+            EngineLoop.RunFrames(30);
+            Click(Home.GetComponentInChildren<MergePlayManager>().gameObject);
+            EngineLoop.RunFrames(10);
+
+            // The broken fang's button shows its first break and a level above its old top (20), from the partner's experience;
+            // the partner and the item fang are used up.
+            Assert.Equal("1", FangButton(top.Id).labelToppaCount.text);
+            Assert.Equal("21", FangButton(top.Id).labelLevel.text);
+            var server = Server("user/get_all");
+            Assert.Equal(1, (int)ServerFang(top.Id)["LimitBreakCount"]);
+            Assert.DoesNotContain(server["fangs"], f => (long)f["Id"] == 4 || (long)f["Id"] == item.Id);
+        }
+
+        [Fact]
+        public void FangLimitBreakIsRefusedWithoutItsItemFang()
+        {
+            var top = TopLevelSlime(false);
+            var merge = PickLimitBreak(top);
 
             // Its first break asks for the item fang 13071, which the player hasn't got.
             Assert.True(merge.labelNoToppabo.activeSelf);
