@@ -326,19 +326,42 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ArmamentMergeFindsNoMaterialForTheSword()
+        public void ArmamentMergeUpgradesTheSwordWithASecondOne()
         {
-            // Merging needs a second Bronze Sword or a stone; the player has only the sword and the equipped shield.
+            // The player read the present that holds a second Bronze Sword; the home screen reads the server's data again.
+            Server("presents/read", new JObject { ["id"] = 4 });
+            Home.RefreshUserData();
+            Assert.True(EngineLoop.RunUntil(() => User.Armaments.Count == 3 && !WindowManager.IsScreenLocked(), 3000));
+            var second = User.Armaments.Single(a => a.Id != 1 && a.ArmId == 1);
+
+            // On the merge tab the sword is the base and the second one, its only material, is picked.
             var top = OpenArmaments();
             Click(top.mergeIcon);
             EngineLoop.RunFrames(10);
             Click(ArmamentIcon(top, 1));
             EngineLoop.RunFrames(10);
             var merge = top.mergeManager;
-            Assert.Equal(User.Armaments.First(a => a.Id == 1).GetNameWithLevel(), merge.baseArmDesc.nameLabel.text);
+            Assert.Equal("1", merge.itemCountLabel.text);
+            Click(ArmamentIcon(top, second.Id));
+            EngineLoop.RunFrames(10);
+            Assert.True(merge.upgradeButton.isEnabled);
+            Click(merge.upgradeButton.gameObject);
+            EngineLoop.RunFrames(10);
+            Assert.Contains("System:ARM_POWERUP_CONFIRM", Screen());
+            Click(CommonDialog.Instance.Ok2Button);
+
+            // The merge effect shows until a tap closes it; then the base slot shows the sword a level up.
+            Assert.True(EngineLoop.RunUntil(() => Shown<ArmamentMergeEffectManager>() != null, 300));
+            EngineLoop.RunFrames(30);
+            Click(Shown<ArmamentMergeEffectManager>().gameObject);
+            EngineLoop.RunFrames(30);
+            var sword = User.Armaments.Single(a => a.Id == 1);
+            Assert.Equal(1, sword.Level);
+            Assert.Equal("Bronze Sword+1", merge.baseArmDesc.nameLabel.text);
             Assert.Equal("0", merge.itemCountLabel.text);
-            Assert.False(merge.upgradeButton.isEnabled);
-            Assert.Equal(0, (int)Server("user/get_all")["armaments"].First(a => (long)a["Id"] == 1)["Level"]);
+            var server = Server("user/get_all");
+            Assert.Equal(1, (int)server["armaments"].First(a => (long)a["Id"] == 1)["Level"]);
+            Assert.DoesNotContain(server["armaments"], a => (long)a["Id"] == second.Id);
         }
 
         static T Shown<T>() where T : Component { return Object.FindObjectsOfType(typeof(T)).Cast<T>().FirstOrDefault(c => c.gameObject.activeInHierarchy); }
