@@ -97,15 +97,22 @@ namespace Game.Tests
             Assert.Equal(User.Gold, (int)server["gold"]);
         }
 
-        [Fact]
-        public void FangLimitBreakIsRefusedWithoutItsItemFang()
+        /// <summary>
+        /// A cleared dungeon dropped an Aqua Slime at its top level (20); with the item fang, the player also
+        /// read the present that holds the item fang 13071. The home screen reads the server's data again.
+        /// </summary>
+        static MonsterFang TopLevelSlime(bool withItemFang)
         {
-            // A cleared dungeon dropped an Aqua Slime at its top level (20); the home screen reads the server's data again.
             Server("game/result", new JObject { ["dungeon_id"] = 101, ["drop_fangs"] = new JArray { new JObject { ["EnemyId"] = 2, ["Level"] = 20 } } });
+            if (withItemFang) Server("presents/read", new JObject { ["id"] = 3 });
             Home.RefreshUserData();
-            Assert.True(EngineLoop.RunUntil(() => User.Fangs.Count == 5 && !WindowManager.IsScreenLocked(), 3000));
-            var top = User.Fangs.Single(f => f.Level == 20);
+            Assert.True(EngineLoop.RunUntil(() => User.Fangs.Count == (withItemFang ? 6 : 5) && !WindowManager.IsScreenLocked(), 3000));
+            return User.Fangs.Single(f => f.Level == 20);
+        }
 
+        /// <summary>Opens the fang menu's limit break list and picks the base, then fang 4 (an Aqua Slime) as its partner.</summary>
+        static FangMergeManager PickLimitBreak(MonsterFang top)
+        {
             var menu = OpenFangMenu();
             Click(menu.ListBreakIcon);
             EngineLoop.RunFrames(10);
@@ -120,6 +127,38 @@ namespace Game.Tests
             Assert.Equal(top.Id, merge.GetBaseMonsterFang().Id);
             Click(FangButton(4).gameObject);
             EngineLoop.RunFrames(10);
+            return merge;
+        }
+
+        [Fact]
+        public void FangLimitBreakWithItsItemFangRaisesTheServersCount()
+        {
+            var top = TopLevelSlime(true);
+            var item = User.Fangs.Single(f => f.CardId == 13071);
+            var merge = PickLimitBreak(top);
+            Assert.False(merge.labelNoToppabo.activeSelf);
+            Assert.True(merge.mergeStart.isEnabled);
+
+            Click(merge.mergeStart.gameObject);
+            Assert.True(EngineLoop.RunUntil(() => Home.GetComponentInChildren<MergePlayManager>() != null, 300));
+            EngineLoop.RunFrames(30);
+            Click(Home.GetComponentInChildren<MergePlayManager>().gameObject);
+            EngineLoop.RunFrames(10);
+
+            // The broken fang's button shows its first break and a level above its old top (20), from the partner's experience;
+            // the partner and the item fang are used up.
+            Assert.Equal("1", FangButton(top.Id).labelToppaCount.text);
+            Assert.Equal("21", FangButton(top.Id).labelLevel.text);
+            var server = Server("user/get_all");
+            Assert.Equal(1, (int)ServerFang(top.Id)["LimitBreakCount"]);
+            Assert.DoesNotContain(server["fangs"], f => (long)f["Id"] == 4 || (long)f["Id"] == item.Id);
+        }
+
+        [Fact]
+        public void FangLimitBreakIsRefusedWithoutItsItemFang()
+        {
+            var top = TopLevelSlime(false);
+            var merge = PickLimitBreak(top);
 
             // Its first break asks for the item fang 13071, which the player hasn't got.
             Assert.True(merge.labelNoToppabo.activeSelf);
@@ -259,19 +298,42 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ArmamentMergeFindsNoMaterialForTheSword()
+        public void ArmamentMergeUpgradesTheSwordWithASecondOne()
         {
-            // Merging needs a second Bronze Sword or a stone; the player has only the sword and the equipped shield.
+            // The player read the present that holds a second Bronze Sword; the home screen reads the server's data again.
+            Server("presents/read", new JObject { ["id"] = 4 });
+            Home.RefreshUserData();
+            Assert.True(EngineLoop.RunUntil(() => User.Armaments.Count == 3 && !WindowManager.IsScreenLocked(), 3000));
+            var second = User.Armaments.Single(a => a.Id != 1 && a.ArmId == 1);
+
+            // On the merge tab the sword is the base and the second one, its only material, is picked.
             var top = OpenArmaments();
             Click(top.mergeIcon);
             EngineLoop.RunFrames(10);
             Click(ArmamentIcon(top, 1));
             EngineLoop.RunFrames(10);
             var merge = top.mergeManager;
-            Assert.Equal(User.Armaments.First(a => a.Id == 1).GetNameWithLevel(), merge.baseArmDesc.nameLabel.text);
+            Assert.Equal("1", merge.itemCountLabel.text);
+            Click(ArmamentIcon(top, second.Id));
+            EngineLoop.RunFrames(10);
+            Assert.True(merge.upgradeButton.isEnabled);
+            Click(merge.upgradeButton.gameObject);
+            EngineLoop.RunFrames(10);
+            Assert.Contains("System:ARM_POWERUP_CONFIRM", Screen());
+            Click(CommonDialog.Instance.Ok2Button);
+
+            // The merge effect shows until a tap closes it; then the base slot shows the sword a level up.
+            Assert.True(EngineLoop.RunUntil(() => Shown<ArmamentMergeEffectManager>() != null, 300));
+            EngineLoop.RunFrames(30);
+            Click(Shown<ArmamentMergeEffectManager>().gameObject);
+            EngineLoop.RunFrames(30);
+            var sword = User.Armaments.Single(a => a.Id == 1);
+            Assert.Equal(1, sword.Level);
+            Assert.Equal("Bronze Sword+1", merge.baseArmDesc.nameLabel.text);
             Assert.Equal("0", merge.itemCountLabel.text);
-            Assert.False(merge.upgradeButton.isEnabled);
-            Assert.Equal(0, (int)Server("user/get_all")["armaments"].First(a => (long)a["Id"] == 1)["Level"]);
+            var server = Server("user/get_all");
+            Assert.Equal(1, (int)server["armaments"].First(a => (long)a["Id"] == 1)["Level"]);
+            Assert.DoesNotContain(server["armaments"], a => (long)a["Id"] == second.Id);
         }
 
         static T Shown<T>() where T : Component { return Object.FindObjectsOfType(typeof(T)).Cast<T>().FirstOrDefault(c => c.gameObject.activeInHierarchy); }
