@@ -18,6 +18,39 @@ namespace Host
         }
 
         /// <summary>
+        /// The duel scene's tower parts: the overkill and silent-demo filters, hidden until the battle
+        /// shows them; the overkill panel and the tower's result dialog (hidden) under the UI root; the
+        /// lost floor's dialog and its buttons; the tower's treasure frame.
+        /// </summary>
+        public static void Pvp(PVPManager pvp)
+        {
+            pvp.objOverKillFilter.SetActive(false);
+            pvp.ObjSilentDemoFilter.SetActive(false);
+            var uiRoot = GameObject.Find("UI Root") ?? new GameObject("UI Root");
+            EngineLoop.CreateBlank("Panel(20_OverKill)", uiRoot.transform).AddComponent<OverKillManager>();
+            var result = EngineLoop.CreateBlank("Panel(91_SoloDuelResultDialog)", uiRoot.transform);
+            result.AddComponent<PVPResultDialogManager>();
+            result.SetActive(false);
+            // The lost floor's dialog (continue or retire), hidden until a floor is lost.
+            Fill(pvp.dialogGameOver, 0);
+            pvp.dialogGameOver.gameObject.SetActive(false);
+            EventDelegate.Set(pvp.dialogGameOver.buttonContinue.AddComponent<UIButton>().onClick, new EventDelegate(pvp, "ContinueSoloDuel"));
+            EventDelegate.Set(pvp.dialogGameOver.buttonRetire.AddComponent<UIButton>().onClick, new EventDelegate(pvp, "RetireSoloDuel"));
+
+            // The treasure frame a cleared tower shows: its next button, and the parts of the box
+            // template the frame fills in.
+            var treasure = Frame<SoloDuelTreasureManager>("SoloDuelTreasure");
+            if (treasure == null) return;
+            Fill(treasure, 0);
+            var box = treasure.treasureBoxBase.gameObject;
+            foreach (var name in new[] { "Sprite(BoxAfter)", "Sprite(BoxBefore)", "Sprite(Reward)", "Sprite(FangBack)" }) Child<UISprite>(box, name);
+            Child<UILabel>(box, "Label(Number)");
+            box.AddComponent<Animation>();
+            box.AddComponent<AnimationExtension>();
+            EventDelegate.Set(Child<UIButton>(treasure.gameObject, "Button(Next)").onClick, new EventDelegate(treasure, "OnNextClick"));
+        }
+
+        /// <summary>
         /// The altar's friend panel: its open button, the room list (a row template that joins the
         /// room it names, a create button) on the panel's top dialog, the room (its bet and start
         /// buttons) and the draw's result beside it; and the system panel the altar asks on opening.

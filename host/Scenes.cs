@@ -105,6 +105,7 @@ namespace Host
                     }
                 }
                 FramesPvp.Pvp(pvp);
+                FramesDuel.Pvp(pvp);
             });
         }
 
