@@ -68,37 +68,12 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Game && GameManager.HasInstance && GameManager.Instance.IsRunMainLoopFlag, 3000));
         }
 
-        /// <summary>Walks the floor's route to its stairs with the arrow keys (striking what stands in the way) until the stair dialog opens.</summary>
-        static void WalkToStairs()
-        {
-            var map = RogueEngine.Instance.mapManager;
-            POINT stairs = null;
-            for (int x = 0; x < RogueLib.STATE.MapDefine.MAP_MAX_X; x++)
-                for (int y = 0; y < RogueLib.STATE.MapDefine.MAP_MAX_Y; y++)
-                    if (map.mapArray[x, y].goalCommand.Contains("stairs")) stairs = new POINT(x, y);
-            var walk = map.StepWalkableNow();
-            PathFinder.Stepable straight = (from, to) => from.x != to.x && from.y != to.y ? 9999 : walk(from, to);
-            var player = PlayerManager.Instance.playerClass;
-            var stairDialog = GameManager.Instance._dialogStair;
-            for (int step = 0; step < 60 && !stairDialog.activeSelf; step++)
-            {
-                Assert.True(EngineLoop.RunUntil(() => stairDialog.activeSelf || (RogueEngine.Instance.phase == PHASE.PLAYER_ACTION_DECISION && GameManager.Instance.viewCommandList.Count == 0), 600));
-                if (stairDialog.activeSelf) break;
-                var route = map.PathFinder.FindPath(new POINT(player.position.x, player.position.y), stairs, 1000, straight);
-                if (route == null) { EngineLoop.QueueKey(KeyCode.Space, 3); EngineLoop.RunFrames(30); continue; }
-                var next = route[0].x == player.position.x && route[0].y == player.position.y ? route[1] : route[0];
-                EngineLoop.QueueKey(next.x > player.position.x ? KeyCode.RightArrow : next.x < player.position.x ? KeyCode.LeftArrow : next.y < player.position.y ? KeyCode.UpArrow : KeyCode.DownArrow, 3);
-                EngineLoop.RunFrames(30);
-            }
-            Assert.True(EngineLoop.RunUntil(() => stairDialog.activeSelf, 600));
-        }
-
         [Fact]
         public void TheLastFloorsStairsClearTheDungeonAndTheResultLeadsHome()
         {
             // Dungeon 102 has one floor: its stairs are the way out.
             EnterDungeon(102);
-            WalkToStairs();
+            TestData.WalkToStairs();
             var before = Server("user/get_all");
             var gold = PlayerManager.Instance.playerClass.gold;
             Click(GameManager.Instance._dialogStair.transform.FindChild("Yes").gameObject);
@@ -127,14 +102,8 @@ namespace Game.Tests
         /// </summary>
         void StartAgain()
         {
-            var persistent = Application.persistentDataPath;
-            EngineLoop.Reset();
-            WebApiManager.Clear();
-            EngineLoop.SetFolders(TestData.Dir, persistent);
-            Configure.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(TestData.Dir, Configure.Filename)));
+            TestData.NewStartWith(Application.persistentDataPath);
             Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/");
-            Host.Program.SetSteamUser();
-            Host.Scenes.Register();
             RenriRia.CS.Singleton<UserData>.Instance.Clear();
         }
 
@@ -149,7 +118,7 @@ namespace Game.Tests
         {
             EnterDungeon(101);
             // The player reaches the stairs (which lets the game save), stays on this floor, and steps off.
-            WalkToStairs();
+            TestData.WalkToStairs();
             Click(GameManager.Instance._dialogStair.transform.FindChild("No").gameObject);
             var player = PlayerManager.Instance.playerClass;
             var stairs = new POINT(player.position.x, player.position.y);

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Threading;
 using Newtonsoft.Json.Linq;
 using RogueLib;
 using UnityEngine;
@@ -19,15 +17,8 @@ namespace Game.Tests
         public GameSceneTests(ITestOutputHelper output)
         {
             this.output = output;
-            EngineLoop.Reset();
-            WebApiManager.Clear();
-            EngineLoop.SetFolders(TestData.Dir, Path.Combine(Path.GetTempPath(), "GameSceneTests", Guid.NewGuid().ToString("N")));
-            Host.Program.SetSteamUser();
-            Host.Scenes.Register();
-            var port = TestData.FreePort();
-            new Thread(() => GameServer.Program.Main(new[] { port.ToString(), TestData.Dir })) { IsBackground = true }.Start();
-            Thread.Sleep(500);
-            Configure.Parse(File.ReadAllText(Path.Combine(TestData.Dir, Configure.Filename)) + "\nUrl.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/");
+            TestData.NewStart("GameSceneTests");
+            TestData.StartServer();
         }
 
         /// <summary>
@@ -97,40 +88,12 @@ namespace Game.Tests
             Assert.Matches(@"^\s*P\d+\n", after.Substring(before.Length));
         }
 
-        /// <summary>Where the floor's stairs are (the goal command the map keeps on their cell).</summary>
-        static POINT Stairs(MapManager map)
-        {
-            for (int x = 0; x < RogueLib.STATE.MapDefine.MAP_MAX_X; x++)
-                for (int y = 0; y < RogueLib.STATE.MapDefine.MAP_MAX_Y; y++)
-                    if (map.mapArray[x, y].goalCommand.Contains("stairs")) return new POINT(x, y);
-            return null;
-        }
-
         [Fact]
         public void WalkingOntoTheStairsAndAnsweringTheDialogLeadsToTheNextFloor()
         {
             EnterDungeon(101);
-            var map = RogueEngine.Instance.mapManager;
-            var stairs = Stairs(map);
-            var walk = map.StepWalkableNow();
-            // Arrow keys step straight: the route avoids diagonal steps.
-            PathFinder.Stepable straight = (from, to) => from.x != to.x && from.y != to.y ? 9999 : walk(from, to);
-            var player = PlayerManager.Instance.playerClass;
+            TestData.WalkToStairs();
             var stairDialog = GameManager.Instance._dialogStair;
-
-            for (int step = 0; step < 60 && !stairDialog.activeSelf; step++)
-            {
-                Assert.True(EngineLoop.RunUntil(() => stairDialog.activeSelf || (RogueEngine.Instance.phase == PHASE.PLAYER_ACTION_DECISION && GameManager.Instance.viewCommandList.Count == 0), 600));
-                if (stairDialog.activeSelf) break;
-                var route = map.PathFinder.FindPath(new POINT(player.position.x, player.position.y), stairs, 1000, straight);
-                // An enemy in the way: the player strikes it until the way is free.
-                if (route == null) { EngineLoop.QueueKey(KeyCode.Space, 3); EngineLoop.RunFrames(30); continue; }
-                var next = route[0].x == player.position.x && route[0].y == player.position.y ? route[1] : route[0];
-                EngineLoop.QueueKey(next.x > player.position.x ? KeyCode.RightArrow : next.x < player.position.x ? KeyCode.LeftArrow : next.y < player.position.y ? KeyCode.UpArrow : KeyCode.DownArrow, 3);
-                EngineLoop.RunFrames(30);
-            }
-            Assert.True(EngineLoop.RunUntil(() => stairDialog.activeSelf, 600));
-
             // The player answers "go down" on the stair dialog.
             UICamera.Notify(stairDialog.transform.FindChild("Yes").gameObject, "OnClick", null);
             Assert.True(EngineLoop.RunUntil(() => RogueEngine.Instance.GetFloorNo() == 2 && GameManager.Instance.IsRunMainLoopFlag && RogueEngine.Instance.phase == PHASE.PLAYER_ACTION_DECISION, 3000));

@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using Newtonsoft.Json.Linq;
+using RogueLib;
 using UnityEngine;
 using Xunit;
 
@@ -46,9 +47,15 @@ namespace Game.Tests
         /// </summary>
         public static void NewStart(string name)
         {
+            NewStartWith(Path.Combine(Path.GetTempPath(), name, Guid.NewGuid().ToString("N")));
+        }
+
+        /// <summary>A new start of the program with the given persistent folder (kept from a last start on the same machine, its settings and saves).</summary>
+        public static void NewStartWith(string persistent)
+        {
             EngineLoop.Reset();
             WebApiManager.Clear();
-            EngineLoop.SetFolders(Dir, Path.Combine(Path.GetTempPath(), name, Guid.NewGuid().ToString("N")));
+            EngineLoop.SetFolders(Dir, persistent);
             Configure.Parse(File.ReadAllText(Path.Combine(Dir, Configure.Filename)));
             Host.Program.SetSteamUser();
             // Steam starts once a run (SteamManager); each new start is a new run.
@@ -88,5 +95,34 @@ namespace Game.Tests
         public static string Screen() { return EngineLoop.DumpScreen(); }
 
         public static void Click(GameObject go) { UICamera.Notify(go, "OnClick", null); }
+
+        /// <summary>
+        /// In the dungeon, walks the floor's route to its stairs with the arrow keys (they step straight: the route
+        /// avoids diagonal steps), striking what stands in the way, until the stair dialog opens.
+        /// </summary>
+        public static void WalkToStairs()
+        {
+            var map = RogueEngine.Instance.mapManager;
+            POINT stairs = null;
+            for (int x = 0; x < RogueLib.STATE.MapDefine.MAP_MAX_X; x++)
+                for (int y = 0; y < RogueLib.STATE.MapDefine.MAP_MAX_Y; y++)
+                    if (map.mapArray[x, y].goalCommand.Contains("stairs")) stairs = new POINT(x, y);
+            var walk = map.StepWalkableNow();
+            PathFinder.Stepable straight = (from, to) => from.x != to.x && from.y != to.y ? 9999 : walk(from, to);
+            var player = PlayerManager.Instance.playerClass;
+            var stairDialog = GameManager.Instance._dialogStair;
+            for (int step = 0; step < 60 && !stairDialog.activeSelf; step++)
+            {
+                Assert.True(EngineLoop.RunUntil(() => stairDialog.activeSelf || (RogueEngine.Instance.phase == PHASE.PLAYER_ACTION_DECISION && GameManager.Instance.viewCommandList.Count == 0), 600));
+                if (stairDialog.activeSelf) break;
+                var route = map.PathFinder.FindPath(new POINT(player.position.x, player.position.y), stairs, 1000, straight);
+                // An enemy in the way: the player strikes it until the way is free.
+                if (route == null) { EngineLoop.QueueKey(KeyCode.Space, 3); EngineLoop.RunFrames(30); continue; }
+                var next = route[0].x == player.position.x && route[0].y == player.position.y ? route[1] : route[0];
+                EngineLoop.QueueKey(next.x > player.position.x ? KeyCode.RightArrow : next.x < player.position.x ? KeyCode.LeftArrow : next.y < player.position.y ? KeyCode.UpArrow : KeyCode.DownArrow, 3);
+                EngineLoop.RunFrames(30);
+            }
+            Assert.True(EngineLoop.RunUntil(() => stairDialog.activeSelf, 600));
+        }
     }
 }
