@@ -1,8 +1,3 @@
-using System;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;

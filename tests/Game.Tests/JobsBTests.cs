@@ -1,9 +1,4 @@
-using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using Newtonsoft.Json.Linq;
 using UniRx;
 using UnityEngine;
