@@ -116,8 +116,7 @@ namespace Host
             detail.effectAuraObjects = Enumerable.Range(0, 3).Select(i => Child<ParticleSystem>(detail.gameObject, "EffectAura" + i)).ToArray();
             detail.bgObject = Enumerable.Range(0, 4).Select(i => Child<UISprite>(detail.gameObject, "Bg" + i)).ToArray();
             // The fang's figure is the enemy prefab, whose script animates the sprite under SpriteContainer/Sprite (as in the game scene).
-            var enemy = (GameObject)Resources.Load("Enemy/Enemy", typeof(GameObject));
-            enemy.GetComponent<EnemyManager>()._spriteEnemy = enemy.transform.FindChild("SpriteContainer/Sprite").GetComponent<UISprite>();
+            Scenes.EnemyPrefab();
         }
 
         /// <summary>

@@ -275,9 +275,15 @@ namespace Host
             new GameObject("PlayConfigManager").AddComponent<PlayConfigManager>();
             new GameObject("BraveChainGuage").AddComponent<BraveChainGuage>();
             new GameObject("KillBonusManager").AddComponent<KillBonusManager>();
+            EnemyPrefab();
+        }
 
-            // The enemy prefab (its art is not shipped): the sprite its script animates is the one
-            // under SpriteContainer/Sprite, which takes the enemy's atlas.
+        /// <summary>
+        /// The enemy prefab (its art is not shipped): the sprite its script animates is the one
+        /// under SpriteContainer/Sprite, which takes the enemy's atlas.
+        /// </summary>
+        internal static void EnemyPrefab()
+        {
             var enemy = (GameObject)Resources.Load("Enemy/Enemy", typeof(GameObject));
             enemy.GetComponent<EnemyManager>()._spriteEnemy = enemy.transform.FindChild("SpriteContainer/Sprite").GetComponent<UISprite>();
         }
