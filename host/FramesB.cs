@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using static Host.Frames;
 
 namespace Host
 {
@@ -33,39 +34,28 @@ namespace Host
             Resources.Load<GameObject>("NewQuest/Ribbon/Body").transform.SetParent(quests.ribbonPool.transform, false);
         }
 
-        /// <summary>The home scene's fairy spots, one for each position the screens move her to, and the item icons' atlas finder.</summary>
-        public static void Home()
-        {
-            var home = MonoSingleton<HomeManager>.Instance;
-            if (MonoImortalSingleton<MapChipsIconManager>.Instance == null) new GameObject("MapChipsIconManager").AddComponent<MapChipsIconManager>();
-            home.fairyManager.Positions = ((FairyPosition[])System.Enum.GetValues(typeof(FairyPosition)))
-                .Select(p => new FairyPositionData { Id = p, ShowBaloon = p != FairyPosition.Hidden }).ToArray();
-        }
-
         /// <summary>
-        /// The fang menu under its panel (it builds its list when the panel opens), its list row (three fang buttons), sort buttons, equip sets and
-        /// the sell panel's ten slots, sell button and confirmation.
+        /// The fang menu under its panel (it builds its list when the panel opens), which is also the fang panel the armament
+        /// screen's ability tab opens; its list row (three fang buttons), sort buttons, equip sets and the sell panel's ten slots,
+        /// sell button and confirmation.
         /// </summary>
-        public static void FangMenu()
+        public static void FangMenu(HomeManager home)
         {
-            var home = MonoSingleton<HomeManager>.Instance;
             var fangMenu = home._fangMenuManager;
             fangMenu.transform.SetParent(home.panelMonsterMenu.transform, false);
+            Object.DestroyImmediate(home._fangPanel);
+            home._fangPanel = home.panelMonsterMenu;
             Object.DestroyImmediate(fangMenu.fangSwordManager.gameObject);
-            var swordObject = new GameObject("FangSwordManager");
-            swordObject.SetActive(false);
-            swordObject.transform.SetParent(fangMenu.transform, false);
+            var swordObject = Inactive(fangMenu.gameObject, "FangSwordManager");
             var sword = fangMenu.fangSwordManager = swordObject.AddComponent<FangSwordManager>();
             Child<Transform>(sword.scrollView.gameObject, "Container");
-            sword.baseEquipManager = EquipSet(swordObject);
+            sword.baseEquipManager = EquipSet(swordObject, fangMenu);
             swordObject.SetActive(true);
             var belt = fangMenu.panelEquip.GetComponent<PanelBeltDialog>() ?? fangMenu.panelEquip.AddComponent<PanelBeltDialog>();
             belt.MonsterSwordManager = BeltSword(fangMenu.panelEquip);
             Object.DestroyImmediate(fangMenu.sortButtonManager.gameObject);
             fangMenu.sortButtonManager = Child<FangSortButtonManager>(fangMenu.gameObject, "SortButtons");
-            var row = new GameObject("MonsterButtonBase");
-            row.SetActive(false);
-            row.transform.SetParent(fangMenu.transform, false);
+            var row = Inactive(fangMenu.gameObject, "MonsterButtonBase");
             var buttons = row.AddComponent<FangMenuMonsterButtonManager>();
             for (int i = 0; i < 3; i++)
             {
@@ -85,11 +75,10 @@ namespace Host
             EventDelegate.Set(Child<UIButton>(sell.dialogConfirm, "ButtonOk").onClick, new EventDelegate(sell, "StartMonsterSell"));
         }
 
-        /// <summary>The armaments' icon finder, the armament screen's list with its icon template (a button with its mark and sort label), and the sell panel's ten slots and sell button.</summary>
-        public static void Armaments()
+        /// <summary>The armament screen's list with its icon template (a button with its mark and sort label), and the sell panel's ten slots and sell button.</summary>
+        public static void Armaments(HomeManager home)
         {
-            if (MonoImortalSingleton<ArmIconManager>.Instance == null) new GameObject("ArmIconManager").AddComponent<ArmIconManager>();
-            var top = MonoSingleton<HomeManager>.Instance.weaponEquipTopManager;
+            var top = home.weaponEquipTopManager;
             Object.DestroyImmediate(top.equipListManager.gameObject);
             var list = top.equipListManager = Child<WeaponEquipListManager>(top.gameObject, "WeaponEquipListManager");
             var icon = Child<UIButton>(list.gameObject, "WeaponIcon").gameObject;
@@ -105,13 +94,13 @@ namespace Host
             sell.selectedWeaponSprite = sell.weaponIcons.Select(i => Child<UISprite>(i.gameObject, "Selected")).ToArray();
         }
 
-        /// <summary>The template of one equip set: its panel, three fang slots and elemental labels.</summary>
-        static GameObject EquipSet(GameObject sword)
+        /// <summary>The template of one equip set of the menu: its panel, three fang slots and elemental labels.</summary>
+        static GameObject EquipSet(GameObject sword, FangMenuManager fangMenu)
         {
-            var set = new GameObject("MonsterEquipManager");
-            set.SetActive(false);
-            set.transform.SetParent(sword.transform, false);
+            var set = Inactive(sword, "MonsterEquipManager");
             var equip = set.AddComponent<FangEquipManager>();
+            Object.DestroyImmediate(equip._fangMenuManager.gameObject);
+            equip._fangMenuManager = fangMenu;
             equip.panelBelt.AddComponent<UIPanel>();
             equip.objectData = Slots(set);
             equip.currentFangSprites = equip.objectData.Select(o => Child<UISprite>(o.fangObject, "Current")).ToArray();
@@ -123,14 +112,10 @@ namespace Host
         /// <summary>The belt's sword of equip sets, as the belt shows it over the fang menu, with its own set template.</summary>
         internal static GameObject BeltSword(GameObject belt)
         {
-            var swordObject = new GameObject("MonsterSwordManager");
-            swordObject.SetActive(false);
-            swordObject.transform.SetParent(belt.transform, false);
+            var swordObject = Inactive(belt, "MonsterSwordManager");
             var sword = swordObject.AddComponent<MonsterSwordManager>();
             Child<Transform>(sword.scrollView.gameObject, "Container");
-            var set = new GameObject("MonsterEquipManager");
-            set.SetActive(false);
-            set.transform.SetParent(swordObject.transform, false);
+            var set = Inactive(swordObject, "MonsterEquipManager");
             var equip = set.AddComponent<MonsterEquipManager>();
             equip.panelBelt.AddComponent<UIPanel>();
             equip.objectData = Slots(set);
@@ -166,14 +151,6 @@ namespace Host
             if (label.parent != owner) return;
             var badge = Child<UISprite>(owner.gameObject, label.name + "Badge");
             label.SetParent(badge.transform, false);
-        }
-
-        /// <summary>A part of a scene panel, under its parent.</summary>
-        static T Child<T>(GameObject parent, string name) where T : Component
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent.transform, false);
-            return go.AddComponent<T>();
         }
 
         /// <summary>A row template under the frame, laid out by its collider's height.</summary>

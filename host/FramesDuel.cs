@@ -1,5 +1,5 @@
-using System.Reflection;
 using UnityEngine;
+using static Host.Frames;
 
 namespace Host
 {
@@ -15,6 +15,39 @@ namespace Host
             // The tower's main screen (the duel's ready screen is FramesPvp's).
             Frame<SoloDuelMainManager>("SoloDuelMain");
             FriendGacha();
+        }
+
+        /// <summary>
+        /// The duel scene's tower parts: the overkill and silent-demo filters, hidden until the battle
+        /// shows them; the overkill panel and the tower's result dialog (hidden) under the UI root; the
+        /// lost floor's dialog and its buttons; the tower's treasure frame.
+        /// </summary>
+        public static void Pvp(PVPManager pvp)
+        {
+            pvp.objOverKillFilter.SetActive(false);
+            pvp.ObjSilentDemoFilter.SetActive(false);
+            var uiRoot = GameObject.Find("UI Root") ?? new GameObject("UI Root");
+            EngineLoop.CreateBlank("Panel(20_OverKill)", uiRoot.transform).AddComponent<OverKillManager>();
+            var result = EngineLoop.CreateBlank("Panel(91_SoloDuelResultDialog)", uiRoot.transform);
+            result.AddComponent<PVPResultDialogManager>();
+            result.SetActive(false);
+            // The lost floor's dialog (continue or retire), hidden until a floor is lost.
+            Fill(pvp.dialogGameOver, 0);
+            pvp.dialogGameOver.gameObject.SetActive(false);
+            EventDelegate.Set(pvp.dialogGameOver.buttonContinue.AddComponent<UIButton>().onClick, new EventDelegate(pvp, "ContinueSoloDuel"));
+            EventDelegate.Set(pvp.dialogGameOver.buttonRetire.AddComponent<UIButton>().onClick, new EventDelegate(pvp, "RetireSoloDuel"));
+
+            // The treasure frame a cleared tower shows: its next button, and the parts of the box
+            // template the frame fills in.
+            var treasure = Frame<SoloDuelTreasureManager>("SoloDuelTreasure");
+            if (treasure == null) return;
+            Fill(treasure, 0);
+            var box = treasure.treasureBoxBase.gameObject;
+            foreach (var name in new[] { "Sprite(BoxAfter)", "Sprite(BoxBefore)", "Sprite(Reward)", "Sprite(FangBack)" }) Child<UISprite>(box, name);
+            Child<UILabel>(box, "Label(Number)");
+            box.AddComponent<Animation>();
+            box.AddComponent<AnimationExtension>();
+            EventDelegate.Set(Child<UIButton>(treasure.gameObject, "Button(Next)").onClick, new EventDelegate(treasure, "OnNextClick"));
         }
 
         /// <summary>
@@ -57,46 +90,6 @@ namespace Host
             Fill(list.RoomButtonBase.transform.Find("Button(Monster01)").GetComponent<MonsterButton>(), 0);
             EventDelegate.Set(list.RoomButtonBase.GetComponent<UIButton>().onClick, new EventDelegate(list, "JoinRoom"));
             EventDelegate.Set(top.transform.Find("Button(CreateRoom)").GetComponent<UIButton>().onClick, new EventDelegate(list, "CreateRoom"));
-        }
-
-        /// <summary>The frame behaviour on the prefab loaded by name, made once with its parts; null if it was made before.</summary>
-        static T Frame<T>(string path) where T : MonoBehaviour
-        {
-            var prefab = Resources.Load<GameObject>(path);
-            if (prefab.GetComponentsInChildren<T>(true).Length > 0) return null;
-            return prefab.AddComponent<T>();
-        }
-
-        /// <summary>
-        /// Gives the parts (public or [SerializeField]) the engine stand-in leaves empty below its
-        /// depth a blank object each, depth levels down.
-        /// </summary>
-        static void Fill(MonoBehaviour c, int depth)
-        {
-            for (var t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-            {
-                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    var type = f.FieldType;
-                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
-                    if (type != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)) continue;
-                    var value = f.GetValue(c) as Object;
-                    if (value == null)
-                    {
-                        var go = EngineLoop.CreateBlank(f.Name, c.transform);
-                        f.SetValue(c, value = type == typeof(GameObject) ? go : (Object)go.GetComponent(type));
-                    }
-                    if (depth > 0 && value is MonoBehaviour part) Fill(part, depth - 1);
-                }
-            }
-        }
-
-        /// <summary>A part of a frame, under its parent.</summary>
-        static T Child<T>(GameObject parent, string name) where T : Component
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent.transform, false);
-            return go.AddComponent<T>();
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using static Host.Frames;
 
 namespace Host
 {
@@ -96,6 +97,7 @@ namespace Host
             {
                 art.GetComponent<WorldmapMapData>().Areas = new[] { Spot(art, 0, new Vector3(-200, 100, 0)), Spot(art, 1, new Vector3(200, -100, 0)) };
             }
+            Missions();
         }
 
         /// <summary>
@@ -103,7 +105,7 @@ namespace Host
         /// button object, two levels under the row as the frame's click handler finds the row, and
         /// the frame holds the stamp effect an achieved row copies (its confetti and finish mark).
         /// </summary>
-        public static void Missions()
+        static void Missions()
         {
             var quests = Resources.Load<GameObject>("NewQuest").GetComponent<QuestManager>();
             var row = quests.itemPool.GetComponent<QuestItemManager>();
@@ -130,27 +132,6 @@ namespace Host
             spot.transform.SetParent(art.transform, false);
             spot.transform.localPosition = position;
             return new WorldmapAreaData { Position = spot.transform, Cloud = Child<UISprite>(spot, "Cloud") };
-        }
-
-        static void Button(GameObject parent, string name, MonoBehaviour target, string method)
-        {
-            EventDelegate.Set(Child<UIButton>(parent, name).onClick, new EventDelegate(target, method));
-        }
-
-        /// <summary>A template or part that stays hidden until it is set up.</summary>
-        static GameObject Inactive(GameObject parent, string name)
-        {
-            var go = new GameObject(name);
-            go.SetActive(false);
-            go.transform.SetParent(parent.transform, false);
-            return go;
-        }
-
-        static T Child<T>(GameObject parent, string name) where T : Component
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent.transform, false);
-            return go.AddComponent<T>();
         }
     }
 }

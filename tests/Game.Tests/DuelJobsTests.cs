@@ -8,6 +8,7 @@ using RenriRia.CS;
 using UniRx;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestData;
 
 namespace Game.Tests
 {
@@ -18,34 +19,9 @@ namespace Game.Tests
         public DuelJobsTests()
         {
             TestData.NewStart("DuelJobsTests");
-            // Steam starts once a run (SteamManager); each test is a new run.
-            SteamManager.s_EverInitialized = false;
             Singleton<UserData>.Instance.Clear();
             TestData.StartServer();
         }
-
-        /// <summary>Logs in behind the check, touches the title and waits for the home screen's sequence.</summary>
-        static void GoHome()
-        {
-            Assert.True(Host.Scenes.StartBehindCheck(6000));
-            Host.Scenes.ChangeScene(Host.Scenes.Title);
-            Assert.True(Host.Scenes.TouchTitle(6000));
-            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 6000));
-            EngineLoop.RunFrames(120);
-        }
-
-        /// <summary>The server's answer to name (the server's own state, read as the next request does).</summary>
-        static JObject Server(string name, JObject req = null)
-        {
-            JObject answer = null;
-            WebApiManager.Instance.Request(name, req ?? new JObject(), res => answer = (JObject)res);
-            Assert.True(EngineLoop.RunUntil(() => answer != null, 3000));
-            return answer;
-        }
-
-        static string Screen() { return EngineLoop.DumpScreen(); }
-
-        static void Click(GameObject go) { UICamera.Notify(go, "OnClick", null); }
 
         /// <summary>Opens the tower's main screen and then the duel's ready screen through the frame system (in the build a script opens them).</summary>
         static PvpReadyManager OpenTowerAndReady()
@@ -78,6 +54,103 @@ namespace Game.Tests
             var server = (JObject)Server("solo_duel/restore", new JObject { ["id"] = run.Id })["solo_duel"];
             Assert.Equal(new[] { 1, 2, 3 }, server["Fangs"].Select(f => (int)f["Id"]));
             Assert.Equal(run.Id, (long)Server("user/get_all")["solo_duel_playing"]);
+        }
+
+        static T Field<T>(object o, string name)
+        {
+            for (var t = o.GetType(); ; t = t.BaseType)
+            {
+                var f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly);
+                if (f != null) return (T)f.GetValue(o);
+            }
+        }
+
+        /// <summary>
+        /// From home, the tower's ready screen's battle button; the floor's battle in the duel scene at its
+        /// fastest speed until it is decided. With partyHp, the run's party starts the floor with that HP a fang.
+        /// </summary>
+        static PVPManager FightAFloor(int partyHp = 0)
+        {
+            var ready = OpenTowerAndReady();
+            PVPManagerParam.Instance.SoloDuelHistory = null;
+            Click(ready.transform.FindChild("Button(Battle)").gameObject);
+            if (partyHp > 0)
+            {
+                Assert.True(EngineLoop.RunUntil(() => PVPManagerParam.Instance.SoloDuelHistory != null, 600));
+                foreach (var status in PVPManagerParam.Instance.SoloDuelHistory.FangStatuses) status.Hp = partyHp;
+            }
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Pvp && PVPManager.HasInstance && Field<bool>(PVPManager.Instance, "is_play_game"), 3000));
+            var pvp = (PVPManager)PVPManager.Instance;
+            for (int i = 0; i < 2; i++) Click(Util.UIFindName("Button(Speed)"));
+            Assert.True(EngineLoop.RunUntil(() => Field<bool>(pvp, "is_gameover"), 20000));
+            return pvp;
+        }
+
+        // Job 12 (a): the floor's bosses (the solo duel rows of the run's stage) take the field against the
+        // party; the battle is fought until the bosses fall, the tower's result dialog shows the win, and
+        // the server counts the floor (solo_duel/result).
+        [Fact]
+        public void TowerFloorBattleIsFoughtAgainstTheStagesBosses()
+        {
+            GoHome();
+            var pvp = FightAFloor();
+
+            var bosses = RogueLib.PVPEngine.characters.FindInParty(2);
+            Assert.Equal(new[] { 11002, 11003 }, bosses.Select(b => b.enemyClass.ExcelData.Id));
+            Assert.Equal(60, bosses[0].enemyClass.maxHitPoint);
+            Assert.True(RogueLib.PVPEngine.rule.nowTurn > 0);
+            Assert.Equal(0, RogueLib.PVPEngine.partys.Get1(2).GetTotalHitPointNow());
+            Assert.True(Field<bool>(pvp, "is_pvp_win"));
+
+            var result = Util.UIFindName("Panel(91_SoloDuelResultDialog)").GetComponent<PVPResultDialogManager>();
+            Assert.True(EngineLoop.RunUntil(() => result.gameObject.activeInHierarchy, 600));
+            Assert.True(result.objWin.activeSelf);
+            Assert.Contains("labelMessage [UILabel] text=\"〜 Arena 〜\\nArena\"", Screen());
+            var run = (JObject)Server("solo_duel/restore", new JObject { ["id"] = PVPManagerParam.Instance.SoloDuelHistory.Id })["solo_duel"];
+            Assert.Equal(2, (int)run["StageNum"]);
+        }
+
+        // Job 12 (b): the won tower's result leads on (the dialog's next) to the tower's clear: the server
+        // pays the cleared floor's treasure box (100 gold), the treasure frame shows it, and its buttons
+        // open the box and close the frame, which leads home with the run over.
+        [Fact]
+        public void ClearedTowerPaysItsTreasureBox()
+        {
+            GoHome();
+            var gold = (int)Server("user/get_all")["gold"];
+            var pvp = FightAFloor();
+            var result = Util.UIFindName("Panel(91_SoloDuelResultDialog)").GetComponent<PVPResultDialogManager>();
+            Assert.True(EngineLoop.RunUntil(() => result.gameObject.activeInHierarchy, 600));
+            pvp.OnBackHome();
+
+            SoloDuelTreasureManager treasure = null;
+            Assert.True(EngineLoop.RunUntil(() => (treasure = UnityEngine.Object.FindObjectOfType<SoloDuelTreasureManager>()) != null && treasure.gameObject.activeInHierarchy, 600));
+            EngineLoop.RunFrames(30);
+            var box = GameObject.Find("SoloDuelTreasureBox:0");
+            Assert.Equal("mc_item_gold", Util.FindByName<UISprite>(box, "Sprite(Reward)").spriteName);
+            Assert.Contains("Label(Number) [UILabel] text=\"x100\"", Screen());
+            Assert.Equal(gold + 100, Singleton<UserData>.Instance.Gold);
+            Assert.Equal(gold + 100, (int)Server("user/get_all")["gold"]);
+            Click(treasure.transform.Find("Button(Next)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => treasure.lebelNext.text == "System:CLOSE" && !WindowManager.IsScreenLocked(), 600));
+            Click(treasure.transform.Find("Button(Next)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 3000));
+            Assert.Null(Server("user/get_all")["solo_duel_playing"]);
+        }
+
+        // Job 12 (b): a lost floor offers continue or retire; retiring ends the run on the server and leads home.
+        [Fact]
+        public void LostFloorRetiresTheRunAndLeadsHome()
+        {
+            GoHome();
+            var pvp = FightAFloor(1);
+            Assert.False(Field<bool>(pvp, "is_pvp_win"));
+            Assert.Equal(0, RogueLib.PVPEngine.partys.Get1(1).GetTotalHitPointNow());
+            Assert.True(EngineLoop.RunUntil(() => pvp.dialogGameOver.gameObject.activeInHierarchy, 600));
+            Assert.True(pvp.dialogGameOver.buttonRetire.activeSelf);
+            Click(pvp.dialogGameOver.buttonRetire);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 3000));
+            Assert.Null(Server("user/get_all")["solo_duel_playing"]);
         }
 
         // Job 12: with no fang in the party's first slot the ready screen says so and starts no run.

@@ -2,6 +2,7 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestData;
 
 namespace Game.Tests
 {
@@ -16,7 +17,6 @@ namespace Game.Tests
         {
             TestData.NewStart("FangJobsTests");
             RenriRia.CS.Singleton<UserData>.Instance.Clear();
-            Host.FramesB.Register();
             TestData.StartServer();
             GoHome();
         }
@@ -24,30 +24,6 @@ namespace Game.Tests
         static UserData User => RenriRia.CS.Singleton<UserData>.Instance;
 
         static HomeManager Home => MonoSingleton<HomeManager>.Instance;
-
-        /// <summary>Logs in behind the check, touches the title and waits for the home screen.</summary>
-        static void GoHome()
-        {
-            Assert.True(Host.Scenes.StartBehindCheck(6000));
-            Host.Scenes.ChangeScene(Host.Scenes.Title);
-            Assert.True(Host.Scenes.TouchTitle(6000));
-            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance && !WindowManager.IsScreenLocked(), 6000));
-            Host.FramesB.Home();
-            EngineLoop.RunFrames(30);
-        }
-
-        /// <summary>The server's answer to name (its own state, read as the next request does).</summary>
-        static JObject Server(string name, JObject req = null)
-        {
-            JObject answer = null;
-            WebApiManager.Instance.Request(name, req ?? new JObject(), res => answer = (JObject)res);
-            Assert.True(EngineLoop.RunUntil(() => answer != null, 3000));
-            return answer;
-        }
-
-        static string Screen() { return EngineLoop.DumpScreen(); }
-
-        static void Click(GameObject go) { UICamera.Notify(go, "OnClick", null); }
 
         static JToken ServerFang(long id) { return Server("user/get_all")["fangs"].First(f => (long)f["Id"] == id); }
 
@@ -65,7 +41,6 @@ namespace Game.Tests
         /// <summary>Opens the fang menu from home (by default on its equip list).</summary>
         static FangMenuManager OpenFangMenu(System.Action open = null)
         {
-            Host.FramesB.FangMenu();
             (open ?? (() => Home.OpenMonsterMenu()))();
             EngineLoop.RunFrames(60);
             return Home._fangMenuManager;
@@ -258,12 +233,9 @@ namespace Game.Tests
             Assert.Equal(new[] { 4, 2, 3 }, Server("user/get_all")["equip_fangs"][0].Select(i => (int)i));
         }
 
-        /// <summary>Opens the armament screen from home (its equip tab) with its list, and the fang list beside it.</summary>
+        /// <summary>Opens the armament screen from home (its equip tab).</summary>
         static WeaponEquipTopManager OpenArmaments()
         {
-            Host.FramesB.Armaments();
-            Host.FramesB.FangMenu();
-            Host.FramesFang.FangListBesideArmaments();
             Home.OpenArmamentMenu();
             EngineLoop.RunFrames(60);
             return Home.weaponEquipTopManager;
