@@ -140,12 +140,10 @@ namespace Host
 
         /// <summary>
         /// The armament screen beside FramesB's list and sell tab: the equip panel (its own widgets, the player figure's weapon and shield,
-        /// each slot's blank label and release button, the set's arrows), the tabs, the ability tab and the merge effect frame;
-        /// the armaments' icon finder (the present box shows armament presents with it too).
+        /// each slot's blank label and release button, the set's arrows), the tabs, the ability tab and the merge effect frame.
         /// </summary>
         static void Armaments(WeaponEquipTopManager top)
         {
-            if (MonoImortalSingleton<ArmIconManager>.Instance == null) new GameObject("ArmIconManager").AddComponent<ArmIconManager>();
             var equip = top.equipManager;
             OwnWidgets(equip);
             equip.labelElementalDamage = Enumerable.Range(0, 3).Select(i => Child<UILabel>(equip.gameObject, "labelElementalDamage" + i)).ToArray();
