@@ -41,7 +41,6 @@ namespace Host
             // template the frame fills in.
             var treasure = Frame<SoloDuelTreasureManager>("SoloDuelTreasure");
             if (treasure == null) return;
-            Fill(treasure, 0);
             var box = treasure.treasureBoxBase.gameObject;
             foreach (var name in new[] { "Sprite(BoxAfter)", "Sprite(BoxBefore)", "Sprite(Reward)", "Sprite(FangBack)" }) Child<UISprite>(box, name);
             Child<UILabel>(box, "Label(Number)");
