@@ -15,6 +15,14 @@ namespace Host
         public static void Home(HomeManager home)
         {
             home.fairyManager.Positions = Array.ConvertAll((FairyPosition[])Enum.GetValues(typeof(FairyPosition)), p => new FairyPositionData { Id = p, ShowBaloon = p != FairyPosition.Hidden });
+            // The scene's camera, which the hill and the hover label read the mouse through (the label's
+            // panel follows it); the hill's walk frames (art not shipped: one blank sprite); the emerald dialog, hidden until opened.
+            var camera = new GameObject("Camera").AddComponent<Camera>();
+            var hover = home.homeBackground.HomeHover;
+            hover.Cam = home.homeBackground.HillManager.Cam = camera;
+            if (hover.Info == null) hover.Info = Child<UIPanel>(hover.gameObject, "Info");
+            home.homeBackground.HillManager.Sprites = new[] { string.Empty };
+            home.dialogGetEmerald.gameObject.SetActive(false);
             // The login bonus cards: the day cell each grid copies, the buttons that go on.
             var bonus = home.loginBonusManager;
             foreach (var grid in new[] { bonus.NormalGrid, bonus.SpecialGrid })
