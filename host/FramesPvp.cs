@@ -72,9 +72,7 @@ namespace Host
                     f.SetValue(part, pvp);
                 }
             }
-            // The item menu's fairy guide is hidden until an item shows it; each party's fang medal is a sprite
-            // the player can press, with a detail window hidden until then.
-            pvp._itemManager.fairyGuide.gameObject.SetActive(false);
+            // Each party's fang medal is a sprite the player can press, with a detail window hidden until then.
             foreach (var medal in pvp.GetComponentsInChildren<PVPFangMedalManager>(true))
             {
                 medal._detailManager.gameObject.SetActive(false);

@@ -208,8 +208,9 @@ namespace Host
             var floor = MiniMapManager.Instance.miniMapFloor;
             floor.GetComponent<UISprite>().atlas = floor.AddComponent<UIAtlas>();
 
-            // The fairy's dialog and the scene's dialogs are hidden until opened.
+            // The fairy's dialog, the item menu's fairy guide and the scene's dialogs are hidden until opened.
             game.fairyDialog.gameObject.SetActive(false);
+            game._itemManager.fairyGuide.gameObject.SetActive(false);
             foreach (var field in typeof(GameManager).GetFields(BindingFlags.Instance | BindingFlags.Public))
             {
                 if (field.Name.IndexOf("dialog", StringComparison.OrdinalIgnoreCase) >= 0 && field.GetValue(game) is GameObject dialog) dialog.SetActive(false);
