@@ -66,6 +66,8 @@ public partial class PVPManager : GameManager
       ShowPvpError("code:P00");
       yield break;
     }
+    // 勝てば次のステージへ(ステージ表の次ステージ、なければ0で塔の結果)
+    if (IsSoloDuelMode) pvpparam.nextStageId = new RogueLib.MAP.Spawn.Goals().NextStage(1);
     param = new RogueLib.STRUCT.STAGE();
     param.dungeonId = RogueLib.MapManager.Instance.StageData.DungeonId;
     param.stageId = stage_id;

@@ -86,9 +86,15 @@ namespace Game.Tests
             return pvp;
         }
 
+        /// <summary>After a won floor, the next floor's battle (the stage the run moved on to) until it is decided.</summary>
+        static void FightTheNextFloor(PVPManager pvp, int stageId)
+        {
+            Assert.True(EngineLoop.RunUntil(() => PVPManagerParam.Instance.SoloDuelHistory.StageId == stageId && Field<bool>(pvp, "is_play_game"), 3000));
+            Assert.True(EngineLoop.RunUntil(() => Field<bool>(pvp, "is_gameover"), 20000));
+        }
+
         // Job 12 (a): the floor's bosses (the solo duel rows of the run's stage) take the field against the
-        // party; the battle is fought until the bosses fall, the tower's result dialog shows the win, and
-        // the server counts the floor (solo_duel/result).
+        // party; the battle is fought until the bosses fall.
         [Fact]
         public void TowerFloorBattleIsFoughtAgainstTheStagesBosses()
         {
@@ -101,26 +107,31 @@ namespace Game.Tests
             Assert.True(RogueLib.PVPEngine.rule.nowTurn > 0);
             Assert.Equal(0, RogueLib.PVPEngine.partys.Get1(2).GetTotalHitPointNow());
             Assert.True(Field<bool>(pvp, "is_pvp_win"));
+        }
+
+        // Job 12 (b): the won first floor leads on to the stage's next stage, whose boss takes the field, and
+        // the server counts the floor (solo_duel/result); the won last floor shows the tower's result, which
+        // leads on (the dialog's next) to the tower's clear: the server pays the treasure box (100 gold a
+        // floor), the treasure frame shows it, and its buttons open the box and close the frame, which leads
+        // home with the run over.
+        [Fact]
+        public void TwoFloorTowerIsClimbedAndPaysItsTreasureBox()
+        {
+            GoHome();
+            var gold = (int)Server("user/get_all")["gold"];
+            var pvp = FightAFloor();
+            Assert.True(Field<bool>(pvp, "is_pvp_win"));
+            FightTheNextFloor(pvp, 9002);
+            Assert.Equal(new[] { 11001 }, RogueLib.PVPEngine.characters.FindInParty(2).Select(b => b.enemyClass.ExcelData.Id));
+            var run = (JObject)Server("solo_duel/restore", new JObject { ["id"] = PVPManagerParam.Instance.SoloDuelHistory.Id })["solo_duel"];
+            Assert.Equal(2, (int)run["StageNum"]);
+            Assert.Equal(9002, (int)run["StageId"]);
+            Assert.True(Field<bool>(pvp, "is_pvp_win"));
 
             var result = Util.UIFindName("Panel(91_SoloDuelResultDialog)").GetComponent<PVPResultDialogManager>();
             Assert.True(EngineLoop.RunUntil(() => result.gameObject.activeInHierarchy, 600));
             Assert.True(result.objWin.activeSelf);
             Assert.Contains("labelMessage [UILabel] text=\"〜 Arena 〜\\nArena\"", Screen());
-            var run = (JObject)Server("solo_duel/restore", new JObject { ["id"] = PVPManagerParam.Instance.SoloDuelHistory.Id })["solo_duel"];
-            Assert.Equal(2, (int)run["StageNum"]);
-        }
-
-        // Job 12 (b): the won tower's result leads on (the dialog's next) to the tower's clear: the server
-        // pays the cleared floor's treasure box (100 gold), the treasure frame shows it, and its buttons
-        // open the box and close the frame, which leads home with the run over.
-        [Fact]
-        public void ClearedTowerPaysItsTreasureBox()
-        {
-            GoHome();
-            var gold = (int)Server("user/get_all")["gold"];
-            var pvp = FightAFloor();
-            var result = Util.UIFindName("Panel(91_SoloDuelResultDialog)").GetComponent<PVPResultDialogManager>();
-            Assert.True(EngineLoop.RunUntil(() => result.gameObject.activeInHierarchy, 600));
             pvp.OnBackHome();
 
             SoloDuelTreasureManager treasure = null;
@@ -128,9 +139,9 @@ namespace Game.Tests
             EngineLoop.RunFrames(30);
             var box = GameObject.Find("SoloDuelTreasureBox:0");
             Assert.Equal("mc_item_gold", Util.FindByName<UISprite>(box, "Sprite(Reward)").spriteName);
-            Assert.Contains("Label(Number) [UILabel] text=\"x100\"", Screen());
-            Assert.Equal(gold + 100, Singleton<UserData>.Instance.Gold);
-            Assert.Equal(gold + 100, (int)Server("user/get_all")["gold"]);
+            Assert.Contains("Label(Number) [UILabel] text=\"x200\"", Screen());
+            Assert.Equal(gold + 200, Singleton<UserData>.Instance.Gold);
+            Assert.Equal(gold + 200, (int)Server("user/get_all")["gold"]);
             Click(treasure.transform.Find("Button(Next)").gameObject);
             Assert.True(EngineLoop.RunUntil(() => treasure.lebelNext.text == "System:CLOSE" && !WindowManager.IsScreenLocked(), 600));
             Click(treasure.transform.Find("Button(Next)").gameObject);
