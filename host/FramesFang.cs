@@ -39,7 +39,7 @@ namespace Host
                 var add = framePrefab.AddComponent<ArmamentAddAbilityManager>();
                 OwnWidgets(add);
                 OwnWidgets(add.icon);
-                add.mergeIcons = Enumerable.Range(1, 5).Select(i => EngineLoop.CreateBlank("MergeFang" + i.ToString("00"), framePrefab.transform).AddComponent<FangButtonManager>()).ToArray();
+                add.mergeIcons = MergeIcons(add);
                 add.successRateGauge = Enumerable.Range(1, 5).Select(i =>
                 {
                     // A blank of its own depth, so that the bar gets its foreground.
@@ -116,8 +116,7 @@ namespace Host
             detail.effectAuraObjects = Enumerable.Range(0, 3).Select(i => Child<ParticleSystem>(detail.gameObject, "EffectAura" + i)).ToArray();
             detail.bgObject = Enumerable.Range(0, 4).Select(i => Child<UISprite>(detail.gameObject, "Bg" + i)).ToArray();
             // The fang's figure is the enemy prefab, whose script animates the sprite under SpriteContainer/Sprite (as in the game scene).
-            var enemy = (GameObject)Resources.Load("Enemy/Enemy", typeof(GameObject));
-            enemy.GetComponent<EnemyManager>()._spriteEnemy = enemy.transform.FindChild("SpriteContainer/Sprite").GetComponent<UISprite>();
+            Scenes.EnemyPrefab();
         }
 
         /// <summary>
@@ -175,7 +174,7 @@ namespace Host
             var grow = top.abilityGrowManager;
             OwnWidgets(grow);
             OwnWidgets(grow.icon);
-            grow.mergeIcons = Enumerable.Range(1, 5).Select(i => EngineLoop.CreateBlank("MergeFang" + i.ToString("00"), grow.transform).AddComponent<FangButtonManager>()).ToArray();
+            grow.mergeIcons = MergeIcons(grow);
             grow.AbilityBase = AbilityRow(grow, "AbilityBase");
             grow.NativeAbilityBase = AbilityRow(grow, "NativeAbilityBase");
             grow.SealedAbilityBase = AbilityRow(grow, "SealedAbilityBase");
@@ -198,6 +197,12 @@ namespace Host
                 effect.sealedAbilityBase = AbilityRow(effect, "sealedAbilityBase");
                 EventDelegate.Set(effectPrefab.AddComponent<UIButton>().onClick, new EventDelegate(effect, "CloseFromDialogManager"));
             }
+        }
+
+        /// <summary>The five fang icons (MergeFang01 to 05) whose fangs feed the armament's ability.</summary>
+        static FangButtonManager[] MergeIcons(MonoBehaviour owner)
+        {
+            return Enumerable.Range(1, 5).Select(i => EngineLoop.CreateBlank("MergeFang" + i.ToString("00"), owner.transform).AddComponent<FangButtonManager>()).ToArray();
         }
 
         /// <summary>An ability row template: its name, and for a held ability its level and level-up chance; its buttons.</summary>
@@ -246,11 +251,7 @@ namespace Host
             }).ToArray();
         }
 
-        /// <summary>
-        /// Gives the window a part of its own for each part (or array element) the engine stand-in left empty below its
-        /// depth, and for each widget field the home scene's root linked to its manager's only one of
-        /// that type (Scenes.Root): the window's widgets are its own.
-        /// </summary>
+        /// <summary>Gives the window a part of its own for each part (or array element) the engine stand-in left empty below its depth.</summary>
         static void OwnWidgets(MonoBehaviour window)
         {
             foreach (var f in window.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
@@ -266,16 +267,10 @@ namespace Host
                 }
                 if (type != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)) continue;
                 var value = f.GetValue(window) as Object;
-                if (value != null && !(value is UIWidget w && !Under(w.transform, window.transform))) continue;
+                if (value != null) continue;
                 var go = EngineLoop.CreateBlank(f.Name, window.transform);
                 f.SetValue(window, type == typeof(GameObject) ? go : (object)go.GetComponent(type));
             }
-        }
-
-        static bool Under(Transform t, Transform root)
-        {
-            for (; t != null; t = t.parent) if (t == root) return true;
-            return false;
         }
 
         /// <summary>Puts part on a plate of its own (a T) under the window.</summary>
