@@ -86,13 +86,6 @@ namespace Game.Tests
             return pvp;
         }
 
-        /// <summary>After a won floor, the next floor's battle (the stage the run moved on to) until it is decided.</summary>
-        static void FightTheNextFloor(PVPManager pvp, int stageId)
-        {
-            Assert.True(EngineLoop.RunUntil(() => PVPManagerParam.Instance.SoloDuelHistory.StageId == stageId && Field<bool>(pvp, "is_play_game"), 3000));
-            Assert.True(EngineLoop.RunUntil(() => Field<bool>(pvp, "is_gameover"), 20000));
-        }
-
         // Job 12 (a): the floor's bosses (the solo duel rows of the run's stage) take the field against the
         // party; the battle is fought until the bosses fall.
         [Fact]
@@ -121,11 +114,12 @@ namespace Game.Tests
             var gold = (int)Server("user/get_all")["gold"];
             var pvp = FightAFloor();
             Assert.True(Field<bool>(pvp, "is_pvp_win"));
-            FightTheNextFloor(pvp, 9002);
+            Assert.True(EngineLoop.RunUntil(() => PVPManagerParam.Instance.SoloDuelHistory.StageId == 9002 && Field<bool>(pvp, "is_play_game"), 3000));
             Assert.Equal(new[] { 11001 }, RogueLib.PVPEngine.characters.FindInParty(2).Select(b => b.enemyClass.ExcelData.Id));
             var run = (JObject)Server("solo_duel/restore", new JObject { ["id"] = PVPManagerParam.Instance.SoloDuelHistory.Id })["solo_duel"];
             Assert.Equal(2, (int)run["StageNum"]);
             Assert.Equal(9002, (int)run["StageId"]);
+            Assert.True(EngineLoop.RunUntil(() => Field<bool>(pvp, "is_gameover"), 20000));
             Assert.True(Field<bool>(pvp, "is_pvp_win"));
 
             var result = Util.UIFindName("Panel(91_SoloDuelResultDialog)").GetComponent<PVPResultDialogManager>();
