@@ -56,15 +56,6 @@ namespace Game.Tests
             Assert.Equal(run.Id, (long)Server("user/get_all")["solo_duel_playing"]);
         }
 
-        static T Field<T>(object o, string name)
-        {
-            for (var t = o.GetType(); ; t = t.BaseType)
-            {
-                var f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly);
-                if (f != null) return (T)f.GetValue(o);
-            }
-        }
-
         /// <summary>
         /// From home, the tower's ready screen's battle button; the floor's battle in the duel scene at its
         /// fastest speed until it is decided. With partyHp, the run's party starts the floor with that HP a fang.

@@ -243,6 +243,17 @@ namespace Game.Tests
 
         static GameObject ArmamentIcon(WeaponEquipTopManager top, long id) { return top.equipListManager.scrollPanel.transform.Find("Armament:" + id).gameObject; }
 
+        /// <summary>Opens the armament screen's ability tab on the armament picked from its list.</summary>
+        static WeaponEquipTopManager OpenAbilityTab(long id)
+        {
+            var top = OpenArmaments();
+            Click(top.abilityIcon);
+            EngineLoop.RunFrames(10);
+            Click(ArmamentIcon(top, id));
+            EngineLoop.RunFrames(30);
+            return top;
+        }
+
         [Fact]
         public void ArmamentEquipSetIsSavedOnTheServerWhenTheScreenCloses()
         {
@@ -269,11 +280,7 @@ namespace Game.Tests
         public void ArmamentAbilityGrowsOnTheServerFromAFang()
         {
             // On the ability tab the sword (Attack Up 1/5) is the base and fang 4 feeds it.
-            var top = OpenArmaments();
-            Click(top.abilityIcon);
-            EngineLoop.RunFrames(10);
-            Click(ArmamentIcon(top, 1));
-            EngineLoop.RunFrames(30);
+            var top = OpenAbilityTab(1);
             var grow = top.abilityGrowManager;
             Assert.Contains("LevelLabel [UILabel] text=\"1/5\"", Screen());
             Click(FangButton(4).gameObject);
@@ -342,11 +349,7 @@ namespace Game.Tests
         public void ArmamentAbilityIsAddedToABlankSlotFromAFang()
         {
             // On the ability tab the shield's second slot (its first beside the native one) is blank; fang 4 gives it its shield ability (Guard).
-            var top = OpenArmaments();
-            Click(top.abilityIcon);
-            EngineLoop.RunFrames(10);
-            Click(ArmamentIcon(top, 2));
-            EngineLoop.RunFrames(30);
+            var top = OpenAbilityTab(2);
             Click(top.abilityGrowManager.background.transform.Find("Ability:1").gameObject);
             EngineLoop.RunFrames(10);
             Click(Shown<GenericDialog>().transform.Find("Button:1").gameObject);

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using Newtonsoft.Json.Linq;
 using RenriRia.CS;
 using UnityEngine;
@@ -24,15 +23,6 @@ namespace Game.Tests
         }
 
         static UserData User { get { return Singleton<UserData>.Instance; } }
-
-        static T Field<T>(object o, string name)
-        {
-            for (var t = o.GetType(); ; t = t.BaseType)
-            {
-                var f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                if (f != null) return (T)f.GetValue(o);
-            }
-        }
 
         /// <summary>Opens a frame of the PvP top by its name, as its buttons do, and waits for it.</summary>
         static T OpenFrame<T>(string url) where T : Component

@@ -124,5 +124,15 @@ namespace Game.Tests
             }
             Assert.True(EngineLoop.RunUntil(() => stairDialog.activeSelf, 600));
         }
+
+        /// <summary>A field of the object or one of its base classes, public or not: state the screens keep to themselves.</summary>
+        public static T Field<T>(object o, string name)
+        {
+            for (var t = o.GetType(); ; t = t.BaseType)
+            {
+                var f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly);
+                if (f != null) return (T)f.GetValue(o);
+            }
+        }
     }
 }
