@@ -71,6 +71,7 @@ namespace Host
                 FramesFang.Home(home);
                 FramesB.FangMenu(home);
                 FramesB.Armaments(home);
+                FramesMenus.Home(home);
             });
             EngineLoop.RegisterScene(Game, () =>
             {

@@ -13,6 +13,39 @@ public class EventDelegate
     [SerializeField] MonoBehaviour mTarget;
     [SerializeField] string mMethodName;
     [NonSerialized] Callback mCachedCallback;
+    [SerializeField] Parameter[] mParameters;
+
+    // An argument of the target's method as the editor sets it: an object, or a field or property of one.
+    [Serializable]
+    public class Parameter
+    {
+        public UnityEngine.Object obj;
+        public string field;
+
+        public object value
+        {
+            get
+            {
+                if (obj == null || string.IsNullOrEmpty(this.field)) return obj;
+                PropertyInfo p = obj.GetType().GetProperty(this.field);
+                return p != null ? p.GetValue(obj, null) : obj.GetType().GetField(this.field).GetValue(obj);
+            }
+        }
+    }
+
+    // The arguments of the target's method (one each), as the editor lists them.
+    public Parameter[] parameters
+    {
+        get
+        {
+            if ((mParameters == null || mParameters.Length == 0) && mTarget != null)
+            {
+                MethodInfo m = mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (m != null) mParameters = Array.ConvertAll(m.GetParameters(), _ => new Parameter());
+            }
+            return mParameters;
+        }
+    }
 
     public EventDelegate() { }
 
@@ -52,9 +85,16 @@ public class EventDelegate
         mCachedCallback = null;
     }
 
-    // Calls the delegate, or the named parameterless method of the target; false if there is none.
+    // Calls the delegate, or the named method of the target (with its parameters' values); false if there is none.
     public bool Execute()
     {
+        if (mParameters != null && mParameters.Length > 0)
+        {
+            if (mTarget == null) return false;
+            MethodInfo m = mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            m.Invoke(mTarget, Array.ConvertAll(mParameters, p => p.value));
+            return true;
+        }
         if (mCachedCallback == null && mTarget != null && !string.IsNullOrEmpty(mMethodName))
         {
             for (Type t = mTarget.GetType(); t != null && mCachedCallback == null; t = t.BaseType)
