@@ -105,6 +105,74 @@ namespace Game.Tests
             Assert.True((bool)Server("user/update_all", new JObject { ["latest_present_id"] = 0 })["presents"][0]["Read"]);
         }
 
+        const string TicketList = "_HomeManager/panelShop/_shopManager/emeraldMenu/dialogBuyTicketList";
+
+        /// <summary>Opens the shop from the home and turns to its item page (the emerald shop rows).</summary>
+        static void OpenItemShop()
+        {
+            Click(GameObject.Find("_HomeManager/ShopButton"));
+            EngineLoop.RunFrames(30);
+            Click(GameObject.Find("_HomeManager/panelShop/_shopManager/emeraldMenu/Button(Item)"));
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find(TicketList + "/ScrollView/BuyTicketListManager/towerkey") != null, 600));
+        }
+
+        /// <summary>Clicks the row's buy button and answers yes.</summary>
+        static void Buy(string id)
+        {
+            Click(GameObject.Find(TicketList + "/ScrollView/BuyTicketListManager/" + id + "/Sprite(Base)/Button(Change)"));
+            Assert.Contains("text=\"System:BUY_TICKET_EXCHANGE_CONFIRM_TITLE\"", Screen());
+            Click(CommonDialog.Instance.Ok2Button);
+            EngineLoop.RunFrames(30);
+        }
+
+        static int Held(JObject server, string id)
+        {
+            var stack = Master.EmeraldShopItem.Dict[id].StackItemId;
+            foreach (var item in server["stack_items"]) if ((int)item["StackItemId"] == stack) return (int)item["Num"];
+            return 0;
+        }
+
+        [Fact]
+        public void ShopSellsTwoItemsForTheirEmeralds()
+        {
+            GoHome();
+            var before = Server("user/get_all");
+            OpenItemShop();
+            Assert.Contains("Label(Name) [UILabel] text=\"Stamina Potion\"", Screen());
+
+            Buy("staminapotion");
+            Assert.Contains("text=\"System:BUY_TICKET_CONPLETED_TITLE\"", Screen());
+            Click(CommonDialog.Instance.Cancel2Button);
+            Buy("towerkey");
+            Click(CommonDialog.Instance.Cancel2Button);
+            Assert.True(EngineLoop.RunUntil(() => Screen().Contains("emeraldNumber [UILabel] text=\"35\""), 600));
+
+            // 5 and 10 emeralds (data/master/emerald_shop_item.json); one of each row's item.
+            var server = Server("user/get_all");
+            Assert.Equal(35, (int)server["emerald_free"] + (int)server["emerald_paid"]);
+            Assert.Equal(Held(before, "staminapotion") + 1, Held(server, "staminapotion"));
+            Assert.Equal(Held(before, "towerkey") + 1, Held(server, "towerkey"));
+        }
+
+        [Fact]
+        public void ShopRefusesAnItemDearerThanTheEmeraldsLeft()
+        {
+            GoHome();
+            // Emeralds spent elsewhere (46 of 50 on fang box slots); the home screen shows the server's count.
+            Server("user/extent_fang_box", new JObject { ["count"] = 46 });
+            HomeManager.instance.RefreshUserData();
+            Assert.True(EngineLoop.RunUntil(() => Screen().Contains("emeraldNumber [UILabel] text=\"4\""), 600));
+            var before = Held(Server("user/get_all"), "staminapotion");
+            OpenItemShop();
+
+            Buy("staminapotion");
+            Assert.Null(GameObject.Find(TicketList));
+            Assert.True(HomeManager.instance._noEmeraldDialog.activeInHierarchy);
+            var server = Server("user/get_all");
+            Assert.Equal(4, (int)server["emerald_free"] + (int)server["emerald_paid"]);
+            Assert.Equal(before, Held(server, "staminapotion"));
+        }
+
         /// <summary>Opens the altar of summons and turns it to the normal (scale) altar.</summary>
         static GachaManager OpenNormalAltar()
         {

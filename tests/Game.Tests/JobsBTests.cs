@@ -33,7 +33,7 @@ namespace Game.Tests
         public void ItemBoxRefusesAStaminaPotionWhileStaminaIsFull()
         {
             var home = MonoSingleton<HomeManager>.Instance;
-            home.OpenItemBox();
+            TestData.Click(GameObject.Find("_HomeManager/Button(ItemBoxManager)"));
             Assert.True(EngineLoop.RunUntil(() => home.GetComponentsInChildren<ItemBoxItemManager>(true).Any(r => r.name == "Item:1"), 600));
             EngineLoop.RunFrames(10);
             var row = home.GetComponentsInChildren<ItemBoxItemManager>(true).First(r => r.name == "Item:1");
@@ -60,7 +60,7 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => updated, 3000));
             Assert.Equal(25, User.StaminaNow);
 
-            home.OpenItemBox();
+            TestData.Click(GameObject.Find("_HomeManager/Button(ItemBoxManager)"));
             Assert.True(EngineLoop.RunUntil(() => home.GetComponentsInChildren<ItemBoxItemManager>(true).Any(r => r.name == "Item:1"), 600));
             EngineLoop.RunFrames(10);
             var row = home.GetComponentsInChildren<ItemBoxItemManager>(true).First(r => r.name == "Item:1");
@@ -83,7 +83,7 @@ namespace Game.Tests
         public void MissionsListTheServersQuests()
         {
             var home = MonoSingleton<HomeManager>.Instance;
-            home.OpenMissionButton();
+            TestData.Click(GameObject.Find("_HomeManager/Button(NewQuest)"));
             Assert.True(EngineLoop.RunUntil(() => home.GetComponentsInChildren<QuestItemManager>(true).Count(r => r.name.StartsWith("Quest:")) == 2, 600));
             EngineLoop.RunFrames(10);
             var rows = home.GetComponentsInChildren<QuestItemManager>(true).Where(r => r.name.StartsWith("Quest:")).OrderBy(r => r.name).ToArray();

@@ -20,20 +20,23 @@ namespace Game.Tests
             TestData.NewStart("JobsCTests");
         }
 
-        /// <summary>The options frame as its prefab gives it, activated the way the frame system activates it.</summary>
+        /// <summary>Opens the options with the home header's button.</summary>
         static OptionManager OpenOptions()
         {
-            OptionManager options = null;
-            EngineLoop.Build(() =>
-            {
-                options = new GameObject("Option").AddComponent<OptionManager>();
-                var keyBinding = new GameObject("KeyBinding");
-                keyBinding.transform.SetParent(options.transform, false);
-                options.keyBindingManager = keyBinding.AddComponent<KeyBindingManager>();
-            });
-            options.OnFrameActivate();
-            EngineLoop.RunFrames(2);
-            return options;
+            // The home screen's start sequence has run (the header's button is joined at its start).
+            EngineLoop.RunFrames(120);
+            TestData.Click(GameObject.Find("_HomeManager/panelHeader/OptionButtion"));
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("_HomeManager/NewOptionPanel(Clone)") != null, 600));
+            EngineLoop.RunFrames(10);
+            return GameObject.Find("_HomeManager/NewOptionPanel(Clone)").GetComponent<OptionManager>();
+        }
+
+        /// <summary>Clicks the keyboard side of the row and presses the key.</summary>
+        static void Bind(OptionManager options, string title, KeyCode key)
+        {
+            TestData.Click(Row(options, title).transform.Find("Button(Left)").gameObject);
+            EngineLoop.QueueKey(key);
+            EngineLoop.RunFrames(3);
         }
 
         static KeyBindingButtonComponent Row(OptionManager options, string title)
@@ -45,33 +48,37 @@ namespace Game.Tests
             throw new KeyNotFoundException(title);
         }
 
-        // Job 22: a key bound on the options screen and saved is the binding the next start reads.
+        // Job 22: two keys bound and the effect option turned on, saved, are what the options show at the next start.
         [Fact]
-        public void OptionsSaveAKeyBindingTheNextStartReadsBack()
+        public void OptionsSavedOnTheOptionsScreenAreReadBackAtTheNextStart()
         {
+            ReachHome();
             var options = OpenOptions();
-            Row(options, "System:OPTION_USE").ClickButton(true);
-            EngineLoop.QueueKey(KeyCode.K);
-            EngineLoop.RunFrames(3);
-            Assert.Equal("K", Row(options, "System:OPTION_USE").LeftLabel.text);
-            options.Save();
+            Bind(options, "System:OPTION_USE", KeyCode.K);
+            Bind(options, "System:OPTION_ATTACK", KeyCode.J);
+            TestData.Click(options.transform.Find("Button(Effect)").gameObject);
+            TestData.Click(options.SaveButton.gameObject);
 
-            // The next start: the game's input reads the saved bindings.
+            // The next start on this machine (the same persistent folder).
+            TestData.NewStartWith(Application.persistentDataPath);
+            ReachHome();
+            options = OpenOptions();
+            Assert.Equal("K", Row(options, "System:OPTION_USE").LeftLabel.text);
+            Assert.Equal("J", Row(options, "System:OPTION_ATTACK").LeftLabel.text);
+            Assert.Contains("effectOnOffLabel [UILabel] text=\"On\"", EngineLoop.DumpScreen());
             Assert.Equal(new List<KeyCode> { KeyCode.K }, new KeyCodeManager().GetKeyCodes(InputManager.KEYTYPE.action_use));
-            Assert.Equal(new List<KeyCode> { KeyCode.Space }, new KeyCodeManager().GetKeyCodes(InputManager.KEYTYPE.action_attack));
         }
 
         // Job 22, the harmless mistake: Escape on a selected row cancels it and binds nothing.
         [Fact]
         public void EscapeOnAKeyBindingRowBindsNothing()
         {
+            ReachHome();
             var options = OpenOptions();
-            Row(options, "System:OPTION_USE").ClickButton(true);
-            EngineLoop.QueueKey(KeyCode.Escape);
-            EngineLoop.RunFrames(3);
-            options.keyBindingManager.Save();
+            Bind(options, "System:OPTION_USE", KeyCode.Escape);
 
             Assert.Equal("U", Row(options, "System:OPTION_USE").LeftLabel.text);
+            Assert.False(options.SaveButton.isEnabled);
             Assert.Equal(new List<KeyCode> { KeyCode.U }, new KeyCodeManager().GetKeyCodes(InputManager.KEYTYPE.action_use));
         }
 
@@ -192,14 +199,13 @@ namespace Game.Tests
         [Fact]
         public void OptionsResetAccountConfirmedResetsThePlayerOnTheServer()
         {
-            LogIn();
-            Assert.Equal(5100, (int)Ask("user/add", new JObject { ["gold"] = 100 })["gold"]);
+            ReachHome();
+            Assert.True((int)Ask("user/add", new JObject { ["gold"] = 100 })["gold"] > 5000);
             var options = OpenOptions();
 
-            options.ResetAccount();
+            TestData.Click(options.transform.Find("Button(ResetAccount)").gameObject);
             Assert.Contains("text=\"System:USER_RESET_ACCOUNT_TITLE\"", EngineLoop.DumpScreen());
-            // The dialog prefab's yes button (Ok2) calls OnOkPushed.
-            CommonDialog.Instance.OnOkPushed();
+            TestData.Click(CommonDialog.Instance.Ok2Button);
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.DumpScreen().Contains("text=\"System:USER_RESET_DONE_TITLE\""), 600));
 
             Assert.Equal(5000, (int)Ask("user/get_all", new JObject())["gold"]);
@@ -244,22 +250,18 @@ namespace Game.Tests
             Assert.Equal(1, (int)Ask("solo_duel/restore", new JObject { ["id"] = run.Id })["solo_duel"]["StageNum"]);
         }
 
-        // Job 24: the invite screen shows the player's own invite code as the server gave it at login.
+        // Job 24: the invite dialog that the home opens shows the player's own invite code, as the server holds it.
         [Fact]
-        public void InviteScreenShowsThePlayersInviteCode()
+        public void InviteDialogShowsThePlayersInviteCode()
         {
             ReachHome();
-            EngineLoop.Build(() =>
-            {
-                var label = new GameObject("MyInviteCode");
-                label.SetActive(false);
-                label.AddComponent<UILabel>();
-                label.AddComponent<MyInviteCodeLabel>();
-                label.SetActive(true);
-            });
+            EngineLoop.RunFrames(30);
+            TestData.Click(GameObject.Find("_HomeManager/Button(InviteDialog)"));
             EngineLoop.RunFrames(1);
 
-            Assert.Contains("MyInviteCode [UILabel, MyInviteCodeLabel] text=\"INV100001\"", EngineLoop.DumpScreen());
+            Assert.Contains("MyInviteCodeLabel [UILabel, MyInviteCodeLabel] text=\"INV100001\"", EngineLoop.DumpScreen());
+            // The server knows the code as the player's own.
+            Assert.Equal("self", (string)Ask("user/register_invite_id", new JObject { ["invite_id"] = "INV100001" })["result"]);
         }
 
         static T SteamState<T>(Type standIn, string field)

@@ -134,7 +134,7 @@ namespace Game.Tests
             var emerald = (int)Server("user/get_all")["emerald_free"];
 
             var home = HomeManager.instance;
-            home.OpenMissionButton();
+            Click(GameObject.Find("_HomeManager/Button(NewQuest)"));
             Assert.True(EngineLoop.RunUntil(() => home.GetComponentsInChildren<QuestItemManager>(true).Any(r => r.name == "Quest:2"), 600));
             EngineLoop.RunFrames(10);
             var row = home.GetComponentsInChildren<QuestItemManager>(true).First(r => r.name == "Quest:2");
