@@ -48,7 +48,8 @@ namespace Host
             EventDelegate.Set(options.SaveButton.onClick, new EventDelegate(options, "Save"));
             Button(options.gameObject, "Button(ResetAccount)", options, "ResetAccount");
             Button(options.gameObject, "Button(Effect)", options, "ClickEffect");
-            // A key row's keyboard side: the click selects the row's left (keyboard) key for the next press.
+            // A key row's keyboard side: the click selects the row's left (keyboard) key for the next press. The editor
+            // passes a value only as an object's member: the button's own isEnabled, true whenever it takes a click.
             var keyRow = options.keyBindingManager.baseKeyBindingComponent;
             var left = Child<UIButton>(keyRow.gameObject, "Button(Left)");
             var select = new EventDelegate(keyRow, "ClickButton");

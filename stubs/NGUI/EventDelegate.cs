@@ -92,7 +92,7 @@ public class EventDelegate
         {
             if (mTarget == null) return false;
             MethodInfo m = mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            m.Invoke(mTarget, Array.ConvertAll(mParameters, p => p.value));
+            m.Invoke(mTarget, BindingFlags.DoNotWrapExceptions, null, Array.ConvertAll(mParameters, p => p.value), null);
             return true;
         }
         if (mCachedCallback == null && mTarget != null && !string.IsNullOrEmpty(mMethodName))
