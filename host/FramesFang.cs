@@ -92,19 +92,25 @@ namespace Host
         {
             var detail = fangMenu._detailManager;
             detail._monsterManager = fangMenu;
-            OwnWidgets(detail);
-            // The window waits under its container, which Open shows and CloseWindow hides.
-            detail.ParenetContainer = new GameObject("FangDetail");
-            detail.ParenetContainer.SetActive(false);
-            detail.ParenetContainer.transform.SetParent(fangMenu.transform, false);
-            detail.transform.SetParent(detail.ParenetContainer.transform, false);
-            detail.gameObject.SetActive(true);
-            Button(detail.gameObject, "ButtonClose", detail, "CloseWindow");
+            Detail(detail, fangMenu.gameObject);
             // The menu's mode tabs.
             Tab(fangMenu.EquipIcon, fangMenu, "SetUpEquipMode");
             Tab(fangMenu.MergeIcon, fangMenu, "SetMergeBaseModePowerUp");
             Tab(fangMenu.ListBreakIcon, fangMenu, "SetMergeBaseModeLimitBreak");
             Tab(fangMenu.SellIcon, fangMenu, "SetSellMode");
+        }
+
+        /// <summary>A fang detail window (the fang menu's, the home's draw result) waiting closed in a container under parent, with its parts.</summary>
+        internal static void Detail(FangDetailManager detail, GameObject parent)
+        {
+            OwnWidgets(detail);
+            // The window waits under its container, which Open shows and CloseWindow hides.
+            detail.ParenetContainer = new GameObject("FangDetail");
+            detail.ParenetContainer.SetActive(false);
+            detail.ParenetContainer.transform.SetParent(parent.transform, false);
+            detail.transform.SetParent(detail.ParenetContainer.transform, false);
+            detail.gameObject.SetActive(true);
+            Button(detail.gameObject, "ButtonClose", detail, "CloseWindow");
             EventDelegate.Set(detail.spriteButtonProtect.gameObject.AddComponent<UIButton>().onClick, new EventDelegate(detail, "ProtectMonster"));
             // The serif, its special text and the MVP label each sit on their own plate; the auto-direction sprite on its button, beside its lock label.
             Plate<UISprite>(detail, detail.labelSerif);

@@ -41,6 +41,14 @@ namespace Host
                 var touch = new GameObject("Touch");
                 touch.transform.SetParent(title.transform, false);
                 EventDelegate.Set(touch.AddComponent<UIButton>().onClick, new EventDelegate(title, "OnTouched"));
+                // The title asset's panel, whose animation (art not shipped: a clip of a second) plays as it shows; the title waits for its end.
+                var asset = Resources.Load<GameObject>("TitleAssets/TitleAssets");
+                if (Util.FindByName(asset, "Panel(MainTitleFull)") == null)
+                {
+                    var panel = Frames.Child<Animation>(asset, "Panel(MainTitleFull)");
+                    panel.clip = new AnimationClip { name = "MainTitleFull", length = 1f };
+                    panel.gameObject.AddComponent<AnimationExtension>();
+                }
             });
             EngineLoop.RegisterScene(Home, () =>
             {
@@ -59,6 +67,8 @@ namespace Host
                 panels.defaultPanelId = "Home";
                 panels.Panels = new[] { Panel("Home", home.panelHome), Panel("Worldmap", home.panelDungeonSelect), Panel("Shop", home.panelShop),
                     Panel("Fang", home.panelMonsterMenu), Panel("WeaponEquipmentMenuTop", home.weaponEquipTopManager.gameObject) };
+                // The transition to and from the altar, which the altar tells its last shrine.
+                panels.Transitions = new[] { new HomeTransition { Name = "summon", Panel = Frames.Child<SummonTransition>(panels.gameObject, "Transition(Summon)").gameObject } };
                 var hill = new GameObject("Hill");
                 hill.transform.SetParent(panels.transform, false);
                 UnityEngine.Object.DestroyImmediate(panels.Hill.gameObject);
@@ -71,6 +81,7 @@ namespace Host
                 FramesFang.Home(home);
                 FramesB.FangMenu(home);
                 FramesB.Armaments(home);
+                FramesGacha.Home(home);
             });
             EngineLoop.RegisterScene(Game, () =>
             {

@@ -58,6 +58,9 @@ namespace UnityEngine
         public AnimationClip clip { get { return mClip ?? (owner.isBlank ? mClip = new AnimationClip { name = owner.name } : null); } set { mClip = value; } }
         public bool playAutomatically { get; set; } = true;
 
+        // As the object becomes active, its clip plays if playAutomatically (a blank's clip, of no length, is not played).
+        internal void AutoPlay() { if (playAutomatically && mClip != null && mClip.length > 0f && enabled) Play(mClip.name); }
+
         // The clips are art that is not in the repository; a clip asked for by name is blank (length 0) until one is added.
         public AnimationState this[string name] { get { return State(name); } }
 

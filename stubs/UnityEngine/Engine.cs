@@ -85,6 +85,7 @@ namespace UnityEngine
         {
             foreach (Component c in go.components.ToArray())
             {
+                if (active && c is Animation animation) animation.AutoPlay();
                 if (!(c is MonoBehaviour mb) || mb.destroyed) continue;
                 if (active)
                 {
