@@ -1388,7 +1388,7 @@ public class HomeManager : MonoSingleton<HomeManager> {
         animGacha.Play(animname);
 
         gacha_fang_rarity = fang.Rarity;
-        DialogFangDetail.Open(fang);
+        DialogFangDetail.Open(fang, 1);
         DialogFangDetail.ParenetContainer.SetActive(false);
         float animLength = ObjectAnimation1.transform.FindChild("01_AnimationGacha").gameObject.GetComponent<Animation>().GetClip(animname).length;
         Invoke("playSEGachaResult", animLength-1f);
@@ -1437,7 +1437,7 @@ public class HomeManager : MonoSingleton<HomeManager> {
         Animation animGacha = ObjectAnimation1.transform.FindChild("01_AnimationGacha").gameObject.GetComponent<Animation>();
         animGacha.Play(animname);
 
-        DialogFangDetail.Open(fang);
+        DialogFangDetail.Open(fang, 1);
         DialogFangDetail.ParenetContainer.SetActive(false);
 
         gacha_fang_rarity = fang.Rarity;

@@ -186,14 +186,17 @@ namespace Game.Tests
             });
         }
 
-        /// <summary>With the friend gacha on, opens the altar (it opens on the friend shrine) and its friend panel.</summary>
+        /// <summary>With the friend gacha on, opens the altar, turns it from the premium shrine to the friend shrine and opens its friend panel.</summary>
         static AltarManager OpenFriendAltar()
         {
             Configure.Parse("is_friendGacha_active=true");
             Click(HomeManager.instance.transform.FindChild("Button(Gacha)").gameObject);
             Assert.True(EngineLoop.RunUntil(() => GameObject.Find("PanelGacha(Clone)") != null, 600));
-            EngineLoop.RunFrames(60);
-            var altar = GameObject.Find("PanelGacha(Clone)").GetComponent<GachaManager>().altarManager;
+            EngineLoop.RunFrames(120);
+            var gacha = GameObject.Find("PanelGacha(Clone)").GetComponent<GachaManager>();
+            Click(gacha.gachaInfoManager.LeftArrow.gameObject);
+            EngineLoop.RunFrames(120);
+            var altar = gacha.altarManager;
             Assert.DoesNotContain("FriendGachaDisabledNotice", Screen());
             Click(altar.FriendGachaButtonContainer.transform.Find("Button(FriendGacha)").gameObject);
             EngineLoop.RunFrames(10);
@@ -255,6 +258,19 @@ namespace Game.Tests
             Assert.Contains(server["fangs"], f => (int)f["Id"] == fang.Id && (int)f["CardId"] == fang.CardId);
             Assert.Equal(45, (int)server["emerald_free"] + (int)server["emerald_paid"]);
 
+            // The shrine opens on a click and shows the fang's detail; once it is closed, the next click goes back to the room.
+            var hokora = room.GachaResultController.scrollView.transform.FindChild("spriteHokoraPrefab(Clone)").gameObject;
+            var detail = HomeManager.instance.DialogFangDetail;
+            Click(hokora);
+            Assert.True(EngineLoop.RunUntil(() => detail.gameObject.activeInHierarchy && !HomeManager.instance.now_gacha_play, 600));
+            Assert.Contains("labelName [UILabel] text=\"" + fang.Name + "\"", Screen());
+            Click(detail.transform.FindChild("ButtonClose").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("GachaAnim1Panel(Clone)") == null && hokora.activeInHierarchy, 600));
+            Click(hokora);
+            Assert.True(EngineLoop.RunUntil(() => room.gameObject.activeInHierarchy, 600));
+            Assert.False(room.GachaResultController.gameObject.activeSelf);
+            Assert.DoesNotContain(EngineLoop.Exceptions, e => e.StackTrace.Contains("Gacha") || e.StackTrace.Contains("FangDetail"));
+
             SteamMultiplayer.Instance.LeaveRoom();
             AsFriend(() => SteamMatchmaking.LeaveLobby(lobby));
             SteamStandIn.Friends.Clear();
@@ -272,6 +288,12 @@ namespace Game.Tests
             Assert.Contains("Label(Message) [UILabel] text=\"System:BUY_TICKET_NOT_ENOUGH_HOME_LEVEL\"", Screen());
             Assert.False(altar.friendPanel.GetComponentInChildren<FriendGachaRoomManager>(true).gameObject.activeSelf);
             Assert.True(altar.friendPanel.transform.Find("Container/Panel(Dialogs)/Sprite(DialogFriendTop)").gameObject.activeSelf);
+
+            // Closing the notice offers the emerald shop.
+            Click(CommonDialog.Instance.OkButton);
+            EngineLoop.RunFrames(10);
+            Assert.True(PortableEmeraldShopManager.Instance.dialog.activeInHierarchy);
+            Assert.DoesNotContain(EngineLoop.Exceptions, e => e.StackTrace.Contains("FriendGachaRoomListManager"));
         }
     }
 }

@@ -105,37 +105,64 @@ namespace Game.Tests
             Assert.True((bool)Server("user/update_all", new JObject { ["latest_present_id"] = 0 })["presents"][0]["Read"]);
         }
 
-        /// <summary>Opens the altar of summons and turns it to the normal (scale) altar.</summary>
-        static GachaManager OpenNormalAltar()
+        /// <summary>Draws at the altar in front (its single draw, confirmed), waits for the new fang's detail and closes it; the fang drawn.</summary>
+        static MonsterFang DrawAndClose(GachaManager gacha, string confirmTitle)
         {
-            Click(HomeManager.instance.transform.FindChild("Button(Gacha)").gameObject);
-            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("PanelGacha(Clone)") != null, 600));
+            var fangs = User.Fangs.Count;
+            Click(gacha.altarManager.LeftButton.gameObject);
+            Assert.Equal(confirmTitle, CommonDialog.Instance.TitleLabel.text);
+            Click(CommonDialog.Instance.Ok2Button);
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("GachaAnim1Panel(Clone)") != null, 600));
+            var detail = HomeManager.instance.DialogFangDetail;
+            Assert.True(EngineLoop.RunUntil(() => detail.gameObject.activeInHierarchy && !HomeManager.instance.now_gacha_play, 600));
+            EngineLoop.RunFrames(10);
+
+            // The result: the shrine's fang and the new fang's detail, named as the box holds it.
+            Assert.Equal(fangs + 1, User.Fangs.Count);
+            var fang = User.Fangs[fangs];
+            var result = GameObject.Find("GachaAnim1Panel(Clone)").GetComponent<GachaAnimeManager>();
+            Assert.Contains("spriteGetFang [UISprite] spriteName=\"" + result.spriteGetFang.spriteName + "\"", Screen());
+            Assert.Contains("labelName [UILabel] text=\"" + fang.Name + "\"", Screen());
+
+            // Closing the detail closes the result and goes back to the altar.
+            Click(detail.transform.FindChild("ButtonClose").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("GachaAnim1Panel(Clone)") == null && gacha.gameObject.activeInHierarchy, 600));
             EngineLoop.RunFrames(60);
-            var gacha = GameObject.Find("PanelGacha(Clone)").GetComponent<GachaManager>();
-            Click(gacha.gachaInfoManager.RightArrow.gameObject);
-            EngineLoop.RunFrames(120);
-            return gacha;
+            return fang;
         }
 
+        // Job 13: a premium draw (paid with a ticket), its result closed, the altar turned to the
+        // normal altar and a draw there (paid in scales): the server holds both fangs.
         [Fact]
         public void GachaDrawShowsTheNewFangThatTheServerHolds()
         {
             GoHome();
-            var fangs = User.Fangs.Count;
-            var gacha = OpenNormalAltar();
-            Click(gacha.altarManager.LeftButton.gameObject);
-            Assert.Equal("L184", CommonDialog.Instance.TitleLabel.text);
-            Click(CommonDialog.Instance.Ok2Button);
-            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("GachaAnim1Panel(Clone)") != null, 600));
-            EngineLoop.RunFrames(10);
+            Click(HomeManager.instance.transform.FindChild("Button(Gacha)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("PanelGacha(Clone)") != null, 600));
+            EngineLoop.RunFrames(120);
+            var gacha = GameObject.Find("PanelGacha(Clone)").GetComponent<GachaManager>();
 
-            var fang = User.Fangs[User.Fangs.Count - 1];
-            Assert.Equal(fangs + 1, User.Fangs.Count);
-            var result = GameObject.Find("GachaAnim1Panel(Clone)").GetComponent<GachaAnimeManager>();
-            Assert.Contains("spriteGetFang [UISprite] spriteName=\"" + result.spriteGetFang.spriteName + "\"", Screen());
+            // The altar opens on the premium shrine (the server's gacha list); a single draw costs a ticket, of the 3 held.
+            Assert.Contains("HeaderTxt [UILabel] text=\"System:GACHA_HEADER_PREMIUM\"", Screen());
+            Assert.Equal("Premium_ticket", gacha.altarManager.LeftButton.sprite.spriteName);
+            var premium = DrawAndClose(gacha, "L177");
+
+            // Turned to the normal altar, its buttons cost scales.
+            Click(gacha.gachaInfoManager.RightArrow.gameObject);
+            EngineLoop.RunFrames(120);
+            Assert.Contains("HeaderTxt [UILabel] text=\"System:GACHA_HEADER_NORMAL\"", Screen());
+            Assert.Equal("nail_ico", gacha.altarManager.LeftButton.sprite.spriteName);
+            var normal = DrawAndClose(gacha, "L184");
+
             var server = Server("user/get_all");
-            Assert.Contains(server["fangs"], f => (int)f["Id"] == fang.Id && (int)f["CardId"] == fang.CardId);
+            foreach (var fang in new[] { premium, normal })
+            {
+                Assert.Contains(server["fangs"], f => (int)f["Id"] == fang.Id && (int)f["CardId"] == fang.CardId);
+            }
             Assert.Equal(980, (int)server["scale"]);
+            Assert.Equal(50, (int)server["emerald_free"] + (int)server["emerald_paid"]);
+            Assert.Contains(server["stack_items"], i => (int)i["StackItemId"] == HomeManager.PremiumTicketId && (int)i["Num"] == 2);
+            Assert.DoesNotContain(EngineLoop.Exceptions, e => e.StackTrace.Contains("Gacha") || e.StackTrace.Contains("Altar") || e.StackTrace.Contains("FangDetail"));
         }
 
         [Fact]
@@ -144,9 +171,11 @@ namespace Game.Tests
             GoHome();
             Click(HomeManager.instance.transform.FindChild("Button(Gacha)").gameObject);
             Assert.True(EngineLoop.RunUntil(() => GameObject.Find("PanelGacha(Clone)") != null, 600));
-            EngineLoop.RunFrames(60);
+            EngineLoop.RunFrames(120);
+            Click(GameObject.Find("PanelGacha(Clone)").GetComponent<GachaManager>().gachaInfoManager.LeftArrow.gameObject);
+            EngineLoop.RunFrames(120);
 
-            // The altar opens on the friend shrine; is_friendGacha_active is not set in data/Configure.txt.
+            // Turned from the premium shrine to the friend shrine; is_friendGacha_active is not set in data/Configure.txt.
             var screen = Screen();
             Assert.Contains("FriendGachaDisabledNotice", screen);
             Assert.DoesNotContain("FriendGachaButtonContainer", screen);
