@@ -4,33 +4,15 @@ using static Host.Frames;
 namespace Host
 {
     /// <summary>
-    /// The home scene's content of the altar of summons (job 13) and of the home's start: the draw
-    /// result's fang detail, the altar's left arrow, the portable emerald shop a refusal offers, the
-    /// altar's transition, and the home background's parts (its panel manager is the home's own).
+    /// The home scene's content of the altar of summons (job 13) and of the home's start: the home
+    /// background's parts (its panel manager is the home's own), the altar's transition and left
+    /// arrow, the draw result's fang detail, and the portable emerald shop a refusal offers.
     /// </summary>
     public static class FramesGacha
     {
         public static void Home(HomeManager home)
         {
-            // The draw's result: the home's fang detail window, waiting closed under the home (no fang menu behind it).
-            var detail = home.DialogFangDetail;
-            Object.DestroyImmediate(detail._monsterManager.gameObject);
-            detail._monsterManager = null;
-            FramesFang.Detail(detail, home.gameObject);
-
-            // The altar's transition (Scenes): its parts, the home's hill; shown while it plays.
-            var summon = home.panelManager.Transitions[0].Panel.GetComponent<SummonTransition>();
-            Fill(summon, 0);
-            summon.Hill = home.panelManager.Hill;
-            summon.gameObject.SetActive(false);
-
-            // The emerald shop that a "not enough" notice opens from any screen, hidden until then; its close button.
-            var shop = Part<PortableEmeraldShopManager>(home.gameObject, "PortableEmeraldShopManager", 0);
-            Button(shop.dialog, "Button(Close)", shop, "Close");
-            shop.dialog.SetActive(false);
-            shop.backPanel.SetActive(false);
-
-            // The home background: the scene's one panel manager, the hover label's text, the wagon's balloon, the altar sprites.
+            // The home background: the scene's one panel manager, the hover label's text, the wagon's balloon and girl, the altar sprites.
             var background = home.homeBackground;
             Object.DestroyImmediate(background.PanelManager.gameObject);
             background.PanelManager = home.panelManager;
@@ -43,8 +25,28 @@ namespace Host
             // The world map waits closed, as the scene holds it, until the home opens it.
             home.panelDungeonSelect.SetActive(false);
 
+            // The altar's transition (Scenes): the home's hill and altars, its own parts; shown while it plays.
+            var summon = home.panelManager.Transitions[0].Panel.GetComponent<SummonTransition>();
+            summon.Hill = home.panelManager.Hill;
+            summon.HomeAltarPremium = background.SummonManager.PremiumAltar;
+            summon.HomeAltarNormal = background.SummonManager.NormalAltar;
+            Fill(summon, 0);
+            summon.gameObject.SetActive(false);
+            // The altar turns both ways.
             var gacha = Resources.Load<GameObject>("PanelGacha").GetComponent<GachaManager>();
             EventDelegate.Set(gacha.gachaInfoManager.LeftArrow.onClick, new EventDelegate(gacha.gachaInfoManager, "MoveLeft"));
+
+            // The draw's result: the home's fang detail window, waiting closed under the home (no fang menu behind it).
+            var detail = home.DialogFangDetail;
+            Object.DestroyImmediate(detail._monsterManager.gameObject);
+            detail._monsterManager = null;
+            FramesFang.Detail(detail, home.gameObject);
+
+            // The emerald shop that a "not enough" notice opens from any screen, hidden until then; its close button.
+            var shop = Part<PortableEmeraldShopManager>(home.gameObject, "PortableEmeraldShopManager", 0);
+            Button(shop.dialog, "Button(Close)", shop, "Close");
+            shop.dialog.SetActive(false);
+            shop.backPanel.SetActive(false);
         }
     }
 }
