@@ -1,3 +1,4 @@
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
@@ -162,7 +163,9 @@ namespace Game.Tests
             Assert.Equal(980, (int)server["scale"]);
             Assert.Equal(50, (int)server["emerald_free"] + (int)server["emerald_paid"]);
             Assert.Contains(server["stack_items"], i => (int)i["StackItemId"] == HomeManager.PremiumTicketId && (int)i["Num"] == 2);
-            Assert.DoesNotContain(EngineLoop.Exceptions, e => e.StackTrace.Contains("Gacha") || e.StackTrace.Contains("Altar") || e.StackTrace.Contains("FangDetail"));
+            // Neither the start to the home (the title asset, the home's panels, hover label, wagon, altars and world map) nor the draws threw.
+            var sites = new[] { "TitleManager", "HomePanelManager", "HomeHoverLabel", "HomeShopManager", "WorldmapMenuManager", "Gacha", "Altar", "FangDetail" };
+            Assert.DoesNotContain(EngineLoop.Exceptions, e => sites.Any(site => e.StackTrace.Contains(site)));
         }
 
         [Fact]
