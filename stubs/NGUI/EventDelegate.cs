@@ -52,7 +52,8 @@ public class EventDelegate
         mCachedCallback = null;
     }
 
-    // Calls the delegate, or the named parameterless method of the target; false if there is none.
+    // Calls the delegate, or the named method of the target that needs no arguments (with its optional
+    // parameters' default values); false if there is none.
     public bool Execute()
     {
         if (mCachedCallback == null && mTarget != null && !string.IsNullOrEmpty(mMethodName))
@@ -61,11 +62,20 @@ public class EventDelegate
             {
                 MethodInfo m = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
                 if (m != null) mCachedCallback = (Callback)Delegate.CreateDelegate(typeof(Callback), mTarget, m);
+                else foreach (MethodInfo o in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    ParameterInfo[] ps = o.GetParameters();
+                    if (o.Name != mMethodName || ps.Length == 0 || !Array.TrueForAll(ps, p => p.IsOptional)) continue;
+                    object target = mTarget;
+                    object[] args = Array.ConvertAll(ps, p => p.DefaultValue);
+                    mCachedCallback = () => o.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+                    break;
+                }
             }
         }
         if (mCachedCallback == null) return false;
         // A target script that was destroyed no longer receives calls.
-        if (mCachedCallback.Target is MonoBehaviour mb && mb == null) return false;
+        if ((mCachedCallback.Target as MonoBehaviour ?? mTarget) is MonoBehaviour mb && mb == null) return false;
         mCachedCallback();
         return true;
     }
