@@ -296,20 +296,32 @@ namespace GameServer
             }
         }
 
-        /// <summary>The level a fang of this template has with this much experience.</summary>
+        /// <summary>
+        /// The level a fang of this template has with this much experience, as the client counts it (MasterDataManager,
+        /// FangMergeManager): a level's total is the sum of monster_level's rows up to it, and a fang is one level
+        /// below the number of totals its experience reaches (at least 1, at most its top).
+        /// </summary>
         int FangLevel(JsonObject fang)
         {
             var template = master.Row("fang_template", Int(fang["CardId"]));
             var maxLevel = Int(template?["max_level"], 1) + Int(fang["LimitBreakCount"]) * 5;
             var exp = Int(fang["Exp"]);
-            var level = master.Rows("monster_level").OfType<JsonObject>()
-                .Where(r => Int(r["exp"]) <= exp).Select(r => Int(r["level"])).DefaultIfEmpty(1).Max();
-            return Math.Min(level, maxLevel);
+            var level = LevelTotals().Count(total => total <= exp) - 1;
+            return Math.Max(1, Math.Min(level, maxLevel));
+        }
+
+        /// <summary>The running totals of monster_level's rows in level order (the client's ExpTotal).</summary>
+        List<int> LevelTotals()
+        {
+            var total = 0;
+            return master.Rows("monster_level").OfType<JsonObject>().OrderBy(r => Int(r["level"])).Select(r => total += Int(r["exp"])).ToList();
         }
 
         JsonObject NewFang(int cardId, int level = 1)
         {
-            var exp = Int(master.Row("monster_level", "level", level)?["exp"]);
+            // The experience the client's level starts at (MonsterFang.ExpOfLevel).
+            var totals = LevelTotals();
+            var exp = level <= 1 || totals.Count == 0 ? 0 : totals[Math.Min(level, totals.Count - 1)];
             var fang = new JsonObject
             {
                 ["Id"] = NextId("fangs"),
@@ -811,7 +823,7 @@ namespace GameServer
             {
                 var arm = Find("armaments", id);
                 if (arm == null || (arm["Protected"]?.GetValue<bool>() ?? false)) continue;
-                Profile["gold"] = Int(Profile["gold"]) + Int(master.Row("armament_template", Int(arm["ArmId"]))?["gold"], 10) * Int(arm["Level"], 1);
+                Profile["gold"] = Int(Profile["gold"]) + Int(master.Row("armament_template", Int(arm["ArmId"]))?["gold"]);
                 List("armaments").Remove(arm);
                 sold.Add(id);
             }
@@ -839,14 +851,14 @@ namespace GameServer
 
         /// <summary>
         /// The merged fangs feed the base: their plus experience, or in limit-break mode one more
-        /// break; a jewel replace takes the chosen passive skill. Gold: 100 a merged fang.
+        /// break; a jewel replace takes the chosen passive skill. Gold: 50 × the base's level a merged fang, as the client shows it.
         /// </summary>
         JsonObject MergeFangs(JsonObject req)
         {
             var fang = Find("fangs", Int(req["base_id"]));
             if (fang == null) return Error("No such fang.");
             var mergeIds = Ids(req["merge_ids"]).Where(id => Find("fangs", id) != null).ToList();
-            var cost = 100 * mergeIds.Count;
+            var cost = 50 * Int(fang["Level"], 1) * mergeIds.Count;
             if (Int(Profile["gold"]) < cost) return Error("Not enough gold.");
             Profile["gold"] = Int(Profile["gold"]) - cost;
             foreach (var id in mergeIds)
