@@ -48,11 +48,17 @@ namespace Host
             Object.DestroyImmediate(fangMenu.fangSwordManager.gameObject);
             var swordObject = Inactive(fangMenu.gameObject, "FangSwordManager");
             var sword = fangMenu.fangSwordManager = swordObject.AddComponent<FangSwordManager>();
+            sword._fangMenuManager = Linked(sword._fangMenuManager, fangMenu);
             Child<Transform>(sword.scrollView.gameObject, "Container");
             sword.baseEquipManager = EquipSet(swordObject, fangMenu);
             swordObject.SetActive(true);
             var belt = fangMenu.panelEquip.GetComponent<PanelBeltDialog>() ?? fangMenu.panelEquip.AddComponent<PanelBeltDialog>();
             belt.MonsterSwordManager = BeltSword(fangMenu.panelEquip);
+            // The belt's sword over the menu works on the home's fang list, and shows no stamina (it skips it without its label).
+            var beltSword = belt.MonsterSwordManager.GetComponent<MonsterSwordManager>();
+            beltSword._monsterManager = Linked(beltSword._monsterManager, home._monsterManager);
+            beltSword.staminaLabel = Linked(beltSword.staminaLabel, null);
+            MenuBelt(home.panelMonsterMenu.GetComponent<PanelMonster>());
             Object.DestroyImmediate(fangMenu.sortButtonManager.gameObject);
             fangMenu.sortButtonManager = Child<FangSortButtonManager>(fangMenu.gameObject, "SortButtons");
             var row = Inactive(fangMenu.gameObject, "MonsterButtonBase");
@@ -68,11 +74,34 @@ namespace Host
             fangMenu.MonsterButtonBase = row.AddComponent<PoolBehavior>();
             Object.DestroyImmediate(fangMenu._sellManager.gameObject);
             var sell = fangMenu._sellManager = Child<FangSellModeManager>(fangMenu.gameObject, "SellManager");
-            sell._fangMenuManager = fangMenu;
+            sell._fangMenuManager = Linked(sell._fangMenuManager, fangMenu);
             sell.sellFangs = Enumerable.Range(1, 10).Select(i => Child<SellFang>(sell.gameObject, "SellFang" + i.ToString("00"))).ToArray();
             EventDelegate.Set(sell.button.onClick, new EventDelegate(sell, "OpenConfirm"));
             sell.dialogConfirm.SetActive(false);
             EventDelegate.Set(Child<UIButton>(sell.dialogConfirm, "ButtonOk").onClick, new EventDelegate(sell, "StartMonsterSell"));
+        }
+
+        /// <summary>The part the object was given, or null: its blank copy (made with the object) goes.</summary>
+        internal static T Linked<T>(T blank, T part) where T : Component
+        {
+            if (blank != null && blank != part) Object.DestroyImmediate(blank.gameObject);
+            return part;
+        }
+
+        /// <summary>The belt over the fang menu: its panel of the three equipped fangs' slots (Fang01 to 03), each a button with the fang's icon on its back and its kind.</summary>
+        static void MenuBelt(PanelMonster panel)
+        {
+            var belt = panel.monsterMenuBeltManager;
+            var fangs = Child<MonsterMenuBeltManagerFang>(belt.gameObject, "NormalPanel");
+            belt.NormalPanel = fangs.gameObject;
+            fangs.objects = Enumerable.Range(1, 3).Select(i =>
+            {
+                var slot = Child<UIButton>(fangs.gameObject, "Fang" + i.ToString("00")).gameObject;
+                slot.AddComponent<MonsterButtonSimple>();
+                var icon = Child<UISprite>(slot, "spriteMonster");
+                Child<UISprite>(icon.gameObject, "Sprite(Back)");
+                return new MonsterMenuBeltManagerFangObject { spriteMonster = icon, spriteFang = Child<UISprite>(slot, "spriteFang") };
+            }).ToArray();
         }
 
         /// <summary>The armament screen's list with its icon template (a button with its mark and sort label), and the sell panel's ten slots and sell button.</summary>

@@ -13,9 +13,11 @@ namespace Host
     {
         public static void Home(HomeManager home)
         {
+            // The home screen's button to the fang menu.
+            Button(home.gameObject, "Button(MonsterMenu)", home, "OpenMonsterMenu");
             FangDetail(home._fangMenuManager);
             FangMerge(home._fangMenuManager);
-            FangBox(home._fangMenuManager);
+            FangBox(home._fangMenuManager, home._monsterManager);
             Armaments(home.weaponEquipTopManager);
             AddAbility(home);
         }
@@ -54,6 +56,8 @@ namespace Host
             MonoSingleton<WindowManager>.Instance.rootWindow.name = "Anchor(01_Top)";
             var monsters = home._monsterManager;
             OwnWidgets(monsters);
+            monsters._sellManager._monsterManager = monsters;
+            OwnWidgets(monsters._sellManager);
             // The list lives in the fang menu's panel, which the add-ability frame pushes; its detail panel waits closed; its success rate sits on a balloon.
             monsters.transform.SetParent(home.panelMonsterMenu.transform, false);
             monsters.gameObject.SetActive(true);
@@ -123,9 +127,10 @@ namespace Host
         /// The fang menu's box button (the box expander beside the menu opens the expansion dialog)
         /// and the expansion dialog prefab: its labels and its close, +5 and +50 buttons, whose ids are their answers.
         /// </summary>
-        static void FangBox(FangMenuManager fangMenu)
+        static void FangBox(FangMenuManager fangMenu, MonsterManager monsters)
         {
             var expander = new GameObject("MonsterBoxExpandManager").AddComponent<MonsterBoxExpandManager>();
+            expander._monsterManager = FramesB.Linked(expander._monsterManager, monsters);
             expander.transform.SetParent(fangMenu.transform, false);
             Button(fangMenu.gameObject, "ButtonBoxExpand", expander, "OpenDialog");
             var prefab = (GameObject)Resources.Load("FangBoxExpansion", typeof(GameObject));
