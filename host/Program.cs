@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
@@ -21,6 +22,7 @@ namespace Host
                     frames N              run N frames
                     key KEYCODE [N]       press a key (UnityEngine.KeyCode name), held N frames
                     click PATH            click the object at PATH (as GameObject.Find names it)
+                    click PATH#N          click the Nth (from 1) active object at PATH (of the siblings each name matches)
                     mouse X Y             click the mouse at a screen position
                     until-scene NAME [N]  run frames until NAME is loaded (at most N)
                     screen                print the screen as text
@@ -115,7 +117,8 @@ namespace Host
                     break;
                 case "click":
                     string path = command.Trim().Substring(5).Trim();
-                    GameObject go = GameObject.Find(path);
+                    int hash = path.LastIndexOf('#');
+                    GameObject go = hash > 0 && int.TryParse(path.Substring(hash + 1), out int nth) ? FindNth(path.Substring(0, hash), nth) : GameObject.Find(path);
                     if (go == null) Console.Error.WriteLine("[host] no active object " + path);
                     else UICamera.Notify(go, "OnClick", null);
                     EngineLoop.RunFrames(1);
@@ -135,6 +138,15 @@ namespace Host
                     Console.Error.WriteLine("[host] unknown command: " + command);
                     break;
             }
+        }
+
+        /// <summary>The Nth (from 1) active object at the path, where each name may match several siblings (rows of a list, reused ones too).</summary>
+        static GameObject FindNth(string path, int n)
+        {
+            string[] names = path.Trim('/').Split('/');
+            IEnumerable<Transform> found = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null && t.name == names[0]);
+            foreach (string name in names.Skip(1)) found = found.SelectMany(t => t.Cast<Transform>()).Where(c => c != null && c.name == name);
+            return found.Select(t => t.gameObject).Where(go => go.activeInHierarchy).Skip(n - 1).FirstOrDefault();
         }
 
         static string FindData()
