@@ -60,7 +60,8 @@ namespace Host
             beltSword.staminaLabel = Linked(beltSword.staminaLabel, null);
             MenuBelt(home.panelMonsterMenu.GetComponent<PanelMonster>());
             Object.DestroyImmediate(fangMenu.sortButtonManager.gameObject);
-            fangMenu.sortButtonManager = Child<FangSortButtonManager>(fangMenu.gameObject, "SortButtons");
+            var sort = fangMenu.sortButtonManager = Child<FangSortButtonManager>(fangMenu.gameObject, "SortButtons");
+            SortButtons(sort);
             var row = Inactive(fangMenu.gameObject, "MonsterButtonBase");
             var buttons = row.AddComponent<FangMenuMonsterButtonManager>();
             for (int i = 0; i < 3; i++)
@@ -79,6 +80,23 @@ namespace Host
             EventDelegate.Set(sell.button.onClick, new EventDelegate(sell, "OpenConfirm"));
             sell.dialogConfirm.SetActive(false);
             EventDelegate.Set(Child<UIButton>(sell.dialogConfirm, "ButtonOk").onClick, new EventDelegate(sell, "StartMonsterSell"));
+        }
+
+        /// <summary>
+        /// The fang list's sort buttons: the one that opens the list of sorts, one a sort key in it (named "Button:KEY", a sprite
+        /// with its label) but the ability sorts of the add-ability list, and the one that turns the order.
+        /// </summary>
+        static void SortButtons(FangSortButtonManager sort)
+        {
+            Button(sort.gameObject, "Button(SortList)", sort, "OpenOrCloseDropDown");
+            Button(sort.gameObject, "Button(SortOrder)", sort, "UpdateSortOrder");
+            sort.SortButtons = System.Enum.GetNames(typeof(SortKey)).Where(k => !k.EndsWith("ABILITY") && k != "ABILITY_UP").Select(k =>
+            {
+                var button = Button(sort.SortListPopUp, "Button:" + k, sort, "OnSortButtonPushed");
+                button.AddComponent<UISprite>();
+                Child<I2.Loc.Localize>(button, "Label");
+                return button.GetComponent<UIButton>();
+            }).ToArray();
         }
 
         /// <summary>The part the object was given, or null: its blank copy (made with the object) goes.</summary>
