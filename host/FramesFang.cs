@@ -175,6 +175,8 @@ namespace Host
                 OwnWidgets(desc.icon);
             }
             EventDelegate.Set(merge.upgradeButton.onClick, new EventDelegate(merge, "OnItemClick"));
+            // It waits closed until its tab opens it (it works on the list the screen gives it as it starts).
+            merge.gameObject.SetActive(false);
             // The ability tab: its own widgets, five fang icons, the row templates of each kind of ability (name, level and level-up chance) and its merge button.
             var grow = top.abilityGrowManager;
             OwnWidgets(grow);
@@ -187,6 +189,10 @@ namespace Host
             EventDelegate.Set(grow.BlankAbilityBase.gameObject.AddComponent<UIButton>().onClick, new EventDelegate(grow, "BlankAbilityClick"));
             grow.NoneAbilityBase = AbilityRow(grow, "NoneAbilityBase");
             EventDelegate.Set(grow.AbilityMergeButton.onClick, new EventDelegate(grow, "OnAbilityMergeClick"));
+            // Adding an ability from a material in the tab: its own widgets, in its container, shown in that state only.
+            OwnWidgets(grow.AddAbilityByMaterialManager);
+            grow.AddAbilityByMaterialManager.transform.SetParent(grow.WeaponAbilityByMaterialContainer.transform, false);
+            grow.WeaponAbilityByMaterialContainer.SetActive(false);
             // The merge effect frame: its own widgets, its ability row templates, and a tap that closes it.
             var effectPrefab = (GameObject)Resources.Load("ArmamentMergeEffect", typeof(GameObject));
             if (effectPrefab.GetComponents<ArmamentMergeEffectManager>().Length == 0)
@@ -204,10 +210,16 @@ namespace Host
             }
         }
 
-        /// <summary>The five fang icons (MergeFang01 to 05) whose fangs feed the armament's ability.</summary>
+        /// <summary>The five fang icons (MergeFang01 to 05) whose fangs feed the armament's ability, each with its icon and back sprites.</summary>
         static FangButtonManager[] MergeIcons(MonoBehaviour owner)
         {
-            return Enumerable.Range(1, 5).Select(i => EngineLoop.CreateBlank("MergeFang" + i.ToString("00"), owner.transform).AddComponent<FangButtonManager>()).ToArray();
+            return Enumerable.Range(1, 5).Select(i =>
+            {
+                var icon = EngineLoop.CreateBlank("MergeFang" + i.ToString("00"), owner.transform).AddComponent<FangButtonManager>();
+                icon.iconSprite = Child<UISprite>(icon.gameObject, "iconSprite");
+                icon.backSprite = Child<UISprite>(icon.gameObject, "backSprite");
+                return icon;
+            }).ToArray();
         }
 
         /// <summary>An ability row template: its name, and for a held ability its level and level-up chance; its buttons.</summary>
