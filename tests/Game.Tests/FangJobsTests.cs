@@ -38,12 +38,46 @@ namespace Game.Tests
             EngineLoop.RunFrames(10);
         }
 
-        /// <summary>Opens the fang menu from home (by default on its equip list).</summary>
-        static FangMenuManager OpenFangMenu(System.Action open = null)
+        /// <summary>Opens the fang menu by the home's button (on its equip list).</summary>
+        static FangMenuManager OpenFangMenu()
         {
-            (open ?? (() => Home.OpenMonsterMenu()))();
+            Click(Home.transform.Find("Button(MonsterMenu)").gameObject);
             EngineLoop.RunFrames(60);
             return Home._fangMenuManager;
+        }
+
+        /// <summary>Clicks a tab of the fang menu or the armament screen.</summary>
+        static void Tab(GameObject icon)
+        {
+            Click(icon);
+            EngineLoop.RunFrames(10);
+        }
+
+        /// <summary>The fangs' ids in the list's order.</summary>
+        static long[] ListedFangs() { return Home._fangMenuManager.scrollView.GetComponentsInChildren<FangButton>().Where(b => b.Fang != null).OrderBy(b => b.name).Select(b => b.Fang.Id).ToArray(); }
+
+        [Fact]
+        public void FangListIsReorderedByASortButtonAndItsPartsThrowNothing()
+        {
+            var before = EngineLoop.Exceptions.Count;
+            var menu = OpenFangMenu();
+            var sort = menu.sortButtonManager.transform;
+            Assert.NotEqual(1, ListedFangs()[0]);
+            Click(sort.Find("Button(SortList)").gameObject);
+            EngineLoop.RunFrames(5);
+            Click(sort.Find("SortListPopUp/Button:ATTACK").gameObject);
+            EngineLoop.RunFrames(30);
+
+            // By attack, highest first: the Flame Wolf (30), the Leaf Sprite (20), the two Aqua Slimes (15).
+            Assert.Equal(new long[] { 1, 3 }, ListedFangs().Take(2));
+            Assert.Equal("sort_base_on_btn", sort.Find("SortListPopUp/Button:ATTACK").GetComponent<UISprite>().spriteName);
+            Assert.False(sort.Find("SortListPopUp").gameObject.activeSelf);
+            // The menu's tabs and parts threw nothing while it was open; the server's fangs are as they were.
+            Tab(menu.SellIcon);
+            Tab(menu.MergeIcon);
+            Tab(menu.EquipIcon);
+            Assert.Empty(EngineLoop.Exceptions.Skip(before));
+            Assert.Equal(new[] { 1, 2, 3, 4 }, Server("user/get_all")["fangs"].Select(f => (int)f["Id"]));
         }
 
         [Fact]
@@ -68,8 +102,9 @@ namespace Game.Tests
         [Fact]
         public void FangMergeFeedsTheBaseAndShowsTheServersLevelAndExp()
         {
-            // Fang 4 (an Aqua Slime, not equipped) feeds fang 2 (an Aqua Slime).
-            var menu = OpenFangMenu(Home.OpenMonsterMenuAndMerge);
+            // On the merge tab, fang 4 (an Aqua Slime, not equipped) feeds fang 2 (an Aqua Slime).
+            var menu = OpenFangMenu();
+            Tab(menu.MergeIcon);
             Click(FangButton(2).gameObject);
             EngineLoop.RunFrames(10);
             Click(FangButton(4).gameObject);
@@ -77,6 +112,9 @@ namespace Game.Tests
             var merge = menu._mergeManager;
             Assert.Equal("75", merge.labelExp.text);
             Assert.Equal("250", merge.labelNextExp.text);
+            // The shown cost: 50 × the base's level (1) for the one material.
+            Assert.Equal("50", merge.labelGold.text);
+            var gold = (int)Server("user/get_all")["gold"];
 
             Click(merge.mergeStart.gameObject);
             Assert.True(EngineLoop.RunUntil(() => Home.GetComponentInChildren<MergePlayManager>() != null, 300));
@@ -84,7 +122,8 @@ namespace Game.Tests
             Click(Home.GetComponentInChildren<MergePlayManager>().gameObject);
             EngineLoop.RunFrames(10);
 
-            // The merged fang is the base again, with the server's experience: 75 of the 250 to the next level.
+            // The merged fang is the base again, with the server's experience and level: 75 of the 250 to the next level;
+            // the server took the shown cost.
             Assert.Null(Home.GetComponentInChildren<MergePlayManager>());
             Assert.Equal(2, merge.GetBaseMonsterFang().Id);
             Assert.Equal("1/ 20", merge.labelLevel.text);
@@ -92,8 +131,9 @@ namespace Game.Tests
             var server = Server("user/get_all");
             var fang = server["fangs"].First(f => (long)f["Id"] == 2);
             Assert.Equal(75, (int)fang["Exp"]);
-            Assert.Equal(1, (int)fang["Level"]);
+            Assert.Equal((int)fang["Level"] + "/ 20", merge.labelLevel.text);
             Assert.DoesNotContain(server["fangs"], f => (long)f["Id"] == 4);
+            Assert.Equal(gold - 50, (int)server["gold"]);
             Assert.Equal(User.Gold, (int)server["gold"]);
         }
 
@@ -138,6 +178,9 @@ namespace Game.Tests
             var merge = PickLimitBreak(top);
             Assert.False(merge.labelNoToppabo.activeSelf);
             Assert.True(merge.mergeStart.isEnabled);
+            // The shown cost: 50 × the base's level (20) a material, the partner and the item fang.
+            Assert.Equal("2000", merge.labelGold.text);
+            var gold = (int)Server("user/get_all")["gold"];
 
             Click(merge.mergeStart.gameObject);
             Assert.True(EngineLoop.RunUntil(() => Home.GetComponentInChildren<MergePlayManager>() != null, 300));
@@ -145,11 +188,12 @@ namespace Game.Tests
             Click(Home.GetComponentInChildren<MergePlayManager>().gameObject);
             EngineLoop.RunFrames(10);
 
-            // The broken fang's button shows its first break and a level above its old top (20), from the partner's experience;
-            // the partner and the item fang are used up.
+            // The broken fang's button shows its first break and the server's level (the partner's experience
+            // is short of the next level's); the partner and the item fang are used up, and the server took the shown cost.
             Assert.Equal("1", FangButton(top.Id).labelToppaCount.text);
-            Assert.Equal("21", FangButton(top.Id).labelLevel.text);
             var server = Server("user/get_all");
+            Assert.Equal((string)ServerFang(top.Id)["Level"], FangButton(top.Id).labelLevel.text);
+            Assert.Equal(gold - 2000, (int)server["gold"]);
             Assert.Equal(1, (int)ServerFang(top.Id)["LimitBreakCount"]);
             Assert.DoesNotContain(server["fangs"], f => (long)f["Id"] == 4 || (long)f["Id"] == item.Id);
         }
@@ -216,7 +260,11 @@ namespace Game.Tests
         [Fact]
         public void FangEquipSetIsSavedOnTheServerWhenTheMenuCloses()
         {
+            // From the sell tab back to the equip tab.
             var menu = OpenFangMenu();
+            Tab(menu.SellIcon);
+            Assert.True(menu._sellManager.gameObject.activeInHierarchy);
+            Tab(menu.EquipIcon);
             var set = menu.fangSwordManager._equipManagers[0];
             // The first slot's fang (1) comes off the belt; fang 4 from the list takes its place.
             Click(set.fangButtons[0].gameObject);
@@ -233,10 +281,10 @@ namespace Game.Tests
             Assert.Equal(new[] { 4, 2, 3 }, Server("user/get_all")["equip_fangs"][0].Select(i => (int)i));
         }
 
-        /// <summary>Opens the armament screen from home (its equip tab).</summary>
+        /// <summary>Opens the armament screen by the home's house (its equip tab).</summary>
         static WeaponEquipTopManager OpenArmaments()
         {
-            Home.OpenArmamentMenu();
+            Click(Home.houseManager.gameObject);
             EngineLoop.RunFrames(60);
             return Home.weaponEquipTopManager;
         }
@@ -257,8 +305,12 @@ namespace Game.Tests
         [Fact]
         public void ArmamentEquipSetIsSavedOnTheServerWhenTheScreenCloses()
         {
+            // From the merge tab back to the equip tab.
             var top = OpenArmaments();
+            Tab(top.mergeIcon);
+            Tab(top.equipIcon);
             var equip = top.equipManager;
+            Assert.True(equip.gameObject.activeInHierarchy);
             // The next set (No. 2) is empty; the sword goes in its weapon slot.
             Click(equip.transform.Find("Button(Right)").gameObject);
             EngineLoop.RunFrames(10);

@@ -1,6 +1,5 @@
 using System.Linq;
 using Newtonsoft.Json.Linq;
-using UniRx;
 using UnityEngine;
 using Xunit;
 
@@ -92,14 +91,14 @@ namespace Game.Tests
             Assert.Contains("RibbonTitle [UILabel] text=\"Beginner\"", EngineLoop.DumpScreen());
         }
 
-        /// <summary>Opens the armament screen from home on its sell tab and clicks the armament's icon in the list.</summary>
+        /// <summary>Opens the armament screen by the home's house, clicks its sell tab and the armament's icon in the list.</summary>
         static WeaponSellManager PickArmamentToSell(long id)
         {
             var home = MonoSingleton<HomeManager>.Instance;
-            home.OpenArmamentMenu();
+            UICamera.Notify(home.houseManager.gameObject, "OnClick", null);
             EngineLoop.RunFrames(60);
             var top = home.weaponEquipTopManager;
-            top.OnSellClick();
+            UICamera.Notify(top.sellIcon, "OnClick", null);
             EngineLoop.RunFrames(10);
             UICamera.Notify(top.equipListManager.scrollPanel.transform.Find("Armament:" + id).gameObject, "OnClick", null);
             EngineLoop.RunFrames(10);
@@ -109,15 +108,17 @@ namespace Game.Tests
         [Fact]
         public void ArmamentSellRemovesTheArmamentOnTheServer()
         {
-            // The player takes armament 2 off the first set, as the equip tab saves it.
-            User.UserArms.UpdateEquipArmIds(0, 1, 0);
-            var saved = false;
-            User.UserArms.SaveEquipSet().Subscribe(_ => saved = true);
-            Assert.True(EngineLoop.RunUntil(() => saved, 3000));
+            // The player took armament 2 off the first set (the server keeps the sets); the home screen reads the server's data again.
+            TestData.Server("user/set_equip_armaments", new JObject { ["ids"] = new JArray(new JArray(1, 0), new JArray(0, 0), new JArray(0, 0)), ["current_equip_arm_set"] = 0 });
+            var home = MonoSingleton<HomeManager>.Instance;
+            home.RefreshUserData();
+            Assert.True(EngineLoop.RunUntil(() => !User.UserArms.IsEquip(User.Armaments.First(a => a.Id == 2)) && !WindowManager.IsScreenLocked(), 3000));
 
-            var gold = User.Gold;
+            var gold = (int)ServerState()["gold"];
             var sell = PickArmamentToSell(2);
             Assert.Equal("1/10", sell.labelSelect.text);
+            // Its price as shown: the shield's template gold.
+            Assert.Equal("100G", sell.labelTotal.text);
             UICamera.Notify(sell.sellButton.gameObject, "OnClick", null);
             EngineLoop.RunFrames(10);
             Assert.Contains("System:ARM_SELL_CONFIRM", EngineLoop.DumpScreen());
@@ -129,7 +130,7 @@ namespace Game.Tests
             Assert.Equal("0/10", sell.labelSelect.text);
             var server = ServerState();
             Assert.Equal(new[] { 1 }, server["armaments"].Select(a => (int)a["Id"]));
-            Assert.True(User.Gold > gold);
+            Assert.Equal(gold + 100, (int)server["gold"]);
             Assert.Equal(User.Gold, (int)server["gold"]);
         }
 
@@ -142,15 +143,20 @@ namespace Game.Tests
             Assert.Equal(new[] { 1, 2 }, ServerState()["armaments"].Select(a => (int)a["Id"]));
         }
 
-        /// <summary>Opens the fang menu in sell mode from home, picks the fang and presses sell.</summary>
-        static FangSellModeManager SellFang(long id)
+        /// <summary>Opens the fang menu by the home's button, clicks its sell tab, picks the fangs and presses sell.</summary>
+        static FangSellModeManager SellFangs(params long[] ids)
         {
             var home = MonoSingleton<HomeManager>.Instance;
-            home.OpenMonsterMenuAndSell();
+            UICamera.Notify(home.transform.Find("Button(MonsterMenu)").gameObject, "OnClick", null);
             EngineLoop.RunFrames(60);
-            var button = home.GetComponentsInChildren<FangButton>().First(b => b.Fang != null && b.Fang.Id == id);
-            UICamera.Notify(button.gameObject, "OnClick", null);
+            UICamera.Notify(home._fangMenuManager.SellIcon, "OnClick", null);
             EngineLoop.RunFrames(10);
+            foreach (var id in ids)
+            {
+                var button = home.GetComponentsInChildren<FangButton>().First(b => b.Fang != null && b.Fang.Id == id);
+                UICamera.Notify(button.gameObject, "OnClick", null);
+                EngineLoop.RunFrames(10);
+            }
             var sell = home._fangMenuManager._sellManager;
             UICamera.Notify(sell.button.gameObject, "OnClick", null);
             EngineLoop.RunFrames(10);
@@ -158,24 +164,36 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FangSellRemovesTheFangOnTheServer()
+        public void FangSellRemovesTwoFangsOnTheServerForTheShownPrice()
         {
-            var sell = SellFang(4);
+            // A cleared dungeon dropped a second Aqua Slime (fang 5); the home screen reads the server's data again.
+            TestData.Server("game/result", new JObject { ["dungeon_id"] = 101, ["drop_fangs"] = new JArray { new JObject { ["EnemyId"] = 2, ["Level"] = 1 } } });
+            var home = MonoSingleton<HomeManager>.Instance;
+            home.RefreshUserData();
+            Assert.True(EngineLoop.RunUntil(() => User.Fangs.Count == 5 && !WindowManager.IsScreenLocked(), 3000));
+            var gold = (int)ServerState()["gold"];
+
+            var sell = SellFangs(4, 5);
+            Assert.Equal("2/10", sell.labelSelect.text);
+            var price = int.Parse(sell.labelTotal.text.TrimEnd('G'));
+            Assert.True(price > 0);
             Assert.True(sell.dialogConfirm.activeInHierarchy);
             UICamera.Notify(sell.dialogConfirm.transform.Find("ButtonOk").gameObject, "OnClick", null);
             EngineLoop.RunFrames(60);
 
             Assert.Contains("labelResultHeader [UILabel] text=\"System:FNAG_SOLD_TITLE\"", EngineLoop.DumpScreen());
-            Assert.DoesNotContain(User.Fangs, f => f.Id == 4);
-            var fangs = ServerState()["fangs"].Select(f => (int)f["Id"]).ToArray();
-            Assert.Equal(new[] { 1, 2, 3 }, fangs);
+            Assert.DoesNotContain(User.Fangs, f => f.Id == 4 || f.Id == 5);
+            var server = ServerState();
+            Assert.Equal(new[] { 1, 2, 3 }, server["fangs"].Select(f => (int)f["Id"]));
+            Assert.Equal(gold + price, (int)server["gold"]);
+            Assert.Equal(User.Gold, (int)server["gold"]);
         }
 
         [Fact]
         public void FangSellRefusesAnEquippedFang()
         {
             // Sell mode sets the equipped fang's button busy, so the click picks nothing.
-            var sell = SellFang(1);
+            var sell = SellFangs(1);
             Assert.False(sell.dialogConfirm.activeInHierarchy);
             Assert.Equal("0/10", sell.labelSelect.text);
             Assert.Contains(1, ServerState()["fangs"].Select(f => (int)f["Id"]));
