@@ -389,7 +389,10 @@ namespace GameServer
                 {
                     for (var i = 0; i < Int(info["Num"], 1); i++)
                     {
-                        arms.Add(NewArmament(Int(info["ArmId"]), Int(info["Level"])).DeepClone());
+                        var arm = NewArmament(Int(info["ArmId"]), Int(info["Level"]));
+                        // A material carries its ability (the client's PresentAction.ArmamentInfo.SoulId0).
+                        if (Int(info["SoulId0"]) != 0) { arm["SoulId0"] = Int(info["SoulId0"]); arm["SoulLevel0"] = 1; }
+                        arms.Add(arm.DeepClone());
                     }
                 }
             }
