@@ -20,6 +20,39 @@ namespace Host
             FangBox(home._fangMenuManager, home._monsterManager);
             Armaments(home.weaponEquipTopManager);
             AddAbility(home);
+            AddAbilityByMaterial();
+        }
+
+        /// <summary>
+        /// Adding an ability to a blank slot from a material: the frame (its widgets and icons, its material and merge buttons),
+        /// and the armament list frame it opens to pick the material (its icon template: a button with its marks and sort label) with its background.
+        /// </summary>
+        static void AddAbilityByMaterial()
+        {
+            // The armament frames' background, which the window manager finds by name as a frame over it closes.
+            var windows = MonoSingleton<WindowManager>.Instance;
+            windows.backgrounds = windows.backgrounds.Append(Child<UIWidget>(windows.gameObject, "Background:armament")).ToArray();
+            var framePrefab = (GameObject)Resources.Load("ArmamentAddAbilityByMaterial", typeof(GameObject));
+            if (framePrefab.GetComponents<ArmamentAddAbilityByMaterialManager>().Length == 0)
+            {
+                var add = framePrefab.AddComponent<ArmamentAddAbilityByMaterialManager>();
+                OwnWidgets(add);
+                OwnWidgets(add.icon);
+                OwnWidgets(add.mergeIcon);
+                Button(framePrefab, "Button(AbilityBase)", add, "OnAbilityBaseClick");
+                EventDelegate.Set(add.mergeButton.onClick, new EventDelegate(add, "OnAbilityMergeClick"));
+            }
+            var list = Frame<ArmamentListManager>("ArmamentList");
+            if (list == null) return;
+            // The list's panel is laid out by its collider.
+            list.scrollPanel.gameObject.AddComponent<BoxCollider>();
+            var icon = Child<UIButton>(list.gameObject, "ArmamentIcon");
+            icon.gameObject.SetActive(false);
+            EventDelegate.Set(icon.onClick, new EventDelegate(list, "OnItemClick"));
+            OwnWidgets(icon.gameObject.AddComponent<ArmamentIconManager>());
+            foreach (var mark in new[] { "Sprite(Mark)", "Sprite(Lock)", "Sprite(New)", "Sprite(Equip)" }) Child<UISprite>(icon.gameObject, mark);
+            Child<UILabel>(icon.gameObject, "Sprite(SortKey)");
+            list.itemBase = icon.gameObject.AddComponent<PoolBehavior>();
         }
 
         /// <summary>
