@@ -398,6 +398,49 @@ namespace Game.Tests
         static T Shown<T>() where T : Component { return Object.FindObjectsOfType(typeof(T)).Cast<T>().FirstOrDefault(c => c.gameObject.activeInHierarchy); }
 
         [Fact]
+        public void ArmamentAbilityIsAddedToABlankSlotFromAMaterial()
+        {
+            // The player read the present that holds a Fire Gem carrying Guard; the home screen reads the server's data again.
+            Server("presents/read", new JObject { ["id"] = 5 });
+            Home.RefreshUserData();
+            Assert.True(EngineLoop.RunUntil(() => User.Armaments.Count == 3 && !WindowManager.IsScreenLocked(), 3000));
+            var gem = User.Armaments.Single(a => a.ArmId == 3);
+
+            // On the ability tab the shield's blank slot takes an ability from a material (the choice's third button).
+            var top = OpenAbilityTab(2);
+            Click(top.abilityGrowManager.background.transform.Find("Ability:1").gameObject);
+            EngineLoop.RunFrames(10);
+            Click(Shown<GenericDialog>().transform.Find("Button:2").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => Shown<ArmamentAddAbilityByMaterialManager>() != null, 300));
+            var add = Shown<ArmamentAddAbilityByMaterialManager>();
+            Assert.False(add.mergeButton.isEnabled);
+            // Its material button opens the list of materials; the gem is picked.
+            Click(add.transform.Find("Button(AbilityBase)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => Shown<ArmamentListManager>() != null && !WindowManager.IsScreenLocked(), 300));
+            Click(Shown<ArmamentListManager>().scrollPanel.transform.Find("Armament:" + gem.Id).gameObject);
+            Assert.True(EngineLoop.RunUntil(() => Shown<ArmamentListManager>() == null && !WindowManager.IsScreenLocked(), 300));
+            Assert.Equal("Guard", add.abilityNameLabel.text);
+            Assert.True(add.mergeButton.isEnabled);
+            // The merge effect shows until a tap closes it; the tab, opened again on the shield, shows its new ability.
+            Click(add.mergeButton.gameObject);
+            Assert.True(EngineLoop.RunUntil(() => Shown<ArmamentMergeEffectManager>() != null, 300));
+            EngineLoop.RunFrames(30);
+            Click(Shown<ArmamentMergeEffectManager>().gameObject);
+            EngineLoop.RunFrames(30);
+            Assert.Null(Shown<ArmamentAddAbilityByMaterialManager>());
+            Tab(top.equipIcon);
+            Tab(top.abilityIcon);
+            Click(ArmamentIcon(top, 2));
+            EngineLoop.RunFrames(30);
+
+            Assert.Equal(2, User.Armaments.First(a => a.Id == 2).SoulId1);
+            Assert.Equal("Guard", top.abilityGrowManager.background.transform.Find("Ability:1/NameLabel").GetComponent<UILabel>().text);
+            var server = Server("user/get_all");
+            Assert.Equal(2, (int)server["armaments"].First(a => (long)a["Id"] == 2)["SoulId1"]);
+            Assert.DoesNotContain(server["armaments"], a => (long)a["Id"] == gem.Id);
+        }
+
+        [Fact]
         public void ArmamentAbilityIsAddedToABlankSlotFromAFang()
         {
             // On the ability tab the shield's second slot (its first beside the native one) is blank; fang 4 gives it its shield ability (Guard).
