@@ -13,11 +13,46 @@ namespace Host
     {
         public static void Home(HomeManager home)
         {
+            // The home screen's button to the fang menu.
+            Button(home.gameObject, "Button(MonsterMenu)", home, "OpenMonsterMenu");
             FangDetail(home._fangMenuManager);
             FangMerge(home._fangMenuManager);
-            FangBox(home._fangMenuManager);
+            FangBox(home._fangMenuManager, home._monsterManager);
             Armaments(home.weaponEquipTopManager);
             AddAbility(home);
+            AddAbilityByMaterial();
+        }
+
+        /// <summary>
+        /// Adding an ability to a blank slot from a material: the frame (its widgets and icons, its material and merge buttons),
+        /// and the armament list frame it opens to pick the material (its icon template: a button with its marks and sort label) with its background.
+        /// </summary>
+        static void AddAbilityByMaterial()
+        {
+            // The armament frames' background, which the window manager finds by name as a frame over it closes.
+            var windows = MonoSingleton<WindowManager>.Instance;
+            windows.backgrounds = windows.backgrounds.Append(Child<UIWidget>(windows.gameObject, "Background:armament")).ToArray();
+            var framePrefab = (GameObject)Resources.Load("ArmamentAddAbilityByMaterial", typeof(GameObject));
+            if (framePrefab.GetComponents<ArmamentAddAbilityByMaterialManager>().Length == 0)
+            {
+                var add = framePrefab.AddComponent<ArmamentAddAbilityByMaterialManager>();
+                OwnWidgets(add);
+                OwnWidgets(add.icon);
+                OwnWidgets(add.mergeIcon);
+                Button(framePrefab, "Button(AbilityBase)", add, "OnAbilityBaseClick");
+                EventDelegate.Set(add.mergeButton.onClick, new EventDelegate(add, "OnAbilityMergeClick"));
+            }
+            var list = Frame<ArmamentListManager>("ArmamentList");
+            if (list == null) return;
+            // The list's panel is laid out by its collider.
+            list.scrollPanel.gameObject.AddComponent<BoxCollider>();
+            var icon = Child<UIButton>(list.gameObject, "ArmamentIcon");
+            icon.gameObject.SetActive(false);
+            EventDelegate.Set(icon.onClick, new EventDelegate(list, "OnItemClick"));
+            OwnWidgets(icon.gameObject.AddComponent<ArmamentIconManager>());
+            foreach (var mark in new[] { "Sprite(Mark)", "Sprite(Lock)", "Sprite(New)", "Sprite(Equip)" }) Child<UISprite>(icon.gameObject, mark);
+            Child<UILabel>(icon.gameObject, "Sprite(SortKey)");
+            list.itemBase = icon.gameObject.AddComponent<PoolBehavior>();
         }
 
         /// <summary>
@@ -54,6 +89,8 @@ namespace Host
             MonoSingleton<WindowManager>.Instance.rootWindow.name = "Anchor(01_Top)";
             var monsters = home._monsterManager;
             OwnWidgets(monsters);
+            monsters._sellManager._monsterManager = monsters;
+            OwnWidgets(monsters._sellManager);
             // The list lives in the fang menu's panel, which the add-ability frame pushes; its detail panel waits closed; its success rate sits on a balloon.
             monsters.transform.SetParent(home.panelMonsterMenu.transform, false);
             monsters.gameObject.SetActive(true);
@@ -129,9 +166,10 @@ namespace Host
         /// The fang menu's box button (the box expander beside the menu opens the expansion dialog)
         /// and the expansion dialog prefab: its labels and its close, +5 and +50 buttons, whose ids are their answers.
         /// </summary>
-        static void FangBox(FangMenuManager fangMenu)
+        static void FangBox(FangMenuManager fangMenu, MonsterManager monsters)
         {
             var expander = new GameObject("MonsterBoxExpandManager").AddComponent<MonsterBoxExpandManager>();
+            expander._monsterManager = FramesB.Linked(expander._monsterManager, monsters);
             expander.transform.SetParent(fangMenu.transform, false);
             Button(fangMenu.gameObject, "ButtonBoxExpand", expander, "OpenDialog");
             var prefab = (GameObject)Resources.Load("FangBoxExpansion", typeof(GameObject));
@@ -176,6 +214,8 @@ namespace Host
                 OwnWidgets(desc.icon);
             }
             EventDelegate.Set(merge.upgradeButton.onClick, new EventDelegate(merge, "OnItemClick"));
+            // It waits closed until its tab opens it (it works on the list the screen gives it as it starts).
+            merge.gameObject.SetActive(false);
             // The ability tab: its own widgets, five fang icons, the row templates of each kind of ability (name, level and level-up chance) and its merge button.
             var grow = top.abilityGrowManager;
             OwnWidgets(grow);
@@ -188,6 +228,10 @@ namespace Host
             EventDelegate.Set(grow.BlankAbilityBase.gameObject.AddComponent<UIButton>().onClick, new EventDelegate(grow, "BlankAbilityClick"));
             grow.NoneAbilityBase = AbilityRow(grow, "NoneAbilityBase");
             EventDelegate.Set(grow.AbilityMergeButton.onClick, new EventDelegate(grow, "OnAbilityMergeClick"));
+            // Adding an ability from a material in the tab: its own widgets, in its container, shown in that state only.
+            OwnWidgets(grow.AddAbilityByMaterialManager);
+            grow.AddAbilityByMaterialManager.transform.SetParent(grow.WeaponAbilityByMaterialContainer.transform, false);
+            grow.WeaponAbilityByMaterialContainer.SetActive(false);
             // The merge effect frame: its own widgets, its ability row templates, and a tap that closes it.
             var effectPrefab = (GameObject)Resources.Load("ArmamentMergeEffect", typeof(GameObject));
             if (effectPrefab.GetComponents<ArmamentMergeEffectManager>().Length == 0)
@@ -205,10 +249,16 @@ namespace Host
             }
         }
 
-        /// <summary>The five fang icons (MergeFang01 to 05) whose fangs feed the armament's ability.</summary>
+        /// <summary>The five fang icons (MergeFang01 to 05) whose fangs feed the armament's ability, each with its icon and back sprites.</summary>
         static FangButtonManager[] MergeIcons(MonoBehaviour owner)
         {
-            return Enumerable.Range(1, 5).Select(i => EngineLoop.CreateBlank("MergeFang" + i.ToString("00"), owner.transform).AddComponent<FangButtonManager>()).ToArray();
+            return Enumerable.Range(1, 5).Select(i =>
+            {
+                var icon = EngineLoop.CreateBlank("MergeFang" + i.ToString("00"), owner.transform).AddComponent<FangButtonManager>();
+                icon.iconSprite = Child<UISprite>(icon.gameObject, "iconSprite");
+                icon.backSprite = Child<UISprite>(icon.gameObject, "backSprite");
+                return icon;
+            }).ToArray();
         }
 
         /// <summary>An ability row template: its name, and for a held ability its level and level-up chance; its buttons.</summary>

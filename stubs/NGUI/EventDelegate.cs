@@ -85,7 +85,8 @@ public class EventDelegate
         mCachedCallback = null;
     }
 
-    // Calls the delegate, or the named method of the target (with its parameters' values); false if there is none.
+    // Calls the delegate, or the named method of the target: with its parameters' values where it has them,
+    // else one that needs no arguments (optional parameters take their default values); false if there is none.
     public bool Execute()
     {
         if (mParameters != null && mParameters.Length > 0)
@@ -101,11 +102,20 @@ public class EventDelegate
             {
                 MethodInfo m = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
                 if (m != null) mCachedCallback = (Callback)Delegate.CreateDelegate(typeof(Callback), mTarget, m);
+                else foreach (MethodInfo o in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    ParameterInfo[] ps = o.GetParameters();
+                    if (o.Name != mMethodName || ps.Length == 0 || !Array.TrueForAll(ps, p => p.IsOptional)) continue;
+                    object target = mTarget;
+                    object[] args = Array.ConvertAll(ps, p => p.DefaultValue);
+                    mCachedCallback = () => o.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+                    break;
+                }
             }
         }
         if (mCachedCallback == null) return false;
         // A target script that was destroyed no longer receives calls.
-        if (mCachedCallback.Target is MonoBehaviour mb && mb == null) return false;
+        if ((mCachedCallback.Target as MonoBehaviour ?? mTarget) is MonoBehaviour mb && mb == null) return false;
         mCachedCallback();
         return true;
     }
