@@ -94,7 +94,7 @@ public partial class PVPManager : GameManager
       oldGrade = users[0].Grade;
       oldPoint = users[0].Point;
       // 勝者は対戦記録が決める
-      is_pvp_win = pvpparam.PvpHistory.Winner == users[0].UserId;
+      is_pvp_win = pvpparam.PvpHistory.Winner == 0;
       setParty(1, users[0].Fangs);
       setParty(2, users[1].Fangs);
       pvpengine.SetTakeField(1, 2);

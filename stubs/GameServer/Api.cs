@@ -1127,7 +1127,8 @@ namespace GameServer
                 ["Id"] = List("pvp_histories").Count + 1,
                 ["UserId"] = me,
                 ["TargetId"] = Int(dummy["id"]),
-                ["Winner"] = win ? me : Int(dummy["id"]),
+                // The winner's index in Users (0 the player), as the client reads it.
+                ["Winner"] = win ? 0 : 1,
                 ["CreatedAt"] = Now(),
                 ["Data"] = new JsonObject
                 {
