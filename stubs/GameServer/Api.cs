@@ -1231,13 +1231,11 @@ namespace GameServer
             var statuses = new JsonArray();
             foreach (var fang in fangs.Concat(Enumerable.Repeat<JsonObject>(null, Math.Max(0, 5 - fangs.Count))).Take(5))
             {
-                var template = fang == null ? null : master.Row("fang_template", Int(fang["CardId"]));
-                var hp = Int(template?["base_hp"]) + Int(fang?["PlusHp"]);
+                var stats = fang == null ? new int[3] : FangStats(fang);
                 statuses.Add(new JsonObject
                 {
-                    ["Id"] = Int(fang?["Id"]), ["MaxHp"] = hp, ["Hp"] = hp, ["Exp"] = Int(fang?["Exp"]),
-                    ["Attack"] = Int(template?["base_attack"]) + Int(fang?["PlusAttack"]),
-                    ["Defense"] = Int(template?["base_defense"]) + Int(fang?["PlusDefense"]),
+                    ["Id"] = Int(fang?["Id"]), ["MaxHp"] = stats[0], ["Hp"] = stats[0], ["Exp"] = Int(fang?["Exp"]),
+                    ["Attack"] = stats[1], ["Defense"] = stats[2],
                 });
             }
             var dungeonId = Int(req["dungeon_id"]);
@@ -1266,6 +1264,41 @@ namespace GameServer
                 ["Friend"] = new JsonObject { ["Id"] = Int(req["friend_user_id"]), ["Status"] = 0, ["Fangs"] = new JsonArray() },
             };
             return new JsonObject { ["solo_duel"] = state["solo_duel"].DeepClone() };
+        }
+
+        /// <summary>
+        /// A fang's hp, attack and defense at its level, as the client reckons them (MonsterFang.ParamsOfLevel):
+        /// from the template's base values at level 1 to its max values at its max level, above it five levels
+        /// a limit-break type (its tables); then the fang's plus values.
+        /// </summary>
+        int[] FangStats(JsonObject fang)
+        {
+            var template = master.Row("fang_template", Int(fang["CardId"]));
+            var maxLevel = Int(template?["max_level"], 1);
+            var level = Math.Min(Int(fang["Level"], 1), maxLevel + Int(fang["LimitBreakCount"]) * 5);
+            var stats = new int[3];
+            var names = new[] { "hp", "attack", "defense" };
+            for (int i = 0; i < 3; i++)
+            {
+                int low = Int(template?["base_" + names[i]]), high = Int(template?["max_" + names[i]]);
+                if (level < maxLevel)
+                {
+                    float weight = 1f * (level - 1) / (maxLevel - 1);
+                    stats[i] = (int)Math.Floor(low * (1 - weight) + high * weight + 0.5f);
+                }
+                else
+                {
+                    stats[i] = high;
+                    var types = template?["limit_break_type"] as JsonArray;
+                    for (int extra = level - maxLevel, t = 0; extra > 0; extra -= 5, t++)
+                    {
+                        var type = master.Rows("limit_break_type").OfType<JsonObject>().FirstOrDefault(r => (string)r["id"] == (string)types[t]);
+                        stats[i] += Int(type?[names[i]]?[Math.Min(extra, 5)]);
+                    }
+                }
+                stats[i] += Int(fang[new[] { "PlusHp", "PlusAttack", "PlusDefense" }[i]]);
+            }
+            return stats;
         }
 
         JsonObject SoloDuel(int id)
