@@ -1,3 +1,4 @@
+using UniRx;
 using UnityEngine;
 using static Host.Frames;
 
@@ -12,8 +13,13 @@ namespace Host
     {
         public static void Home()
         {
-            // The tower's main screen (the duel's ready screen is FramesPvp's).
-            Frame<SoloDuelMainManager>("SoloDuelMain");
+            // The home screen's tower button opens the tower's main screen, whose battle button opens the duel's
+            // ready screen (FramesPvp's; the main screen's start hook has made the tower ready). The main screen
+            // has no method for it: its copy's button is given the call as the screen opens.
+            EventDelegate.Set(Child<UIButton>(HomeManager.instance.gameObject, "Button(Tower)").onClick, () => WindowManager.PushFrame("SoloDuelMain")
+                .Subscribe(main => EventDelegate.Set(main.transform.Find("Button(Battle)").GetComponent<UIButton>().onClick, () => WindowManager.PushFrame("PvpReady"))));
+            var tower = Frame<SoloDuelMainManager>("SoloDuelMain");
+            if (tower != null) Child<UIButton>(tower.gameObject, "Button(Battle)");
             FriendGacha();
         }
 
@@ -29,7 +35,7 @@ namespace Host
             var uiRoot = GameObject.Find("UI Root") ?? new GameObject("UI Root");
             EngineLoop.CreateBlank("Panel(20_OverKill)", uiRoot.transform).AddComponent<OverKillManager>();
             var result = EngineLoop.CreateBlank("Panel(91_SoloDuelResultDialog)", uiRoot.transform);
-            result.AddComponent<PVPResultDialogManager>();
+            FramesPvp.ResultButtons(result.AddComponent<PVPResultDialogManager>(), pvp);
             result.SetActive(false);
             // The lost floor's dialog (continue or retire), hidden until a floor is lost.
             Fill(pvp.dialogGameOver, 0);

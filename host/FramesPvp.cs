@@ -15,6 +15,18 @@ namespace Host
     {
         public static void Home()
         {
+            // The home screen's PvP button opens the PvP top; the top's five fang buttons (its labels and icons are
+            // filled by Frame) and its buttons to the party screen, the duel start and the history.
+            EventDelegate.Set(Child<UIButton>(HomeManager.instance.gameObject, "Button(PvP)").onClick, () => WindowManager.PushFrame("Panel(31_PvP)"));
+            // The frames' back button (shown over a second frame) goes back a frame.
+            var windows = MonoSingleton<WindowManager>.instance;
+            EventDelegate.Set(windows.backButton.onClick, new EventDelegate(windows, "OnBackKeyPushed"));
+            var top = Frame<PvpMainManager>("Panel(31_PvP)");
+            if (top != null)
+            {
+                top.fangButtons = Enumerable.Range(0, 5).Select(i => Part<FangButtonManager>(top.gameObject, "Fang" + i, 1)).ToArray();
+                foreach (var name in new[] { "Equip", "Battle", "History" }) Button(top.gameObject, "Button(" + name + ")", top, "On" + name + "Click");
+            }
             // The party screen: the party page it copies five times, with its five plates and fang buttons; the drag area's collider.
             var equip = Frame<PvpEquipManager>("Panel(32_PvpEquip)");
             if (equip != null)
@@ -82,9 +94,23 @@ namespace Host
                     slot.gameObject.AddComponent<UIButton>();
                 }
             }
+            // The item menu's three card slots (a button holding the card's sprite and its back), which its start clears.
+            var menu = pvp._itemManager;
+            for (int i = 0; i < menu.spriteMonster.Length; i++)
+            {
+                menu.spriteMonster[i] = Child<UISprite>(Child<UIButton>(menu.panelFang, "ButtonFang0" + (i + 1)).gameObject, "spriteMonster");
+                Child<UISprite>(menu.spriteMonster[i].gameObject, "Sprite(Back)");
+            }
             var result = EngineLoop.CreateBlank("Panel(90_ResultDialog)", uiRoot.transform);
-            result.AddComponent<PVPResultDialogManager>();
+            ResultButtons(result.AddComponent<PVPResultDialogManager>(), pvp);
             result.SetActive(false);
+        }
+
+        /// <summary>A result dialog's Next (home) and Replay buttons, under buttonsNext where the dialog finds them.</summary>
+        internal static void ResultButtons(PVPResultDialogManager dialog, PVPManager pvp)
+        {
+            EventDelegate.Set(Child<UIButton>(dialog.buttonsNext, "Button (Next)").onClick, () => pvp.OnBackHome());
+            Button(dialog.buttonsNext, "Button (Replay)", pvp, "OnReplay");
         }
     }
 }
