@@ -84,15 +84,17 @@ namespace Host
             {
                 new GameObject("WindowManager").AddComponent<WindowManager>();
                 Dungeon();
-                var pvp = Root<PVPManager>("PVPManager");
+                // Named as the game's code finds the scene's game manager (FangMedalManager.Start).
+                var pvp = Root<PVPManager>("GameManager");
                 LinkManagers();
                 Art(pvp);
-                // Each party's HP gauge and fang medals.
+                // Each party's HP gauge (with its label) and fang medals.
                 pvp.partyGuage = new PVPPartyHitPointGuage[2];
                 for (int i = 0; i < 2; i++)
                 {
                     var party = new GameObject("Party" + (i + 1));
                     party.transform.SetParent(pvp.transform, false);
+                    Frames.Child<UILabel>(party, "Label(HitPoint)");
                     pvp.partyGuage[i] = party.AddComponent<PVPPartyHitPointGuage>();
                     var medal = party.AddComponent<PVPFangMedalManager>();
                     medal.pvpPartyNo = i + 1;
@@ -247,12 +249,17 @@ namespace Host
             // The three fang medals of the party, each with its gauge and labels.
             var medals = MonoSingleton<FangMedalManager>.Instance;
             medals.spriteFangs = new FangMedalSprite[3];
+            // The skill dialog's popup action button, which the dialog shows as it closes.
+            medals.skillManager.objPopupActionButton = EngineLoop.CreateBlank("objPopupActionButton", medals.skillManager.transform);
             medals.enemyManagers = new EnemyManager[3];
             for (int i = 0; i < 3; i++)
             {
                 var slot = new GameObject("Fang" + (i + 1));
                 slot.transform.SetParent(medals.transform, false);
                 medals.spriteFangs[i] = slot.AddComponent<FangMedalSprite>();
+                // The medal is a sprite the player presses.
+                slot.AddComponent<UISprite>();
+                slot.AddComponent<UIButton>();
             }
         }
 
@@ -276,6 +283,8 @@ namespace Host
             new GameObject("PlayConfigManager").AddComponent<PlayConfigManager>();
             new GameObject("BraveChainGuage").AddComponent<BraveChainGuage>();
             new GameObject("KillBonusManager").AddComponent<KillBonusManager>();
+            // The skill scope's grid of glow cells (art not shipped: blank), two levels under the view holding the filter it hides.
+            EngineLoop.CreateBlank("GuideGrid", EngineLoop.CreateBlank("Grid", EngineLoop.CreateBlank("MapView").transform).transform).AddComponent<GuideGridManager>();
             EnemyPrefab();
         }
 
@@ -287,6 +296,9 @@ namespace Host
         {
             var enemy = (GameObject)Resources.Load("Enemy/Enemy", typeof(GameObject));
             enemy.GetComponent<EnemyManager>()._spriteEnemy = enemy.transform.FindChild("SpriteContainer/Sprite").GetComponent<UISprite>();
+            // The enemy's damage number carries its label, as the player's does.
+            var damage = enemy.GetComponent<EnemyManager>().effectDamage;
+            if (damage.GetComponents(typeof(UILabel)).Length == 0) damage.AddComponent<UILabel>();
         }
 
         /// <summary>
