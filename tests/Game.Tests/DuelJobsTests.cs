@@ -23,28 +23,24 @@ namespace Game.Tests
             TestData.StartServer();
         }
 
-        /// <summary>Opens the tower's main screen and then the duel's ready screen through the frame system (in the build a script opens them).</summary>
+        /// <summary>The home's tower button: the tower's main screen; its battle button: the duel's ready screen.</summary>
         static PvpReadyManager OpenTowerAndReady()
         {
-            WindowManager.PushFrame("SoloDuelMain").Subscribe();
-            Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<SoloDuelMainManager>() != null, 600));
-            EngineLoop.RunFrames(10);
-            WindowManager.PushFrame("PvpReady").Subscribe();
-            Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<PvpReadyManager>() != null, 600));
-            EngineLoop.RunFrames(10);
-            return UnityEngine.Object.FindObjectOfType<PvpReadyManager>();
+            var main = ClickToFrame(HomeManager.instance.transform.Find("Button(Tower)").gameObject, "SoloDuelMain");
+            return ClickToFrame(main.transform.Find("Button(Battle)").gameObject, "PvpReady").GetComponent<PvpReadyManager>();
         }
 
         // Job 12: the tower's main screen makes the tower ready (its shipped hook); the ready screen
         // then starts a run on the server with the party and goes to the duel scene in tower mode.
+        // The run's fangs start with the stats of their levels, as the client reckons them.
         [Fact]
         public void TowerReadyScreenStartsARunWithThePartyOnTheServer()
         {
-            GoHome();
+            GoHome(LevelUpFirstFang);
             var ready = OpenTowerAndReady();
             Assert.True(HomeManager.instance.IsSoloDuelReady);
-            // The party of the ready screen: fangs 1, 2 and 3 (their summed HP).
-            Assert.Contains("hpLabel [UILabel] text=\"290\"", Screen());
+            // The party of the ready screen: fangs 1 (level 15), 2 and 3 (their summed HP).
+            Assert.Contains("hpLabel [UILabel] text=\"522\"", Screen());
 
             Click(ready.transform.FindChild("Button(Battle)").gameObject);
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Pvp, 3000));
@@ -53,6 +49,9 @@ namespace Game.Tests
             Assert.Equal(PVPManagerParamMode.SoloDuelPlay, PVPManagerParam.Instance.PlayMode);
             var server = (JObject)Server("solo_duel/restore", new JObject { ["id"] = run.Id })["solo_duel"];
             Assert.Equal(new[] { 1, 2, 3 }, server["Fangs"].Select(f => (int)f["Id"]));
+            Assert.Equal(15, run.Fangs[0].Level);
+            var stats = server["FangStatuses"].Take(3).Select(f => new[] { (int)f["MaxHp"], (int)f["Attack"], (int)f["Defense"] });
+            Assert.Equal(run.Fangs.Select(f => new[] { f.Hp, f.Attack, f.Defense }), stats);
             Assert.Equal(run.Id, (long)Server("user/get_all")["solo_duel_playing"]);
         }
 
@@ -117,7 +116,10 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => result.gameObject.activeInHierarchy, 600));
             Assert.True(result.objWin.activeSelf);
             Assert.Contains("labelMessage [UILabel] text=\"〜 Arena 〜\\nArena\"", Screen());
-            pvp.OnBackHome();
+            // The dialog's Next; its Replay is hidden in the tower.
+            Assert.True(EngineLoop.RunUntil(() => result.buttonsNext.activeInHierarchy, 2000));
+            Assert.False(result.buttonsNext.transform.Find("Button (Replay)").gameObject.activeSelf);
+            Click(result.buttonsNext.transform.Find("Button (Next)").gameObject);
 
             SoloDuelTreasureManager treasure = null;
             Assert.True(EngineLoop.RunUntil(() => (treasure = UnityEngine.Object.FindObjectOfType<SoloDuelTreasureManager>()) != null && treasure.gameObject.activeInHierarchy, 600));

@@ -144,40 +144,33 @@ namespace Game.Tests
             Assert.Equal(gold + 250, (int)Ask("user/get_all", new JObject())["gold"]);
         }
 
-        /// <summary>The duel history frame as its prefab gives it (the drag area has its collider), started by the frame system.</summary>
+        /// <summary>From the home, the PvP top's History button: the duel history.</summary>
         static PvpHistoryManager OpenPvpHistory()
         {
-            PvpHistoryManager history = null;
-            EngineLoop.Build(() =>
-            {
-                history = new GameObject("PvpHistory").AddComponent<PvpHistoryManager>();
-                history.scrollPanel.gameObject.AddComponent<BoxCollider>();
-            });
-            var started = false;
-            history.OnFrameStart(new FrameOption()).Subscribe(_ => started = true);
-            Assert.True(EngineLoop.RunUntil(() => started, 600));
+            var top = TestData.ClickToFrame(HomeManager.instance.transform.Find("Button(PvP)").gameObject, "Panel(31_PvP)");
+            var history = TestData.ClickToFrame(top.transform.Find("Button(History)").gameObject, "PvpHistory");
             EngineLoop.RunFrames(2);
-            return history;
+            return history.GetComponent<PvpHistoryManager>();
         }
 
-        // Job 11: the duel history shows "not found" with no duels, then the server's duel against its opponent.
+        // Job 11: the duel history shows "not found" with no duels, then the server's duel against its opponent, lost.
         [Fact]
         public void PvpHistoryShowsTheServersDuels()
         {
-            LogIn();
+            TestData.StartServer();
+            TestData.GoHome();
             var empty = OpenPvpHistory();
             Assert.True(empty.itemNotFound.activeSelf);
-            UnityEngine.Object.DestroyImmediate(empty.gameObject);
 
-            JToken duel = null;
-            WebApiManager.Request("pvp/battle", new JObject()).Subscribe(r => duel = r);
-            Assert.True(EngineLoop.RunUntil(() => duel != null, 600));
-
-            var history = OpenPvpHistory();
+            // Back to the PvP top, a duel on the server, the history again.
+            TestData.ClickToFrame(GameObject.Find("WindowManager").transform.Find("backButton").gameObject, "Panel(31_PvP)");
+            var duel = TestData.Server("pvp/battle");
+            var history = TestData.ClickToFrame(GameObject.Find("Panel(31_PvP)(Clone)").transform.Find("Button(History)").gameObject, "PvpHistory").GetComponent<PvpHistoryManager>();
+            EngineLoop.RunFrames(2);
             Assert.False(history.itemNotFound.activeSelf);
-            var screen = EngineLoop.DumpScreen();
-            Assert.Contains("Item:" + (int)duel["history"]["Id"], screen);
-            Assert.Contains("text=\"" + (string)duel["history"]["Data"]["Users"][1]["Name"] + "\"", screen);
+            var row = history.scrollPanel.transform.Find("Item:" + (int)duel["history"]["Id"]).GetComponent<PvpHistoryItemManager>();
+            Assert.Equal((string)duel["history"]["Data"]["Users"][1]["Name"], row.targetNameLabel.text);
+            Assert.Equal("pvp_icon_lose", row.resultSprite.spriteName);
         }
 
         static JObject Ask(string api, JObject request)

@@ -9,8 +9,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// Jobs 10 and 11 of shared/jobs.md from the home screen behind the piracy check, against the
-    /// game server stand-in: the duel party and start, DP, the battle's result and the way home;
-    /// the duel history's replay and the league ranking.
+    /// game server stand-in, by the home's PvP button and the PvP top's buttons: the duel party and
+    /// start, the battle, its result and the way home, DP; the duel history and its replay.
     /// </summary>
     [Collection("Engine")]
     public class PvpJobsTests
@@ -24,73 +24,20 @@ namespace Game.Tests
 
         static UserData User { get { return Singleton<UserData>.Instance; } }
 
-        /// <summary>Opens a frame of the PvP top by its name, as its buttons do, and waits for it.</summary>
-        static T OpenFrame<T>(string url) where T : Component
-        {
-            WindowManager.PushFrame(url);
-            GameObject frame = null;
-            var name = url.Split('?')[0] + "(Clone)";
-            Assert.True(EngineLoop.RunUntil(() => (frame = GameObject.Find(name)) != null && frame.activeInHierarchy && !WindowManager.IsScreenLocked(), 600));
-            return frame.GetComponent<T>();
-        }
-
         static int Emeralds(JObject user) { return (int)user["emerald_free"] + (int)user["emerald_paid"]; }
 
-        // Job 10 (a): the party set on the party screen is the one the duel start shows, and the duel
-        // plays the server's pvp/battle answer in the PvP scene.
-        [Fact]
-        public void DuelPartySetOnItsScreenStartsTheServersDuel()
+        /// <summary>The home's PvP button: the PvP top.</summary>
+        static GameObject OpenPvpTop()
         {
-            GoHome();
-            var equip = OpenFrame<PvpEquipManager>("Panel(32_PvpEquip)");
-            Click(equip.transform.FindChild("Button(AutoEquip)").gameObject);
-            var party = User.Pvp.Parties[User.Pvp.CurrentParty];
-            Assert.Equal(User.Fangs.Select(f => f.Id).OrderBy(id => id), party.Where(id => id != 0).OrderBy(id => id));
-            WindowManager.PopFrame();
-            EngineLoop.RunFrames(30);
-
-            var ready = OpenFrame<PvpReadyManager>("PvpReady");
-            Assert.Contains("hpLabel [UILabel] text=\"" + User.Fangs.Sum(f => f.Hp) + "\"", Screen());
-            Assert.Equal(party[3], ready.fangButtons[3].fang.Id);
-            Click(ready.transform.FindChild("Button(Battle)").gameObject);
-            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Pvp && PVPManager.HasInstance && Field<bool>(PVPManager.Instance, "is_play_game"), 3000));
-
-            var history = Server("pvp/histories")["histories"][0];
-            Assert.Equal((long)history["Id"], Singleton<PVPManagerParam>.Instance.PvpHistory.Id);
-            Assert.Equal(PVPManagerParamMode.PVPplay, Singleton<PVPManagerParam>.Instance.PlayMode);
-            Assert.Equal(2, (int)Server("user/get_all")["pvp"]["Cp"]);
+            return ClickToFrame(HomeManager.instance.transform.Find("Button(PvP)").gameObject, "Panel(31_PvP)");
         }
 
-        /// <summary>Starts a duel from the duel start screen and waits for the PvP scene to play it.</summary>
-        static PVPManager StartDuel()
+        /// <summary>The battle button of the duel start screen, until the PvP scene plays the duel.</summary>
+        static PVPManager StartBattle(GameObject ready)
         {
-            var ready = OpenFrame<PvpReadyManager>("PvpReady");
-            Click(ready.transform.FindChild("Button(Battle)").gameObject);
+            Click(ready.transform.Find("Button(Battle)").gameObject);
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Pvp && PVPManager.HasInstance && Field<bool>(PVPManager.Instance, "is_play_game"), 3000));
             return (PVPManager)PVPManager.Instance;
-        }
-
-        // Job 10 (c): the battle's end shows the result dialog with the server's outcome and points; its Next leads home.
-        [Fact]
-        public void DuelResultShowsTheServersOutcomeAndLeadsHome()
-        {
-            GoHome();
-            var pvp = StartDuel();
-            var history = Server("pvp/histories")["histories"][0];
-            PlayToTheEnd(pvp);
-            var result = Util.UIFindName("Panel(90_ResultDialog)").GetComponent<PVPResultDialogManager>();
-            Assert.True(EngineLoop.RunUntil(() => result.buttonsNext.activeInHierarchy, 2000));
-
-            var won = (int)history["Winner"] == User.Id;
-            Assert.Equal(won, result.objWin.activeSelf);
-            Assert.Equal(!won, result.objLose.activeSelf);
-            var me = history["Data"]["Users"][0];
-            Assert.Contains("labelRankPoint [UILabel] text=\"" + (int)me["PointAfter"] + "/" + Master.PvpGrade.List[(int)me["GradeAfter"]].PromotePoint + "\"", Screen());
-            Assert.False(Util.UIFindName("Button(Result)").GetComponent<UIButton>().isEnabled);
-
-            // The dialog's Next button.
-            pvp.OnBackHome();
-            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 3000));
         }
 
         /// <summary>The PvP scene's play at its fastest speed (the speed button, pressed twice), until the battle is decided; the parties' HP and the turn it ended on.</summary>
@@ -102,61 +49,102 @@ namespace Game.Tests
             return string.Join(",", RogueLib.PVPEngine.partys.FindAllParty().Select(p => p.GetTotalHitPointNow())) + " turn " + RogueLib.PVPEngine.rule.nowTurn;
         }
 
-        // Job 11: a duel of the history replays from its row: the duel start shows the stored party, and the PvP
-        // scene plays the stored battle again (its seed and parties) to the same end, under the winner the history names.
-        [Fact]
-        public void HistoryReplayPlaysTheStoredDuelAgain()
+        /// <summary>The result dialog once its Next and Replay buttons show; its Next leads home.</summary>
+        static void NextToHome()
         {
-            GoHome();
-            var played = PlayToTheEnd(StartDuel());
-            var duel = Server("pvp/histories")["histories"][0];
-            ((PVPManager)PVPManager.Instance).OnBackHome();
+            var result = Util.UIFindName("Panel(90_ResultDialog)").GetComponent<PVPResultDialogManager>();
+            Assert.True(EngineLoop.RunUntil(() => result.buttonsNext.activeInHierarchy, 2000));
+            Click(result.buttonsNext.transform.Find("Button (Next)").gameObject);
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 3000));
             EngineLoop.RunFrames(120);
+        }
 
-            OpenFrame<PvpHistoryManager>("PvpHistory");
-            GameObject replay = null;
-            Assert.True(EngineLoop.RunUntil(() => (replay = GameObject.Find("ReplayButton:" + (int)duel["Id"])) != null, 60));
-            Click(replay);
-            GameObject frame = null;
-            Assert.True(EngineLoop.RunUntil(() => (frame = GameObject.Find("PvpReady(Clone)")) != null && frame.activeInHierarchy && !WindowManager.IsScreenLocked(), 600));
-            var ready = frame.GetComponent<PvpReadyManager>();
-            Assert.Equal((long)duel["Data"]["Users"][0]["Fangs"][0]["Id"], ready.fangButtons[0].fang.Id);
+        /// <summary>The blank parts' exceptions the PvP scene's start and its hits threw.</summary>
+        static void NoBlankPartThrew()
+        {
+            var named = new[] { "PVPPartyHitPointGuage.Awake", "FangMedalManager.Start", "ItemMenuManager.Start", "DispNumber.SetNumber" };
+            Assert.Empty(EngineLoop.Exceptions.Where(e => named.Any(n => e.StackTrace?.Contains(n) == true)));
+        }
+
+        // Job 10: from the home, the PvP top's party screen sets the party, its duel start shows that
+        // party, and its battle plays the server's duel (pvp/battle, a DP spent) in the PvP scene; the
+        // result shows the server's outcome and points, and its Next leads home.
+        [Fact]
+        public void DuelFromThePvpTopPlaysTheServersDuelAndLeadsHome()
+        {
+            GoHome();
+            var top = OpenPvpTop();
+            var equip = ClickToFrame(top.transform.Find("Button(Equip)").gameObject, "Panel(32_PvpEquip)");
+            Click(equip.transform.Find("Button(AutoEquip)").gameObject);
+            var party = User.Pvp.Parties[User.Pvp.CurrentParty];
+            Assert.Equal(User.Fangs.Select(f => f.Id).OrderBy(id => id), party.Where(id => id != 0).OrderBy(id => id));
+            ClickToFrame(GameObject.Find("WindowManager").transform.Find("backButton").gameObject, "Panel(31_PvP)");
+            Assert.Equal(party[0], top.GetComponent<PvpMainManager>().fangButtons[0].fang.Id);
+
+            var ready = ClickToFrame(top.transform.Find("Button(Battle)").gameObject, "PvpReady");
+            Assert.Contains("hpLabel [UILabel] text=\"" + User.Fangs.Sum(f => f.Hp) + "\"", Screen());
+            Assert.Equal(party[3], ready.GetComponent<PvpReadyManager>().fangButtons[3].fang.Id);
+            var pvp = StartBattle(ready);
+            var history = Server("pvp/histories")["histories"][0];
+            Assert.Equal((long)history["Id"], Singleton<PVPManagerParam>.Instance.PvpHistory.Id);
+            Assert.Equal(PVPManagerParamMode.PVPplay, Singleton<PVPManagerParam>.Instance.PlayMode);
+            Assert.Equal(2, (int)Server("user/get_all")["pvp"]["Cp"]);
+
+            PlayToTheEnd(pvp);
+            var result = Util.UIFindName("Panel(90_ResultDialog)").GetComponent<PVPResultDialogManager>();
+            Assert.True(EngineLoop.RunUntil(() => result.buttonsNext.activeInHierarchy, 2000));
+            // The seed's rival outweighs the new player's party: the history names its side (1) the winner.
+            Assert.Equal(1, (int)history["Winner"]);
+            Assert.False(result.objWin.activeSelf);
+            Assert.True(result.objLose.activeSelf);
+            var me = history["Data"]["Users"][0];
+            Assert.Contains("labelRankPoint [UILabel] text=\"" + (int)me["PointAfter"] + "/" + Master.PvpGrade.List[(int)me["GradeAfter"]].PromotePoint + "\"", Screen());
+            Assert.False(Util.UIFindName("Button(Result)").GetComponent<UIButton>().isEnabled);
+            NoBlankPartThrew();
+            NextToHome();
+        }
+
+        // Job 11: the history lists each duel with its own outcome (a lost one, then one won with a stronger
+        // party); a row's replay shows the stored party and plays the stored duel again (its seed and parties)
+        // to the same end, under the winner the history names, spending no DP and keeping no new duel.
+        [Fact]
+        public void HistoryShowsEachDuelsOutcomeAndReplaysOne()
+        {
+            GoHome(() => { Server("pvp/battle"); LevelUpFirstFang(); });
+            var played = PlayToTheEnd(StartBattle(ClickToFrame(OpenPvpTop().transform.Find("Button(Battle)").gameObject, "PvpReady")));
+            var won = Server("pvp/histories")["histories"][0];
+            Assert.Equal(0, (int)won["Winner"]);
+            NextToHome();
+
+            var history = ClickToFrame(OpenPvpTop().transform.Find("Button(History)").gameObject, "PvpHistory");
+            Assert.Equal("pvp_icon_lose", history.transform.Find("scrollPanel/Item:1/resultSprite").GetComponent<UISprite>().spriteName);
+            Assert.Equal("pvp_icon_win", history.transform.Find("scrollPanel/Item:2/resultSprite").GetComponent<UISprite>().spriteName);
+
+            var ready = ClickToFrame(history.transform.Find("scrollPanel/Item:2/ReplayButton:2").gameObject, "PvpReady").GetComponent<PvpReadyManager>();
+            Assert.Equal((long)won["Data"]["Users"][0]["Fangs"][0]["Id"], ready.fangButtons[0].fang.Id);
+            Assert.Equal(15, ready.fangButtons[0].fang.Level);
             Assert.False(ready.leftButton.gameObject.activeSelf);
-
-            Click(ready.transform.FindChild("Button(Battle)").gameObject);
-            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Pvp && PVPManager.HasInstance && Field<bool>(PVPManager.Instance, "is_play_game"), 3000));
-            var pvp = (PVPManager)PVPManager.Instance;
+            var pvp = StartBattle(ready.gameObject);
             Assert.Equal(PVPManagerParamMode.PVPreplay, Singleton<PVPManagerParam>.Instance.PlayMode);
             Assert.Equal(played, PlayToTheEnd(pvp));
-            Assert.Equal((int)duel["Winner"] == User.Id, Field<bool>(pvp, "is_pvp_win"));
-            // A replay spends no DP and keeps no new duel.
-            Assert.Single(Server("pvp/histories")["histories"]);
-            Assert.Equal(2, (int)Server("user/get_all")["pvp"]["Cp"]);
+            Assert.True(Field<bool>(pvp, "is_pvp_win"));
+            Assert.Equal(2, Server("pvp/histories")["histories"].Count());
+            Assert.Equal(1, (int)Server("user/get_all")["pvp"]["Cp"]);
         }
 
         // Job 10 (b): with no DP left the duel does not start; the restore question fills DP for an emerald on the server.
         [Fact]
         public void NoDpLeftOffersTheRestoreForAnEmerald()
         {
-            // Three duels spent the day's DP; the client reads its DP when it logs in (here again, as a restart does).
-            Assert.True(Host.Scenes.StartBehindCheck(6000));
-            for (int i = 0; i < 3; i++) Server("pvp/battle");
-            WebApiManager.Clear();
-            var loggedIn = false;
-            WebApiManager.Instance.Login(() => loggedIn = true);
-            Assert.True(EngineLoop.RunUntil(() => loggedIn, 3000));
-            Host.Scenes.ChangeScene(Host.Scenes.Title);
-            Assert.True(Host.Scenes.TouchTitle(6000));
-            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 6000));
-            EngineLoop.RunFrames(120);
+            // Three duels spent the day's DP; the client reads its DP when it logs in.
+            GoHome(() => { for (int i = 0; i < 3; i++) Server("pvp/battle"); });
             Assert.Equal(0, User.Pvp.DpNow);
 
-            var ready = OpenFrame<PvpReadyManager>("PvpReady");
-            Click(ready.transform.FindChild("Button(Battle)").gameObject);
+            var ready = ClickToFrame(OpenPvpTop().transform.Find("Button(Battle)").gameObject, "PvpReady");
+            Click(ready.transform.Find("Button(Battle)").gameObject);
             GameObject question = null;
             Assert.True(EngineLoop.RunUntil(() => (question = GameObject.Find("PvpReadyConfirmRestoreCp(Clone)")) != null, 60));
-            Click(question.transform.FindChild("Button:1").gameObject);
+            Click(question.transform.Find("Button:1").gameObject);
             Assert.Equal("System:CONFIRM_TITLE", CommonDialog.Instance.TitleLabel.text);
             Click(CommonDialog.Instance.Ok2Button);
             Assert.True(EngineLoop.RunUntil(() => User.Pvp.DpNow == 3, 600));

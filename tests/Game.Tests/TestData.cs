@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -73,14 +74,45 @@ namespace Game.Tests
             return port;
         }
 
-        /// <summary>Logs in behind the check, touches the title and waits for the home screen's sequence.</summary>
-        public static void GoHome()
+        /// <summary>
+        /// Logs in behind the check, touches the title and waits for the home screen's sequence. atServer runs once
+        /// logged in; the client then logs in again (as a restart does), reading the player it left.
+        /// </summary>
+        public static void GoHome(Action atServer = null)
         {
             Assert.True(Host.Scenes.StartBehindCheck(6000));
+            if (atServer != null)
+            {
+                atServer();
+                WebApiManager.Clear();
+                var loggedIn = false;
+                WebApiManager.Instance.Login(() => loggedIn = true);
+                Assert.True(EngineLoop.RunUntil(() => loggedIn, 3000));
+            }
             Host.Scenes.ChangeScene(Host.Scenes.Title);
             Assert.True(Host.Scenes.TouchTitle(6000));
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 6000));
             EngineLoop.RunFrames(120);
+        }
+
+        /// <summary>
+        /// On the server, the duel party's first fang (fang 1, a Flame Wolf) fed a level-5 Flame Wolf a dungeon
+        /// dropped: it is level 15, and the party outweighs the seed's duel rival.
+        /// </summary>
+        public static void LevelUpFirstFang()
+        {
+            Server("game/result", new JObject { ["dungeon_id"] = 101, ["drop_fangs"] = new JArray { new JObject { ["EnemyId"] = 1, ["Level"] = 5 } } });
+            var drop = Server("user/get_all")["fangs"].Last();
+            Server("fangs/merge", new JObject { ["base_id"] = 1, ["merge_ids"] = new JArray { (long)drop["Id"] } });
+        }
+
+        /// <summary>Clicks the button and waits for the frame it opens (a copy of the named prefab) to show, the screen unlocked.</summary>
+        public static GameObject ClickToFrame(GameObject button, string frame)
+        {
+            Click(button);
+            GameObject shown = null;
+            Assert.True(EngineLoop.RunUntil(() => (shown = GameObject.Find(frame + "(Clone)")) != null && shown.activeInHierarchy && !WindowManager.IsScreenLocked(), 600));
+            return shown;
         }
 
         /// <summary>The server's answer to name (the server's own state, read as the next request does).</summary>
