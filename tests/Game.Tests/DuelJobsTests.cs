@@ -151,14 +151,15 @@ namespace Game.Tests
             Assert.Null(Server("user/get_all")["solo_duel_playing"]);
         }
 
-        // Job 12: with no fang in the party's first slot the ready screen says so and starts no run.
+        // Job 12: with no fang in the party's first slot the ready screen says so and starts no run: the ready
+        // screen's right arrow turns to the second party, which a new player has left empty.
         [Fact]
         public void TowerReadyScreenRefusesAnEmptyParty()
         {
             GoHome();
-            // The party as the equip screen leaves it with every fang taken off.
-            Singleton<UserData>.Instance.Pvp.Parties[0] = new long[] { 0, 0, 0, 0, 0 };
             var ready = OpenTowerAndReady();
+            Click(ready.rightButton.gameObject);
+            Assert.Contains("partyNoLabel [UILabel] text=\"No.2\"", Screen());
 
             Click(ready.transform.FindChild("Button(Battle)").gameObject);
             EngineLoop.RunFrames(30);
