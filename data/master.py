@@ -61,6 +61,10 @@ def cs_name(full):
     return 'global::Master.' + '.Types.'.join(full.split('.'))
 
 # ---- C# message classes -------------------------------------------------------------------
+# JSON (Newtonsoft) fills a singular field through its private setter: the client reads the
+# server's answers into messages (PresentCommand2's stack items, fangs and armaments).
+JSON_SET = '[global::Newtonsoft.Json.JsonProperty] '
+
 def gen_class(msgs, full, ind):
     name = full.split('.')[-1]
     m = msgs[full]
@@ -105,11 +109,11 @@ def gen_class(msgs, full, ind):
                 reads.append('input.ReadRepeated(tag, r.%s, i => %s);' % (var, read.replace('input.', 'i.')))
         elif msg:
             w('  private %s %s;' % (cs, var))
-            w('  public %s %s { get { return %s ?? %s.DefaultInstance; } }' % (cs, prop, var, cs))
+            w('  %spublic %s %s { get { return %s ?? %s.DefaultInstance; } private set { %s = value; } }' % (JSON_SET, cs, prop, var, cs, var))
             reads.append('{ var b = %s.CreateBuilder(); input.ReadMessage(b, extensionRegistry); r.%s = b.Build(); }' % (cs, var))
         else:
             w('  private %s %s%s;' % (cs, var, ' = ""' if typ == 'string' else ''))
-            w('  public %s %s { get { return %s; } }' % (cs, prop, var))
+            w('  %spublic %s %s { get { return %s; } private set { %s = value; } }' % (JSON_SET, cs, prop, var, var))
             reads.append('r.%s = %s;' % (var, read))
         m.setdefault('reads', []).append((prop, reads[-1], label, cs, var, setter))
     w()
@@ -159,6 +163,10 @@ def gen_cs(msgs):
     open(os.path.join(ROOT, 'src', 'Master', 'Messages.cs'), 'w').write('\n'.join(o))
 
 # ---- binary tables --------------------------------------------------------------------------
+def file_hash(data):
+    """The index's hash as the client checks it (FileManager.FileHash.CalcMD5): the md5 in hex, 32 zeros for empty data."""
+    return hashlib.md5(data).hexdigest() if data else '0' * 32
+
 def varint(n):
     n &= (1 << 64) - 1
     out = bytearray()
@@ -228,12 +236,12 @@ def build(msgs, out_dir):
                 data = varint(len(header)) + header + bytes(bodies)
                 fn = name + '.pbx'
         open(os.path.join(out_dir, fn), 'wb').write(data)
-        index.append({'Filename': fn, 'Hash': hashlib.md5(data).hexdigest(), 'Size': len(data), 'Attr': 0})
+        index.append({'Filename': fn, 'Hash': file_hash(data), 'Size': len(data), 'Attr': 0})
     # The Lua scripts (data/*.lua); ScriptMachine.LoadFile reads a script's name plus ".txt".
     for fn in sorted(f for f in os.listdir(HERE) if f.endswith('.lua')):
         data = open(os.path.join(HERE, fn), 'rb').read()
         open(os.path.join(out_dir, fn + '.txt'), 'wb').write(data)
-        index.append({'Filename': fn + '.txt', 'Hash': hashlib.md5(data).hexdigest(), 'Size': len(data), 'Attr': 0})
+        index.append({'Filename': fn + '.txt', 'Hash': file_hash(data), 'Size': len(data), 'Attr': 0})
     json.dump(index, open(os.path.join(out_dir, 'index.json'), 'w'), indent=0)
 
 if __name__ == '__main__':

@@ -18,13 +18,13 @@ public sealed partial class PbxHeader : pb::GeneratedMessage<PbxHeader, PbxHeade
 
       public const int KeyFieldNumber = 1;
       private int key_;
-      public int Key { get { return key_; } }
+      [global::Newtonsoft.Json.JsonProperty] public int Key { get { return key_; } private set { key_ = value; } }
       public const int OffsetFieldNumber = 2;
       private int offset_;
-      public int Offset { get { return offset_; } }
+      [global::Newtonsoft.Json.JsonProperty] public int Offset { get { return offset_; } private set { offset_ = value; } }
       public const int SizeFieldNumber = 3;
       private int size_;
-      public int Size { get { return size_; } }
+      [global::Newtonsoft.Json.JsonProperty] public int Size { get { return size_; } private set { size_ = value; } }
 
       private IntIndexEntry MakeReadOnly() {
         return this;
@@ -57,13 +57,13 @@ public sealed partial class PbxHeader : pb::GeneratedMessage<PbxHeader, PbxHeade
 
       public const int KeyFieldNumber = 1;
       private string key_ = "";
-      public string Key { get { return key_; } }
+      [global::Newtonsoft.Json.JsonProperty] public string Key { get { return key_; } private set { key_ = value; } }
       public const int OffsetFieldNumber = 2;
       private int offset_;
-      public int Offset { get { return offset_; } }
+      [global::Newtonsoft.Json.JsonProperty] public int Offset { get { return offset_; } private set { offset_ = value; } }
       public const int SizeFieldNumber = 3;
       private int size_;
-      public int Size { get { return size_; } }
+      [global::Newtonsoft.Json.JsonProperty] public int Size { get { return size_; } private set { size_ = value; } }
 
       private StringIndexEntry MakeReadOnly() {
         return this;
@@ -141,10 +141,10 @@ public sealed partial class PresentCommand : pb::GeneratedMessage<PresentCommand
 
       public const int IdFieldNumber = 1;
       private int id_;
-      public int Id { get { return id_; } }
+      [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
       public const int NumFieldNumber = 2;
       private int num_;
-      public int Num { get { return num_; } }
+      [global::Newtonsoft.Json.JsonProperty] public int Num { get { return num_; } private set { num_ = value; } }
 
       private StackItem MakeReadOnly() {
         return this;
@@ -176,13 +176,13 @@ public sealed partial class PresentCommand : pb::GeneratedMessage<PresentCommand
 
       public const int CardIdFieldNumber = 1;
       private int card_id_;
-      public int CardId { get { return card_id_; } }
+      [global::Newtonsoft.Json.JsonProperty] public int CardId { get { return card_id_; } private set { card_id_ = value; } }
       public const int LevelFieldNumber = 2;
       private int level_;
-      public int Level { get { return level_; } }
+      [global::Newtonsoft.Json.JsonProperty] public int Level { get { return level_; } private set { level_ = value; } }
       public const int NumFieldNumber = 3;
       private int num_;
-      public int Num { get { return num_; } }
+      [global::Newtonsoft.Json.JsonProperty] public int Num { get { return num_; } private set { num_ = value; } }
 
       private Fang MakeReadOnly() {
         return this;
@@ -215,13 +215,13 @@ public sealed partial class PresentCommand : pb::GeneratedMessage<PresentCommand
 
       public const int ArmIdFieldNumber = 1;
       private int arm_id_;
-      public int ArmId { get { return arm_id_; } }
+      [global::Newtonsoft.Json.JsonProperty] public int ArmId { get { return arm_id_; } private set { arm_id_ = value; } }
       public const int LevelFieldNumber = 2;
       private int level_;
-      public int Level { get { return level_; } }
+      [global::Newtonsoft.Json.JsonProperty] public int Level { get { return level_; } private set { level_ = value; } }
       public const int NumFieldNumber = 3;
       private int num_;
-      public int Num { get { return num_; } }
+      [global::Newtonsoft.Json.JsonProperty] public int Num { get { return num_; } private set { num_ = value; } }
 
       private Armament MakeReadOnly() {
         return this;
@@ -252,13 +252,13 @@ public sealed partial class PresentCommand : pb::GeneratedMessage<PresentCommand
 
   public const int EmeraldFieldNumber = 1;
   private int emerald_;
-  public int Emerald { get { return emerald_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Emerald { get { return emerald_; } private set { emerald_ = value; } }
   public const int GoldFieldNumber = 2;
   private int gold_;
-  public int Gold { get { return gold_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Gold { get { return gold_; } private set { gold_ = value; } }
   public const int ScaleFieldNumber = 3;
   private int scale_;
-  public int Scale { get { return scale_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Scale { get { return scale_; } private set { scale_ = value; } }
   public const int StackItemsFieldNumber = 4;
   private pbc::PopsicleList<global::Master.PresentCommand.Types.StackItem> stack_items_ = new pbc::PopsicleList<global::Master.PresentCommand.Types.StackItem>();
   public scg::IList<global::Master.PresentCommand.Types.StackItem> StackItemsList { get { return stack_items_; } }
@@ -324,7 +324,7 @@ public sealed partial class FangTemplate : pb::GeneratedMessage<FangTemplate, Fa
 
       public const int NumFieldNumber = 1;
       private int num_;
-      public int Num { get { return num_; } }
+      [global::Newtonsoft.Json.JsonProperty] public int Num { get { return num_; } private set { num_ = value; } }
 
       private StackItemBonus MakeReadOnly() {
         return this;
@@ -389,10 +389,10 @@ public sealed partial class FangTemplate : pb::GeneratedMessage<FangTemplate, Fa
 
       public const int KeyFieldNumber = 1;
       private string key_ = "";
-      public string Key { get { return key_; } }
+      [global::Newtonsoft.Json.JsonProperty] public string Key { get { return key_; } private set { key_ = value; } }
       public const int ValueFieldNumber = 2;
       private global::Master.FangTemplate.Types.StackItemBonus value_;
-      public global::Master.FangTemplate.Types.StackItemBonus Value { get { return value_ ?? global::Master.FangTemplate.Types.StackItemBonus.DefaultInstance; } }
+      [global::Newtonsoft.Json.JsonProperty] public global::Master.FangTemplate.Types.StackItemBonus Value { get { return value_ ?? global::Master.FangTemplate.Types.StackItemBonus.DefaultInstance; } private set { value_ = value; } }
 
       private StackItemBonusEntry MakeReadOnly() {
         return this;
@@ -424,10 +424,10 @@ public sealed partial class FangTemplate : pb::GeneratedMessage<FangTemplate, Fa
 
       public const int KeyFieldNumber = 1;
       private string key_ = "";
-      public string Key { get { return key_; } }
+      [global::Newtonsoft.Json.JsonProperty] public string Key { get { return key_; } private set { key_ = value; } }
       public const int ValueFieldNumber = 2;
       private global::Master.FangTemplate.Types.StackItemBonus value_;
-      public global::Master.FangTemplate.Types.StackItemBonus Value { get { return value_ ?? global::Master.FangTemplate.Types.StackItemBonus.DefaultInstance; } }
+      [global::Newtonsoft.Json.JsonProperty] public global::Master.FangTemplate.Types.StackItemBonus Value { get { return value_ ?? global::Master.FangTemplate.Types.StackItemBonus.DefaultInstance; } private set { value_ = value; } }
 
       private DropStackItemBonusEntry MakeReadOnly() {
         return this;
@@ -457,22 +457,22 @@ public sealed partial class FangTemplate : pb::GeneratedMessage<FangTemplate, Fa
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int NameFieldNumber = 2;
   private string name_ = "";
-  public string Name { get { return name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Name { get { return name_; } private set { name_ = value; } }
   public const int RarityFieldNumber = 3;
   private int rarity_;
-  public int Rarity { get { return rarity_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Rarity { get { return rarity_; } private set { rarity_ = value; } }
   public const int RarityStringFieldNumber = 4;
   private string rarity_string_ = "";
-  public string RarityString { get { return rarity_string_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string RarityString { get { return rarity_string_; } private set { rarity_string_ = value; } }
   public const int MaxLevelFieldNumber = 5;
   private int max_level_;
-  public int MaxLevel { get { return max_level_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int MaxLevel { get { return max_level_; } private set { max_level_ = value; } }
   public const int PropertyFieldNumber = 6;
   private string property_ = "";
-  public string Property { get { return property_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Property { get { return property_; } private set { property_ = value; } }
   public const int AttributeFieldNumber = 7;
   private pbc::PopsicleList<string> attribute_ = new pbc::PopsicleList<string>();
   public scg::IList<string> AttributeList { get { return attribute_; } }
@@ -480,52 +480,52 @@ public sealed partial class FangTemplate : pb::GeneratedMessage<FangTemplate, Fa
   public string GetAttribute(int index) { return attribute_[index]; }
   public const int SpeciesNameFieldNumber = 8;
   private string species_name_ = "";
-  public string SpeciesName { get { return species_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string SpeciesName { get { return species_name_; } private set { species_name_ = value; } }
   public const int EnemyNoFieldNumber = 9;
   private int enemy_no_;
-  public int EnemyNo { get { return enemy_no_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int EnemyNo { get { return enemy_no_; } private set { enemy_no_ = value; } }
   public const int CostFieldNumber = 10;
   private int cost_;
-  public int Cost { get { return cost_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Cost { get { return cost_; } private set { cost_ = value; } }
   public const int GoldFieldNumber = 11;
   private int gold_;
-  public int Gold { get { return gold_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Gold { get { return gold_; } private set { gold_ = value; } }
   public const int BaseHpFieldNumber = 12;
   private int base_hp_;
-  public int BaseHp { get { return base_hp_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int BaseHp { get { return base_hp_; } private set { base_hp_ = value; } }
   public const int BaseAttackFieldNumber = 13;
   private int base_attack_;
-  public int BaseAttack { get { return base_attack_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int BaseAttack { get { return base_attack_; } private set { base_attack_ = value; } }
   public const int BaseDefenseFieldNumber = 14;
   private int base_defense_;
-  public int BaseDefense { get { return base_defense_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int BaseDefense { get { return base_defense_; } private set { base_defense_ = value; } }
   public const int MaxHpFieldNumber = 15;
   private int max_hp_;
-  public int MaxHp { get { return max_hp_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int MaxHp { get { return max_hp_; } private set { max_hp_ = value; } }
   public const int MaxAttackFieldNumber = 16;
   private int max_attack_;
-  public int MaxAttack { get { return max_attack_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int MaxAttack { get { return max_attack_; } private set { max_attack_ = value; } }
   public const int MaxDefenseFieldNumber = 17;
   private int max_defense_;
-  public int MaxDefense { get { return max_defense_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int MaxDefense { get { return max_defense_; } private set { max_defense_ = value; } }
   public const int SkillIdFieldNumber = 18;
   private int skill_id_;
-  public int SkillId { get { return skill_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int SkillId { get { return skill_id_; } private set { skill_id_ = value; } }
   public const int PskillIdFieldNumber = 19;
   private int pskill_id_;
-  public int PskillId { get { return pskill_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int PskillId { get { return pskill_id_; } private set { pskill_id_ = value; } }
   public const int PvpSkillIdFieldNumber = 20;
   private int pvp_skill_id_;
-  public int PvpSkillId { get { return pvp_skill_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int PvpSkillId { get { return pvp_skill_id_; } private set { pvp_skill_id_ = value; } }
   public const int PvpSoulIdFieldNumber = 21;
   private int pvp_soul_id_;
-  public int PvpSoulId { get { return pvp_soul_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int PvpSoulId { get { return pvp_soul_id_; } private set { pvp_soul_id_ = value; } }
   public const int WeaponAbilityIdFieldNumber = 22;
   private int weapon_ability_id_;
-  public int WeaponAbilityId { get { return weapon_ability_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int WeaponAbilityId { get { return weapon_ability_id_; } private set { weapon_ability_id_ = value; } }
   public const int ShieldAbilityIdFieldNumber = 23;
   private int shield_ability_id_;
-  public int ShieldAbilityId { get { return shield_ability_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int ShieldAbilityId { get { return shield_ability_id_; } private set { shield_ability_id_ = value; } }
   public const int LimitBreakTypeFieldNumber = 24;
   private pbc::PopsicleList<string> limit_break_type_ = new pbc::PopsicleList<string>();
   public scg::IList<string> LimitBreakTypeList { get { return limit_break_type_; } }
@@ -533,16 +533,16 @@ public sealed partial class FangTemplate : pb::GeneratedMessage<FangTemplate, Fa
   public string GetLimitBreakType(int index) { return limit_break_type_[index]; }
   public const int LimitBreakItemFieldNumber = 25;
   private int limit_break_item_;
-  public int LimitBreakItem { get { return limit_break_item_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int LimitBreakItem { get { return limit_break_item_; } private set { limit_break_item_ = value; } }
   public const int LimitBreakOpenAtFieldNumber = 26;
   private string limit_break_open_at_ = "";
-  public string LimitBreakOpenAt { get { return limit_break_open_at_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string LimitBreakOpenAt { get { return limit_break_open_at_; } private set { limit_break_open_at_ = value; } }
   public const int LimitBreakSkillIdFieldNumber = 27;
   private int limit_break_skill_id_;
-  public int LimitBreakSkillId { get { return limit_break_skill_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int LimitBreakSkillId { get { return limit_break_skill_id_; } private set { limit_break_skill_id_ = value; } }
   public const int LimitBreakPskillIdFieldNumber = 28;
   private int limit_break_pskill_id_;
-  public int LimitBreakPskillId { get { return limit_break_pskill_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int LimitBreakPskillId { get { return limit_break_pskill_id_; } private set { limit_break_pskill_id_ = value; } }
   public const int LimitBreakUseFangIdsFieldNumber = 29;
   private pbc::PopsicleList<global::Master.FangTemplate.Types.FangIds> limit_break_use_fang_ids_ = new pbc::PopsicleList<global::Master.FangTemplate.Types.FangIds>();
   public scg::IList<global::Master.FangTemplate.Types.FangIds> LimitBreakUseFangIdsList { get { return limit_break_use_fang_ids_; } }
@@ -550,40 +550,40 @@ public sealed partial class FangTemplate : pb::GeneratedMessage<FangTemplate, Fa
   public global::Master.FangTemplate.Types.FangIds GetLimitBreakUseFangIds(int index) { return limit_break_use_fang_ids_[index]; }
   public const int BurstCostFieldNumber = 30;
   private int burst_cost_;
-  public int BurstCost { get { return burst_cost_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int BurstCost { get { return burst_cost_; } private set { burst_cost_ = value; } }
   public const int BurstHpRateFieldNumber = 31;
   private int burst_hp_rate_;
-  public int BurstHpRate { get { return burst_hp_rate_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int BurstHpRate { get { return burst_hp_rate_; } private set { burst_hp_rate_ = value; } }
   public const int BraveGuageFieldNumber = 32;
   private int brave_guage_;
-  public int BraveGuage { get { return brave_guage_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int BraveGuage { get { return brave_guage_; } private set { brave_guage_ = value; } }
   public const int PlusExpFieldNumber = 33;
   private int plus_exp_;
-  public int PlusExp { get { return plus_exp_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int PlusExp { get { return plus_exp_; } private set { plus_exp_ = value; } }
   public const int PlusLuckFieldNumber = 34;
   private int plus_luck_;
-  public int PlusLuck { get { return plus_luck_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int PlusLuck { get { return plus_luck_; } private set { plus_luck_ = value; } }
   public const int PlusSkillExpFieldNumber = 35;
   private int plus_skill_exp_;
-  public int PlusSkillExp { get { return plus_skill_exp_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int PlusSkillExp { get { return plus_skill_exp_; } private set { plus_skill_exp_ = value; } }
   public const int PlusSkillRarityFieldNumber = 36;
   private int plus_skill_rarity_;
-  public int PlusSkillRarity { get { return plus_skill_rarity_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int PlusSkillRarity { get { return plus_skill_rarity_; } private set { plus_skill_rarity_ = value; } }
   public const int NoPlusSkillPropertyBonusFieldNumber = 37;
   private bool no_plus_skill_property_bonus_;
-  public bool NoPlusSkillPropertyBonus { get { return no_plus_skill_property_bonus_; } }
+  [global::Newtonsoft.Json.JsonProperty] public bool NoPlusSkillPropertyBonus { get { return no_plus_skill_property_bonus_; } private set { no_plus_skill_property_bonus_ = value; } }
   public const int SerifFieldNumber = 38;
   private string serif_ = "";
-  public string Serif { get { return serif_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Serif { get { return serif_; } private set { serif_ = value; } }
   public const int SpecialLabelFieldNumber = 39;
   private string special_label_ = "";
-  public string SpecialLabel { get { return special_label_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string SpecialLabel { get { return special_label_; } private set { special_label_ = value; } }
   public const int SpecialTextFieldNumber = 40;
   private string special_text_ = "";
-  public string SpecialText { get { return special_text_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string SpecialText { get { return special_text_; } private set { special_text_ = value; } }
   public const int AmplifyFieldNumber = 41;
   private string amplify_ = "";
-  public string Amplify { get { return amplify_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Amplify { get { return amplify_; } private set { amplify_ = value; } }
   public const int AutoTypeFieldNumber = 42;
   private pbc::PopsicleList<string> auto_type_ = new pbc::PopsicleList<string>();
   public scg::IList<string> AutoTypeList { get { return auto_type_; } }
@@ -591,19 +591,19 @@ public sealed partial class FangTemplate : pb::GeneratedMessage<FangTemplate, Fa
   public string GetAutoType(int index) { return auto_type_[index]; }
   public const int PvpAttribute0FieldNumber = 43;
   private string pvp_attribute0_ = "";
-  public string PvpAttribute0 { get { return pvp_attribute0_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string PvpAttribute0 { get { return pvp_attribute0_; } private set { pvp_attribute0_ = value; } }
   public const int PvpAttribute1FieldNumber = 44;
   private string pvp_attribute1_ = "";
-  public string PvpAttribute1 { get { return pvp_attribute1_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string PvpAttribute1 { get { return pvp_attribute1_; } private set { pvp_attribute1_ = value; } }
   public const int PvpAttribute2FieldNumber = 45;
   private string pvp_attribute2_ = "";
-  public string PvpAttribute2 { get { return pvp_attribute2_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string PvpAttribute2 { get { return pvp_attribute2_; } private set { pvp_attribute2_ = value; } }
   public const int PvpAttribute3FieldNumber = 46;
   private string pvp_attribute3_ = "";
-  public string PvpAttribute3 { get { return pvp_attribute3_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string PvpAttribute3 { get { return pvp_attribute3_; } private set { pvp_attribute3_ = value; } }
   public const int PvpAttribute4FieldNumber = 47;
   private string pvp_attribute4_ = "";
-  public string PvpAttribute4 { get { return pvp_attribute4_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string PvpAttribute4 { get { return pvp_attribute4_; } private set { pvp_attribute4_ = value; } }
   public const int StackItemBonusFieldNumber = 48;
   private pbc::PopsicleList<global::Master.FangTemplate.Types.StackItemBonusEntry> stack_item_bonus_ = new pbc::PopsicleList<global::Master.FangTemplate.Types.StackItemBonusEntry>();
   public scg::IList<global::Master.FangTemplate.Types.StackItemBonusEntry> StackItemBonusList { get { return stack_item_bonus_; } }
@@ -616,7 +616,7 @@ public sealed partial class FangTemplate : pb::GeneratedMessage<FangTemplate, Fa
   public global::Master.FangTemplate.Types.DropStackItemBonusEntry GetDropStackItemBonus(int index) { return drop_stack_item_bonus_[index]; }
   public const int OpenAtFieldNumber = 50;
   private string open_at_ = "";
-  public string OpenAt { get { return open_at_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string OpenAt { get { return open_at_; } private set { open_at_ = value; } }
 
   private FangTemplate MakeReadOnly() {
     attribute_.MakeReadOnly();
@@ -703,31 +703,31 @@ public sealed partial class ActionSkill : pb::GeneratedMessage<ActionSkill, Acti
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int NameFieldNumber = 2;
   private string name_ = "";
-  public string Name { get { return name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Name { get { return name_; } private set { name_ = value; } }
   public const int DescFieldNumber = 3;
   private string desc_ = "";
-  public string Desc { get { return desc_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Desc { get { return desc_; } private set { desc_ = value; } }
   public const int Desc2FieldNumber = 4;
   private string desc2_ = "";
-  public string Desc2 { get { return desc2_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Desc2 { get { return desc2_; } private set { desc2_ = value; } }
   public const int BurstDescFieldNumber = 5;
   private string burst_desc_ = "";
-  public string BurstDesc { get { return burst_desc_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string BurstDesc { get { return burst_desc_; } private set { burst_desc_ = value; } }
   public const int BurstDesc2FieldNumber = 6;
   private string burst_desc2_ = "";
-  public string BurstDesc2 { get { return burst_desc2_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string BurstDesc2 { get { return burst_desc2_; } private set { burst_desc2_ = value; } }
   public const int ParamFieldNumber = 7;
   private string param_ = "";
-  public string Param { get { return param_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Param { get { return param_; } private set { param_ = value; } }
   public const int BurstParamFieldNumber = 8;
   private string burst_param_ = "";
-  public string BurstParam { get { return burst_param_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string BurstParam { get { return burst_param_; } private set { burst_param_ = value; } }
   public const int LevelMaxFieldNumber = 9;
   private int level_max_;
-  public int LevelMax { get { return level_max_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int LevelMax { get { return level_max_; } private set { level_max_ = value; } }
   public const int TurnFieldNumber = 10;
   private pbc::PopsicleList<int> turn_ = new pbc::PopsicleList<int>();
   public scg::IList<int> TurnList { get { return turn_; } }
@@ -781,43 +781,43 @@ public sealed partial class PassiveSkill : pb::GeneratedMessage<PassiveSkill, Pa
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int NameFieldNumber = 2;
   private string name_ = "";
-  public string Name { get { return name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Name { get { return name_; } private set { name_ = value; } }
   public const int TypeFieldNumber = 3;
   private string type_ = "";
-  public string Type { get { return type_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Type { get { return type_; } private set { type_ = value; } }
   public const int DescFieldNumber = 4;
   private string desc_ = "";
-  public string Desc { get { return desc_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Desc { get { return desc_; } private set { desc_ = value; } }
   public const int Desc2FieldNumber = 5;
   private string desc2_ = "";
-  public string Desc2 { get { return desc2_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Desc2 { get { return desc2_; } private set { desc2_ = value; } }
   public const int BurstDescFieldNumber = 6;
   private string burst_desc_ = "";
-  public string BurstDesc { get { return burst_desc_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string BurstDesc { get { return burst_desc_; } private set { burst_desc_ = value; } }
   public const int BurstDesc2FieldNumber = 7;
   private string burst_desc2_ = "";
-  public string BurstDesc2 { get { return burst_desc2_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string BurstDesc2 { get { return burst_desc2_; } private set { burst_desc2_ = value; } }
   public const int JewelDescFieldNumber = 8;
   private string jewel_desc_ = "";
-  public string JewelDesc { get { return jewel_desc_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string JewelDesc { get { return jewel_desc_; } private set { jewel_desc_ = value; } }
   public const int ParamFieldNumber = 9;
   private string param_ = "";
-  public string Param { get { return param_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Param { get { return param_; } private set { param_ = value; } }
   public const int BurstParamFieldNumber = 10;
   private string burst_param_ = "";
-  public string BurstParam { get { return burst_param_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string BurstParam { get { return burst_param_; } private set { burst_param_ = value; } }
   public const int PowFieldNumber = 11;
   private int pow_;
-  public int Pow { get { return pow_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Pow { get { return pow_; } private set { pow_ = value; } }
   public const int BurstPowFieldNumber = 12;
   private int burst_pow_;
-  public int BurstPow { get { return burst_pow_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int BurstPow { get { return burst_pow_; } private set { burst_pow_ = value; } }
   public const int PvpSoulNoFieldNumber = 13;
   private int pvp_soul_no_;
-  public int PvpSoulNo { get { return pvp_soul_no_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int PvpSoulNo { get { return pvp_soul_no_; } private set { pvp_soul_no_ = value; } }
 
   private PassiveSkill MakeReadOnly() {
     return this;
@@ -861,28 +861,28 @@ public sealed partial class PvpSkill : pb::GeneratedMessage<PvpSkill, PvpSkill.B
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int NameFieldNumber = 2;
   private string name_ = "";
-  public string Name { get { return name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Name { get { return name_; } private set { name_ = value; } }
   public const int DescFieldNumber = 3;
   private string desc_ = "";
-  public string Desc { get { return desc_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Desc { get { return desc_; } private set { desc_ = value; } }
   public const int Desc2FieldNumber = 4;
   private string desc2_ = "";
-  public string Desc2 { get { return desc2_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Desc2 { get { return desc2_; } private set { desc2_ = value; } }
   public const int ChargeFieldNumber = 5;
   private int charge_;
-  public int Charge { get { return charge_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Charge { get { return charge_; } private set { charge_ = value; } }
   public const int ChargeTurnFieldNumber = 6;
   private int charge_turn_;
-  public int ChargeTurn { get { return charge_turn_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int ChargeTurn { get { return charge_turn_; } private set { charge_turn_ = value; } }
   public const int GiveAmountFieldNumber = 7;
   private int give_amount_;
-  public int GiveAmount { get { return give_amount_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int GiveAmount { get { return give_amount_; } private set { give_amount_ = value; } }
   public const int ParamFieldNumber = 8;
   private string param_ = "";
-  public string Param { get { return param_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Param { get { return param_; } private set { param_ = value; } }
 
   private PvpSkill MakeReadOnly() {
     return this;
@@ -921,25 +921,25 @@ public sealed partial class PvpSoul : pb::GeneratedMessage<PvpSoul, PvpSoul.Buil
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int NameFieldNumber = 2;
   private string name_ = "";
-  public string Name { get { return name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Name { get { return name_; } private set { name_ = value; } }
   public const int DescFieldNumber = 3;
   private string desc_ = "";
-  public string Desc { get { return desc_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Desc { get { return desc_; } private set { desc_ = value; } }
   public const int ParamFieldNumber = 4;
   private string param_ = "";
-  public string Param { get { return param_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Param { get { return param_; } private set { param_ = value; } }
   public const int ProbFieldNumber = 5;
   private int prob_;
-  public int Prob { get { return prob_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Prob { get { return prob_; } private set { prob_ = value; } }
   public const int TargetFieldNumber = 6;
   private string target_ = "";
-  public string Target { get { return target_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Target { get { return target_; } private set { target_ = value; } }
   public const int IsJewelFieldNumber = 7;
   private bool is_jewel_;
-  public bool IsJewel { get { return is_jewel_; } }
+  [global::Newtonsoft.Json.JsonProperty] public bool IsJewel { get { return is_jewel_; } private set { is_jewel_ = value; } }
 
   private PvpSoul MakeReadOnly() {
     return this;
@@ -977,16 +977,16 @@ public sealed partial class PvpAttribute : pb::GeneratedMessage<PvpAttribute, Pv
 
   public const int IdFieldNumber = 1;
   private string id_ = "";
-  public string Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Id { get { return id_; } private set { id_ = value; } }
   public const int NameFieldNumber = 2;
   private string name_ = "";
-  public string Name { get { return name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Name { get { return name_; } private set { name_ = value; } }
   public const int DescFieldNumber = 3;
   private string desc_ = "";
-  public string Desc { get { return desc_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Desc { get { return desc_; } private set { desc_ = value; } }
   public const int ImageFieldNumber = 4;
   private string image_ = "";
-  public string Image { get { return image_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Image { get { return image_; } private set { image_ = value; } }
 
   private PvpAttribute MakeReadOnly() {
     return this;
@@ -1021,13 +1021,13 @@ public sealed partial class HomeLevel : pb::GeneratedMessage<HomeLevel, HomeLeve
 
   public const int LevelFieldNumber = 1;
   private int level_;
-  public int Level { get { return level_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Level { get { return level_; } private set { level_ = value; } }
   public const int ExpTotalFieldNumber = 2;
   private int exp_total_;
-  public int ExpTotal { get { return exp_total_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int ExpTotal { get { return exp_total_; } private set { exp_total_ = value; } }
   public const int NextExpTotalFieldNumber = 3;
   private int next_exp_total_;
-  public int NextExpTotal { get { return next_exp_total_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int NextExpTotal { get { return next_exp_total_; } private set { next_exp_total_ = value; } }
 
   private HomeLevel MakeReadOnly() {
     return this;
@@ -1061,10 +1061,10 @@ public sealed partial class MonsterLevel : pb::GeneratedMessage<MonsterLevel, Mo
 
   public const int LevelFieldNumber = 1;
   private int level_;
-  public int Level { get { return level_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Level { get { return level_; } private set { level_ = value; } }
   public const int ExpFieldNumber = 2;
   private int exp_;
-  public int Exp { get { return exp_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Exp { get { return exp_; } private set { exp_ = value; } }
 
   private MonsterLevel MakeReadOnly() {
     return this;
@@ -1097,7 +1097,7 @@ public sealed partial class FangDrop : pb::GeneratedMessage<FangDrop, FangDrop.B
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
 
   private FangDrop MakeReadOnly() {
     return this;
@@ -1129,7 +1129,7 @@ public sealed partial class LimitBreakType : pb::GeneratedMessage<LimitBreakType
 
   public const int IdFieldNumber = 1;
   private string id_ = "";
-  public string Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Id { get { return id_; } private set { id_ = value; } }
   public const int HpFieldNumber = 2;
   private pbc::PopsicleList<int> hp_ = new pbc::PopsicleList<int>();
   public scg::IList<int> HpList { get { return hp_; } }
@@ -1189,25 +1189,25 @@ public sealed partial class StackItemTemplate : pb::GeneratedMessage<StackItemTe
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int NameFieldNumber = 2;
   private string name_ = "";
-  public string Name { get { return name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Name { get { return name_; } private set { name_ = value; } }
   public const int DescFieldNumber = 3;
   private string desc_ = "";
-  public string Desc { get { return desc_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Desc { get { return desc_; } private set { desc_ = value; } }
   public const int TypeFieldNumber = 4;
   private string type_ = "";
-  public string Type { get { return type_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Type { get { return type_; } private set { type_ = value; } }
   public const int OrderFieldNumber = 5;
   private int order_;
-  public int Order { get { return order_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Order { get { return order_; } private set { order_ = value; } }
   public const int ParamFieldNumber = 6;
   private int param_;
-  public int Param { get { return param_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Param { get { return param_; } private set { param_ = value; } }
   public const int SpecialFieldNumber = 7;
   private string special_ = "";
-  public string Special { get { return special_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Special { get { return special_; } private set { special_ = value; } }
 
   private StackItemTemplate MakeReadOnly() {
     return this;
@@ -1245,7 +1245,7 @@ public sealed partial class ExchangeShop : pb::GeneratedMessage<ExchangeShop, Ex
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
 
   private ExchangeShop MakeReadOnly() {
     return this;
@@ -1277,7 +1277,7 @@ public sealed partial class ExchangeItem : pb::GeneratedMessage<ExchangeItem, Ex
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
 
   private ExchangeItem MakeReadOnly() {
     return this;
@@ -1309,25 +1309,25 @@ public sealed partial class EmeraldShopItem : pb::GeneratedMessage<EmeraldShopIt
 
   public const int IdFieldNumber = 1;
   private string id_ = "";
-  public string Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Id { get { return id_; } private set { id_ = value; } }
   public const int NameFieldNumber = 2;
   private string name_ = "";
-  public string Name { get { return name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Name { get { return name_; } private set { name_ = value; } }
   public const int DescFieldNumber = 3;
   private string desc_ = "";
-  public string Desc { get { return desc_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Desc { get { return desc_; } private set { desc_ = value; } }
   public const int PriceFieldNumber = 4;
   private int price_;
-  public int Price { get { return price_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Price { get { return price_; } private set { price_ = value; } }
   public const int StackItemIdFieldNumber = 5;
   private int stack_item_id_;
-  public int StackItemId { get { return stack_item_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int StackItemId { get { return stack_item_id_; } private set { stack_item_id_ = value; } }
   public const int RequireHomeLevelFieldNumber = 6;
   private int require_home_level_;
-  public int RequireHomeLevel { get { return require_home_level_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int RequireHomeLevel { get { return require_home_level_; } private set { require_home_level_ = value; } }
   public const int ActionCommandFieldNumber = 7;
   private global::Master.PresentCommand action_command_;
-  public global::Master.PresentCommand ActionCommand { get { return action_command_ ?? global::Master.PresentCommand.DefaultInstance; } }
+  [global::Newtonsoft.Json.JsonProperty] public global::Master.PresentCommand ActionCommand { get { return action_command_ ?? global::Master.PresentCommand.DefaultInstance; } private set { action_command_ = value; } }
 
   private EmeraldShopItem MakeReadOnly() {
     return this;
@@ -1365,22 +1365,22 @@ public sealed partial class PackItem : pb::GeneratedMessage<PackItem, PackItem.B
 
   public const int IdFieldNumber = 1;
   private string id_ = "";
-  public string Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Id { get { return id_; } private set { id_ = value; } }
   public const int Action1FieldNumber = 2;
   private string action1_ = "";
-  public string Action1 { get { return action1_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Action1 { get { return action1_; } private set { action1_ = value; } }
   public const int Action2FieldNumber = 3;
   private string action2_ = "";
-  public string Action2 { get { return action2_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Action2 { get { return action2_; } private set { action2_ = value; } }
   public const int Action3FieldNumber = 4;
   private string action3_ = "";
-  public string Action3 { get { return action3_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Action3 { get { return action3_; } private set { action3_ = value; } }
   public const int Action4FieldNumber = 5;
   private string action4_ = "";
-  public string Action4 { get { return action4_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Action4 { get { return action4_; } private set { action4_ = value; } }
   public const int Action5FieldNumber = 6;
   private string action5_ = "";
-  public string Action5 { get { return action5_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Action5 { get { return action5_; } private set { action5_ = value; } }
 
   private PackItem MakeReadOnly() {
     return this;
@@ -1417,7 +1417,7 @@ public sealed partial class PresentTemplate : pb::GeneratedMessage<PresentTempla
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
 
   private PresentTemplate MakeReadOnly() {
     return this;
@@ -1449,10 +1449,10 @@ public sealed partial class PvpLeague : pb::GeneratedMessage<PvpLeague, PvpLeagu
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int NameFieldNumber = 2;
   private string name_ = "";
-  public string Name { get { return name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Name { get { return name_; } private set { name_ = value; } }
 
   private PvpLeague MakeReadOnly() {
     return this;
@@ -1485,22 +1485,22 @@ public sealed partial class PvpGrade : pb::GeneratedMessage<PvpGrade, PvpGrade.B
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int NameFieldNumber = 2;
   private string name_ = "";
-  public string Name { get { return name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Name { get { return name_; } private set { name_ = value; } }
   public const int PlateFieldNumber = 3;
   private string plate_ = "";
-  public string Plate { get { return plate_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Plate { get { return plate_; } private set { plate_ = value; } }
   public const int PromotePointFieldNumber = 4;
   private int promote_point_;
-  public int PromotePoint { get { return promote_point_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int PromotePoint { get { return promote_point_; } private set { promote_point_ = value; } }
   public const int DepromotePointFieldNumber = 5;
   private int depromote_point_;
-  public int DepromotePoint { get { return depromote_point_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int DepromotePoint { get { return depromote_point_; } private set { depromote_point_ = value; } }
   public const int RewardDescFieldNumber = 6;
   private string reward_desc_ = "";
-  public string RewardDesc { get { return reward_desc_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string RewardDesc { get { return reward_desc_; } private set { reward_desc_ = value; } }
 
   private PvpGrade MakeReadOnly() {
     return this;
@@ -1537,13 +1537,13 @@ public sealed partial class PvpUnificationRule : pb::GeneratedMessage<PvpUnifica
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int CondFieldNumber = 2;
   private string cond_ = "";
-  public string Cond { get { return cond_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Cond { get { return cond_; } private set { cond_ = value; } }
   public const int PvpSoulNoFieldNumber = 3;
   private int pvp_soul_no_;
-  public int PvpSoulNo { get { return pvp_soul_no_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int PvpSoulNo { get { return pvp_soul_no_; } private set { pvp_soul_no_ = value; } }
 
   private PvpUnificationRule MakeReadOnly() {
     return this;
@@ -1577,7 +1577,7 @@ public sealed partial class QuestTemplate : pb::GeneratedMessage<QuestTemplate, 
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
 
   private QuestTemplate MakeReadOnly() {
     return this;
@@ -1609,10 +1609,10 @@ public sealed partial class UserStatTemplate : pb::GeneratedMessage<UserStatTemp
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int NameFieldNumber = 2;
   private string name_ = "";
-  public string Name { get { return name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Name { get { return name_; } private set { name_ = value; } }
 
   private UserStatTemplate MakeReadOnly() {
     return this;
@@ -1645,7 +1645,7 @@ public sealed partial class LoginSheet : pb::GeneratedMessage<LoginSheet, LoginS
 
   public const int IdFieldNumber = 1;
   private string id_ = "";
-  public string Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Id { get { return id_; } private set { id_ = value; } }
 
   private LoginSheet MakeReadOnly() {
     return this;
@@ -1677,13 +1677,13 @@ public sealed partial class LoginBonus : pb::GeneratedMessage<LoginBonus, LoginB
 
   public const int SheetIdFieldNumber = 1;
   private string sheet_id_ = "";
-  public string SheetId { get { return sheet_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string SheetId { get { return sheet_id_; } private set { sheet_id_ = value; } }
   public const int DayFieldNumber = 2;
   private int day_;
-  public int Day { get { return day_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Day { get { return day_; } private set { day_ = value; } }
   public const int ActionFieldNumber = 3;
   private global::Master.PresentCommand action_;
-  public global::Master.PresentCommand Action { get { return action_ ?? global::Master.PresentCommand.DefaultInstance; } }
+  [global::Newtonsoft.Json.JsonProperty] public global::Master.PresentCommand Action { get { return action_ ?? global::Master.PresentCommand.DefaultInstance; } private set { action_ = value; } }
 
   private LoginBonus MakeReadOnly() {
     return this;
@@ -1717,7 +1717,7 @@ public sealed partial class SteamDlc : pb::GeneratedMessage<SteamDlc, SteamDlc.B
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
 
   private SteamDlc MakeReadOnly() {
     return this;
@@ -1749,19 +1749,19 @@ public sealed partial class SpecialCutinOption : pb::GeneratedMessage<SpecialCut
 
   public const int IdFieldNumber = 1;
   private string id_ = "";
-  public string Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Id { get { return id_; } private set { id_ = value; } }
   public const int TitleFieldNumber = 2;
   private string title_ = "";
-  public string Title { get { return title_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Title { get { return title_; } private set { title_ = value; } }
   public const int MessageFieldNumber = 3;
   private string message_ = "";
-  public string Message { get { return message_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Message { get { return message_; } private set { message_ = value; } }
   public const int PoseFieldNumber = 4;
   private int pose_;
-  public int Pose { get { return pose_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Pose { get { return pose_; } private set { pose_ = value; } }
   public const int MoveToFieldNumber = 5;
   private string move_to_ = "";
-  public string MoveTo { get { return move_to_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string MoveTo { get { return move_to_; } private set { move_to_ = value; } }
 
   private SpecialCutinOption MakeReadOnly() {
     return this;
@@ -1797,25 +1797,25 @@ public sealed partial class SoundList : pb::GeneratedMessage<SoundList, SoundLis
 
   public const int NameFieldNumber = 1;
   private string name_ = "";
-  public string Name { get { return name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Name { get { return name_; } private set { name_ = value; } }
   public const int FilenameFieldNumber = 2;
   private string filename_ = "";
-  public string Filename { get { return filename_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Filename { get { return filename_; } private set { filename_ = value; } }
   public const int VolumeTypeFieldNumber = 3;
   private string volume_type_ = "";
-  public string VolumeType { get { return volume_type_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string VolumeType { get { return volume_type_; } private set { volume_type_ = value; } }
   public const int OverlapTypeFieldNumber = 4;
   private string overlap_type_ = "";
-  public string OverlapType { get { return overlap_type_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string OverlapType { get { return overlap_type_; } private set { overlap_type_ = value; } }
   public const int VolumeFieldNumber = 5;
   private int volume_;
-  public int Volume { get { return volume_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Volume { get { return volume_; } private set { volume_ = value; } }
   public const int PitchFieldNumber = 6;
   private int pitch_;
-  public int Pitch { get { return pitch_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Pitch { get { return pitch_; } private set { pitch_ = value; } }
   public const int LoopFieldNumber = 7;
   private bool loop_;
-  public bool Loop { get { return loop_; } }
+  [global::Newtonsoft.Json.JsonProperty] public bool Loop { get { return loop_; } private set { loop_ = value; } }
 
   private SoundList MakeReadOnly() {
     return this;
@@ -1853,103 +1853,103 @@ public sealed partial class Enemy : pb::GeneratedMessage<Enemy, Enemy.Builder> {
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int NameFieldNumber = 2;
   private string name_ = "";
-  public string Name { get { return name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Name { get { return name_; } private set { name_ = value; } }
   public const int PrefabIdFieldNumber = 3;
   private int prefab_id_;
-  public int PrefabId { get { return prefab_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int PrefabId { get { return prefab_id_; } private set { prefab_id_ = value; } }
   public const int CardIdFieldNumber = 4;
   private int card_id_;
-  public int CardId { get { return card_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int CardId { get { return card_id_; } private set { card_id_ = value; } }
   public const int PropertyFieldNumber = 5;
   private string property_ = "";
-  public string Property { get { return property_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Property { get { return property_; } private set { property_ = value; } }
   public const int AttributeFieldNumber = 6;
   private string attribute_ = "";
-  public string Attribute { get { return attribute_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Attribute { get { return attribute_; } private set { attribute_ = value; } }
   public const int RaceTypeFieldNumber = 7;
   private string race_type_ = "";
-  public string RaceType { get { return race_type_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string RaceType { get { return race_type_; } private set { race_type_ = value; } }
   public const int DriverParamFieldNumber = 8;
   private string driver_param_ = "";
-  public string DriverParam { get { return driver_param_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string DriverParam { get { return driver_param_; } private set { driver_param_ = value; } }
   public const int AttackRateFieldNumber = 9;
   private int attack_rate_;
-  public int AttackRate { get { return attack_rate_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int AttackRate { get { return attack_rate_; } private set { attack_rate_ = value; } }
   public const int CriticalHitRateFieldNumber = 10;
   private int critical_hit_rate_;
-  public int CriticalHitRate { get { return critical_hit_rate_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int CriticalHitRate { get { return critical_hit_rate_; } private set { critical_hit_rate_ = value; } }
   public const int CriticalDamageRateFieldNumber = 11;
   private int critical_damage_rate_;
-  public int CriticalDamageRate { get { return critical_damage_rate_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int CriticalDamageRate { get { return critical_damage_rate_; } private set { critical_damage_rate_ = value; } }
   public const int AttackAdditionalTacticalPointFieldNumber = 12;
   private int attack_additional_tactical_point_;
-  public int AttackAdditionalTacticalPoint { get { return attack_additional_tactical_point_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int AttackAdditionalTacticalPoint { get { return attack_additional_tactical_point_; } private set { attack_additional_tactical_point_ = value; } }
   public const int AttackSoundNameFieldNumber = 13;
   private string attack_sound_name_ = "";
-  public string AttackSoundName { get { return attack_sound_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string AttackSoundName { get { return attack_sound_name_; } private set { attack_sound_name_ = value; } }
   public const int DeadSoundNameFieldNumber = 14;
   private string dead_sound_name_ = "";
-  public string DeadSoundName { get { return dead_sound_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string DeadSoundName { get { return dead_sound_name_; } private set { dead_sound_name_ = value; } }
   public const int SkillAttackNameFieldNumber = 15;
   private string skill_attack_name_ = "";
-  public string SkillAttackName { get { return skill_attack_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string SkillAttackName { get { return skill_attack_name_; } private set { skill_attack_name_ = value; } }
   public const int SkillAttackCommandFieldNumber = 16;
   private string skill_attack_command_ = "";
-  public string SkillAttackCommand { get { return skill_attack_command_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string SkillAttackCommand { get { return skill_attack_command_; } private set { skill_attack_command_ = value; } }
   public const int SkillAttackSoundNameFieldNumber = 17;
   private string skill_attack_sound_name_ = "";
-  public string SkillAttackSoundName { get { return skill_attack_sound_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string SkillAttackSoundName { get { return skill_attack_sound_name_; } private set { skill_attack_sound_name_ = value; } }
   public const int SkillAttackRateFieldNumber = 18;
   private int skill_attack_rate_;
-  public int SkillAttackRate { get { return skill_attack_rate_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int SkillAttackRate { get { return skill_attack_rate_; } private set { skill_attack_rate_ = value; } }
   public const int EnchantAttackNameFieldNumber = 19;
   private string enchant_attack_name_ = "";
-  public string EnchantAttackName { get { return enchant_attack_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string EnchantAttackName { get { return enchant_attack_name_; } private set { enchant_attack_name_ = value; } }
   public const int EnchantAttackCommandFieldNumber = 20;
   private string enchant_attack_command_ = "";
-  public string EnchantAttackCommand { get { return enchant_attack_command_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string EnchantAttackCommand { get { return enchant_attack_command_; } private set { enchant_attack_command_ = value; } }
   public const int EnchantAttackSoundNameFieldNumber = 21;
   private string enchant_attack_sound_name_ = "";
-  public string EnchantAttackSoundName { get { return enchant_attack_sound_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string EnchantAttackSoundName { get { return enchant_attack_sound_name_; } private set { enchant_attack_sound_name_ = value; } }
   public const int EnchantAttackStatusRateFieldNumber = 22;
   private int enchant_attack_status_rate_;
-  public int EnchantAttackStatusRate { get { return enchant_attack_status_rate_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int EnchantAttackStatusRate { get { return enchant_attack_status_rate_; } private set { enchant_attack_status_rate_ = value; } }
   public const int SubEnchantAttackNameFieldNumber = 23;
   private string sub_enchant_attack_name_ = "";
-  public string SubEnchantAttackName { get { return sub_enchant_attack_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string SubEnchantAttackName { get { return sub_enchant_attack_name_; } private set { sub_enchant_attack_name_ = value; } }
   public const int SubEnchantAttackCommandFieldNumber = 24;
   private string sub_enchant_attack_command_ = "";
-  public string SubEnchantAttackCommand { get { return sub_enchant_attack_command_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string SubEnchantAttackCommand { get { return sub_enchant_attack_command_; } private set { sub_enchant_attack_command_ = value; } }
   public const int SubEnchantAttackSoundNameFieldNumber = 25;
   private string sub_enchant_attack_sound_name_ = "";
-  public string SubEnchantAttackSoundName { get { return sub_enchant_attack_sound_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string SubEnchantAttackSoundName { get { return sub_enchant_attack_sound_name_; } private set { sub_enchant_attack_sound_name_ = value; } }
   public const int SubEnchantAttackStatusRateFieldNumber = 26;
   private int sub_enchant_attack_status_rate_;
-  public int SubEnchantAttackStatusRate { get { return sub_enchant_attack_status_rate_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int SubEnchantAttackStatusRate { get { return sub_enchant_attack_status_rate_; } private set { sub_enchant_attack_status_rate_ = value; } }
   public const int DropGoldFieldNumber = 27;
   private string drop_gold_ = "";
-  public string DropGold { get { return drop_gold_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string DropGold { get { return drop_gold_; } private set { drop_gold_ = value; } }
   public const int DropItem255FieldNumber = 28;
   private string drop_item255_ = "";
-  public string DropItem255 { get { return drop_item255_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string DropItem255 { get { return drop_item255_; } private set { drop_item255_ = value; } }
   public const int HpFieldNumber = 29;
   private int hp_;
-  public int Hp { get { return hp_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Hp { get { return hp_; } private set { hp_ = value; } }
   public const int AttackFieldNumber = 30;
   private int attack_;
-  public int Attack { get { return attack_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Attack { get { return attack_; } private set { attack_ = value; } }
   public const int DefenseFieldNumber = 31;
   private int defense_;
-  public int Defense { get { return defense_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Defense { get { return defense_; } private set { defense_ = value; } }
   public const int LevelFieldNumber = 32;
   private int level_;
-  public int Level { get { return level_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Level { get { return level_; } private set { level_ = value; } }
   public const int ExpFieldNumber = 33;
   private int exp_;
-  public int Exp { get { return exp_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Exp { get { return exp_; } private set { exp_ = value; } }
 
   private Enemy MakeReadOnly() {
     return this;
@@ -2013,91 +2013,91 @@ public sealed partial class Item : pb::GeneratedMessage<Item, Item.Builder> {
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int NameFieldNumber = 2;
   private string name_ = "";
-  public string Name { get { return name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Name { get { return name_; } private set { name_ = value; } }
   public const int ItemCodeFieldNumber = 3;
   private string item_code_ = "";
-  public string ItemCode { get { return item_code_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string ItemCode { get { return item_code_; } private set { item_code_ = value; } }
   public const int TypeFieldNumber = 4;
   private string type_ = "";
-  public string Type { get { return type_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Type { get { return type_; } private set { type_ = value; } }
   public const int FittingTypeFieldNumber = 5;
   private string fitting_type_ = "";
-  public string FittingType { get { return fitting_type_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string FittingType { get { return fitting_type_; } private set { fitting_type_ = value; } }
   public const int ExtraTypeFieldNumber = 6;
   private string extra_type_ = "";
-  public string ExtraType { get { return extra_type_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string ExtraType { get { return extra_type_; } private set { extra_type_ = value; } }
   public const int DescriptionFieldNumber = 7;
   private string description_ = "";
-  public string Description { get { return description_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Description { get { return description_; } private set { description_ = value; } }
   public const int ParamFieldNumber = 8;
   private string param_ = "";
-  public string Param { get { return param_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Param { get { return param_; } private set { param_ = value; } }
   public const int MapchipFieldNumber = 9;
   private string mapchip_ = "";
-  public string Mapchip { get { return mapchip_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Mapchip { get { return mapchip_; } private set { mapchip_ = value; } }
   public const int SoundNameFieldNumber = 10;
   private string sound_name_ = "";
-  public string SoundName { get { return sound_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string SoundName { get { return sound_name_; } private set { sound_name_ = value; } }
   public const int PriceFieldNumber = 11;
   private int price_;
-  public int Price { get { return price_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Price { get { return price_; } private set { price_ = value; } }
   public const int SortIdFieldNumber = 12;
   private int sort_id_;
-  public int SortId { get { return sort_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int SortId { get { return sort_id_; } private set { sort_id_ = value; } }
   public const int DurabilityFieldNumber = 13;
   private int durability_;
-  public int Durability { get { return durability_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Durability { get { return durability_; } private set { durability_ = value; } }
   public const int MergeCountFieldNumber = 14;
   private int merge_count_;
-  public int MergeCount { get { return merge_count_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int MergeCount { get { return merge_count_; } private set { merge_count_ = value; } }
   public const int AttackAdjustFieldNumber = 15;
   private int attack_adjust_;
-  public int AttackAdjust { get { return attack_adjust_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int AttackAdjust { get { return attack_adjust_; } private set { attack_adjust_ = value; } }
   public const int DefenseAdjustFieldNumber = 16;
   private int defense_adjust_;
-  public int DefenseAdjust { get { return defense_adjust_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int DefenseAdjust { get { return defense_adjust_; } private set { defense_adjust_ = value; } }
   public const int StackItemIdFieldNumber = 17;
   private int stack_item_id_;
-  public int StackItemId { get { return stack_item_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int StackItemId { get { return stack_item_id_; } private set { stack_item_id_ = value; } }
   public const int StackItemNumFieldNumber = 18;
   private int stack_item_num_;
-  public int StackItemNum { get { return stack_item_num_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int StackItemNum { get { return stack_item_num_; } private set { stack_item_num_ = value; } }
   public const int IsUseFieldNumber = 19;
   private bool is_use_;
-  public bool IsUse { get { return is_use_; } }
+  [global::Newtonsoft.Json.JsonProperty] public bool IsUse { get { return is_use_; } private set { is_use_ = value; } }
   public const int IsDropFieldNumber = 20;
   private bool is_drop_;
-  public bool IsDrop { get { return is_drop_; } }
+  [global::Newtonsoft.Json.JsonProperty] public bool IsDrop { get { return is_drop_; } private set { is_drop_ = value; } }
   public const int IsShotFieldNumber = 21;
   private bool is_shot_;
-  public bool IsShot { get { return is_shot_; } }
+  [global::Newtonsoft.Json.JsonProperty] public bool IsShot { get { return is_shot_; } private set { is_shot_ = value; } }
   public const int IsSwingFieldNumber = 22;
   private bool is_swing_;
-  public bool IsSwing { get { return is_swing_; } }
+  [global::Newtonsoft.Json.JsonProperty] public bool IsSwing { get { return is_swing_; } private set { is_swing_ = value; } }
   public const int IsFolderFieldNumber = 23;
   private bool is_folder_;
-  public bool IsFolder { get { return is_folder_; } }
+  [global::Newtonsoft.Json.JsonProperty] public bool IsFolder { get { return is_folder_; } private set { is_folder_ = value; } }
   public const int IsExclusiveFieldNumber = 24;
   private bool is_exclusive_;
-  public bool IsExclusive { get { return is_exclusive_; } }
+  [global::Newtonsoft.Json.JsonProperty] public bool IsExclusive { get { return is_exclusive_; } private set { is_exclusive_ = value; } }
   public const int IsSpecialSkillFieldNumber = 25;
   private bool is_special_skill_;
-  public bool IsSpecialSkill { get { return is_special_skill_; } }
+  [global::Newtonsoft.Json.JsonProperty] public bool IsSpecialSkill { get { return is_special_skill_; } private set { is_special_skill_ = value; } }
   public const int IsPickupFieldNumber = 26;
   private bool is_pickup_;
-  public bool IsPickup { get { return is_pickup_; } }
+  [global::Newtonsoft.Json.JsonProperty] public bool IsPickup { get { return is_pickup_; } private set { is_pickup_ = value; } }
   public const int IfPutOnFieldNumber = 27;
   private global::Master.Item.ACTION_PUTON_TYPE if_put_on_;
-  public global::Master.Item.ACTION_PUTON_TYPE IfPutOn { get { return if_put_on_; } }
+  [global::Newtonsoft.Json.JsonProperty] public global::Master.Item.ACTION_PUTON_TYPE IfPutOn { get { return if_put_on_; } private set { if_put_on_ = value; } }
   public const int IfThrowFieldNumber = 28;
   private global::Master.Item.ACTION_THROW_TYPE if_throw_;
-  public global::Master.Item.ACTION_THROW_TYPE IfThrow { get { return if_throw_; } }
+  [global::Newtonsoft.Json.JsonProperty] public global::Master.Item.ACTION_THROW_TYPE IfThrow { get { return if_throw_; } private set { if_throw_ = value; } }
   public const int IsTakeFromFolderFieldNumber = 29;
   private bool is_take_from_folder_;
-  public bool IsTakeFromFolder { get { return is_take_from_folder_; } }
+  [global::Newtonsoft.Json.JsonProperty] public bool IsTakeFromFolder { get { return is_take_from_folder_; } private set { is_take_from_folder_ = value; } }
 
   private Item MakeReadOnly() {
     return this;
@@ -2157,10 +2157,10 @@ public sealed partial class ItemName : pb::GeneratedMessage<ItemName, ItemName.B
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int NameFieldNumber = 2;
   private string name_ = "";
-  public string Name { get { return name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Name { get { return name_; } private set { name_ = value; } }
 
   private ItemName MakeReadOnly() {
     return this;
@@ -2232,10 +2232,10 @@ public sealed partial class ItemNameDict : pb::GeneratedMessage<ItemNameDict, It
 
       public const int KeyFieldNumber = 1;
       private string key_ = "";
-      public string Key { get { return key_; } }
+      [global::Newtonsoft.Json.JsonProperty] public string Key { get { return key_; } private set { key_ = value; } }
       public const int ValueFieldNumber = 2;
       private global::Master.ItemNameDict.Types.List value_;
-      public global::Master.ItemNameDict.Types.List Value { get { return value_ ?? global::Master.ItemNameDict.Types.List.DefaultInstance; } }
+      [global::Newtonsoft.Json.JsonProperty] public global::Master.ItemNameDict.Types.List Value { get { return value_ ?? global::Master.ItemNameDict.Types.List.DefaultInstance; } private set { value_ = value; } }
 
       private DictEntry MakeReadOnly() {
         return this;
@@ -2300,25 +2300,25 @@ public sealed partial class Trap : pb::GeneratedMessage<Trap, Trap.Builder> {
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int NameFieldNumber = 2;
   private string name_ = "";
-  public string Name { get { return name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Name { get { return name_; } private set { name_ = value; } }
   public const int TrapCodeFieldNumber = 3;
   private string trap_code_ = "";
-  public string TrapCode { get { return trap_code_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string TrapCode { get { return trap_code_; } private set { trap_code_ = value; } }
   public const int DriverNameFieldNumber = 4;
   private string driver_name_ = "";
-  public string DriverName { get { return driver_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string DriverName { get { return driver_name_; } private set { driver_name_ = value; } }
   public const int DriverParameterFieldNumber = 5;
   private string driver_parameter_ = "";
-  public string DriverParameter { get { return driver_parameter_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string DriverParameter { get { return driver_parameter_; } private set { driver_parameter_ = value; } }
   public const int ProbabilityFieldNumber = 6;
   private int probability_;
-  public int Probability { get { return probability_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Probability { get { return probability_; } private set { probability_ = value; } }
   public const int SoundNameFieldNumber = 7;
   private string sound_name_ = "";
-  public string SoundName { get { return sound_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string SoundName { get { return sound_name_; } private set { sound_name_ = value; } }
 
   private Trap MakeReadOnly() {
     return this;
@@ -2356,10 +2356,10 @@ public sealed partial class StringData : pb::GeneratedMessage<StringData, String
 
   public const int KeyFieldNumber = 1;
   private string key_ = "";
-  public string Key { get { return key_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Key { get { return key_; } private set { key_ = value; } }
   public const int ValueFieldNumber = 2;
   private string value_ = "";
-  public string Value { get { return value_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Value { get { return value_; } private set { value_ = value; } }
 
   private StringData MakeReadOnly() {
     return this;
@@ -2392,28 +2392,28 @@ public sealed partial class SoloDuel : pb::GeneratedMessage<SoloDuel, SoloDuel.B
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int StageIdFieldNumber = 2;
   private int stage_id_;
-  public int StageId { get { return stage_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int StageId { get { return stage_id_; } private set { stage_id_ = value; } }
   public const int EnemyNoFieldNumber = 3;
   private int enemy_no_;
-  public int EnemyNo { get { return enemy_no_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int EnemyNo { get { return enemy_no_; } private set { enemy_no_ = value; } }
   public const int LevelFieldNumber = 4;
   private int level_;
-  public int Level { get { return level_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Level { get { return level_; } private set { level_ = value; } }
   public const int ExpFieldNumber = 5;
   private int exp_;
-  public int Exp { get { return exp_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Exp { get { return exp_; } private set { exp_ = value; } }
   public const int HpFieldNumber = 6;
   private int hp_;
-  public int Hp { get { return hp_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Hp { get { return hp_; } private set { hp_ = value; } }
   public const int AttackFieldNumber = 7;
   private int attack_;
-  public int Attack { get { return attack_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Attack { get { return attack_; } private set { attack_ = value; } }
   public const int DefenseFieldNumber = 8;
   private int defense_;
-  public int Defense { get { return defense_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Defense { get { return defense_; } private set { defense_ = value; } }
 
   private SoloDuel MakeReadOnly() {
     return this;
@@ -2452,19 +2452,19 @@ public sealed partial class RoomInfo : pb::GeneratedMessage<RoomInfo, RoomInfo.B
 
   public const int IdFieldNumber = 1;
   private string id_ = "";
-  public string Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Id { get { return id_; } private set { id_ = value; } }
   public const int WidthFieldNumber = 2;
   private int width_;
-  public int Width { get { return width_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Width { get { return width_; } private set { width_ = value; } }
   public const int HeightFieldNumber = 3;
   private int height_;
-  public int Height { get { return height_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Height { get { return height_; } private set { height_ = value; } }
   public const int AttributeFieldNumber = 4;
   private int attribute_;
-  public int Attribute { get { return attribute_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Attribute { get { return attribute_; } private set { attribute_ = value; } }
   public const int DirectionFieldNumber = 5;
   private int direction_;
-  public int Direction { get { return direction_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Direction { get { return direction_; } private set { direction_ = value; } }
 
   private RoomInfo MakeReadOnly() {
     return this;
@@ -2500,19 +2500,19 @@ public sealed partial class EnemyAnim : pb::GeneratedMessage<EnemyAnim, EnemyAni
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int DurationFieldNumber = 2;
   private float duration_;
-  public float Duration { get { return duration_; } }
+  [global::Newtonsoft.Json.JsonProperty] public float Duration { get { return duration_; } private set { duration_ = value; } }
   public const int AttackSpriteIdFieldNumber = 3;
   private int attack_sprite_id_;
-  public int AttackSpriteId { get { return attack_sprite_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int AttackSpriteId { get { return attack_sprite_id_; } private set { attack_sprite_id_ = value; } }
   public const int SpecialSpriteIdFieldNumber = 4;
   private int special_sprite_id_;
-  public int SpecialSpriteId { get { return special_sprite_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int SpecialSpriteId { get { return special_sprite_id_; } private set { special_sprite_id_ = value; } }
   public const int AttackDistanceIdFieldNumber = 5;
   private int attack_distance_id_;
-  public int AttackDistanceId { get { return attack_distance_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int AttackDistanceId { get { return attack_distance_id_; } private set { attack_distance_id_ = value; } }
 
   private EnemyAnim MakeReadOnly() {
     return this;
@@ -2548,7 +2548,7 @@ public sealed partial class EnemyAnimDistance : pb::GeneratedMessage<EnemyAnimDi
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int TableFieldNumber = 2;
   private pbc::PopsicleList<float> table_ = new pbc::PopsicleList<float>();
   public scg::IList<float> TableList { get { return table_; } }
@@ -2587,7 +2587,7 @@ public sealed partial class EnemyAnimSprite : pb::GeneratedMessage<EnemyAnimSpri
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int TableFieldNumber = 2;
   private pbc::PopsicleList<string> table_ = new pbc::PopsicleList<string>();
   public scg::IList<string> TableList { get { return table_; } }
@@ -2626,52 +2626,52 @@ public sealed partial class ArmamentTemplate : pb::GeneratedMessage<ArmamentTemp
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int NameFieldNumber = 2;
   private string name_ = "";
-  public string Name { get { return name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Name { get { return name_; } private set { name_ = value; } }
   public const int KindFieldNumber = 3;
   private string kind_ = "";
-  public string Kind { get { return kind_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Kind { get { return kind_; } private set { kind_ = value; } }
   public const int ImageIdFieldNumber = 4;
   private int image_id_;
-  public int ImageId { get { return image_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int ImageId { get { return image_id_; } private set { image_id_ = value; } }
   public const int HitEffectFieldNumber = 5;
   private string hit_effect_ = "";
-  public string HitEffect { get { return hit_effect_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string HitEffect { get { return hit_effect_; } private set { hit_effect_ = value; } }
   public const int RarityFieldNumber = 6;
   private int rarity_;
-  public int Rarity { get { return rarity_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Rarity { get { return rarity_; } private set { rarity_ = value; } }
   public const int PropertyFieldNumber = 7;
   private string property_ = "";
-  public string Property { get { return property_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Property { get { return property_; } private set { property_ = value; } }
   public const int MaxLevelFieldNumber = 8;
   private int max_level_;
-  public int MaxLevel { get { return max_level_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int MaxLevel { get { return max_level_; } private set { max_level_ = value; } }
   public const int GoldFieldNumber = 9;
   private int gold_;
-  public int Gold { get { return gold_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Gold { get { return gold_; } private set { gold_ = value; } }
   public const int HpFieldNumber = 10;
   private int hp_;
-  public int Hp { get { return hp_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Hp { get { return hp_; } private set { hp_ = value; } }
   public const int AttackFieldNumber = 11;
   private int attack_;
-  public int Attack { get { return attack_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Attack { get { return attack_; } private set { attack_ = value; } }
   public const int DefenseFieldNumber = 12;
   private int defense_;
-  public int Defense { get { return defense_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Defense { get { return defense_; } private set { defense_ = value; } }
   public const int HpUpFieldNumber = 13;
   private int hp_up_;
-  public int HpUp { get { return hp_up_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int HpUp { get { return hp_up_; } private set { hp_up_ = value; } }
   public const int AttackUpFieldNumber = 14;
   private int attack_up_;
-  public int AttackUp { get { return attack_up_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int AttackUp { get { return attack_up_; } private set { attack_up_ = value; } }
   public const int DefenseUpFieldNumber = 15;
   private int defense_up_;
-  public int DefenseUp { get { return defense_up_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int DefenseUp { get { return defense_up_; } private set { defense_up_ = value; } }
   public const int PowerupRateFieldNumber = 16;
   private int powerup_rate_;
-  public int PowerupRate { get { return powerup_rate_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int PowerupRate { get { return powerup_rate_; } private set { powerup_rate_ = value; } }
 
   private ArmamentTemplate MakeReadOnly() {
     return this;
@@ -2733,31 +2733,31 @@ public sealed partial class AbilityTemplate : pb::GeneratedMessage<AbilityTempla
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int NameFieldNumber = 2;
   private string name_ = "";
-  public string Name { get { return name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Name { get { return name_; } private set { name_ = value; } }
   public const int ShortNameFieldNumber = 3;
   private string short_name_ = "";
-  public string ShortName { get { return short_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string ShortName { get { return short_name_; } private set { short_name_ = value; } }
   public const int RarityFieldNumber = 4;
   private int rarity_;
-  public int Rarity { get { return rarity_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Rarity { get { return rarity_; } private set { rarity_ = value; } }
   public const int SpecialFieldNumber = 5;
   private global::Master.AbilityTemplate.Types.Special special_;
-  public global::Master.AbilityTemplate.Types.Special Special { get { return special_; } }
+  [global::Newtonsoft.Json.JsonProperty] public global::Master.AbilityTemplate.Types.Special Special { get { return special_; } private set { special_ = value; } }
   public const int KindFieldNumber = 6;
   private string kind_ = "";
-  public string Kind { get { return kind_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Kind { get { return kind_; } private set { kind_ = value; } }
   public const int LogTextIdFieldNumber = 7;
   private string log_text_id_ = "";
-  public string LogTextId { get { return log_text_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string LogTextId { get { return log_text_id_; } private set { log_text_id_ = value; } }
   public const int DescFieldNumber = 8;
   private string desc_ = "";
-  public string Desc { get { return desc_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Desc { get { return desc_; } private set { desc_ = value; } }
   public const int MaxLevelFieldNumber = 9;
   private int max_level_;
-  public int MaxLevel { get { return max_level_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int MaxLevel { get { return max_level_; } private set { max_level_ = value; } }
   public const int NumsFieldNumber = 10;
   private pbc::PopsicleList<int> nums_ = new pbc::PopsicleList<int>();
   public scg::IList<int> NumsList { get { return nums_; } }
@@ -2765,19 +2765,19 @@ public sealed partial class AbilityTemplate : pb::GeneratedMessage<AbilityTempla
   public int GetNums(int index) { return nums_[index]; }
   public const int ParamFieldNumber = 11;
   private string param_ = "";
-  public string Param { get { return param_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Param { get { return param_; } private set { param_ = value; } }
   public const int JsonFieldNumber = 12;
   private string json_ = "";
-  public string Json { get { return json_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Json { get { return json_; } private set { json_ = value; } }
   public const int TypeFieldNumber = 13;
   private string type_ = "";
-  public string Type { get { return type_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Type { get { return type_; } private set { type_ = value; } }
   public const int LevelUpRateFieldNumber = 14;
   private int level_up_rate_;
-  public int LevelUpRate { get { return level_up_rate_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int LevelUpRate { get { return level_up_rate_; } private set { level_up_rate_ = value; } }
   public const int AppendRateFieldNumber = 15;
   private int append_rate_;
-  public int AppendRate { get { return append_rate_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int AppendRate { get { return append_rate_; } private set { append_rate_ = value; } }
 
   private AbilityTemplate MakeReadOnly() {
     nums_.MakeReadOnly();
@@ -2824,7 +2824,7 @@ public sealed partial class AbilityGroup : pb::GeneratedMessage<AbilityGroup, Ab
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
 
   private AbilityGroup MakeReadOnly() {
     return this;
@@ -2895,10 +2895,10 @@ public sealed partial class MapAnimation : pb::GeneratedMessage<MapAnimation, Ma
 
       public const int KeyFieldNumber = 1;
       private int key_;
-      public int Key { get { return key_; } }
+      [global::Newtonsoft.Json.JsonProperty] public int Key { get { return key_; } private set { key_ = value; } }
       public const int ValueFieldNumber = 2;
       private global::Master.MapAnimation.Types.Anim value_;
-      public global::Master.MapAnimation.Types.Anim Value { get { return value_ ?? global::Master.MapAnimation.Types.Anim.DefaultInstance; } }
+      [global::Newtonsoft.Json.JsonProperty] public global::Master.MapAnimation.Types.Anim Value { get { return value_ ?? global::Master.MapAnimation.Types.Anim.DefaultInstance; } private set { value_ = value; } }
 
       private AnimationEntry MakeReadOnly() {
         return this;
@@ -2930,10 +2930,10 @@ public sealed partial class MapAnimation : pb::GeneratedMessage<MapAnimation, Ma
 
       public const int KeyFieldNumber = 1;
       private int key_;
-      public int Key { get { return key_; } }
+      [global::Newtonsoft.Json.JsonProperty] public int Key { get { return key_; } private set { key_ = value; } }
       public const int ValueFieldNumber = 2;
       private global::Master.MapAnimation.Types.Anim value_;
-      public global::Master.MapAnimation.Types.Anim Value { get { return value_ ?? global::Master.MapAnimation.Types.Anim.DefaultInstance; } }
+      [global::Newtonsoft.Json.JsonProperty] public global::Master.MapAnimation.Types.Anim Value { get { return value_ ?? global::Master.MapAnimation.Types.Anim.DefaultInstance; } private set { value_ = value; } }
 
       private EventAnimationEntry MakeReadOnly() {
         return this;
@@ -2963,7 +2963,7 @@ public sealed partial class MapAnimation : pb::GeneratedMessage<MapAnimation, Ma
 
   public const int IdFieldNumber = 1;
   private string id_ = "";
-  public string Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Id { get { return id_; } private set { id_ = value; } }
   public const int AnimationFieldNumber = 2;
   private pbc::PopsicleList<global::Master.MapAnimation.Types.AnimationEntry> animation_ = new pbc::PopsicleList<global::Master.MapAnimation.Types.AnimationEntry>();
   public scg::IList<global::Master.MapAnimation.Types.AnimationEntry> AnimationList { get { return animation_; } }
@@ -3009,7 +3009,7 @@ public sealed partial class MapIndex : pb::GeneratedMessage<MapIndex, MapIndex.B
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
 
   private MapIndex MakeReadOnly() {
     return this;
@@ -3041,58 +3041,58 @@ public sealed partial class AreaData : pb::GeneratedMessage<AreaData, AreaData.B
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int NameFieldNumber = 2;
   private string name_ = "";
-  public string Name { get { return name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Name { get { return name_; } private set { name_ = value; } }
   public const int KindFieldNumber = 3;
   private string kind_ = "";
-  public string Kind { get { return kind_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Kind { get { return kind_; } private set { kind_ = value; } }
   public const int PropertyFieldNumber = 4;
   private string property_ = "";
-  public string Property { get { return property_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Property { get { return property_; } private set { property_ = value; } }
   public const int WorldmapIdFieldNumber = 5;
   private int worldmap_id_;
-  public int WorldmapId { get { return worldmap_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int WorldmapId { get { return worldmap_id_; } private set { worldmap_id_ = value; } }
   public const int WorldmapDataFieldNumber = 6;
   private string worldmap_data_ = "";
-  public string WorldmapData { get { return worldmap_data_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string WorldmapData { get { return worldmap_data_; } private set { worldmap_data_ = value; } }
   public const int StartDungeonIdFieldNumber = 7;
   private int start_dungeon_id_;
-  public int StartDungeonId { get { return start_dungeon_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int StartDungeonId { get { return start_dungeon_id_; } private set { start_dungeon_id_ = value; } }
   public const int MaxDungeonFieldNumber = 8;
   private int max_dungeon_;
-  public int MaxDungeon { get { return max_dungeon_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int MaxDungeon { get { return max_dungeon_; } private set { max_dungeon_ = value; } }
   public const int ExchangeIdFieldNumber = 9;
   private int exchange_id_;
-  public int ExchangeId { get { return exchange_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int ExchangeId { get { return exchange_id_; } private set { exchange_id_ = value; } }
   public const int UnlockStackItemIdFieldNumber = 10;
   private int unlock_stack_item_id_;
-  public int UnlockStackItemId { get { return unlock_stack_item_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int UnlockStackItemId { get { return unlock_stack_item_id_; } private set { unlock_stack_item_id_ = value; } }
   public const int UnlockStackItemNumFieldNumber = 11;
   private int unlock_stack_item_num_;
-  public int UnlockStackItemNum { get { return unlock_stack_item_num_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int UnlockStackItemNum { get { return unlock_stack_item_num_; } private set { unlock_stack_item_num_ = value; } }
   public const int UnlockTimeFieldNumber = 12;
   private long unlock_time_;
-  public long UnlockTime { get { return unlock_time_; } }
+  [global::Newtonsoft.Json.JsonProperty] public long UnlockTime { get { return unlock_time_; } private set { unlock_time_ = value; } }
   public const int BannerUrlFieldNumber = 13;
   private string banner_url_ = "";
-  public string BannerUrl { get { return banner_url_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string BannerUrl { get { return banner_url_; } private set { banner_url_ = value; } }
   public const int BannerJaUrlFieldNumber = 14;
   private string banner_ja_url_ = "";
-  public string BannerJaUrl { get { return banner_ja_url_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string BannerJaUrl { get { return banner_ja_url_; } private set { banner_ja_url_ = value; } }
   public const int BannerEnUrlFieldNumber = 15;
   private string banner_en_url_ = "";
-  public string BannerEnUrl { get { return banner_en_url_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string BannerEnUrl { get { return banner_en_url_; } private set { banner_en_url_ = value; } }
   public const int ButtonUrlFieldNumber = 16;
   private string button_url_ = "";
-  public string ButtonUrl { get { return button_url_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string ButtonUrl { get { return button_url_; } private set { button_url_ = value; } }
   public const int InfoUrlFieldNumber = 17;
   private string info_url_ = "";
-  public string InfoUrl { get { return info_url_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string InfoUrl { get { return info_url_; } private set { info_url_ = value; } }
   public const int RequireStackItemIdFieldNumber = 18;
   private int require_stack_item_id_;
-  public int RequireStackItemId { get { return require_stack_item_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int RequireStackItemId { get { return require_stack_item_id_; } private set { require_stack_item_id_ = value; } }
 
   private AreaData MakeReadOnly() {
     return this;
@@ -3141,16 +3141,16 @@ public sealed partial class WorldmapData : pb::GeneratedMessage<WorldmapData, Wo
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int WidthFieldNumber = 2;
   private int width_;
-  public int Width { get { return width_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Width { get { return width_; } private set { width_ = value; } }
   public const int HeightFieldNumber = 3;
   private int height_;
-  public int Height { get { return height_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Height { get { return height_; } private set { height_ = value; } }
   public const int PrefabFieldNumber = 4;
   private string prefab_ = "";
-  public string Prefab { get { return prefab_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Prefab { get { return prefab_; } private set { prefab_ = value; } }
 
   private WorldmapData MakeReadOnly() {
     return this;
@@ -3185,10 +3185,10 @@ public sealed partial class MessageData : pb::GeneratedMessage<MessageData, Mess
 
   public const int KeyFieldNumber = 1;
   private string key_ = "";
-  public string Key { get { return key_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Key { get { return key_; } private set { key_ = value; } }
   public const int NameFieldNumber = 2;
   private string name_ = "";
-  public string Name { get { return name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Name { get { return name_; } private set { name_ = value; } }
 
   private MessageData MakeReadOnly() {
     return this;
@@ -3221,55 +3221,55 @@ public sealed partial class DungeonData : pb::GeneratedMessage<DungeonData, Dung
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int DescriptionFieldNumber = 2;
   private string description_ = "";
-  public string Description { get { return description_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Description { get { return description_; } private set { description_ = value; } }
   public const int NextDungeonIdFieldNumber = 3;
   private int next_dungeon_id_;
-  public int NextDungeonId { get { return next_dungeon_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int NextDungeonId { get { return next_dungeon_id_; } private set { next_dungeon_id_ = value; } }
   public const int StartStageIdFieldNumber = 4;
   private int start_stage_id_;
-  public int StartStageId { get { return start_stage_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int StartStageId { get { return start_stage_id_; } private set { start_stage_id_ = value; } }
   public const int MaxStageFieldNumber = 5;
   private int max_stage_;
-  public int MaxStage { get { return max_stage_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int MaxStage { get { return max_stage_; } private set { max_stage_ = value; } }
   public const int StaminaFieldNumber = 6;
   private int stamina_;
-  public int Stamina { get { return stamina_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Stamina { get { return stamina_; } private set { stamina_ = value; } }
   public const int ExpFieldNumber = 7;
   private int exp_;
-  public int Exp { get { return exp_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Exp { get { return exp_; } private set { exp_ = value; } }
   public const int GoldRateFieldNumber = 8;
   private int gold_rate_;
-  public int GoldRate { get { return gold_rate_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int GoldRate { get { return gold_rate_; } private set { gold_rate_ = value; } }
   public const int BurstRateFieldNumber = 9;
   private int burst_rate_;
-  public int BurstRate { get { return burst_rate_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int BurstRate { get { return burst_rate_; } private set { burst_rate_ = value; } }
   public const int StepRateFieldNumber = 10;
   private int step_rate_;
-  public int StepRate { get { return step_rate_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int StepRate { get { return step_rate_; } private set { step_rate_ = value; } }
   public const int SatietyFieldNumber = 11;
   private int satiety_;
-  public int Satiety { get { return satiety_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Satiety { get { return satiety_; } private set { satiety_ = value; } }
   public const int MaxSatietyFieldNumber = 12;
   private int max_satiety_;
-  public int MaxSatiety { get { return max_satiety_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int MaxSatiety { get { return max_satiety_; } private set { max_satiety_ = value; } }
   public const int StairFieldNumber = 13;
   private string stair_ = "";
-  public string Stair { get { return stair_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Stair { get { return stair_; } private set { stair_ = value; } }
   public const int NoContinueFieldNumber = 14;
   private bool no_continue_;
-  public bool NoContinue { get { return no_continue_; } }
+  [global::Newtonsoft.Json.JsonProperty] public bool NoContinue { get { return no_continue_; } private set { no_continue_ = value; } }
   public const int MissionFieldNumber = 15;
   private string mission_ = "";
-  public string Mission { get { return mission_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Mission { get { return mission_; } private set { mission_ = value; } }
   public const int StageMaxGoldFieldNumber = 16;
   private int stage_max_gold_;
-  public int StageMaxGold { get { return stage_max_gold_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int StageMaxGold { get { return stage_max_gold_; } private set { stage_max_gold_ = value; } }
   public const int StageMaxExpFieldNumber = 17;
   private int stage_max_exp_;
-  public int StageMaxExp { get { return stage_max_exp_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int StageMaxExp { get { return stage_max_exp_; } private set { stage_max_exp_ = value; } }
 
   private DungeonData MakeReadOnly() {
     return this;
@@ -3317,10 +3317,10 @@ public sealed partial class DungeonClear : pb::GeneratedMessage<DungeonClear, Du
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int DungeonIdFieldNumber = 2;
   private int dungeon_id_;
-  public int DungeonId { get { return dungeon_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int DungeonId { get { return dungeon_id_; } private set { dungeon_id_ = value; } }
 
   private DungeonClear MakeReadOnly() {
     return this;
@@ -3353,37 +3353,37 @@ public sealed partial class StageData : pb::GeneratedMessage<StageData, StageDat
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int DungeonIdFieldNumber = 2;
   private int dungeon_id_;
-  public int DungeonId { get { return dungeon_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int DungeonId { get { return dungeon_id_; } private set { dungeon_id_ = value; } }
   public const int FloorNoFieldNumber = 3;
   private int floor_no_;
-  public int FloorNo { get { return floor_no_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int FloorNo { get { return floor_no_; } private set { floor_no_ = value; } }
   public const int StageTitleFieldNumber = 4;
   private string stage_title_ = "";
-  public string StageTitle { get { return stage_title_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string StageTitle { get { return stage_title_; } private set { stage_title_ = value; } }
   public const int DriverNameFieldNumber = 5;
   private string driver_name_ = "";
-  public string DriverName { get { return driver_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string DriverName { get { return driver_name_; } private set { driver_name_ = value; } }
   public const int DriverParamFieldNumber = 6;
   private string driver_param_ = "";
-  public string DriverParam { get { return driver_param_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string DriverParam { get { return driver_param_; } private set { driver_param_ = value; } }
   public const int NextStageParamFieldNumber = 7;
   private string next_stage_param_ = "";
-  public string NextStageParam { get { return next_stage_param_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string NextStageParam { get { return next_stage_param_; } private set { next_stage_param_ = value; } }
   public const int MapchipNameFieldNumber = 8;
   private string mapchip_name_ = "";
-  public string MapchipName { get { return mapchip_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string MapchipName { get { return mapchip_name_; } private set { mapchip_name_ = value; } }
   public const int AnimationNameFieldNumber = 9;
   private string animation_name_ = "";
-  public string AnimationName { get { return animation_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string AnimationName { get { return animation_name_; } private set { animation_name_ = value; } }
   public const int PrimaryBaseNameFieldNumber = 10;
   private string primary_base_name_ = "";
-  public string PrimaryBaseName { get { return primary_base_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string PrimaryBaseName { get { return primary_base_name_; } private set { primary_base_name_ = value; } }
   public const int TextureNameFieldNumber = 11;
   private string texture_name_ = "";
-  public string TextureName { get { return texture_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string TextureName { get { return texture_name_; } private set { texture_name_ = value; } }
   public const int BgNameFieldNumber = 12;
   private pbc::PopsicleList<string> bg_name_ = new pbc::PopsicleList<string>();
   public scg::IList<string> BgNameList { get { return bg_name_; } }
@@ -3391,40 +3391,40 @@ public sealed partial class StageData : pb::GeneratedMessage<StageData, StageDat
   public string GetBgName(int index) { return bg_name_[index]; }
   public const int BgmNameFieldNumber = 13;
   private string bgm_name_ = "";
-  public string BgmName { get { return bgm_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string BgmName { get { return bgm_name_; } private set { bgm_name_ = value; } }
   public const int StepSoundNameFieldNumber = 14;
   private string step_sound_name_ = "";
-  public string StepSoundName { get { return step_sound_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string StepSoundName { get { return step_sound_name_; } private set { step_sound_name_ = value; } }
   public const int SeedsFieldNumber = 15;
   private string seeds_ = "";
-  public string Seeds { get { return seeds_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Seeds { get { return seeds_; } private set { seeds_ = value; } }
   public const int MaskTypeFieldNumber = 16;
   private int mask_type_;
-  public int MaskType { get { return mask_type_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int MaskType { get { return mask_type_; } private set { mask_type_ = value; } }
   public const int EnemySetIdFieldNumber = 17;
   private int enemy_set_id_;
-  public int EnemySetId { get { return enemy_set_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int EnemySetId { get { return enemy_set_id_; } private set { enemy_set_id_ = value; } }
   public const int ItemSetIdFieldNumber = 18;
   private int item_set_id_;
-  public int ItemSetId { get { return item_set_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int ItemSetId { get { return item_set_id_; } private set { item_set_id_ = value; } }
   public const int TrapSetIdFieldNumber = 19;
   private int trap_set_id_;
-  public int TrapSetId { get { return trap_set_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int TrapSetId { get { return trap_set_id_; } private set { trap_set_id_ = value; } }
   public const int GoalSetIdFieldNumber = 20;
   private int goal_set_id_;
-  public int GoalSetId { get { return goal_set_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int GoalSetId { get { return goal_set_id_; } private set { goal_set_id_ = value; } }
   public const int GoalCountFieldNumber = 21;
   private int goal_count_;
-  public int GoalCount { get { return goal_count_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int GoalCount { get { return goal_count_; } private set { goal_count_ = value; } }
   public const int RandomRoomGroupIdFieldNumber = 22;
   private string random_room_group_id_ = "";
-  public string RandomRoomGroupId { get { return random_room_group_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string RandomRoomGroupId { get { return random_room_group_id_; } private set { random_room_group_id_ = value; } }
   public const int FixedRoomGroupIdFieldNumber = 23;
   private string fixed_room_group_id_ = "";
-  public string FixedRoomGroupId { get { return fixed_room_group_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string FixedRoomGroupId { get { return fixed_room_group_id_; } private set { fixed_room_group_id_ = value; } }
   public const int MultiBaseFieldNumber = 24;
   private bool multi_base_;
-  public bool MultiBase { get { return multi_base_; } }
+  [global::Newtonsoft.Json.JsonProperty] public bool MultiBase { get { return multi_base_; } private set { multi_base_ = value; } }
 
   private StageData MakeReadOnly() {
     bg_name_.MakeReadOnly();
@@ -3480,25 +3480,25 @@ public sealed partial class RoomData : pb::GeneratedMessage<RoomData, RoomData.B
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int GroupIdFieldNumber = 2;
   private int group_id_;
-  public int GroupId { get { return group_id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int GroupId { get { return group_id_; } private set { group_id_ = value; } }
   public const int TmxFileNameFieldNumber = 3;
   private string tmx_file_name_ = "";
-  public string TmxFileName { get { return tmx_file_name_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string TmxFileName { get { return tmx_file_name_; } private set { tmx_file_name_ = value; } }
   public const int EnemyLotsCountFieldNumber = 4;
   private int enemy_lots_count_;
-  public int EnemyLotsCount { get { return enemy_lots_count_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int EnemyLotsCount { get { return enemy_lots_count_; } private set { enemy_lots_count_ = value; } }
   public const int ItemLotsCountFieldNumber = 5;
   private int item_lots_count_;
-  public int ItemLotsCount { get { return item_lots_count_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int ItemLotsCount { get { return item_lots_count_; } private set { item_lots_count_ = value; } }
   public const int TrapLotsCountFieldNumber = 6;
   private int trap_lots_count_;
-  public int TrapLotsCount { get { return trap_lots_count_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int TrapLotsCount { get { return trap_lots_count_; } private set { trap_lots_count_ = value; } }
   public const int EventCommandFieldNumber = 7;
   private string event_command_ = "";
-  public string EventCommand { get { return event_command_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string EventCommand { get { return event_command_; } private set { event_command_ = value; } }
 
   private RoomData MakeReadOnly() {
     return this;
@@ -3536,7 +3536,7 @@ public sealed partial class GoalSetData : pb::GeneratedMessage<GoalSetData, Goal
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int ParamsFieldNumber = 2;
   private pbc::PopsicleList<string> params_ = new pbc::PopsicleList<string>();
   public scg::IList<string> ParamsList { get { return params_; } }
@@ -3575,10 +3575,10 @@ public sealed partial class StageSetItem : pb::GeneratedMessage<StageSetItem, St
 
   public const int IdFieldNumber = 1;
   private string id_ = "";
-  public string Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public string Id { get { return id_; } private set { id_ = value; } }
   public const int NumFieldNumber = 2;
   private int num_;
-  public int Num { get { return num_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Num { get { return num_; } private set { num_ = value; } }
 
   private StageSetItem MakeReadOnly() {
     return this;
@@ -3611,7 +3611,7 @@ public sealed partial class StageSetList : pb::GeneratedMessage<StageSetList, St
 
   public const int TotalFieldNumber = 1;
   private int total_;
-  public int Total { get { return total_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Total { get { return total_; } private set { total_ = value; } }
   public const int ItemsFieldNumber = 2;
   private pbc::PopsicleList<global::Master.StageSetItem> items_ = new pbc::PopsicleList<global::Master.StageSetItem>();
   public scg::IList<global::Master.StageSetItem> ItemsList { get { return items_; } }
@@ -3650,7 +3650,7 @@ public sealed partial class StageSetData : pb::GeneratedMessage<StageSetData, St
 
   public const int IdFieldNumber = 1;
   private int id_;
-  public int Id { get { return id_; } }
+  [global::Newtonsoft.Json.JsonProperty] public int Id { get { return id_; } private set { id_ = value; } }
   public const int EnemySetsFieldNumber = 2;
   private pbc::PopsicleList<global::Master.StageSetList> enemy_sets_ = new pbc::PopsicleList<global::Master.StageSetList>();
   public scg::IList<global::Master.StageSetList> EnemySetsList { get { return enemy_sets_; } }
