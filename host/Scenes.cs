@@ -335,8 +335,9 @@ namespace Host
                     LocalizationManager.CurrentLanguage = Steamworks.SteamApps.GetCurrentGameLanguage() == "japanese" ? "Japanese" : "English";
                 }
 
-                // The content store of the data folder, as InitializeManager's search finds it.
-                var cfs = _G.Cfs = new Cfs.Cfs(Application.dataPath + "/cfs", new Uri(Configure.Get("CfsClient", "http://static.cdn.example/")), Configure.Get("CfsHashClient"));
+                // The client's own content store in the persistent folder (one of InitializeManager's
+                // places; data/cfs is the server stand-in's bucket): a first start's is empty.
+                var cfs = _G.Cfs = new Cfs.Cfs(Application.persistentDataPath + "/cfs", new Uri(Configure.Get("CfsClient", "http://static.cdn.example/")), Configure.Get("CfsHashClient"));
                 FileDownloader downloader = MonoImortalSingleton<FileDownloader>.instance;
                 downloader.SetMode(FileDownloaderMode.Normal);
                 cfs.Filter = downloader.FilenameFilter;

@@ -58,6 +58,9 @@ namespace Game.Tests
         public void StartBehindTheCheckAtTitleReachesHomeWithThePlayersData()
         {
             TestData.StartServer();
+            // A first start: the client's content store (in the new persistent folder) is empty.
+            var store = Path.Combine(Application.persistentDataPath, "cfs", "local");
+            Assert.False(Directory.Exists(store));
 
             Assert.True(Host.Scenes.StartBehindCheck(6000));
             Host.Scenes.ChangeScene(Host.Scenes.Title);
@@ -71,6 +74,11 @@ namespace Game.Tests
             Assert.Equal(100001, user.UserCode);
             Assert.Equal(5000, user.Gold);
             Assert.Equal(Host.Scenes.Home, EngineLoop.CurrentScene);
+            // Every file of the server's bucket is in the client's store as served (the empty sound list too).
+            var served = Path.Combine(TestData.Dir, "cfs", "local");
+            var files = Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(Path.Combine(served, "index.json")));
+            Assert.Contains(files, f => (string)f["Filename"] == "sound_list.pb");
+            Assert.All(files, f => Assert.Equal(File.ReadAllBytes(Path.Combine(served, (string)f["Filename"])), File.ReadAllBytes(Path.Combine(store, (string)f["Filename"]))));
         }
     }
 }
