@@ -44,7 +44,7 @@ namespace Game.Tests
             EngineLoop.RunFrames(30);
 
             Assert.Contains("USE_ITEM_STAMINA_ALREADY_MAX", EngineLoop.DumpScreen());
-            Assert.Equal(3, (int)ServerState()["stack_items"].First(i => (int)i["StackItemId"] == 1001)["Num"]);
+            Assert.Equal(3, (int)ServerState()["stack_items"].First(i => (int)i["StackItemId"] == 2002)["Num"]);
         }
 
         [Fact]
@@ -75,7 +75,7 @@ namespace Game.Tests
             row = home.GetComponentsInChildren<ItemBoxItemManager>(true).First(r => r.name == "Item:1");
             Assert.Equal("×2", row.itemNum.text);
             var server = ServerState();
-            Assert.Equal(2, (int)server["stack_items"].First(i => (int)i["StackItemId"] == 1001)["Num"]);
+            Assert.Equal(2, (int)server["stack_items"].First(i => (int)i["StackItemId"] == 2002)["Num"]);
             Assert.Equal(75, (int)server["stamina"]);
         }
 
