@@ -1,3 +1,4 @@
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
@@ -17,6 +18,8 @@ namespace Game.Tests
             TestData.NewStart("JobsATests");
             // Each test is a new start of the program: no player data kept from the last one.
             RenriRia.CS.Singleton<UserData>.Instance.Clear();
+            // UserData.Clear keeps the presents, which the title's update_all adds to (all of them: it names no latest one).
+            RenriRia.CS.Singleton<UserData>.Instance.Presents.Clear();
             TestData.StartServer();
         }
 
@@ -86,6 +89,14 @@ namespace Game.Tests
             Assert.Equal(50, (int)Server("user/get_all")["emerald_free"] + (int)Server("user/get_all")["emerald_paid"]);
         }
 
+        /// <summary>Clicks the present's row and waits until it is read.</summary>
+        static void OpenPresent(int no)
+        {
+            Click(GameObject.Find("Present00" + no));
+            Assert.True(EngineLoop.RunUntil(() => User.Presents[no - 1].Read, 600));
+            EngineLoop.RunFrames(10);
+        }
+
         [Fact]
         public void PresentOpensAndTheServerGivesItsGold()
         {
@@ -102,7 +113,23 @@ namespace Game.Tests
             Assert.Contains("Present002", Screen());
             var server = Server("user/get_all");
             Assert.Equal(7000, (int)server["gold"]);
-            Assert.True((bool)Server("user/update_all", new JObject { ["latest_present_id"] = 0 })["presents"][0]["Read"]);
+
+            // Then the item present (10 emeralds and a stamina potion), the fang's and the armament's, one after the other.
+            OpenPresent(2);
+            Assert.Contains("spriteName=\"mc_stack_item2002\"", Screen());
+            OpenPresent(3);
+            OpenPresent(4);
+            Assert.DoesNotContain("Present00", Screen());
+            Assert.Equal(60, User.Emerald);
+            Assert.Equal(4, User.FindStackItemById(2002).Num);
+            Assert.Contains(User.Fangs, f => f.CardId == 13071);
+            Assert.Equal(2, User.Armaments.Count(a => a.ArmId == 1));
+            server = Server("user/get_all");
+            Assert.Equal(60, (int)server["emerald_free"] + (int)server["emerald_paid"]);
+            Assert.Equal(4, (int)server["stack_items"].First(i => (int)i["StackItemId"] == 2002)["Num"]);
+            Assert.Contains(server["fangs"], f => (int)f["CardId"] == 13071);
+            Assert.Equal(2, server["armaments"].Count(a => (int)a["ArmId"] == 1));
+            Assert.All(Server("user/update_all", new JObject { ["latest_present_id"] = 0 })["presents"], p => Assert.True((bool)p["Read"]));
         }
 
         /// <summary>Opens the altar of summons and turns it to the normal (scale) altar.</summary>
@@ -150,6 +177,30 @@ namespace Game.Tests
             var screen = Screen();
             Assert.Contains("FriendGachaDisabledNotice", screen);
             Assert.DoesNotContain("FriendGachaButtonContainer", screen);
+        }
+
+        [Fact]
+        public void PremiumDrawSpendsEmeraldsAndLeavesThePotions()
+        {
+            GoHome();
+            // The premium altar shows (first) to a player in the tutorial; the seed has no time table of altars.
+            RenriRia.CS.PlayerPrefs.SetBool("is_tutorial", true);
+            Click(HomeManager.instance.transform.FindChild("Button(Gacha)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("PanelGacha(Clone)") != null, 600));
+            EngineLoop.RunFrames(60);
+            var fangs = User.Fangs.Count;
+            Click(GameObject.Find("PanelGacha(Clone)").GetComponent<GachaManager>().altarManager.LeftButton.gameObject);
+            // L179: the draw is paid with emeralds (L178 would spend premium tickets, item 1001).
+            Assert.Equal("L179", CommonDialog.Instance.MessageLabel.text);
+            Click(CommonDialog.Instance.Ok2Button);
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("GachaAnim1Panel(Clone)") != null, 600));
+
+            Assert.Equal(fangs + 1, User.Fangs.Count);
+            Assert.Equal(45, User.Emerald);
+            Assert.Equal(3, User.FindStackItemById(2002).Num);
+            var server = Server("user/get_all");
+            Assert.Equal(45, (int)server["emerald_free"] + (int)server["emerald_paid"]);
+            Assert.Equal(3, (int)server["stack_items"].First(i => (int)i["StackItemId"] == 2002)["Num"]);
         }
     }
 }
