@@ -260,6 +260,30 @@ namespace Game.Tests
             SteamStandIn.Friends.Clear();
         }
 
+        // Job 14: at home level 10 (a clear's 4500 experience, the level's row) the player creates a room and is in it.
+        [Fact]
+        public void FriendRoomIsCreatedAtHomeLevel10()
+        {
+            GoHome();
+            // A clear elsewhere brings the player to level 10; the client takes the level at its next start (login).
+            Server("game/result", new JObject { ["dungeon_id"] = 101, ["exp"] = 4500 });
+            var server = "Url.WebApi=" + Configure.Get("Url.WebApi") + "\nCfsClient=" + Configure.Get("CfsClient");
+            TestData.NewStartWith(Application.persistentDataPath);
+            Configure.Parse(server);
+            Singleton<UserData>.Instance.Clear();
+            GoHome();
+            Assert.Equal(10, Singleton<UserData>.Instance.HouseLevel);
+            Assert.Equal(10, (int)Server("user/get_all")["home_level"]);
+            var altar = OpenFriendAltar();
+            Click(altar.friendPanel.transform.Find("Container/Panel(Dialogs)/Sprite(DialogFriendTop)/Button(CreateRoom)").gameObject);
+
+            var room = altar.friendPanel.GetComponentInChildren<FriendGachaRoomManager>(true);
+            Assert.True(EngineLoop.RunUntil(() => room.gameObject.activeInHierarchy && room.LabelUser.text != "", 600));
+            Assert.Contains("Label(UserName) [UILabel] text=\"Player\"", Screen());
+            Assert.DoesNotContain("BUY_TICKET_NOT_ENOUGH_HOME_LEVEL", Screen());
+            SteamMultiplayer.Instance.LeaveRoom();
+        }
+
         // Job 14: below the home level a room needs (10), creating one is refused and the room list stays.
         [Fact]
         public void FriendRoomIsNotCreatedBelowTheHomeLevel()
