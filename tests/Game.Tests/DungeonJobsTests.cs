@@ -94,6 +94,10 @@ namespace Game.Tests
 
             Click(next.gameObject);
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 3000));
+            // The server counts the clear under stat 7, which the client stores in Steam's dungeon_clear.
+            Assert.Contains(Server("user/get_all")["stats"], s => (int)s[0] == 7 && (int)s[1] == 1);
+            var steam = (System.Collections.Generic.Dictionary<string, int>)typeof(Steamworks.SteamUserStats).GetField("stored", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            Assert.Equal(1, steam["dungeon_clear"]);
         }
 
         /// <summary>
