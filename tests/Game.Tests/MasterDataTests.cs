@@ -49,7 +49,7 @@ public class MasterDataTests
         Assert.Equal(18, ActionSkill.Dict[1].GetTurn(3));
         Assert.Equal(250, MonsterLevel.List[2].ExpTotal);
         Assert.Equal(3, LoginSheet.Dict["normal1"].Bonuses.Count);
-        Assert.Equal(3, UserStatTemplate.DictByName["pvp_win"].Id);
+        Assert.Equal(7, UserStatTemplate.DictByName["dungeon_clear"].Id);
         Assert.Equal("attack2", EnemyAnim.Dict[1].AttackSprite.GetTable(1));
         Assert.Equal(new[] { 1, 4 }, LimitBreakType.Dict["NORMAL"].Items[1]);
 
