@@ -119,6 +119,7 @@ namespace Game.Tests
             Assert.Contains("spriteName=\"mc_stack_item2002\"", Screen());
             OpenPresent(3);
             OpenPresent(4);
+            OpenPresent(5);
             Assert.DoesNotContain("Present00", Screen());
             Assert.Equal(60, User.Emerald);
             Assert.Equal(4, User.FindStackItemById(2002).Num);
@@ -201,11 +202,12 @@ namespace Game.Tests
         }
 
         /// <summary>Draws at the altar in front (its single draw, confirmed), waits for the new fang's detail and closes it; the fang drawn.</summary>
-        static MonsterFang DrawAndClose(GachaManager gacha, string confirmTitle)
+        static MonsterFang DrawAndClose(GachaManager gacha, string confirmTitle, string confirmMessage = null)
         {
             var fangs = User.Fangs.Count;
             Click(gacha.altarManager.LeftButton.gameObject);
             Assert.Equal(confirmTitle, CommonDialog.Instance.TitleLabel.text);
+            if (confirmMessage != null) Assert.Equal(confirmMessage, CommonDialog.Instance.MessageLabel.text);
             Click(CommonDialog.Instance.Ok2Button);
             Assert.True(EngineLoop.RunUntil(() => GameObject.Find("GachaAnim1Panel(Clone)") != null, 600));
             var detail = HomeManager.instance.DialogFangDetail;
@@ -237,10 +239,11 @@ namespace Game.Tests
             EngineLoop.RunFrames(120);
             var gacha = GameObject.Find("PanelGacha(Clone)").GetComponent<GachaManager>();
 
-            // The altar opens on the premium shrine (the server's gacha list); a single draw costs a ticket, of the 3 held.
+            // The altar opens on the premium shrine (the server's gacha list); with no premium ticket held (item 1001),
+            // a single draw is paid with 5 emeralds (L179), and the stamina potions (item 2002) are left alone.
             Assert.Contains("HeaderTxt [UILabel] text=\"System:GACHA_HEADER_PREMIUM\"", Screen());
-            Assert.Equal("Premium_ticket", gacha.altarManager.LeftButton.sprite.spriteName);
-            var premium = DrawAndClose(gacha, "L177");
+            Assert.Equal("emerald_btn_ico", gacha.altarManager.LeftButton.sprite.spriteName);
+            var premium = DrawAndClose(gacha, "L177", "L179");
 
             // Turned to the normal altar, its buttons cost scales.
             Click(gacha.gachaInfoManager.RightArrow.gameObject);
@@ -255,8 +258,9 @@ namespace Game.Tests
                 Assert.Contains(server["fangs"], f => (int)f["Id"] == fang.Id && (int)f["CardId"] == fang.CardId);
             }
             Assert.Equal(980, (int)server["scale"]);
-            Assert.Equal(50, (int)server["emerald_free"] + (int)server["emerald_paid"]);
-            Assert.Contains(server["stack_items"], i => (int)i["StackItemId"] == HomeManager.PremiumTicketId && (int)i["Num"] == 2);
+            Assert.Equal(45, (int)server["emerald_free"] + (int)server["emerald_paid"]);
+            Assert.Equal(3, (int)server["stack_items"].First(i => (int)i["StackItemId"] == 2002)["Num"]);
+            Assert.Equal(3, User.FindStackItemById(2002).Num);
             // Neither the start to the home (the title asset, the home's panels, hover label, wagon, altars and world map) nor the draws threw.
             var sites = new[] { "TitleManager", "HomePanelManager", "HomeHoverLabel", "HomeShopManager", "WorldmapMenuManager", "Gacha", "Altar", "FangDetail" };
             Assert.DoesNotContain(EngineLoop.Exceptions, e => sites.Any(site => e.StackTrace.Contains(site)));
@@ -276,30 +280,6 @@ namespace Game.Tests
             var screen = Screen();
             Assert.Contains("FriendGachaDisabledNotice", screen);
             Assert.DoesNotContain("FriendGachaButtonContainer", screen);
-        }
-
-        [Fact]
-        public void PremiumDrawSpendsEmeraldsAndLeavesThePotions()
-        {
-            GoHome();
-            // The premium altar shows (first) to a player in the tutorial; the seed has no time table of altars.
-            RenriRia.CS.PlayerPrefs.SetBool("is_tutorial", true);
-            Click(HomeManager.instance.transform.FindChild("Button(Gacha)").gameObject);
-            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("PanelGacha(Clone)") != null, 600));
-            EngineLoop.RunFrames(60);
-            var fangs = User.Fangs.Count;
-            Click(GameObject.Find("PanelGacha(Clone)").GetComponent<GachaManager>().altarManager.LeftButton.gameObject);
-            // L179: the draw is paid with emeralds (L178 would spend premium tickets, item 1001).
-            Assert.Equal("L179", CommonDialog.Instance.MessageLabel.text);
-            Click(CommonDialog.Instance.Ok2Button);
-            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("GachaAnim1Panel(Clone)") != null, 600));
-
-            Assert.Equal(fangs + 1, User.Fangs.Count);
-            Assert.Equal(45, User.Emerald);
-            Assert.Equal(3, User.FindStackItemById(2002).Num);
-            var server = Server("user/get_all");
-            Assert.Equal(45, (int)server["emerald_free"] + (int)server["emerald_paid"]);
-            Assert.Equal(3, (int)server["stack_items"].First(i => (int)i["StackItemId"] == 2002)["Num"]);
         }
     }
 }
