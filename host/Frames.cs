@@ -22,6 +22,8 @@ namespace Host
             hover.Cam = home.homeBackground.HillManager.Cam = camera;
             if (hover.Info == null) hover.Info = Child<UIPanel>(hover.gameObject, "Info");
             home.homeBackground.HillManager.Sprites = new[] { string.Empty };
+            // The hill's back button, shown over the fang menu and the armament screen, closes them.
+            EventDelegate.Set(home.homeBackground.HillManager.BackButton.onClick, new EventDelegate(home.homeBackground.HillManager, "ClickBack"));
             home.dialogGetEmerald.gameObject.SetActive(false);
             // The login bonus cards: the day cell each grid copies, the buttons that go on.
             var bonus = home.loginBonusManager;

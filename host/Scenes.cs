@@ -66,13 +66,17 @@ namespace Host
                 HomePanelManager panels = home.panelManager;
                 panels.defaultPanelId = "Home";
                 panels.Panels = new[] { Panel("Home", home.panelHome), Panel("Worldmap", home.panelDungeonSelect), Panel("Shop", home.panelShop),
-                    Panel("Fang", home.panelMonsterMenu), Panel("WeaponEquipmentMenuTop", home.weaponEquipTopManager.gameObject) };
-                // The transition to and from the altar, which the altar tells its last shrine.
-                panels.Transitions = new[] { new HomeTransition { Name = "summon", Panel = Frames.Child<SummonTransition>(panels.gameObject, "Transition(Summon)").gameObject } };
+                    Panel("Fang", home.panelMonsterMenu, HillMode.BackButton), Panel("WeaponEquipmentMenuTop", home.weaponEquipTopManager.gameObject, HillMode.BackButton) };
+                // The transition to and from the altar, which the altar tells its last shrine; the other panels' fade,
+                // which shows the hill as the panel asks (its back button over the fang menu and the armaments).
+                var fade = Frames.Child<FadePanelTransition>(panels.gameObject, "Transition(Default)");
+                panels.Transitions = new[] { new HomeTransition { Name = "summon", Panel = Frames.Child<SummonTransition>(panels.gameObject, "Transition(Summon)").gameObject },
+                    new HomeTransition { Name = "default", Panel = fade.gameObject } };
                 var hill = new GameObject("Hill");
                 hill.transform.SetParent(panels.transform, false);
                 UnityEngine.Object.DestroyImmediate(panels.Hill.gameObject);
-                panels.Hill = home.homeBackground.HillManager = hill.AddComponent<HillManager>();
+                panels.Hill = fade.Hill = home.homeBackground.HillManager = hill.AddComponent<HillManager>();
+                Frames.Fill(fade, 0);
                 Frames.Home(home);
                 FramesDungeon.Home(home);
                 FramesPvp.Home();
@@ -161,9 +165,9 @@ namespace Host
             return manager;
         }
 
-        static HomePanel Panel(string name, GameObject go)
+        static HomePanel Panel(string name, GameObject go, HillMode mode = HillMode.Home)
         {
-            return new HomePanel { Name = name, Panel = go.GetComponent<UIPanel>() ?? go.AddComponent<UIPanel>() };
+            return new HomePanel { Name = name, Panel = go.GetComponent<UIPanel>() ?? go.AddComponent<UIPanel>(), HillMode = mode };
         }
 
         static FieldInfo[] PublicFields(MonoBehaviour c)

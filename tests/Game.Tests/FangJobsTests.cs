@@ -275,7 +275,7 @@ namespace Game.Tests
             Assert.Equal(4, User.EquipFangSets[0][0].Id);
             Assert.Equal("Aqua Slime", set.objectData[0].labelMonsterName.text);
 
-            Home.CloseDialog();
+            Click(Home.panelManager.Hill.BackButton.gameObject);
             EngineLoop.RunFrames(60);
 
             Assert.Equal(new[] { 4, 2, 3 }, Server("user/get_all")["equip_fangs"][0].Select(i => (int)i));
@@ -320,7 +320,7 @@ namespace Game.Tests
             Assert.Equal(1, User.UserArms.GetCurrentArmamentSet()[0].Id);
             Assert.Equal(User.Armaments.First(a => a.Id == 1).GetNameWithLevel(), equip.Desc0.nameLabel.text);
 
-            Home.CloseDialog();
+            Click(Home.panelManager.Hill.BackButton.gameObject);
             EngineLoop.RunFrames(60);
 
             var server = Server("user/get_all");
