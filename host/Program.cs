@@ -100,6 +100,18 @@ namespace Host
             Steamworks.SteamStandIn.GameLanguage = Configure.Get("Steam.Language", "english");
         }
 
+        /// <summary>
+        /// A click on go as NGUI's camera delivers a touch: the press, held for a frame (buttons
+        /// read as held show it then), the release, then the click.
+        /// </summary>
+        public static void Click(GameObject go)
+        {
+            UICamera.Notify(go, "OnPress", true);
+            EngineLoop.RunFrames(1);
+            UICamera.Notify(go, "OnPress", false);
+            UICamera.Notify(go, "OnClick", null);
+        }
+
         static void Run(string command)
         {
             string[] w = command.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -117,7 +129,7 @@ namespace Host
                     string path = command.Trim().Substring(5).Trim();
                     GameObject go = GameObject.Find(path);
                     if (go == null) Console.Error.WriteLine("[host] no active object " + path);
-                    else UICamera.Notify(go, "OnClick", null);
+                    else Click(go);
                     EngineLoop.RunFrames(1);
                     break;
                 case "mouse":

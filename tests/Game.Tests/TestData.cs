@@ -94,7 +94,8 @@ namespace Game.Tests
 
         public static string Screen() { return EngineLoop.DumpScreen(); }
 
-        public static void Click(GameObject go) { UICamera.Notify(go, "OnClick", null); }
+        /// <summary>A click as the host's click command gives it: press, a frame, release, click.</summary>
+        public static void Click(GameObject go) { Host.Program.Click(go); }
 
         /// <summary>
         /// In the dungeon, walks the floor's route to its stairs with the arrow keys (they step straight: the route
