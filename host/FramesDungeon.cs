@@ -40,6 +40,38 @@ namespace Host
         }
 
         /// <summary>
+        /// The item menu of both battle scenes, set up before it wakes. Its list copies the row prefab
+        /// (one asset) for its bag rows and the underfoot row: the row's button, its parts, its three
+        /// spare marks and its use, throw, swap and put buttons; the list answers to the menu.
+        /// </summary>
+        public static void ItemMenu(ItemMenuManager menu)
+        {
+            var row = Frame<WarehouseButton>("ItemButtonLine");
+            if (row != null)
+            {
+                row.gameObject.AddComponent<UIButton>();
+                for (int i = 0; i < row.spriteInsurance.Length; i++) row.spriteInsurance[i] = EngineLoop.CreateBlank("spriteInsurance" + i, row.transform);
+                foreach (var (button, method) in new[] { (row.useButton, "OnButtonUse"), (row.throwButton, "OnButtonThrow"), (row.changeButton, "OnButtonChange"), (row.putButton, "OnButtonPut") })
+                    EventDelegate.Set(button.AddComponent<UIButton>().onClick, new EventDelegate(row, method));
+            }
+            menu.itemListManager._warehouseButtonsPrefab = Resources.Load<GameObject>("ItemButtonLine");
+            menu.itemListManager.itemMenu = menu;
+            // The fang panel: three card slots (a button holding the card's sprite with its back, its
+            // kind and its burst gauge), the armament set's two icons and the five elemental damage labels.
+            for (int i = 0; i < menu.spriteMonster.Length; i++)
+            {
+                var slot = Child<UIButton>(menu.panelFang, "ButtonFang0" + (i + 1)).gameObject;
+                menu.fangObject[i] = slot;
+                menu.spriteMonster[i] = Child<UISprite>(slot, "spriteMonster");
+                Child<UISprite>(menu.spriteMonster[i].gameObject, "Sprite(Back)");
+                menu.spriteFang[i] = Child<UISprite>(slot, "spriteFang");
+                menu.gaugeObject[i] = Child<UIProgressBar>(slot, "gauge");
+            }
+            menu.armIcons = new[] { Child<ArmamentIconManager>(menu.armPanel, "Arm0"), Child<ArmamentIconManager>(menu.armPanel, "Arm1") };
+            for (int i = 0; i < menu.labelElementalDamage.Length; i++) menu.labelElementalDamage[i] = Child<UILabel>(menu.armPanel, "labelElementalDamage" + i);
+        }
+
+        /// <summary>
         /// The belt dialog a dungeon opens (hidden until then): its sword of fang sets, the start
         /// button and the arrow that turns the sets.
         /// </summary>

@@ -143,6 +143,8 @@ namespace Host
                     UnityEngine.Object.DestroyImmediate(own.gameObject);
                 }
             }
+            // The battle scenes' item menu (deeper than the engine's blanks), whose list copies its row as it wakes.
+            if (manager is GameManager game) FramesDungeon.ItemMenu(game._itemManager);
             root.SetActive(true);
             return manager;
         }
