@@ -276,7 +276,8 @@ namespace Host
             new GameObject("MapChipManager").AddComponent<MapChipManager>();
             new GameObject("MapBGManager").AddComponent<MapBGManager>();
             new GameObject("PlayConfigManager").AddComponent<PlayConfigManager>();
-            new GameObject("BraveChainGuage").AddComponent<BraveChainGuage>();
+            // The brave chain gauge plays its animations on itself.
+            new GameObject("BraveChainGuage").AddComponent<BraveChainGuage>().gameObject.AddComponent<Animation>();
             new GameObject("KillBonusManager").AddComponent<KillBonusManager>();
             EnemyPrefab();
         }
