@@ -228,6 +228,9 @@ namespace Host
                 button.transform.SetParent(game._dialogStair.transform, false);
                 EventDelegate.Set(button.AddComponent<UIButton>().onClick, new EventDelegate(game, answer.Item2));
             }
+            // The game over dialog's answers: go home, or continue where the player fell.
+            Frames.Button(game._dialogGameOver, "Home", game, "GoBackHome");
+            Frames.Button(game._dialogGameOver, "Continue", game, "gameContinue");
 
             // The key input reads the scene's one UI controller, whose tutorial filter is hidden.
             UnityEngine.Object.FindObjectOfType<InputManager>()._uiController = game._uiController;
