@@ -744,6 +744,8 @@ public partial class GameManager : MonoSingleton<GameManager>
 		RogueEngine.Instance.StateSaveEnable();
 		SaveData(false);
 		prepareGame();
+		// The floor is ready, as at the first start (the status shows its floor only then).
+		progressNumber = 100;
 		UpdateStatusAll();
 		InputManager.Instance.SetActive(true);
 	}
