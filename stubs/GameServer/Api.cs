@@ -707,7 +707,8 @@ namespace GameServer
             p["exp"] = Int(p["exp"]) + Int(req["exp"]);
             foreach (var drop in (req["drop_fangs"] as JsonArray ?? new JsonArray()).OfType<JsonObject>())
             {
-                var template = master.Row("fang_template", "enemy_no", Int(drop["EnemyId"]));
+                // The client names the dropped fang by its card id (the fang template's id) under EnemyId.
+                var template = master.Row("fang_template", Int(drop["EnemyId"]));
                 if (template == null) continue;
                 var fang = NewFang(Int(template["id"]), Math.Max(1, Int(drop["Level"], 1)));
                 fang["PlusHp"] = Int(drop["PlusHp"]);
