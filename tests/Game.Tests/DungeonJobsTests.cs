@@ -73,6 +73,8 @@ namespace Game.Tests
         {
             // Dungeon 102 has one floor: its stairs are the way out.
             EnterDungeon(102);
+            // The slime beside the start holds its fang; struck down, it drops it to the player.
+            StrikeTheSlime();
             TestData.WalkToStairs();
             var before = Server("user/get_all");
             var gold = PlayerManager.Instance.playerClass.gold;
@@ -81,19 +83,109 @@ namespace Game.Tests
             var next = GameObject.Find("Button (Next)").GetComponent<UIButton>();
             Assert.True(EngineLoop.RunUntil(() => next.enabled, 1200));
 
-            // The result screen names the dungeon and counts up the run's gold; nothing dropped.
+            // The result screen names the dungeon and counts up the run's gold.
             var screen = Screen();
             Assert.Contains("00_Label(Result) [UILabel] text=\"〜 Green Forest 〜\\nForest Depths\"", screen);
             Assert.Contains("02_Label(Gold) [UILabel] text=\"" + gold.ToString("N0") + "\"", screen);
-            Assert.Contains("04_Label(NoFangMessage)", screen);
             // game/result gave the run's gold and experience, and opened the area's next dungeon.
             var after = Server("user/get_all");
             Assert.Equal((int)before["gold"] + gold, (int)after["gold"]);
             Assert.True((int)after["exp"] > (int)before["exp"]);
             Assert.Equal(2, (int)after["dungeon_no"]);
+            // ... and kept the slime's fang.
+            Assert.Equal(((JArray)before["fangs"]).Count + 1, ((JArray)after["fangs"]).Count);
+            Assert.Equal(11002, (int)after["fangs"].Last["CardId"]);
 
             Click(next.gameObject);
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 3000));
+        }
+
+        // Job 9: waiting beside the floor's enemy ends in game over, which retires the run on the server; the dialog leads home.
+        [Fact]
+        public void AGameOverRetiresTheRunAndItsDialogLeadsHome()
+        {
+            EnterDungeon(101);
+            var before = Server("user/get_all");
+            var gameOver = GameManager.Instance._dialogGameOver;
+            for (int turn = 0; turn < 100 && !gameOver.activeSelf; turn++)
+            {
+                EngineLoop.RunUntil(() => gameOver.activeSelf || (RogueEngine.Instance.phase == PHASE.PLAYER_ACTION_DECISION && GameManager.Instance.viewCommandList.Count == 0), 600);
+                if (gameOver.activeSelf) break;
+                EngineLoop.QueueKey(KeyCode.LeftControl, 3);
+                EngineLoop.RunFrames(30);
+            }
+            Assert.True(EngineLoop.RunUntil(() => gameOver.activeSelf, 600));
+            Assert.True(PlayerManager.Instance.playerClass.hitPoint <= 0);
+
+            Click(gameOver.transform.FindChild("Home").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 3000));
+            // The run ended without a result: its stamina stays spent, nothing was paid, the next dungeon stays closed.
+            var after = Server("user/get_all");
+            Assert.Equal(25, (int)after["stamina"]);
+            Assert.Equal((int)before["gold"], (int)after["gold"]);
+            Assert.Equal((int)before["exp"], (int)after["exp"]);
+            Assert.Equal((int)before["dungeon_no"], (int)after["dungeon_no"]);
+        }
+
+        /// <summary>Dungeon 102's floor (its stage has a fixed seed): the player strikes the slime beside the start until it falls.</summary>
+        static void StrikeTheSlime()
+        {
+            var slime = RogueLib.EnemyManager.Instance.enemyClasses[1];
+            Assert.Equal(11002, slime.haveFangNo);
+            for (int turn = 0; turn < 30 && !slime.IsDead; turn++)
+            {
+                PlayersTurn();
+                EngineLoop.QueueKey(KeyCode.Space, 3);
+                EngineLoop.RunFrames(30);
+            }
+            Assert.True(slime.IsDead);
+        }
+
+        // Job 7: a Herb picked up on the floor is used from the item menu by clicks.
+        [Fact]
+        public void AHerbPickedUpOnTheFloorIsUsedFromTheItemMenu()
+        {
+            EnterDungeon(102);
+            // The player lets the slime strike until badly hurt, then strikes back until it falls.
+            var player = PlayerManager.Instance.playerClass;
+            for (int turn = 0; turn < 30 && player.hitPoint > player.maxHitPoint / 2; turn++)
+            {
+                PlayersTurn();
+                EngineLoop.QueueKey(KeyCode.LeftControl, 3);
+                EngineLoop.RunFrames(30);
+            }
+            StrikeTheSlime();
+            // The Herb lies in the far room, two steps up and one left of the stairs; the player stays on this floor and picks it up.
+            TestData.WalkToStairs();
+            Click(GameManager.Instance._dialogStair.transform.FindChild("No").gameObject);
+            foreach (var key in new[] { KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.LeftArrow })
+            {
+                PlayersTurn();
+                EngineLoop.QueueKey(key, 3);
+                EngineLoop.RunFrames(30);
+            }
+            PlayersTurn();
+            Assert.Equal(1, PlayerManager.Instance.GetItemNum());
+            Assert.Contains("labelItem [UILabel] text=\"1/8\"", Screen());
+            var hp = player.hitPoint;
+            Assert.True(hp < player.maxHitPoint);
+
+            // The item button opens the menu; the Herb's row shows its use button.
+            Click(GameManager.Instance._uiController.buttonNGUI_Item.gameObject);
+            var menu = ItemMenuManager.Instance;
+            Assert.True(EngineLoop.RunUntil(() => menu.isOpen, 60));
+            var row = menu.itemListManager.transform.FindChild("ItemButtonLine0").GetComponent<WarehouseButton>();
+            Assert.Equal("Healing Herb", row.labelItemName.text);
+            Click(row.gameObject);
+            Assert.True(row.useButton.activeInHierarchy);
+            Click(row.useButton);
+            EngineLoop.RunFrames(60);
+            PlayersTurn();
+
+            // The Herb is used up: HP rose (the status shows it) and the bag holds nothing.
+            Assert.True(player.hitPoint > hp);
+            Assert.Contains("labelHP [UILabel] text=\"HP " + player.hitPoint + "/" + player.maxHitPoint + "\"", Screen());
+            Assert.Equal(0, PlayerManager.Instance.GetItemNum());
         }
 
         /// <summary>

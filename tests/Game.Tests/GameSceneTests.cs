@@ -99,6 +99,8 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => RogueEngine.Instance.GetFloorNo() == 2 && GameManager.Instance.IsRunMainLoopFlag && RogueEngine.Instance.phase == PHASE.PLAYER_ACTION_DECISION, 3000));
             Assert.Equal(1002, RogueEngine.Instance.Stage.stageId);
             Assert.Equal(Host.Scenes.Game, EngineLoop.CurrentScene);
+            // The status shows the new floor.
+            Assert.Contains("labelBF [UILabel] text=\"BF 2/3\"", EngineLoop.DumpScreen());
         }
 
         [Fact]
@@ -111,27 +113,6 @@ namespace Game.Tests
             Assert.Contains("text=\"HP " + player.hitPoint.ToString("00") + "/" + player.maxHitPoint.ToString("00") + "\"", screen);
             Assert.Contains("text=\"LV " + player.level.ToString("00") + "\"", screen);
             Assert.Equal(player.gold.ToString(), GameManager.Instance.labelGold.text);
-        }
-
-        [Fact]
-        public void WaitingBesideTheEnemyEndsInGameOver()
-        {
-            EnterDungeon(101);
-            var player = PlayerManager.Instance.playerClass;
-            var gameOver = GameManager.Instance._dialogGameOver;
-
-            // The floor's enemy stands beside the start: the player skips turn after turn.
-            for (int turn = 0; turn < 100 && !gameOver.activeSelf; turn++)
-            {
-                EngineLoop.RunUntil(() => gameOver.activeSelf || (RogueEngine.Instance.phase == PHASE.PLAYER_ACTION_DECISION && GameManager.Instance.viewCommandList.Count == 0), 600);
-                if (gameOver.activeSelf) break;
-                EngineLoop.QueueKey(KeyCode.LeftControl, 3);
-                EngineLoop.RunFrames(30);
-            }
-
-            Assert.True(EngineLoop.RunUntil(() => gameOver.activeSelf, 600));
-            Assert.True(GameManager.Instance.IsGameOver());
-            Assert.True(player.hitPoint <= 0);
         }
     }
 }
