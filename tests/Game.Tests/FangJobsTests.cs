@@ -103,7 +103,7 @@ namespace Game.Tests
         /// </summary>
         static MonsterFang TopLevelSlime(bool withItemFang)
         {
-            Server("game/result", new JObject { ["dungeon_id"] = 101, ["drop_fangs"] = new JArray { new JObject { ["EnemyId"] = 2, ["Level"] = 20 } } });
+            Server("game/result", new JObject { ["dungeon_id"] = 101, ["drop_fangs"] = new JArray { new JObject { ["EnemyId"] = 11002, ["Level"] = 20 } } });
             if (withItemFang) Server("presents/read", new JObject { ["id"] = 3 });
             Home.RefreshUserData();
             Assert.True(EngineLoop.RunUntil(() => User.Fangs.Count == (withItemFang ? 6 : 5) && !WindowManager.IsScreenLocked(), 3000));
