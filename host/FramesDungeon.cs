@@ -56,6 +56,11 @@ namespace Host
             }
             menu.itemListManager._warehouseButtonsPrefab = Resources.Load<GameObject>("ItemButtonLine");
             menu.itemListManager.itemMenu = menu;
+            // The fairy's guide writes a selected item's description in its label; the vase's list sits in its dialog, closed until a vase opens it.
+            menu.fairyGuide.fairyGuideText = Child<UILabel>(menu.fairyGuide.gameObject, "fairyGuideText");
+            var vase = Inactive(menu.gameObject, "VaseDialog").AddComponent<GeneralDialogManager>();
+            menu.vaseItemListManager.transform.SetParent(vase.transform, false);
+            menu.vaseItemListManager.dialogManager = vase;
             // The fang panel: three card slots (a button holding the card's sprite with its back, its
             // kind and its burst gauge), the armament set's two icons and the five elemental damage labels.
             for (int i = 0; i < menu.spriteMonster.Length; i++)

@@ -210,7 +210,10 @@ namespace Host
             var floor = MiniMapManager.Instance.miniMapFloor;
             floor.GetComponent<UISprite>().atlas = floor.AddComponent<UIAtlas>();
 
-            // The fairy's dialog, the item menu's fairy guide and the scene's dialogs are hidden until opened.
+            // The fairy's dialog (found by its name, as the item menu's fairy guide looks for it), the item
+            // menu's fairy guide and the scene's dialogs are hidden until opened.
+            game.fairyDialog.gameObject.name = "FairyDialogManager";
+            _ = FairyDialogManager.instance;
             game.fairyDialog.gameObject.SetActive(false);
             game._itemManager.fairyGuide.gameObject.SetActive(false);
             foreach (var field in typeof(GameManager).GetFields(BindingFlags.Instance | BindingFlags.Public))
