@@ -182,8 +182,8 @@ namespace Game.Tests
             EngineLoop.RunFrames(60);
             PlayersTurn();
 
-            // The Herb is used up: HP rose (the status shows it) and the bag holds nothing.
-            Assert.True(player.hitPoint > hp);
+            // The Herb is used up: HP rose by its 30 (the status shows it) and the bag holds nothing.
+            Assert.True(player.hitPoint >= hp + 30);
             Assert.Contains("labelHP [UILabel] text=\"HP " + player.hitPoint + "/" + player.maxHitPoint + "\"", Screen());
             Assert.Equal(0, PlayerManager.Instance.GetItemNum());
         }
