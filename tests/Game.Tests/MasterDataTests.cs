@@ -55,7 +55,7 @@ public class MasterDataTests
 
         var excel = Manager(ExcelDataManager.Instance);
         excel.Bind();
-        Assert.Equal(30, (int)excel.GetItemData(2).ParamJson["value"]);
+        Assert.Equal(30, (int)excel.GetItemData(2).ParamJson["special"]["amount"]);
         Assert.Equal("arrow", excel.GetItemDataforArrow().FittingType);
         Assert.Equal("Leaf Sprite", excel.GetEnemyData(3).Name);
         Assert.Equal(new[] { 1, 2, 3, 11001, 11002, 11003 }, excel.GetEnemyKeys());
