@@ -188,6 +188,24 @@ namespace Game.Tests
             Assert.Equal(0, PlayerManager.Instance.GetItemNum());
         }
 
+        // Job 7: with nothing in the bag, the item menu's rows are empty; a click on one selects nothing and uses nothing.
+        [Fact]
+        public void AnEmptyRowOfTheItemMenuOffersNothingToUse()
+        {
+            EnterDungeon(102);
+            EngineLoop.RunFrames(120);
+            PlayersTurn();
+            Click(GameManager.Instance._uiController.buttonNGUI_Item.gameObject);
+            var menu = ItemMenuManager.Instance;
+            Assert.True(EngineLoop.RunUntil(() => menu.isOpen, 60));
+            var row = menu.itemListManager.transform.FindChild("ItemButtonLine0").GetComponent<WarehouseButton>();
+            Assert.Equal(string.Empty, row.labelItemName.text);
+            Click(row.gameObject);
+            Assert.False(row.IsSelected);
+            Assert.False(row.useButton.activeInHierarchy);
+            Assert.Equal(0, PlayerManager.Instance.GetItemNum());
+        }
+
         /// <summary>
         /// A new start of the program on the same machine: a clean engine world that keeps the
         /// persistent folder (settings and the dungeon's save), against the same server.
