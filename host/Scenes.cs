@@ -161,6 +161,8 @@ namespace Host
                     UnityEngine.Object.DestroyImmediate(own.gameObject);
                 }
             }
+            // The battle scenes' item menu (deeper than the engine's blanks), whose list copies its row as it wakes.
+            if (manager is GameManager game) FramesDungeon.ItemMenu(game._itemManager);
             root.SetActive(true);
             return manager;
         }
@@ -226,7 +228,10 @@ namespace Host
             var floor = MiniMapManager.Instance.miniMapFloor;
             floor.GetComponent<UISprite>().atlas = floor.AddComponent<UIAtlas>();
 
-            // The fairy's dialog, the item menu's fairy guide and the scene's dialogs are hidden until opened.
+            // The fairy's dialog (found by its name, as the item menu's fairy guide looks for it), the item
+            // menu's fairy guide and the scene's dialogs are hidden until opened.
+            game.fairyDialog.gameObject.name = "FairyDialogManager";
+            _ = FairyDialogManager.instance;
             game.fairyDialog.gameObject.SetActive(false);
             game._itemManager.fairyGuide.gameObject.SetActive(false);
             foreach (var field in typeof(GameManager).GetFields(BindingFlags.Instance | BindingFlags.Public))
@@ -244,6 +249,9 @@ namespace Host
                 button.transform.SetParent(game._dialogStair.transform, false);
                 EventDelegate.Set(button.AddComponent<UIButton>().onClick, new EventDelegate(game, answer.Item2));
             }
+            // The game over dialog's answers: go home, or continue where the player fell.
+            Frames.Button(game._dialogGameOver, "Home", game, "GoBackHome");
+            Frames.Button(game._dialogGameOver, "Continue", game, "gameContinue");
 
             // The key input reads the scene's one UI controller, whose tutorial filter is hidden.
             UnityEngine.Object.FindObjectOfType<InputManager>()._uiController = game._uiController;
@@ -297,7 +305,8 @@ namespace Host
             new GameObject("MapChipManager").AddComponent<MapChipManager>();
             new GameObject("MapBGManager").AddComponent<MapBGManager>();
             new GameObject("PlayConfigManager").AddComponent<PlayConfigManager>();
-            new GameObject("BraveChainGuage").AddComponent<BraveChainGuage>();
+            // The brave chain gauge plays its animations on itself.
+            new GameObject("BraveChainGuage").AddComponent<BraveChainGuage>().gameObject.AddComponent<Animation>();
             new GameObject("KillBonusManager").AddComponent<KillBonusManager>();
             // The skill scope's grid of glow cells (art not shipped: blank), two levels under the view holding the filter it hides.
             EngineLoop.CreateBlank("GuideGrid", EngineLoop.CreateBlank("Grid", EngineLoop.CreateBlank("MapView").transform).transform).AddComponent<GuideGridManager>();
