@@ -167,7 +167,7 @@ namespace Game.Tests
         public void FangSellRemovesTwoFangsOnTheServerForTheShownPrice()
         {
             // A cleared dungeon dropped a second Aqua Slime (fang 5); the home screen reads the server's data again.
-            TestData.Server("game/result", new JObject { ["dungeon_id"] = 101, ["drop_fangs"] = new JArray { new JObject { ["EnemyId"] = 2, ["Level"] = 1 } } });
+            TestData.Server("game/result", new JObject { ["dungeon_id"] = 101, ["drop_fangs"] = new JArray { new JObject { ["EnemyId"] = 11002, ["Level"] = 1 } } });
             var home = MonoSingleton<HomeManager>.Instance;
             home.RefreshUserData();
             Assert.True(EngineLoop.RunUntil(() => User.Fangs.Count == 5 && !WindowManager.IsScreenLocked(), 3000));

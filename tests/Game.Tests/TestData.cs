@@ -101,7 +101,7 @@ namespace Game.Tests
         /// </summary>
         public static void LevelUpFirstFang()
         {
-            Server("game/result", new JObject { ["dungeon_id"] = 101, ["drop_fangs"] = new JArray { new JObject { ["EnemyId"] = 1, ["Level"] = 45 } } });
+            Server("game/result", new JObject { ["dungeon_id"] = 101, ["drop_fangs"] = new JArray { new JObject { ["EnemyId"] = 11001, ["Level"] = 45 } } });
             var drop = Server("user/get_all")["fangs"].Last();
             Server("fangs/merge", new JObject { ["base_id"] = 1, ["merge_ids"] = new JArray { (long)drop["Id"] } });
         }
