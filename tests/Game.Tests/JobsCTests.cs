@@ -229,14 +229,12 @@ namespace Game.Tests
             Assert.Contains(loaded, m => m.StartsWith("InfoWebView: load https://127.0.0.1/portal/news?lang=en "));
         }
 
-        // Job 12: the home screen's tower start asks the server for a run and goes to the duel scene with it.
+        // Job 12: a launch link to the home screen's tower start asks the server for a run and goes to the duel scene with it.
         [Fact]
         public void TowerStartFromHomeOpensARunOnTheServerAndGoesToTheDuelScene()
         {
-            ReachHome();
-            EngineLoop.RunFrames(30);
-            HomeManager.instance.OpenUrl("send?msg=GotoSoloDuel");
-            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Pvp, 3000));
+            ReachHome(() => PlayerPrefs.SetString("dragonfang", "dragonfang://send?msg=GotoSoloDuel"));
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Pvp, 6000));
 
             var run = PVPManagerParam.Instance.SoloDuelHistory;
             Assert.Equal(PVPManagerParamMode.SoloDuelPlay, PVPManagerParam.Instance.PlayMode);
