@@ -29,10 +29,7 @@ namespace Game.Tests
         [Fact]
         public void TheBeltsStartButtonEntersTheDungeonOnItsFirstFloor()
         {
-            GoHome();
-            // The world map's dungeon button hands its dungeon to the home screen, which opens the belt.
-            HomeManager.instance.GotoDungeon(101, true);
-            EngineLoop.RunFrames(30);
+            OpenBelt();
             Assert.True(Belt.buttonStart.activeInHierarchy);
             Click(Belt.buttonStart);
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Game && GameManager.HasInstance && GameManager.Instance.IsRunMainLoopFlag, 3000));
@@ -44,9 +41,7 @@ namespace Game.Tests
         [Fact]
         public void AnEmptyFangSetDoesNotEnterTheDungeon()
         {
-            GoHome();
-            HomeManager.instance.GotoDungeon(101, true);
-            EngineLoop.RunFrames(30);
+            OpenBelt();
             // The player turns the belt to the second set, which holds no fang, and presses start.
             Click(Belt.arrowRight);
             Assert.False(HomeManager.instance.dialogNoEquip.activeSelf);
@@ -58,12 +53,37 @@ namespace Game.Tests
             Assert.Equal(30, (int)Server("user/get_all")["stamina"]);
         }
 
-        /// <summary>Starts the dungeon from the home screen's belt and waits for its first floor.</summary>
-        static void EnterDungeon(int dungeonId)
+        /// <summary>The player opens the world map from home with its map button, on the story areas.</summary>
+        static void OpenMap()
         {
             GoHome();
-            HomeManager.instance.GotoDungeon(dungeonId, true);
+            Click(HomeButton("Button(AreaSelect)"));
+            WaitMap(WorldmapMode.Story);
+        }
+
+        /// <summary>On the world map the player clicks Forest Path's row (dungeon 101): its button hands the dungeon to home, which opens the belt.</summary>
+        static void OpenBelt()
+        {
+            OpenMap();
+            Click(MapRow("Area001/Dungeon001").GetComponent<WorldmapDungeonButton>().button.gameObject);
             EngineLoop.RunFrames(30);
+        }
+
+        /// <summary>Starts the dungeon from the world map and the belt's start, and waits for its first floor.</summary>
+        static void EnterDungeon(int dungeonId)
+        {
+            if (dungeonId == 101) OpenBelt();
+            else
+            {
+                // Dungeon 102 (Green Forest's second) is never on the map, whatever the player cleared: the map lists an area's
+                // dungeon i only while StageDataManager.areas (the NORMAL areas; the data ships one) holds more than i
+                // (WorldmapAreaButton.UpdateStoryDungeonButtons). The player opens the map; home is handed 102 as its row's button would.
+                OpenMap();
+                MapRow("Area001/Dungeon001");
+                Assert.Null(Map.MenuManager.transform.FindChild("Area001/Dungeon002"));
+                HomeManager.instance.GotoDungeon(dungeonId, true);
+                EngineLoop.RunFrames(30);
+            }
             Click(Belt.buttonStart);
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Game && GameManager.HasInstance && GameManager.Instance.IsRunMainLoopFlag, 3000));
         }

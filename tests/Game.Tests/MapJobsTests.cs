@@ -31,26 +31,6 @@ namespace Game.Tests
             EngineLoop.RunFrames(30);
         }
 
-        static GameObject HomeButton(string name) { return HomeManager.instance.transform.FindChild(name).gameObject; }
-
-        static WorldmapManager Map { get { return HomeManager.instance.panelDungeonSelect.GetComponent<WorldmapManager>(); } }
-
-        /// <summary>Waits for the world map to be the home's panel, in the mode it opened in, with its menu slid in.</summary>
-        static void WaitMap(WorldmapMode mode)
-        {
-            Assert.True(EngineLoop.RunUntil(() => HomeManager.instance.panelManager.CurrentPanel?.Name == "Worldmap" && Map.Mode == mode
-                && Map.MenuContainer.transform.localPosition == new Vector3(695, -100, 0), 900));
-            EngineLoop.RunFrames(10);
-        }
-
-        /// <summary>The world map's row of the area (Area001, ...) and the dungeon row under it, once shown.</summary>
-        static GameObject MapRow(string path)
-        {
-            var menu = Map.MenuManager.transform;
-            Assert.True(EngineLoop.RunUntil(() => menu.FindChild(path) != null && menu.FindChild(path).gameObject.activeInHierarchy, 600));
-            return menu.FindChild(path).gameObject;
-        }
-
         static JObject EventArea(JObject user) { return (JObject)user["event"]["EventAreas"].Single(a => (int)a["AreaId"] == 3); }
 
         static int Keys(JObject user) { return user["stack_items"].Where(i => (int)i["StackItemId"] == 1013).Sum(i => (int)i["Num"]); }

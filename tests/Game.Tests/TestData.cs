@@ -129,6 +129,26 @@ namespace Game.Tests
         /// <summary>A click as the host's click command gives it: press, a frame, release, click.</summary>
         public static void Click(GameObject go) { Host.Program.Click(go); }
 
+        public static GameObject HomeButton(string name) { return HomeManager.instance.transform.FindChild(name).gameObject; }
+
+        public static WorldmapManager Map { get { return HomeManager.instance.panelDungeonSelect.GetComponent<WorldmapManager>(); } }
+
+        /// <summary>Waits for the world map to be the home's panel, in the mode it opened in, with its menu slid in.</summary>
+        public static void WaitMap(WorldmapMode mode)
+        {
+            Assert.True(EngineLoop.RunUntil(() => HomeManager.instance.panelManager.CurrentPanel?.Name == "Worldmap" && Map.Mode == mode
+                && Map.MenuContainer.transform.localPosition == new Vector3(695, -100, 0), 900));
+            EngineLoop.RunFrames(10);
+        }
+
+        /// <summary>The world map's row of the area (Area001, ...) and the dungeon row under it, once shown.</summary>
+        public static GameObject MapRow(string path)
+        {
+            var menu = Map.MenuManager.transform;
+            Assert.True(EngineLoop.RunUntil(() => menu.FindChild(path) != null && menu.FindChild(path).gameObject.activeInHierarchy, 600));
+            return menu.FindChild(path).gameObject;
+        }
+
         /// <summary>
         /// In the dungeon, walks the floor's route to its stairs with the arrow keys (they step straight: the route
         /// avoids diagonal steps), striking what stands in the way, until the stair dialog opens.
