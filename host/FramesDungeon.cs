@@ -90,6 +90,8 @@ namespace Host
             home.dialogNoEquip.SetActive(false);
             home.dialogEquipCostOver.SetActive(false);
             var sword = belt.MonsterSwordManager.GetComponent<MonsterSwordManager>();
+            // It works on the home's fang list, as the belt over the fang menu does (a blank list's sell panel threw as the belt opened).
+            sword._monsterManager = FramesB.Linked(sword._monsterManager, home._monsterManager);
             // The armament panel: the set's two armament icons and the five elemental damage labels.
             sword.armIcons = new[] { Child<ArmamentIconManager>(sword.armPanel, "Arm0"), Child<ArmamentIconManager>(sword.armPanel, "Arm1") };
             for (int i = 0; i < sword.labelElementalDamage.Length; i++) sword.labelElementalDamage[i] = Child<UILabel>(sword.armPanel, "labelElementalDamage" + i);
