@@ -738,12 +738,21 @@ namespace GameServer
                     List("missions").Add(new JsonObject { ["Id"] = NextId("missions"), ["DungeonId"] = dungeonId, ["MissionIdx"] = idx });
                 }
             }
-            var area = master.Rows("area_data").OfType<JsonObject>().FirstOrDefault(a =>
+            // The progress counts as the client numbers the master (StageDataManager.prepareArea): area_no the
+            // NORMAL area's place among the NORMAL areas, dungeon_no the dungeon's place in its area, both from 0;
+            // the map opens the dungeons up to it (WorldmapDungeonButton.Setup). A clear opens the area's next
+            // dungeon, after its last the next NORMAL area's first while the client lists that area (MaxAreaNo).
+            var areas = master.Rows("area_data").OfType<JsonObject>().Where(a => (string)a["kind"] == "NORMAL").ToList();
+            var areaNo = areas.FindIndex(a =>
                 dungeonId >= Int(a["start_dungeon_id"]) && dungeonId < Int(a["start_dungeon_id"]) + Int(a["max_dungeon"], 1));
-            if (area != null)
+            if (areaNo >= 0)
             {
-                var areaNo = Int(area["area_no"], Int(area["id"]));
-                var dungeonNo = dungeonId - Int(area["start_dungeon_id"]) + 1;
+                var dungeonNo = dungeonId - Int(areas[areaNo]["start_dungeon_id"]) + 1;
+                if (dungeonNo >= Int(areas[areaNo]["max_dungeon"], 1) && areaNo + 1 < areas.Count && areaNo + 1 <= Int(state["settings"]["MaxAreaNo"]))
+                {
+                    areaNo++;
+                    dungeonNo = 0;
+                }
                 if (areaNo > Int(p["area_no"]) || (areaNo == Int(p["area_no"]) && dungeonNo > Int(p["dungeon_no"])))
                 {
                     p["area_no"] = areaNo;

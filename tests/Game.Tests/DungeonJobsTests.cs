@@ -111,6 +111,7 @@ namespace Game.Tests
             var after = Server("user/get_all");
             Assert.Equal((int)before["gold"] + gold, (int)after["gold"]);
             Assert.True((int)after["exp"] > (int)before["exp"]);
+            Assert.Equal(0, (int)after["area_no"]);
             Assert.Equal(2, (int)after["dungeon_no"]);
             // ... and kept the slime's fang.
             Assert.Equal(((JArray)before["fangs"]).Count + 1, ((JArray)after["fangs"]).Count);

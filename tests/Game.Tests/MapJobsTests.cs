@@ -47,6 +47,10 @@ namespace Game.Tests
             Assert.Equal("Green Forest", area.GetComponent<WorldmapAreaButton>().labelName.text);
             var dungeon = MapRow("Area001/Dungeon001").GetComponent<WorldmapDungeonButton>();
             Assert.Contains("labelName [UILabel] text=\"Forest Path\"", Screen());
+            // A new player's first dungeon is the one to play (it blinks as new); no new area unlocks, and the row stays open.
+            Assert.True(dungeon.spriteButtonHighlight.gameObject.activeSelf);
+            EngineLoop.RunFrames(200);
+            Assert.True(dungeon.gameObject.activeInHierarchy);
 
             Click(dungeon.button.gameObject);
             EngineLoop.RunFrames(10);
