@@ -109,7 +109,7 @@ namespace Host
         /// <summary>A result dialog's Next (home) and Replay buttons, under buttonsNext where the dialog finds them.</summary>
         internal static void ResultButtons(PVPResultDialogManager dialog, PVPManager pvp)
         {
-            EventDelegate.Set(Child<UIButton>(dialog.buttonsNext, "Button (Next)").onClick, () => pvp.OnBackHome());
+            Button(dialog.buttonsNext, "Button (Next)", pvp, "OnBackHome");
             Button(dialog.buttonsNext, "Button (Replay)", pvp, "OnReplay");
         }
     }
