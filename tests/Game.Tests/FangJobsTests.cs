@@ -56,6 +56,16 @@ namespace Game.Tests
         /// <summary>The fangs' ids in the list's order.</summary>
         static long[] ListedFangs() { return Home._fangMenuManager.scrollView.GetComponentsInChildren<FangButton>().Where(b => b.Fang != null).OrderBy(b => b.name).Select(b => b.Fang.Id).ToArray(); }
 
+        /// <summary>Clicks the merge panel's start and, once its play shows, clicks the play away.</summary>
+        static void StartMergeAndCloseItsPlay(FangMergeManager merge)
+        {
+            Click(merge.mergeStart.gameObject);
+            Assert.True(EngineLoop.RunUntil(() => Home.GetComponentInChildren<MergePlayManager>() != null, 300));
+            EngineLoop.RunFrames(30);
+            Click(Home.GetComponentInChildren<MergePlayManager>().gameObject);
+            EngineLoop.RunFrames(10);
+        }
+
         [Fact]
         public void FangListIsReorderedByASortButtonAndItsPartsThrowNothing()
         {
@@ -116,11 +126,7 @@ namespace Game.Tests
             Assert.Equal("50", merge.labelGold.text);
             var gold = (int)Server("user/get_all")["gold"];
 
-            Click(merge.mergeStart.gameObject);
-            Assert.True(EngineLoop.RunUntil(() => Home.GetComponentInChildren<MergePlayManager>() != null, 300));
-            EngineLoop.RunFrames(30);
-            Click(Home.GetComponentInChildren<MergePlayManager>().gameObject);
-            EngineLoop.RunFrames(10);
+            StartMergeAndCloseItsPlay(merge);
 
             // The merged fang is the base again, with the server's experience and level: 75 of the 250 to the next level;
             // the server took the shown cost.
@@ -182,11 +188,7 @@ namespace Game.Tests
             Assert.Equal("2000", merge.labelGold.text);
             var gold = (int)Server("user/get_all")["gold"];
 
-            Click(merge.mergeStart.gameObject);
-            Assert.True(EngineLoop.RunUntil(() => Home.GetComponentInChildren<MergePlayManager>() != null, 300));
-            EngineLoop.RunFrames(30);
-            Click(Home.GetComponentInChildren<MergePlayManager>().gameObject);
-            EngineLoop.RunFrames(10);
+            StartMergeAndCloseItsPlay(merge);
 
             // The broken fang's button shows its first break and the server's level (the partner's experience
             // is short of the next level's); the partner and the item fang are used up, and the server took the shown cost.
