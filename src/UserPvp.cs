@@ -101,9 +101,17 @@ public class UserPvp : Singleton<UserData>
 
 	public IObservable<Unit> SaveParty()
 	{
-		var subj = new Subject<Unit>();
-		subj.OnNext(Unit.Default);
-		subj.OnCompleted();
+		// Sent at once, in the request queue's order, so a duel requested after it fights with
+		// these parties; the observable ends when the server has kept them.
+		var subj = new AsyncSubject<Unit>();
+		var json = new JObject();
+		json["parties"] = JArray.FromObject(Parties);
+		json["current_party"] = CurrentParty;
+		json["current_solo_duel_party"] = CurrentSoloDuelParty;
+		WebApiManager.Instance.Request("pvp/save_party", json, res => {
+			subj.OnNext(Unit.Default);
+			subj.OnCompleted();
+		});
 		return subj.AsObservable();
 	}
 }

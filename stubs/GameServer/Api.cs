@@ -75,6 +75,7 @@ namespace GameServer
                 ["presents/read_by_ids"] = ReadPresents,
                 ["presents/read_and_draw"] = ReadAndDraw,
                 ["pvp/battle"] = PvpBattle,
+                ["pvp/save_party"] = SaveParty,
                 ["pvp/histories"] = PvpHistories,
                 ["query/pvp_history"] = PvpHistories,
                 ["query/pvp_dummy"] = PvpDummies,
@@ -1184,6 +1185,16 @@ namespace GameServer
             var pvp = Pvp.DeepClone().AsObject();
             pvp["Cp"] = DpNow();
             return new JsonObject { ["history"] = history.DeepClone(), ["pvp"] = pvp };
+        }
+
+        /// <summary>The player's parties (fang ids, 0 an empty slot) and the current PvP and tower ones, which the duels fight with.</summary>
+        JsonObject SaveParty(JsonObject req)
+        {
+            if (req["parties"] != null) Pvp["Parties"] = req["parties"].DeepClone();
+            Pvp["CurrentParty"] = Int(req["current_party"]);
+            Pvp["CurrentSoloDuelParty"] = Int(req["current_solo_duel_party"]);
+            Profile["current_solo_duel_party_idx"] = Int(req["current_solo_duel_party"]);
+            return new JsonObject();
         }
 
         /// <summary>The duels, newest first; q.id_eq picks one.</summary>
