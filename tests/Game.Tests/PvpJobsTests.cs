@@ -104,6 +104,26 @@ namespace Game.Tests
             NextToHome();
         }
 
+        // Job 10: the party set on the party screen (the second one, auto-equipped) reaches the server as the
+        // screen closes, and the duel fights with it, not with the seed's first party.
+        [Fact]
+        public void PartySetOnTheEquipScreenIsTheOneTheDuelFightsWith()
+        {
+            GoHome();
+            var top = OpenPvpTop();
+            var equip = ClickToFrame(top.transform.Find("Button(Equip)").gameObject, "Panel(32_PvpEquip)");
+            Click(equip.GetComponent<PvpEquipManager>().rightButton.gameObject);
+            Click(equip.transform.Find("Button(AutoEquip)").gameObject);
+            var party = User.Pvp.Parties[1];
+            ClickToFrame(GameObject.Find("WindowManager").transform.Find("backButton").gameObject, "Panel(31_PvP)");
+            StartBattle(ClickToFrame(top.transform.Find("Button(Battle)").gameObject, "PvpReady"));
+            var fought = Server("pvp/histories")["histories"][0]["Data"]["Users"][0]["Fangs"];
+            Assert.Equal(party, fought.Select(f => f.HasValues ? (long)f["Id"] : 0L));
+            var pvp = Server("user/get_all")["pvp"];
+            Assert.Equal(1, (int)pvp["CurrentParty"]);
+            Assert.Equal(party, pvp["Parties"][1].Select(id => (long)id));
+        }
+
         // Job 11: the history lists each duel with its own outcome (a lost one, then one won with a stronger
         // party); a row's replay shows the stored party and plays the stored duel again (its seed and parties)
         // to the same end, under the winner the history names, spending no DP and keeping no new duel.
