@@ -95,7 +95,8 @@ namespace Cfs
         private bool IsStored(FileEntry entry)
         {
             var info = new FileInfo(StoredPath(entry));
-            return info.Exists && info.Length == entry.Size;
+            // As Check(fullCheck) tells them: a file changed at the same size differs by its md5.
+            return info.Exists && info.Length == entry.Size && FileHash.CalcMD5(File.ReadAllBytes(info.FullName)) == entry.Hash;
         }
 
         /// <summary>

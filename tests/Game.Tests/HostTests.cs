@@ -80,5 +80,23 @@ namespace Game.Tests
             Assert.Contains(files, f => (string)f["Filename"] == "sound_list.pb");
             Assert.All(files, f => Assert.Equal(File.ReadAllBytes(Path.Combine(served, (string)f["Filename"])), File.ReadAllBytes(Path.Combine(store, (string)f["Filename"]))));
         }
+
+        [Fact]
+        public void AStoredFileChangedAtTheSameSizeIsFetchedAgainOnTheNextStart()
+        {
+            TestData.StartServer();
+            Assert.True(Host.Scenes.StartBehindCheck(6000));
+            // The stored master file is not the one the index names, at the same size (the server changed it since).
+            var persistent = Application.persistentDataPath;
+            var stored = Path.Combine(persistent, "cfs", "local", "area_data.pb");
+            var bytes = File.ReadAllBytes(stored);
+            bytes[0] ^= 1;
+            File.WriteAllBytes(stored, bytes);
+
+            TestData.NewStartWith(persistent);
+            TestData.StartServer();
+            Assert.True(Host.Scenes.StartBehindCheck(6000));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(TestData.Dir, "cfs", "local", "area_data.pb")), File.ReadAllBytes(stored));
+        }
     }
 }
