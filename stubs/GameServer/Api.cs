@@ -585,14 +585,16 @@ namespace GameServer
             var id = Int(req["stack_item_id"]);
             var template = master.Row("stack_item_template", id);
             var res = new JsonObject();
-            if (template == null || !SpendItem(id, 1))
+            var kind = ((string)template?["special"] ?? string.Empty).ToLowerInvariant();
+            // A DP item at full DP is not used and stays in the box; B38 is the client's "cannot use" (UserData.UseItem).
+            if (template == null || (kind == "dp" && DpNow() >= DpMax) || !SpendItem(id, 1))
             {
                 res["used"] = false;
+                res["message"] = "{\"msg\":\"B38\"}";
             }
             else
             {
                 res["used"] = true;
-                var kind = ((string)template["special"] ?? string.Empty).ToLowerInvariant();
                 if (kind == "dp")
                 {
                     SetDp(Math.Min(DpMax, DpNow() + Math.Max(1, Int(template["param"]))));
