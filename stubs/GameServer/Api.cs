@@ -423,6 +423,14 @@ namespace GameServer
             return action;
         }
 
+        /// <summary>A present in the player's present box (the player receives it there, presents/read).</summary>
+        JsonObject NewPresent(JsonNode action, string message)
+        {
+            var present = new JsonObject { ["Id"] = NextId("presents"), ["Read"] = false, ["Action"] = action, ["CreatedAt"] = Now(), ["Message"] = message };
+            List("presents").Add(present);
+            return present;
+        }
+
         JsonObject User()
         {
             var p = Profile;
@@ -569,7 +577,8 @@ namespace GameServer
             Profile["login_bonus_date"] = DateTime.Today.ToString("yyyy-MM-dd");
             var day = Int(Profile["login_bonus_day"]) % rows.Count;
             Profile["login_bonus_day"] = day + 1;
-            Give(ActionOf(rows[day]["action"]));
+            // The day's reward waits in the present box; the client fetches it with the user/update_all it sends next.
+            NewPresent(ActionOf(rows[day]["action"]), "{\"msg\":\"System:LOGIN_BONUS_TITLE_NORMAL\"}");
             res["HasBonus"] = true;
             res["LoginSheets"] = new JsonArray(new JsonObject
             {
@@ -1222,8 +1231,10 @@ namespace GameServer
             var quest = Find("quests", Int(req["id"]));
             if (quest == null || (string)quest["Status"] != "Achieved") return Error("The quest is not achieved.");
             quest["Status"] = "Given";
-            Give(quest["Reward"]);
-            return User();
+            // The reward waits in the present box; the reply's presents are what UserData.Update adds to the client's.
+            var res = User();
+            res["presents"] = new JsonArray(NewPresent(quest["Reward"]?.DeepClone(), (string)quest["Title"]).DeepClone());
+            return res;
         }
 
         JsonObject BuyShopItem(JsonObject req)
