@@ -39,7 +39,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LoginBonusCardShowsTheDaysRewardThatTheServerGives()
+        public void LoginBonusCardShowsTheDaysRewardWhichThePresentBoxGives()
         {
             GoHome();
             var bonus = HomeManager.instance.loginBonusManager;
@@ -53,6 +53,11 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => !HomeManager.instance.is_disp_login_bonus, 600));
 
             Assert.DoesNotContain("NormalPanel", Screen());
+            // The reward waits in the present box, after the seed's five; the player receives it there.
+            Assert.True(EngineLoop.RunUntil(() => User.Presents.Count == 6, 600));
+            Assert.Equal(5000, ServerGold());
+            ReceiveNewestPresent();
+            Assert.Contains("goldNumber [UILabel] text=\"6000\"", Screen());
             Assert.Equal(6000, ServerGold());
         }
 
@@ -112,7 +117,8 @@ namespace Game.Tests
             Assert.DoesNotContain("Present001", Screen());
             Assert.Contains("Present002", Screen());
             var server = Server("user/get_all");
-            Assert.Equal(7000, (int)server["gold"]);
+            // 5000 and the present's 1000 (the day's login bonus waits in the box).
+            Assert.Equal(6000, (int)server["gold"]);
 
             // Then the item present (10 emeralds and a stamina potion), the fang's and the armament's, one after the other.
             OpenPresent(2);
@@ -120,7 +126,7 @@ namespace Game.Tests
             OpenPresent(3);
             OpenPresent(4);
             OpenPresent(5);
-            Assert.DoesNotContain("Present00", Screen());
+            Assert.DoesNotMatch("Present00[1-5]", Screen());
             Assert.Equal(60, User.Emerald);
             Assert.Equal(4, User.FindStackItemById(2002).Num);
             Assert.Contains(User.Fangs, f => f.CardId == 13071);
@@ -130,7 +136,8 @@ namespace Game.Tests
             Assert.Equal(4, (int)server["stack_items"].First(i => (int)i["StackItemId"] == 2002)["Num"]);
             Assert.Contains(server["fangs"], f => (int)f["CardId"] == 13071);
             Assert.Equal(2, server["armaments"].Count(a => (int)a["ArmId"] == 1));
-            Assert.All(Server("user/update_all", new JObject { ["latest_present_id"] = 0 })["presents"], p => Assert.True((bool)p["Read"]));
+            // The seed's five are read; the day's login bonus (the sixth, its card not tapped) still waits.
+            Assert.All(Server("user/update_all", new JObject { ["latest_present_id"] = 0 })["presents"], p => Assert.Equal((int)p["Id"] <= 5, (bool)p["Read"]));
         }
 
         const string TicketList = "_HomeManager/panelShop/_shopManager/emeraldMenu/dialogBuyTicketList";

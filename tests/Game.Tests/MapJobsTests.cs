@@ -17,6 +17,7 @@ namespace Game.Tests
         {
             TestData.NewStart("MapJobsTests");
             RenriRia.CS.Singleton<UserData>.Instance.Clear();
+            RenriRia.CS.Singleton<UserData>.Instance.Presents.Clear();
             TestData.StartServer();
         }
 
@@ -108,9 +109,9 @@ namespace Game.Tests
         }
 
         // Job 18: a dungeon clear achieves the mission "Clear a dungeon"; its reward is taken on the missions
-        // screen and the server pays it.
+        // screen and arrives in the present box, where the player receives it.
         [Fact]
-        public void AchievedMissionPaysItsRewardOnTheServer()
+        public void AchievedMissionPaysItsRewardThroughThePresentBox()
         {
             GoHome();
             // A dungeon was cleared (the server counts it).
@@ -128,9 +129,11 @@ namespace Game.Tests
             Click(row.rewardButton.gameObject);
             Assert.True(EngineLoop.RunUntil(() => row.achievedMark.spriteName == "System:QUEST_DONE_STAMP", 600));
 
-            var user = Server("user/get_all");
-            Assert.Equal(emerald + 5, (int)user["emerald_free"]);
             Assert.Equal("Given", (string)Server("quests/list")["quests"].Single(q => (int)q["Id"] == 2)["Status"]);
+            Assert.Equal(emerald, (int)Server("user/get_all")["emerald_free"]);
+            ReceiveNewestPresent();
+            Assert.Contains("emeraldNumber [UILabel] text=\"" + (emerald + 5) + "\"", Screen());
+            Assert.Equal(emerald + 5, (int)Server("user/get_all")["emerald_free"]);
         }
 
         // Job 23: a story from the list of stories read plays through the fairy's dialog, a line a tap

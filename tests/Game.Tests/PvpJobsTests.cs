@@ -156,5 +156,28 @@ namespace Game.Tests
             Assert.Equal(49, Emeralds(server));
             Assert.Equal(3, Server("pvp/histories")["histories"].Count());
         }
+
+        // Job 21: a DP potion from the item box, the server's DP filled elsewhere since this login (the client counts 2 of 3), is not used and stays in the box.
+        [Fact]
+        public void DpPotionAtFullDpIsKept()
+        {
+            GoHome(() => Server("pvp/battle"));
+            Server("user/restore_dp");
+            Click(HomeButton("Button(ItemBoxManager)"));
+            System.Func<ItemBoxItemManager> row = () => HomeManager.instance.GetComponentsInChildren<ItemBoxItemManager>(true).FirstOrDefault(r => r.name == "Item:4");
+            Assert.True(EngineLoop.RunUntil(() => row() != null, 600));
+            EngineLoop.RunFrames(10);
+            Assert.Equal("DP Potion", row().itemName.text);
+            Click(row().useButton.gameObject);
+            Click(CommonDialog.Instance.Ok2Button);
+            Assert.True(EngineLoop.RunUntil(() => Screen().Contains("text=\"System:USE_ITEM_CANNOT_USE\""), 600));
+
+            // The box shown again (its rows reused) still holds both.
+            Assert.Contains("text=\"B38\"", Screen());
+            Assert.Equal("×2", row().itemNum.text);
+            var server = Server("user/get_all");
+            Assert.Equal(2, (int)server["stack_items"].Single(i => (int)i["StackItemId"] == 2003)["Num"]);
+            Assert.Equal(3, (int)server["pvp"]["Cp"]);
+        }
     }
 }

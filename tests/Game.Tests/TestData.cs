@@ -131,6 +131,18 @@ namespace Game.Tests
 
         public static GameObject HomeButton(string name) { return HomeManager.instance.transform.FindChild(name).gameObject; }
 
+        /// <summary>The home's present box, then the newest present's row (rows are named by their place in the list), until it is received.</summary>
+        public static void ReceiveNewestPresent()
+        {
+            var presents = RenriRia.CS.Singleton<UserData>.Instance.Presents;
+            var row = "Present" + presents.Count.ToString("D3");
+            Click(HomeButton("Button(PresentBox)"));
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find(row) != null, 600));
+            Click(GameObject.Find(row));
+            Assert.True(EngineLoop.RunUntil(() => presents.Last().Read, 600));
+            EngineLoop.RunFrames(10);
+        }
+
         public static WorldmapManager Map { get { return HomeManager.instance.panelDungeonSelect.GetComponent<WorldmapManager>(); } }
 
         /// <summary>Waits for the world map to be the home's panel, in the mode it opened in, with its menu slid in.</summary>
