@@ -34,7 +34,18 @@ namespace Host
                 root.transform.FindChild("04_Label(NoFangMessage)").gameObject.SetActive(false);
                 var result = Child<ResultManager>(root, "ResultManager");
                 // The drop list's fang detail (made from its prefab when the list starts) is closed until a drop opens it.
-                Child<FangDetailManager>(result.DialogGacha10Result.GetComponent<FangGetResultManager>().fangDetailPrefab, "MonsterDetail").gameObject.SetActive(false);
+                // It opens a new fang in its reward mode, which fades in white; no fang menu behind it.
+                var prefab = result.DialogGacha10Result.GetComponent<FangGetResultManager>().fangDetailPrefab;
+                var detail = Child<FangDetailManager>(prefab, "MonsterDetail");
+                FramesFang.Detail(detail, prefab);
+                Object.DestroyImmediate(detail._monsterManager.gameObject);
+                detail._monsterManager = null;
+                Child<TweenAlpha>(detail.gameObject, "Sprite(00_WhiteFade)");
+                // A drop's tile (made from its prefab for each fang) is a button: a press opens the fang's detail.
+                Child<UIButton>(result.DialogGacha10Result.GetComponent<FangGetResultManager>().resultItemPrefab, "Button");
+                // The home level-up popup (a prefab with its labels) goes away by itself; the count-up waits for it.
+                Frame<LevelUpDialog>("Result/LevelUpDialog")?.gameObject.AddComponent<SelfDestroyer>();
+                typeof(ResultManager).GetField("levelUpObject", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(result, Resources.Load<GameObject>("Result/LevelUpDialog"));
                 EventDelegate.Set(next.onClick, new EventDelegate(result, "NextScene"));
             });
         }

@@ -643,6 +643,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
 		// ダンジョン結果リクエスト
 		this.isRequest = true;
 		MonoAutoSingleton<WebApiManager>.Instance.Request( "game/result", json_param, delegate(JToken result) {
+			ReadClearResult(result, item_gold);
 		} );
 	}
 

@@ -848,23 +848,14 @@ public partial class GameManager : MonoSingleton<GameManager>
 		RogueEngine.Instance.StateDelete();
 		RogueEngine.Instance.StateSaveDisable();
 
-		ResultData result_data = Singleton<ResultData>.Instance;
-		UserData user_data = Singleton<UserData>.Instance;
-		result_data.Fangs.Clear();
-		result_data.Armaments.Clear();
-		result_data.OtherItems.Clear();
-		result_data.DungeonId = dungeonNo;
-		result_data.ItemGold = calcItemGoldAndScale();
-		result_data.Gold = RogueLib.PlayerManager.Instance.playerClass.gold;
-		result_data.GoldBefore = user_data.Gold;
-		result_data.GoldAfter = user_data.Gold + result_data.Gold + result_data.ItemGold;
-
+		// The reply fills ResultData and UserData (ReadClearResult); the result scene waits for it.
 		startResultRequest();
 
 		if (m_effectCreator != null) {
 			m_effectCreator.CreateEffectOnEffectRoot("02_EffectDungeonOut");
 		}
 		yield return new WaitForSeconds(1f);
+		while (isRequest) yield return null;
 		SetTimeScale(MOVE_PLAYER_MODE.RESET);
 		MonoImortalSingleton<SceneChanger>.instance.ChangeScene("04_Result", new SceneChangerOption { NoEyeCatch = true }).Subscribe();
 	}

@@ -717,6 +717,9 @@ namespace GameServer
         JsonObject GameResult(JsonObject req)
         {
             var p = Profile;
+            var before = new JsonObject { ["gold_before"] = Int(p["gold"]), ["scale_before"] = Int(p["scale"]), ["exp_before"] = Int(p["exp"]) };
+            var fangs = new JsonArray();
+            var progressed = false;
             p["gold"] = Int(p["gold"]) + Int(req["gold"]) + Int(req["item_gold"]);
             p["scale"] = Int(p["scale"]) + Int(req["scale"]);
             p["exp"] = Int(p["exp"]) + Int(req["exp"]);
@@ -729,6 +732,7 @@ namespace GameServer
                 fang["PlusHp"] = Int(drop["PlusHp"]);
                 fang["PlusAttack"] = Int(drop["PlusAttack"]);
                 fang["PlusDefense"] = Int(drop["PlusDefense"]);
+                fangs.Add(fang.DeepClone());
             }
             var dungeonId = Int(req["dungeon_id"]);
             foreach (var idx in Ids(req["missions"]))
@@ -757,10 +761,30 @@ namespace GameServer
                 {
                     p["area_no"] = areaNo;
                     p["dungeon_no"] = dungeonNo;
+                    progressed = true;
                 }
             }
             AddStat("dungeon_clear", 1);
-            return User();
+            // The clear's reply as the client reads it (GameManager.ReadClearResult): the user with the
+            // new fangs, the totals before and after, the home levels passed through (from the one held
+            // before to the one held now, as User() picks them) and whether a new dungeon opened.
+            var res = User();
+            foreach (var kv in before) res[kv.Key] = kv.Value.DeepClone();
+            var exp = Int(p["exp"]);
+            var reached = master.Rows("home_level").OfType<JsonObject>().Where(r => Int(r["exp_total"]) <= exp).OrderBy(r => Int(r["level"])).ToList();
+            res["home_level_history"] = new JsonArray(reached.Skip(Math.Max(0, reached.FindLastIndex(r => Int(r["exp_total"]) <= Int(before["exp_before"]))))
+                .Select(r => (JsonNode)new JsonObject
+                {
+                    ["Level"] = Int(r["level"]), ["ImageBase"] = Int(r["level"]), ["ExpTotal"] = Int(r["exp_total"]),
+                    ["NextExpTotal"] = Int(r["next_exp_total"], exp), ["CostMax"] = Int(p["cost_max"]), ["StaminaMax"] = Int(p["stamina_max"]),
+                }).ToArray());
+            res["fangs"] = fangs;
+            res["arms"] = new JsonArray();
+            res["reward_emerald"] = 0;
+            res["exp_total"] = exp;
+            res["new_dungeon"] = progressed;
+            res["user_prefs"] = p["pref"]?.DeepClone();
+            return res;
         }
 
         JsonObject GameRetire(JsonObject req)

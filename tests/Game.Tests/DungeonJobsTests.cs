@@ -100,15 +100,21 @@ namespace Game.Tests
             var gold = PlayerManager.Instance.playerClass.gold;
             Click(GameManager.Instance._dialogStair.transform.FindChild("Yes").gameObject);
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.FramesDungeon.Result && ResultManager.Instance != null, 3000));
+            // The slime's fang is new: its detail opens over the result, and the player closes it.
+            var drops = ResultManager.Instance.DialogGacha10Result.GetComponent<FangGetResultManager>();
+            Assert.True(EngineLoop.RunUntil(() => drops.fangDetail != null && drops.fangDetail.gameObject.activeInHierarchy, 1200));
+            Assert.Contains("labelName [UILabel] text=\"Aqua Slime\"", Screen());
+            Click(drops.fangDetail.transform.FindChild("ButtonClose").gameObject);
             var next = GameObject.Find("Button (Next)").GetComponent<UIButton>();
             Assert.True(EngineLoop.RunUntil(() => next.enabled, 1200));
 
-            // The result screen names the dungeon and counts up the run's gold.
+            // The result screen names the dungeon, counts up the run's gold and the experience game/result gave.
             var screen = Screen();
+            var after = Server("user/get_all");
             Assert.Contains("00_Label(Result) [UILabel] text=\"〜 Green Forest 〜\\nForest Depths\"", screen);
             Assert.Contains("02_Label(Gold) [UILabel] text=\"" + gold.ToString("N0") + "\"", screen);
+            Assert.Contains("03_Label(Exp) [UILabel] text=\"" + ((int)after["exp"] - (int)before["exp"]) + "\"", screen);
             // game/result gave the run's gold and experience, and opened the area's next dungeon.
-            var after = Server("user/get_all");
             Assert.Equal((int)before["gold"] + gold, (int)after["gold"]);
             Assert.True((int)after["exp"] > (int)before["exp"]);
             Assert.Equal(0, (int)after["area_no"]);
@@ -119,6 +125,10 @@ namespace Game.Tests
 
             Click(next.gameObject);
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 3000));
+            // The home shows the new gold and home level.
+            EngineLoop.RunFrames(30);
+            Assert.Equal((string)after["gold"], HomeManager.instance.goldNumber.text);
+            Assert.Equal((string)after["home_level"], HomeManager.instance.labelHouseLv.text);
             // The server counts the clear under stat 7, which the client stores in Steam's dungeon_clear.
             Assert.Contains(Server("user/get_all")["stats"], s => (int)s[0] == 7 && (int)s[1] == 1);
             var steam = (System.Collections.Generic.Dictionary<string, int>)typeof(Steamworks.SteamUserStats).GetField("stored", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
