@@ -85,8 +85,13 @@ namespace Host
                 Button(framePrefab, "Button(AbilityBase)", add, "OnAbilityBaseClick");
                 EventDelegate.Set(add.mergeButton.onClick, new EventDelegate(add, "OnAbilityMergeClick"));
             }
-            // The frames go under the top anchor, where the list's sort finds the add-ability frame by name.
-            MonoSingleton<WindowManager>.Instance.rootWindow.name = "Anchor(01_Top)";
+            // The frames go under the top anchor, where the list's sort finds the add-ability frame by name: a scene object,
+            // not a blank (a blank would make up a frame that is gone when it is looked up).
+            var windows = MonoSingleton<WindowManager>.Instance;
+            var anchor = new GameObject("Anchor(01_Top)");
+            anchor.transform.SetParent(windows.rootWindow.transform.parent, false);
+            Object.DestroyImmediate(windows.rootWindow);
+            windows.rootWindow = anchor;
             var monsters = home._monsterManager;
             OwnWidgets(monsters);
             monsters._sellManager._monsterManager = monsters;

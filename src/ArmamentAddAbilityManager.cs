@@ -63,6 +63,15 @@ public class ArmamentAddAbilityManager : FrameWindowBase
         return Observable.Return(Unit.Default);
     }
 
+    /// <summary>
+    /// The fang list leaves its add-ability mode with this frame: its sort (AddAbilityModeManager)
+    /// reads this frame's armament while the mode lasts.
+    /// </summary>
+    public override IObservable<Unit> OnFrameFinish() {
+        MonoSingleton<HomeManager>.instance._monsterManager.SetTopMenuMode();
+        return base.OnFrameFinish();
+    }
+
     public void Redraw() {
         if( item != null ) {
             icon.item = item;

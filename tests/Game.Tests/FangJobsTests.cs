@@ -472,6 +472,12 @@ namespace Game.Tests
             var server = Server("user/get_all");
             Assert.Equal(2, (int)server["armaments"].First(a => (long)a["Id"] == 2)["SoulId1"]);
             Assert.DoesNotContain(server["fangs"], f => (long)f["Id"] == 4);
+            // The ability tab, opened again on the sword, shows its ability (the fang list left its add-ability mode with the frame).
+            Tab(top.equipIcon);
+            Tab(top.abilityIcon);
+            Click(ArmamentIcon(top, 1));
+            EngineLoop.RunFrames(30);
+            Assert.Contains("LevelLabel [UILabel] text=\"1/5\"", Screen());
         }
     }
 }
