@@ -134,6 +134,8 @@ namespace Host
             Child<UISprite>(icon, "Sprite(Mark)");
             Child<UILabel>(icon, "Sprite(SortKey)");
             list.itemBase = icon.AddComponent<PoolBehavior>();
+            // Beside the list's count, the box button opens the armament box's expansion dialog (FramesFang.ArmamentBox).
+            EventDelegate.Set(Child<UIButton>(list.gameObject, "ButtonBoxExpand").onClick, ArmamentBoxDispManager.OpenDialog);
             Object.DestroyImmediate(top.sellManager.gameObject);
             var sell = top.sellManager = Child<WeaponSellManager>(top.gameObject, "WeaponSellManager");
             sell.weaponIcons = Enumerable.Range(1, 10).Select(i => Child<WeaponIconManager>(sell.gameObject, "Weapon" + i.ToString("00"))).ToArray();

@@ -18,6 +18,7 @@ namespace Host
             FangDetail(home._fangMenuManager);
             FangMerge(home._fangMenuManager);
             FangBox(home._fangMenuManager, home._monsterManager);
+            ArmamentBox();
             Armaments(home.weaponEquipTopManager);
             AddAbility(home);
             AddAbilityByMaterial();
@@ -181,6 +182,18 @@ namespace Host
             if (prefab.GetComponents<GenericDialog>().Length > 0) return;
             var dialog = prefab.AddComponent<GenericDialog>();
             var disp = prefab.AddComponent<FangBoxDispManager>();
+            disp.CloseButoon = Button(prefab, "Button:0", dialog, "OnButtonClick").GetComponent<UIButton>();
+            disp.Increase5Command = Button(prefab, "Button:1", dialog, "OnButtonClick").GetComponent<UIButton>();
+            disp.Increase50Command = Button(prefab, "Button:2", dialog, "OnButtonClick").GetComponent<UIButton>();
+        }
+
+        /// <summary>The armament box's expansion dialog prefab (its button is beside the armament list's count): its labels and its close, +5 and +50 buttons, whose ids are their answers.</summary>
+        static void ArmamentBox()
+        {
+            var prefab = (GameObject)Resources.Load("ArmamentBoxExpansion", typeof(GameObject));
+            if (prefab.GetComponents<GenericDialog>().Length > 0) return;
+            var dialog = prefab.AddComponent<GenericDialog>();
+            var disp = prefab.AddComponent<ArmamentBoxDispManager>();
             disp.CloseButoon = Button(prefab, "Button:0", dialog, "OnButtonClick").GetComponent<UIButton>();
             disp.Increase5Command = Button(prefab, "Button:1", dialog, "OnButtonClick").GetComponent<UIButton>();
             disp.Increase50Command = Button(prefab, "Button:2", dialog, "OnButtonClick").GetComponent<UIButton>();

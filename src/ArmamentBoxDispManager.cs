@@ -5,7 +5,8 @@ using UniRx;
 
 public class ArmamentBoxDispManager : MonoBehaviour {
 
-	static public ArmamentBox ArmamentBox;
+	// Made with the class (as FangBoxDispManager's box): OpenDialog reads it before the dialog it opens has started.
+	static public ArmamentBox ArmamentBox = new ArmamentBox();
 
 	public UISprite BackGround;
 	public UILabel DialogTitle;
@@ -18,8 +19,7 @@ public class ArmamentBoxDispManager : MonoBehaviour {
 	public UILabel Close;
 	
 	/// <summary>
-	/// Opens the shop, then the expansion dialog. ArmamentBox is static and is only created in
-	/// Start, so this must not run before an instance's Start.
+	/// Opens the shop, then the expansion dialog.
 	/// </summary>
 	public static void OpenDialog() {
 

@@ -260,6 +260,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ArmamentBoxGrowsByFiveForAnEmeraldFromTheListsBoxButton()
+        {
+            var top = OpenArmaments();
+            Click(top.equipListManager.transform.Find("ButtonBoxExpand").gameObject);
+            EngineLoop.RunFrames(10);
+            var dialog = Shown<ArmamentBoxDispManager>();
+            Assert.Equal("System:EXTENT_ARMBOX_DIALOG_TITLE", dialog.DialogTitle.text);
+            Click(dialog.transform.Find("Button:1").gameObject);
+            EngineLoop.RunFrames(10);
+            Assert.Contains("System:EXTENT_ARMBOX_CONFIRM_NEW", Screen());
+            Click(CommonDialog.Instance.Ok2Button);
+            Assert.True(EngineLoop.RunUntil(() => User.UserArms.ArmamentBox == 35, 600));
+
+            Assert.Equal(49, User.Emerald);
+            var server = Server("user/get_all");
+            Assert.Equal(35, (int)server["armament_box"]);
+            Assert.Equal(49, (int)server["emerald_free"] + (int)server["emerald_paid"]);
+        }
+
+        [Fact]
         public void FangEquipSetIsSavedOnTheServerWhenTheMenuCloses()
         {
             // From the sell tab back to the equip tab.
