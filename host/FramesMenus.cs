@@ -6,7 +6,7 @@ namespace Host
     /// <summary>
     /// The home screen's menu buttons (shop, missions, item box, options in the header, invites) and
     /// what their screens hold: the shop's item page with the ticket list and its row template, the
-    /// no-emerald notice, the options frame's key rows and buttons, the invite dialog with its code label.
+    /// no-emerald notice, the options frame's key rows and buttons, the invite dialog with its code label, the emerald dialog's buttons.
     /// </summary>
     public static class FramesMenus
     {
@@ -42,6 +42,12 @@ namespace Host
             {
                 EventDelegate.Set(button.AddComponent<UIButton>().onClick, new EventDelegate(invite, method));
             }
+            // The emerald dialog (a link opens it): its enter-code button opens the invite dialog, its close button closes it;
+            // the all-done label waits hidden.
+            var emerald = home.dialogGetEmerald;
+            EventDelegate.Set(emerald.buttonEnterCode.AddComponent<UIButton>().onClick, new EventDelegate(home, "OnInviteDialog"));
+            Button(emerald.gameObject, "Button(Close)", emerald, "OnClose");
+            emerald.labelDoneAllEnterCode.gameObject.SetActive(false);
 
             var options = Frame<OptionManager>("NewOptionPanel");
             if (options == null) return;

@@ -135,6 +135,12 @@ namespace Host
                     else Click(go);
                     EngineLoop.RunFrames(1);
                     break;
+                case "type":
+                    GameObject field = GameObject.Find(w[1]);
+                    if (field == null) Console.Error.WriteLine("[host] no active object " + w[1]);
+                    else field.GetComponent<UIInput>().value = string.Join(" ", w.Skip(2));
+                    EngineLoop.RunFrames(1);
+                    break;
                 case "mouse":
                     EngineLoop.QueueClick(new Vector3(float.Parse(w[1]), float.Parse(w[2]), 0f));
                     EngineLoop.RunUntil(() => EngineLoop.PendingInput == 0, 1000);

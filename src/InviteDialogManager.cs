@@ -13,6 +13,7 @@ public class InviteDialogManager : MonoBehaviour {
     public GameObject buttonOk;
     public GameObject buttonCancel;
     public GameObject buttonClose;
+    public UIInput input;
 
     private string inputCode = string.Empty;
 
@@ -43,6 +44,8 @@ public class InviteDialogManager : MonoBehaviour {
     public void OnOk()
     {
         SoundManager.PlaySE("button_on");
+        inputCode = input.value;
+        registerInviteId(inputCode);
     }
 
     /// <summary>

@@ -1117,6 +1117,8 @@ public class UserData : Singleton<UserData>
 
         PackNo = json.GetOrDefault<int>("pack_no", 0);
 
+        InviteInfo = JsonUtil.Deserialize<InviteInfoData>(json["invite_info"]);
+
         Pvp = JsonUtil.Deserialize<UserPvp>(json.GetOrDefault<JObject>("pvp", new JObject()));
         Pvp.Initialize(this, json);
 

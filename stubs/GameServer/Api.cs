@@ -533,6 +533,15 @@ namespace GameServer
             res["equip_fangs"] = state["equip_fangs"].DeepClone();
             res["armaments"] = state["armaments"].DeepClone();
             res["equip_armaments"] = state["equip_armaments"].DeepClone();
+            var invite = state["invite"];
+            res["invite_info"] = new JsonObject
+            {
+                ["UsedInToday"] = (string)invite["used_date"] == DateTime.Today.ToString("yyyy-MM-dd"),
+                ["InviteCount"] = Int(invite["invite_count"]),
+                ["InvitedCount"] = invite["registered"].AsArray().Count,
+                ["Limit"] = Int(invite["limit"]),
+                ["RewardEmerald"] = Int(invite["reward"]["Emerald"]),
+            };
             if (Int(Profile["solo_duel_playing"]) != 0)
             {
                 res["solo_duel_playing"] = Int(Profile["solo_duel_playing"]);
@@ -659,11 +668,27 @@ namespace GameServer
             return new JsonObject();
         }
 
-        /// <summary>There is one player, so only its own invite id is known, and that one may not be registered.</summary>
+        /// <summary>
+        /// Another player's invite code (the seed's "invite" codes) gives the invite's reward, once each, one a day,
+        /// up to the limit; the player's own code and unknown ones are refused.
+        /// </summary>
         JsonObject RegisterInviteId(JsonObject req)
         {
-            var result = (string)req["invite_id"] == (string)Profile["invite_id"] ? "self" : "not_found";
-            return new JsonObject { ["result"] = result };
+            var id = (string)req["invite_id"];
+            var invite = state["invite"];
+            var registered = invite["registered"].AsArray();
+            var today = DateTime.Today.ToString("yyyy-MM-dd");
+            var result = id == (string)Profile["invite_id"] ? "self"
+                : !invite["codes"].AsArray().Any(c => (string)c == id) ? "not_found"
+                : registered.Any(c => (string)c == id) ? "already_registered"
+                : registered.Count >= Int(invite["limit"]) ? "limit"
+                : (string)invite["used_date"] == today ? "used_in_today" : "success";
+            var res = new JsonObject { ["result"] = result };
+            if (result != "success") return res;
+            registered.Add(id);
+            invite["used_date"] = today;
+            res["action_result"] = Give(invite["reward"]);
+            return res;
         }
 
         JsonObject ResetUser(JsonObject req)

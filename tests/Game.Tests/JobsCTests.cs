@@ -241,18 +241,29 @@ namespace Game.Tests
             Assert.Equal(1, (int)Ask("solo_duel/restore", new JObject { ["id"] = run.Id })["solo_duel"]["StageNum"]);
         }
 
-        // Job 24: the invite dialog that the home opens shows the player's own invite code, as the server holds it.
+        // Job 24: from the emerald dialog a link opens, the invite dialog shows the player's own code and takes a friend's:
+        // the server gives its reward (50 emeralds) and counts it, and the emerald dialog shows the day's code as used.
         [Fact]
-        public void InviteDialogShowsThePlayersInviteCode()
+        public void FriendsInviteCodeTypedInTheInviteDialogGivesItsReward()
         {
-            ReachHome();
+            ReachHome(() => PlayerPrefs.SetString("dragonfang", "dragonfang://send?msg=OpenDraFanWebView"));
             EngineLoop.RunFrames(30);
-            TestData.Click(GameObject.Find("_HomeManager/Button(InviteDialog)"));
+            var home = HomeManager.instance;
+            var emerald = home.dialogGetEmerald;
+            TestData.Click(emerald.buttonEnterCode);
+            EngineLoop.RunFrames(1);
+            Assert.Contains("MyInviteCodeLabel [UILabel, MyInviteCodeLabel] text=\"INV100001\"", EngineLoop.DumpScreen());
+            home.inviteDialogManager.input.value = "INV100002";
+            TestData.Click(home.inviteDialogManager.buttonOk);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.DumpScreen().Contains("text=\"System:INVITE_SUCCESS\""), 600));
             EngineLoop.RunFrames(1);
 
-            Assert.Contains("MyInviteCodeLabel [UILabel, MyInviteCodeLabel] text=\"INV100001\"", EngineLoop.DumpScreen());
-            // The server knows the code as the player's own.
-            Assert.Equal("self", (string)Ask("user/register_invite_id", new JObject { ["invite_id"] = "INV100001" })["result"]);
+            Assert.Equal(100, UserData.Instance.Emerald);
+            Assert.False(emerald.buttonEnterCode.activeSelf);
+            Assert.True(emerald.labelDoneEnterCode.gameObject.activeSelf);
+            var server = Ask("user/get_all", new JObject());
+            Assert.Equal(100, (int)server["emerald_free"]);
+            Assert.Equal(1, (int)server["invite_info"]["InvitedCount"]);
         }
 
         static T SteamState<T>(Type standIn, string field)
