@@ -18,6 +18,7 @@ namespace Host
             FangDetail(home._fangMenuManager);
             FangMerge(home._fangMenuManager);
             FangBox(home._fangMenuManager, home._monsterManager);
+            ArmamentBox();
             Armaments(home.weaponEquipTopManager);
             AddAbility(home);
             AddAbilityByMaterial();
@@ -85,8 +86,13 @@ namespace Host
                 Button(framePrefab, "Button(AbilityBase)", add, "OnAbilityBaseClick");
                 EventDelegate.Set(add.mergeButton.onClick, new EventDelegate(add, "OnAbilityMergeClick"));
             }
-            // The frames go under the top anchor, where the list's sort finds the add-ability frame by name.
-            MonoSingleton<WindowManager>.Instance.rootWindow.name = "Anchor(01_Top)";
+            // The frames go under the top anchor, where the list's sort finds the add-ability frame by name: a scene object,
+            // not a blank (a blank would make up a frame that is gone when it is looked up).
+            var windows = MonoSingleton<WindowManager>.Instance;
+            var anchor = new GameObject("Anchor(01_Top)");
+            anchor.transform.SetParent(windows.rootWindow.transform.parent, false);
+            Object.DestroyImmediate(windows.rootWindow);
+            windows.rootWindow = anchor;
             var monsters = home._monsterManager;
             OwnWidgets(monsters);
             monsters._sellManager._monsterManager = monsters;
@@ -176,6 +182,18 @@ namespace Host
             if (prefab.GetComponents<GenericDialog>().Length > 0) return;
             var dialog = prefab.AddComponent<GenericDialog>();
             var disp = prefab.AddComponent<FangBoxDispManager>();
+            disp.CloseButoon = Button(prefab, "Button:0", dialog, "OnButtonClick").GetComponent<UIButton>();
+            disp.Increase5Command = Button(prefab, "Button:1", dialog, "OnButtonClick").GetComponent<UIButton>();
+            disp.Increase50Command = Button(prefab, "Button:2", dialog, "OnButtonClick").GetComponent<UIButton>();
+        }
+
+        /// <summary>The armament box's expansion dialog prefab (its button is beside the armament list's count): its labels and its close, +5 and +50 buttons, whose ids are their answers.</summary>
+        static void ArmamentBox()
+        {
+            var prefab = (GameObject)Resources.Load("ArmamentBoxExpansion", typeof(GameObject));
+            if (prefab.GetComponents<GenericDialog>().Length > 0) return;
+            var dialog = prefab.AddComponent<GenericDialog>();
+            var disp = prefab.AddComponent<ArmamentBoxDispManager>();
             disp.CloseButoon = Button(prefab, "Button:0", dialog, "OnButtonClick").GetComponent<UIButton>();
             disp.Increase5Command = Button(prefab, "Button:1", dialog, "OnButtonClick").GetComponent<UIButton>();
             disp.Increase50Command = Button(prefab, "Button:2", dialog, "OnButtonClick").GetComponent<UIButton>();

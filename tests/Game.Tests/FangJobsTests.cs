@@ -260,6 +260,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ArmamentBoxGrowsByFiveForAnEmeraldFromTheListsBoxButton()
+        {
+            var top = OpenArmaments();
+            Click(top.equipListManager.transform.Find("ButtonBoxExpand").gameObject);
+            EngineLoop.RunFrames(10);
+            var dialog = Shown<ArmamentBoxDispManager>();
+            Assert.Equal("System:EXTENT_ARMBOX_DIALOG_TITLE", dialog.DialogTitle.text);
+            Click(dialog.transform.Find("Button:1").gameObject);
+            EngineLoop.RunFrames(10);
+            Assert.Contains("System:EXTENT_ARMBOX_CONFIRM_NEW", Screen());
+            Click(CommonDialog.Instance.Ok2Button);
+            Assert.True(EngineLoop.RunUntil(() => User.UserArms.ArmamentBox == 35, 600));
+
+            Assert.Equal(49, User.Emerald);
+            var server = Server("user/get_all");
+            Assert.Equal(35, (int)server["armament_box"]);
+            Assert.Equal(49, (int)server["emerald_free"] + (int)server["emerald_paid"]);
+        }
+
+        [Fact]
         public void FangEquipSetIsSavedOnTheServerWhenTheMenuCloses()
         {
             // From the sell tab back to the equip tab.
@@ -472,6 +492,12 @@ namespace Game.Tests
             var server = Server("user/get_all");
             Assert.Equal(2, (int)server["armaments"].First(a => (long)a["Id"] == 2)["SoulId1"]);
             Assert.DoesNotContain(server["fangs"], f => (long)f["Id"] == 4);
+            // The ability tab, opened again on the sword, shows its ability (the fang list left its add-ability mode with the frame).
+            Tab(top.equipIcon);
+            Tab(top.abilityIcon);
+            Click(ArmamentIcon(top, 1));
+            EngineLoop.RunFrames(30);
+            Assert.Contains("LevelLabel [UILabel] text=\"1/5\"", Screen());
         }
     }
 }
