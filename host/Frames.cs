@@ -25,6 +25,10 @@ namespace Host
             // The hill's back button, shown over the fang menu and the armament screen, closes them.
             EventDelegate.Set(home.homeBackground.HillManager.BackButton.onClick, new EventDelegate(home.homeBackground.HillManager, "ClickBack"));
             home.dialogGetEmerald.gameObject.SetActive(false);
+            // The web view's panel, hidden until a page opens: the page's title and the button that closes it.
+            home.panelInfoWeb.SetActive(false);
+            Child<UILabel>(home.panelInfoWeb, "Label(Info)");
+            Button(home.panelInfoWeb, "Button(Close)", home, "CloseWebView");
             // The login bonus cards: the day cell each grid copies, the buttons that go on.
             var bonus = home.loginBonusManager;
             foreach (var grid in new[] { bonus.NormalGrid, bonus.SpecialGrid })
@@ -44,6 +48,9 @@ namespace Host
                 var row = list.presentButtonBase.AddComponent<PresentButton>();
                 Fill(row, 2);
                 EventDelegate.Set(list.presentButtonBase.AddComponent<UIButton>().onClick, new EventDelegate(row, "OnClickButton"));
+                // The reward dialog, hidden until a present opens, and its button that closes it.
+                list.presentDialogManager.gameObject.SetActive(false);
+                Button(list.presentDialogManager.gameObject, "Button(Close)", list.presentDialogManager, "OnClose");
             }
             // The altar of summons: its button on the home screen, the frame's arrow and draw buttons.
             Button(home.gameObject, "Button(Gacha)", home, "OpenGacha");

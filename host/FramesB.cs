@@ -32,6 +32,9 @@ namespace Host
             quests.itemPool.gameObject.AddComponent<QuestItemManager>();
             quests.ribbonPool = Row<PoolBehavior>(missions, "Ribbon");
             Resources.Load<GameObject>("NewQuest/Ribbon/Body").transform.SetParent(quests.ribbonPool.transform, false);
+            // The templates stay hidden: the list shows their copies.
+            quests.itemPool.gameObject.SetActive(false);
+            quests.ribbonPool.gameObject.SetActive(false);
         }
 
         /// <summary>

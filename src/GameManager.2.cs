@@ -797,7 +797,7 @@ public partial class GameManager : MonoSingleton<GameManager>
                         this.fairyDialog.ClearMessage();
                         for (int i = 0; i < message.Length; i++)
                         {
-                            this.fairyDialog.AddMessage(StringManager.GetString(message[i]));
+                            this.fairyDialog.AddMessage(StringManager.T(message[i]));
                         }
                         this.fairyDialog.Play(true, true, true, true, false, true);
 
@@ -980,16 +980,16 @@ public partial class GameManager : MonoSingleton<GameManager>
                                 {
                                     if (this.isStairUp)
                                     {
-                                        this.stairGuide.text = StringManager.GetString("A17");
+                                        this.stairGuide.text = StringManager.T("A17");
                                     }
                                     else
                                     {
-                                        this.stairGuide.text = StringManager.GetString("A18");
+                                        this.stairGuide.text = StringManager.T("A18");
                                     }
                                 }
                                 else
                                 {
-                                    this.stairGuide.text = StringManager.GetString("A16");
+                                    this.stairGuide.text = StringManager.T("A16");
                                 }
                                 this.isStairDialogFirst = false;
                                 this._dialogStair.SetActive(true);
@@ -1116,7 +1116,7 @@ public partial class GameManager : MonoSingleton<GameManager>
                             if (commandData.messageId == "E53" || commandData.messageId == "E54")
                             {
                                 this.fairyDialog.ClearMessage();
-                                this.fairyDialog.AddMessage(StringManager.GetString(commandData.messageId));
+                                this.fairyDialog.AddMessage(StringManager.T(commandData.messageId));
                                 this.fairyDialog.Play(false, false, true, false, false, false);
                             }
                             else if (commandData.paramYml != string.Empty)

@@ -434,7 +434,7 @@ public class HomeManager : MonoSingleton<HomeManager> {
                 if (user.IsRyujinFesta()) {
                     fairyManager.ClearText();
                     fairyManager.Switch(FairyPosition.Front, true);
-                    string msg = StringManager.GetString("Fairy:RYUJINSAI_COST");
+                    string msg = StringManager.T("Fairy:RYUJINSAI_COST");
                     fairyManager.SetText(string.Format(msg, user.GetTimeTableContent("costup_festa")));
                     fairyManager.FadeTips.gameObject.SetActive(true);
                     // ダイアログ上のFairyが喋っているか（何かがReturnを待っているか）
@@ -1296,8 +1296,8 @@ public class HomeManager : MonoSingleton<HomeManager> {
             updateStaminaInfo();
             SoundManager.PlaySE("recoveryHp");
             CommonDialog.Instance.Open(
-                StringManager.GetString("System:STAMINA_RECOVERED_TITLE"),
-                StringManager.GetString("System:STAMINA_RECOVERED"),
+                StringManager.T("System:STAMINA_RECOVERED_TITLE"),
+                StringManager.T("System:STAMINA_RECOVERED"),
                 null, "DEFAULT_CLOSE");
             FiveRocksUnity.FiveRocks.TrackEvent("emerald", "restore_stamina", "", "", -1);
         });
@@ -1312,8 +1312,8 @@ public class HomeManager : MonoSingleton<HomeManager> {
             return;
         }
         CommonDialog.Instance.Open2(
-            StringManager.GetString("System:RESTORE_STAMINA_TITLE"),
-            StringManager.GetString("System:RESTORE_STAMINA"),
+            StringManager.T("System:RESTORE_STAMINA_TITLE"),
+            StringManager.T("System:RESTORE_STAMINA"),
             n => {
                 if (n == 0)
                 {

@@ -68,7 +68,7 @@ public class InviteDialogManager : MonoBehaviour {
 
                     var t = JsonUtil.Deserialize<UserData.PresentCommandResult>(res["action_result"]);
                     // The message is built from the server action before the user data is changed.
-                    var message = string.Format(StringManager.GetString("System:INVITE_SUCCESS"), t.Action.ToPresentCommand().ToDescriptionString(false));
+                    var message = string.Format(StringManager.T("System:INVITE_SUCCESS"), t.Action.ToPresentCommand().ToDescriptionString(false));
                     t.UpdateUserData(UserData.Instance);
 
                     HomeManager.instance.updateStaminaInfo(true);
@@ -91,7 +91,7 @@ public class InviteDialogManager : MonoBehaviour {
                     // endDialog runs before the result dialog opens, so the result dialog is not
                     // hidden along with this one.
                     endDialog();
-                    CommonDialog.Instance.Open(StringManager.GetString("System:INVITE"),
+                    CommonDialog.Instance.Open(StringManager.T("System:INVITE"),
                                                message,
                                                null,
                                                "DEFAULT_CLOSE");
@@ -106,8 +106,8 @@ public class InviteDialogManager : MonoBehaviour {
                     FiveRocks.TrackEvent("others", "register_invite_id", (string)res["result"], inviteId, 0);
 
                     endDialog();
-                    CommonDialog.Instance.Open(StringManager.GetString("System:ERROR"),
-                                               StringManager.GetString(errorDescription),
+                    CommonDialog.Instance.Open(StringManager.T("System:ERROR"),
+                                               StringManager.T(errorDescription),
                                                null,
                                                "DEFAULT_CLOSE");
 

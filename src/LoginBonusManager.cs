@@ -142,7 +142,7 @@ public class LoginBonusManager : MonoBehaviour
             List<string> messages = new List<string>();
             for (int i = 0; i < 2; i++)
             {
-                string msg = StringManager.GetString("Fairy:LOGIN_BONUS" + i);
+                string msg = StringManager.T("Fairy:LOGIN_BONUS" + i);
                 msg = msg.Replace("%%%today_reward%%%", dinfo.itemName);
                 // A daily bonus has no following reward, so that placeholder is blanked.
                 msg = msg.Replace("%%%next_reward%%%", string.Empty);
@@ -262,7 +262,7 @@ public class LoginBonusManager : MonoBehaviour
         List<string> messages = new List<string>();
         for (int i = 0; i < 2; i++)
         {
-            string msg = StringManager.GetString("Fairy:" + (new_sheet ? "LOGIN_BONUS_NEW" : "LOGIN_BONUS") + i);
+            string msg = StringManager.T("Fairy:" + (new_sheet ? "LOGIN_BONUS_NEW" : "LOGIN_BONUS") + i);
             msg = msg.Replace("%%%today_reward%%%", today_reward);
             msg = msg.Replace("%%%next_reward%%%", next_reward);
             messages.Add(StringManager.CleanupTags(msg));
@@ -363,7 +363,7 @@ public class LoginBonusManager : MonoBehaviour
         List<string> messages = new List<string>();
         for (int i = 0; i < 2; i++)
         {
-            string msg = StringManager.GetString("Fairy:" + (new_sheet ? "LOGIN_BONUS_NEW" : "LOGIN_BONUS") + i);
+            string msg = StringManager.T("Fairy:" + (new_sheet ? "LOGIN_BONUS_NEW" : "LOGIN_BONUS") + i);
             msg = msg.Replace("%%%today_reward%%%", today_reward);
             msg = msg.Replace("%%%next_reward%%%", next_reward);
             messages.Add(StringManager.CleanupTags(msg));

@@ -51,7 +51,7 @@ public class MovingMainDialogManager : FrameWindowBase
 					// "no_registered" falls through to the same error dialog as any other result.
 					case "no_registered":
 					default:
-						CommonDialog.Instance.Open(StringManager.GetString("System:ERROR"), (string)res["message"], null, "DEFAULT_CLOSE");
+						CommonDialog.Instance.Open(StringManager.T("System:ERROR"), (string)res["message"], null, "DEFAULT_CLOSE");
 						break;
 				}
 

@@ -701,7 +701,7 @@ public partial class PVPManager : GameManager
               string[] names = paramNative["0"].ToString().Split(',');
               fairyDialog.ClearMessage();
               for (int i = 0; i < names.Length; i++){
-                fairyDialog.AddMessage(StringManager.GetString(names[i]));
+                fairyDialog.AddMessage(StringManager.T(names[i]));
               }
               fairyDialog.Play(true, true, true, true, false, true);
             }
@@ -942,14 +942,14 @@ public partial class PVPManager : GameManager
           else if (data.messageId == "E53") {
             if (fairyDialog !=null) {
               fairyDialog.ClearMessage();
-              fairyDialog.AddMessage(StringManager.GetString(data.messageId));
+              fairyDialog.AddMessage(StringManager.T(data.messageId));
               fairyDialog.Play(false, false, true, false, false, false);
             }
           }
           else if (data.messageId == "E54") {
             if (fairyDialog !=null) {
               fairyDialog.ClearMessage();
-              fairyDialog.AddMessage(StringManager.GetString(data.messageId));
+              fairyDialog.AddMessage(StringManager.T(data.messageId));
               fairyDialog.Play(false, false, true, false, false, false);
             }
           }

@@ -92,7 +92,7 @@ public class SoloDuelIntermissionManager : MonoBehaviour {
 	{
 		SoundManager.PlaySE ("button_on");
 
-		CommonDialog.Instance.Open2 (StringManager.GetString ("System:CONFIRM"), StringManager.T ("System:SOLE_DUEL_RETIRE_CONFIR"), n =>
+		CommonDialog.Instance.Open2 (StringManager.T ("System:CONFIRM"), StringManager.T ("System:SOLE_DUEL_RETIRE_CONFIR"), n =>
 			{
 				// Button index 0 is the yes button.
 				if( n == 0){

@@ -179,7 +179,7 @@ public class SoloDuelItemBoxManager : MonoBehaviour {
 
 
 
-		CommonDialog.Instance.Open2(StringManager.GetString("System:CONFIRM"), StringManager.Format("System:USE_ITEM_CONFIRM", item.Name), n =>
+		CommonDialog.Instance.Open2(StringManager.T("System:CONFIRM"), StringManager.Format("System:USE_ITEM_CONFIRM", item.Name), n =>
 		{
 			// Only choice 0 of the two-button dialog goes on to use the item.
 			if (n == 0)

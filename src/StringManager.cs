@@ -39,28 +39,28 @@ public class StringManager
     }
 
     /// <summary>
-    /// The text as stored; a key with no text reads as the key itself.
+    /// The text as stored; null for a key with no text (callers stop at the first missing line of a story or tips).
     /// </summary>
     public static string GetString(string key)
     {
         string text;
-        return instance.table.TryGetValue(key, out text) ? text : key;
+        return instance.table.TryGetValue(key, out text) ? text : null;
     }
 
     /// <summary>
-    /// The text with its {0}, {1}... filled from args.
+    /// The text with its {0}, {1}... filled from args; a key with no text reads as the key itself.
     /// </summary>
     public static string Format(string key, params object[] args)
     {
-        return string.Format(GetString(key), args);
+        return string.Format(GetString(key) ?? key, args);
     }
 
     /// <summary>
-    /// The text for display: line breaks made real, then {0}, {1}... filled from args.
+    /// The text for display: line breaks made real, then {0}, {1}... filled from args; a key with no text reads as the key itself.
     /// </summary>
     public static string T(string key, params object[] args)
     {
-        string text = GetString(key).Replace("\\n", "\n");
+        string text = (GetString(key) ?? key).Replace("\\n", "\n");
         return args.Length == 0 ? text : string.Format(text, args);
     }
 
@@ -70,7 +70,7 @@ public class StringManager
     /// </summary>
     public static string EditMessage(string messageId, string paramJson)
     {
-        string text = GetString(messageId).Replace("\\n", "\n");
+        string text = (GetString(messageId) ?? messageId).Replace("\\n", "\n");
         if (!JsonUtil.StartWithJsonObjectChar(paramJson))
         {
             return text;

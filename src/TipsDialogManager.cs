@@ -60,7 +60,7 @@ public class TipsDialogManager : MonoSingleton<TipsDialogManager> {
         string message = messageQue[nowStringNo];
         // The queued entry is a key looked up through StringManager here, whereas NextMessage
         // shows the queued text directly.
-        string msg = StringManager.GetString(message).Replace("\\n","\n");
+        string msg = StringManager.T(message).Replace("\\n","\n");
 
         try {
             if (spriteMapChip != null) {

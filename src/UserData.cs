@@ -1564,7 +1564,7 @@ public class UserData : Singleton<UserData>
                             user.UpdateStackItem(new_item);
 
                             if (res["message"] != null) {
-                                CommonDialog.Instance.Open(StringManager.GetString("System:ITEM_USED"), (string)res["message"], _ => {
+                                CommonDialog.Instance.Open(StringManager.T("System:ITEM_USED"), (string)res["message"], _ => {
                                     onFinished.OnNext(true);
                                     onFinished.OnCompleted();
                                 });
@@ -1602,7 +1602,7 @@ public class UserData : Singleton<UserData>
             }
         }
         if (confirm) {
-            CommonDialog.Instance.Open2(StringManager.GetString("System:CONFIRM"), StringManager.Format("System:USE_ITEM_CONFIRM", item.Name), n => {
+            CommonDialog.Instance.Open2(StringManager.T("System:CONFIRM"), StringManager.Format("System:USE_ITEM_CONFIRM", item.Name), n => {
                 // Button 0 confirms. Any other choice completes with false.
                 if (n == 0) {
                     use.Invoke();

@@ -206,7 +206,7 @@ public class WorldmapAreaButton : MonoBehaviour {
 		if (requireStackItemId != 0) {
 			var stackItem = StackItemTemplate.Dict[requireStackItemId];
 
-			CommonDialog.Instance.Open2(StringManager.GetString("System:REQUIRE_STACK_ITEM_TITLE"),
+			CommonDialog.Instance.Open2(StringManager.T("System:REQUIRE_STACK_ITEM_TITLE"),
 				StringManager.Format("System:REQUIRE_STACK_ITEM", stackItem.Name),
 				(int n) => {
 					// Index 0 is the first button, "DEFAULT_YES".

@@ -174,7 +174,7 @@ public class WorldmapDungeonButton : MonoBehaviour {
 		if (requireStackItemId != 0) {
 			var stackItem = StackItemTemplate.Dict[requireStackItemId];
 
-			CommonDialog.Instance.Open2(StringManager.GetString("System:REQUIRE_STACK_ITEM_TITLE"),
+			CommonDialog.Instance.Open2(StringManager.T("System:REQUIRE_STACK_ITEM_TITLE"),
 				StringManager.Format("System:REQUIRE_STACK_ITEM", stackItem.Name),
 				(int n) => {
 					if (n == 0) {

@@ -28,6 +28,9 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => bonus.NormalButton.gameObject.activeInHierarchy, 600));
             UICamera.Notify(bonus.NormalButton.gameObject, "OnClick", null);
             Assert.True(EngineLoop.RunUntil(() => !HomeManager.instance.is_disp_login_bonus, 600));
+            // Then the day's news; the player closes it.
+            Assert.True(EngineLoop.RunUntil(() => HomeManager.instance.panelInfoWeb.activeInHierarchy, 600));
+            Click(GameObject.Find("_HomeManager/panelInfoWeb/Button(Close)"));
             EngineLoop.RunFrames(30);
         }
 
@@ -133,11 +136,12 @@ namespace Game.Tests
             Assert.Equal("Given", (string)Server("quests/list")["quests"].Single(q => (int)q["Id"] == 2)["Status"]);
         }
 
-        // Job 23: a story from the list of stories read plays through the fairy's dialog, a line a tap
-        // (the game's texts are not shipped: the lines show their keys).
+        // Job 23: a story of three lines from the list of stories read plays through the fairy's dialog, a line
+        // a tap, and ends after its third (the game's texts are not shipped: the server serves a table of its own).
         [Fact]
-        public void StoryFromTheListPlaysInTheFairyDialog()
+        public void StoryFromTheListPlaysItsLinesInTheFairyDialog()
         {
+            TestData.StartServerWithTexts("Story:S0101=Once upon a time", "Story:S0102=a dragon slept", "Story:S0103=and woke.");
             GoHome();
             var story = StoryManager.instance;
             Click(HomeButton("Button(StoryList)"));
@@ -145,18 +149,21 @@ namespace Game.Tests
 
             Click(story.objectStroyList.transform.FindChild("Story01").gameObject);
             var dialog = HomeManager.instance.fairyDialog;
-            Assert.True(dialog.gameObject.activeInHierarchy);
-            Assert.Contains("labelMessage [UILabel] text=\"Story:S0101\"", Screen());
+            Assert.Contains("labelMessage [UILabel] text=\"Once upon a time\"", Screen());
+            Click(dialog.gameObject);
+            Click(dialog.gameObject);
+            Assert.Contains("labelMessage [UILabel] text=\"and woke.\"", Screen());
 
             Click(dialog.gameObject);
-            Assert.Contains("labelMessage [UILabel] text=\"Story:S0102\"", Screen());
+            Assert.False(dialog.gameObject.activeInHierarchy);
         }
 
-        // Job 23: the fairy waits at her help spot on the home screen; a tap on her opens a tip, a tap on the
+        // Job 23: the fairy waits at her help spot on the home screen; a tap on her opens the one tip there is, a tap on the
         // tip closes it and she goes back to her spot.
         [Fact]
         public void FairyOpensATipAndGoesBack()
         {
+            TestData.StartServerWithTexts("Tips:TIPS0003=Keys:Keys open chests.");
             GoHome();
             var fairy = HomeManager.instance.fairyManager;
             Assert.Equal(FairyPosition.Help, fairy.CurrentId);
@@ -165,7 +172,7 @@ namespace Game.Tests
             EngineLoop.RunFrames(30);
             Assert.Equal(FairyPosition.Front, fairy.CurrentId);
             Assert.True(fairy.FadeTips.gameObject.activeInHierarchy);
-            Assert.StartsWith("Tips\n\nTIPS00", fairy.BaloonLabel.text);
+            Assert.Equal("Keys\n\nKeys open chests.", fairy.BaloonLabel.text);
 
             Click(fairy.FadeTips.gameObject);
             EngineLoop.RunFrames(30);

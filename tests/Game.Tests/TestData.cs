@@ -65,13 +65,33 @@ namespace Game.Tests
         }
 
         /// <summary>The game server stand-in on a free port of 127.0.0.1; the settings point the client at it.</summary>
-        public static int StartServer()
+        public static int StartServer(string dir = null)
         {
             var port = FreePort();
-            new Thread(() => GameServer.Program.Main(new[] { port.ToString(), Dir })) { IsBackground = true }.Start();
+            new Thread(() => GameServer.Program.Main(new[] { port.ToString(), dir ?? Dir })) { IsBackground = true }.Start();
             Thread.Sleep(300);
             Configure.Parse("Url.WebApi=http://127.0.0.1:" + port + "\nCfsClient=http://127.0.0.1:" + port + "/cfs/");
             return port;
+        }
+
+        /// <summary>
+        /// The game server stand-in serving a copy of the content store whose string table holds lines
+        /// (the game's texts are not shipped), its index naming the table's new hash and size.
+        /// </summary>
+        public static int StartServerWithTexts(params string[] lines)
+        {
+            var dir = Directory.CreateTempSubdirectory("texts").FullName;
+            Directory.CreateSymbolicLink(Path.Combine(dir, "master"), Path.Combine(Dir, "master"));
+            var local = Directory.CreateDirectory(Path.Combine(dir, "cfs", "local")).FullName;
+            foreach (var file in Directory.GetFiles(Path.Combine(Dir, "cfs", "local"))) File.Copy(file, Path.Combine(local, Path.GetFileName(file)));
+            var table = System.Text.Encoding.UTF8.GetBytes(string.Join("\n", lines));
+            File.WriteAllBytes(Path.Combine(local, StringManager.TableFilename), table);
+            var index = JArray.Parse(File.ReadAllText(Path.Combine(local, "index.json")));
+            var entry = index.Single(e => (string)e["Filename"] == StringManager.TableFilename);
+            entry["Hash"] = Convert.ToHexString(System.Security.Cryptography.MD5.HashData(table)).ToLowerInvariant();
+            entry["Size"] = table.Length;
+            File.WriteAllText(Path.Combine(local, "index.json"), index.ToString());
+            return StartServer(dir);
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace RogueLib.Specials
 			string code = this.param.GetOrDefault<string>("code", string.Empty);
 			bool fade = this.param.GetOrDefault<bool>("fade", true);
 
-			string msg = StringManager.GetString(code);
+			string msg = StringManager.T(code);
 			ScriptMachine.MessageInGameSceneWithOptions(fade, new[] { msg });
 		}
 	}

@@ -20,7 +20,7 @@ namespace RogueLib.Specials
 			{
 				bool fade = this.GetParamStringFromLua("fade") != null && this.GetParamStringFromLua("fade") == "True";
 
-				string msg = StringManager.GetString(code);
+				string msg = StringManager.T(code);
 				ScriptMachine.MessageInGameSceneWithOptions(fade, new[] { msg });
 			}
 		}

@@ -919,7 +919,7 @@ namespace RogueLib.Specials {
 		public override void EffectToCharacter(CharacterData target)
 		{
 			var enemy = target as EnemyClass;
-			SpecialUtil.ShowEffect(from, "54_EffectLight", "charge", waitDelay: 1f, message: string.Format(StringManager.GetString("P155"), target.Name));
+			SpecialUtil.ShowEffect(from, "54_EffectLight", "charge", waitDelay: 1f, message: string.Format(StringManager.T("P155"), target.Name));
 			if(target is EnemyClass){
 				// The charge turn count is stored in intParam2, but only for enemy targets. The
 				// effect and message still show for any target.
