@@ -56,6 +56,25 @@ namespace Game.Tests
             Assert.Equal(6000, ServerGold());
         }
 
+        // Jobs 4 and 25: the first home of the day shows the day's news under its title once the login bonus is tapped
+        // away; its button closes it and the home sequence runs to its end (it shows and clears the house change a dungeon left).
+        [Fact]
+        public void DaysNewsClosesAndTheHomeSequenceEnds()
+        {
+            RenriRia.CS.PlayerPrefs.SetBool("is_house_change", true);
+            GoHome();
+            var bonus = HomeManager.instance.loginBonusManager;
+            Assert.True(EngineLoop.RunUntil(() => bonus.NormalButton.gameObject.activeInHierarchy, 600));
+            Click(bonus.NormalButton.gameObject);
+            var news = HomeManager.instance.panelInfoWeb;
+            Assert.True(EngineLoop.RunUntil(() => news.activeInHierarchy, 600));
+            Assert.Contains("Label(Info) [UILabel] text=\"System:PORTAL_INFORMATION\"", Screen());
+
+            Click(news.transform.Find("Button(Close)").gameObject);
+            Assert.False(news.activeInHierarchy);
+            Assert.True(EngineLoop.RunUntil(() => !RenriRia.CS.PlayerPrefs.GetBool("is_house_change", true), 600));
+        }
+
         static GameObject RecoverButton { get { return HomeManager.instance.staminaBar.transform.FindChild("Button(Recover)").gameObject; } }
 
         [Fact]
@@ -108,6 +127,11 @@ namespace Game.Tests
             Click(GameObject.Find("Present001"));
             Assert.True(EngineLoop.RunUntil(() => User.Presents[0].Read, 600));
             EngineLoop.RunFrames(10);
+            // The reward dialog shows the gold; its button closes it.
+            var dialog = GameObject.Find("presentDialogManager");
+            Assert.Contains("Text [UILabel] text=\"x1000\"", Screen());
+            Click(dialog.transform.Find("Button(Close)").gameObject);
+            Assert.False(dialog.activeSelf);
 
             Assert.DoesNotContain("Present001", Screen());
             Assert.Contains("Present002", Screen());

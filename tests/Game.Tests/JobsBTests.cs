@@ -89,6 +89,9 @@ namespace Game.Tests
             Assert.Equal(new[] { "Win a duel", "Clear a dungeon" }, rows.Select(r => r.itemName.text));
             Assert.All(rows, r => Assert.Equal("System:QUEST_ACHIEVE_RATE", r.bottomLabel.text));
             Assert.Contains("RibbonTitle [UILabel] text=\"Beginner\"", EngineLoop.DumpScreen());
+            // The blank row and ribbon templates stay hidden.
+            Assert.Equal(2, home.GetComponentsInChildren<QuestItemManager>().Length);
+            Assert.DoesNotContain("Ribbon [", EngineLoop.DumpScreen());
         }
 
         /// <summary>Opens the armament screen by the home's house, clicks its sell tab and the armament's icon in the list.</summary>

@@ -215,7 +215,7 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 6000));
         }
 
-        // Job 25: a launch link stored by the URL scheme opens the web view at its address once the home screen is up.
+        // Job 25: a launch link stored by the URL scheme opens the web view at its address once the home screen is up; its button closes it.
         [Fact]
         public void LaunchLinkOpensTheWebViewOnTheHomeScreen()
         {
@@ -227,6 +227,11 @@ namespace Game.Tests
             Assert.Equal(Host.Scenes.Home, EngineLoop.CurrentScene);
             // The relative address joins the web portal setting (http://127.0.0.1:3000/portal), over https on the portal's host, in the player's language.
             Assert.Contains(loaded, m => m.StartsWith("InfoWebView: load https://127.0.0.1/portal/news?lang=en "));
+            // Under the link's title; its button closes it.
+            var web = HomeManager.instance.panelInfoWeb;
+            Assert.Contains("Label(Info) [UILabel] text=\"News\"", EngineLoop.DumpScreen());
+            TestData.Click(web.transform.Find("Button(Close)").gameObject);
+            Assert.False(web.activeInHierarchy);
         }
 
         // Job 12: a launch link to the home screen's tower start asks the server for a run and goes to the duel scene with it.
