@@ -787,6 +787,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 	public void gameContinue()
 	{
 		RogueEngine.Instance.ContinueGame();
+		_playerManager.UnsetDead();
 		is_gameover = false;
 		gameOverFlag = false;
 		_dialogGameOver.SetActive(false);
