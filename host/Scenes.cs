@@ -249,6 +249,10 @@ namespace Host
                 button.transform.SetParent(game._dialogStair.transform, false);
                 EventDelegate.Set(button.AddComponent<UIButton>().onClick, new EventDelegate(game, answer.Item2));
             }
+            // The player's tween carries the warp's rise (off until a warp plays it); its end ends the warp.
+            var rise = game._playerManager.gameObject.AddComponent<TweenPosition>();
+            rise.enabled = false;
+            EventDelegate.Set(rise.onFinished, new EventDelegate(game._playerManager, "EndWarp"));
             // The game over dialog's answers: go home, or continue where the player fell.
             Frames.Button(game._dialogGameOver, "Home", game, "GoBackHome");
             Frames.Button(game._dialogGameOver, "Continue", game, "gameContinue");
