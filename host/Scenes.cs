@@ -309,8 +309,16 @@ namespace Host
             new GameObject("MapChipManager").AddComponent<MapChipManager>();
             new GameObject("MapBGManager").AddComponent<MapBGManager>();
             new GameObject("PlayConfigManager").AddComponent<PlayConfigManager>();
-            // The brave chain gauge plays its animations on itself.
-            new GameObject("BraveChainGuage").AddComponent<BraveChainGuage>().gameObject.AddComponent<Animation>();
+            // The brave chain gauge plays its animations on itself. Its balls, one a point it can hold (three fangs of the data's
+            // largest gauge, 10), each in its slot with its back light, which a kill's charge flies to.
+            var brave = new GameObject("BraveChainGuage").AddComponent<BraveChainGuage>();
+            brave.gameObject.AddComponent<Animation>();
+            brave.Balls = new GameObject[30];
+            for (int i = 0; i < brave.Balls.Length; i++)
+            {
+                brave.Balls[i] = Frames.Child<UISprite>(Frames.Child<UIWidget>(brave.gameObject, "Slot" + i).gameObject, "Ball").gameObject;
+                Frames.Child<TweenAlpha>(brave.Balls[i], "Sprite(BackLight)");
+            }
             new GameObject("KillBonusManager").AddComponent<KillBonusManager>();
             // The skill scope's grid of glow cells (art not shipped: blank), two levels under the view holding the filter it hides.
             EngineLoop.CreateBlank("GuideGrid", EngineLoop.CreateBlank("Grid", EngineLoop.CreateBlank("MapView").transform).transform).AddComponent<GuideGridManager>();
