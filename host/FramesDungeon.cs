@@ -78,7 +78,7 @@ namespace Host
 
         /// <summary>
         /// The belt dialog a dungeon opens (hidden until then): its sword of fang sets, the start
-        /// button and the arrow that turns the sets.
+        /// button and the arrows that turn the sets.
         /// </summary>
         public static void Home(HomeManager home)
         {
@@ -86,9 +86,18 @@ namespace Host
             Object.DestroyImmediate(belt.MonsterSwordManager);
             belt.MonsterSwordManager = FramesB.BeltSword(home.panelBeltDialog);
             home.panelBeltDialog.SetActive(false);
-            // Its warnings (no fang equipped, cost over) are hidden until shown.
-            home.dialogNoEquip.SetActive(false);
-            home.dialogEquipCostOver.SetActive(false);
+            // Its warnings (no fang equipped, cost over) are hidden until shown; each one's button closes it.
+            foreach (var warning in new[] { home.dialogNoEquip, home.dialogEquipCostOver })
+            {
+                warning.SetActive(false);
+                Button(warning, "Button(Close)", warning.GetComponent<GeneralDialogManager>() ?? warning.AddComponent<GeneralDialogManager>(), "OnClose");
+            }
+            // The question when stamina is short: close (0), restore with an emerald (1), use a stamina potion (2).
+            var restore = Frame<GenericDialog>("DungeonReadyConfirmRestoreCp");
+            for (int i = 0; restore != null && i < 3; i++)
+            {
+                EventDelegate.Set(Part<UIButton>(restore.gameObject, "Button:" + i, 0).onClick, new EventDelegate(restore, "OnButtonClick"));
+            }
             var sword = belt.MonsterSwordManager.GetComponent<MonsterSwordManager>();
             // It works on the home's fang list, as the belt over the fang menu does (a blank list's sell panel threw as the belt opened).
             sword._monsterManager = FramesB.Linked(sword._monsterManager, home._monsterManager);
@@ -99,6 +108,7 @@ namespace Host
             sword.autoSuperSprite.transform.SetParent(Child<UIGrid>(sword.gameObject, "Grid").transform, false);
             EventDelegate.Set(sword.buttonStart.AddComponent<UIButton>().onClick, new EventDelegate(home, "CheckFangEquipAndGoToGame"));
             EventDelegate.Set(sword.arrowRight.AddComponent<UIButton>().onClick, new EventDelegate(sword, "OnButtonRightArrow"));
+            EventDelegate.Set(sword.arrowLeft.AddComponent<UIButton>().onClick, new EventDelegate(sword, "OnButtonLeftArrow"));
         }
     }
 }
