@@ -23,7 +23,7 @@ namespace Host
                     key KEYCODE [N]       press a key (UnityEngine.KeyCode name), held N frames
                     click PATH            click the object at PATH (as GameObject.Find names it)
                     click PATH#N          click the Nth (from 1) active object at PATH (of the siblings each name matches)
-                    mouse X Y             click the mouse at a screen position
+                    mouse X Y             click the mouse at a screen position (a touch on the collider there)
                     until-scene NAME [N]  run frames until NAME is loaded (at most N)
                     screen                print the screen as text
   --frames N      frames to run after the commands (default 300)
@@ -114,6 +114,28 @@ namespace Host
             UICamera.Notify(go, "OnClick", null);
         }
 
+        /// <summary>
+        /// A click of the mouse at a screen position as NGUI's camera delivers a touch: the button goes down over the collider
+        /// under the point, which is pressed; the frame after, the button is up, and after that frame's scripts the collider
+        /// is released and clicked.
+        /// </summary>
+        public static void Touch(Vector3 at)
+        {
+            GameObject hit = UICamera.Raycast(at) ? UICamera.hoveredObject : null;
+            EngineLoop.QueueClick(at);
+            UICamera.Notify(hit, "OnPress", true);
+            EngineLoop.RunUntil(() => EngineLoop.PendingInput == 0, 1000);
+            Action release = null;
+            release = () =>
+            {
+                EngineLoop.Updating -= release;
+                UICamera.Notify(hit, "OnPress", false);
+                UICamera.Notify(hit, "OnClick", null);
+            };
+            EngineLoop.Updating += release;
+            EngineLoop.RunFrames(1);
+        }
+
         static void Run(string command)
         {
             string[] w = command.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -136,8 +158,7 @@ namespace Host
                     EngineLoop.RunFrames(1);
                     break;
                 case "mouse":
-                    EngineLoop.QueueClick(new Vector3(float.Parse(w[1]), float.Parse(w[2]), 0f));
-                    EngineLoop.RunUntil(() => EngineLoop.PendingInput == 0, 1000);
+                    Touch(new Vector3(float.Parse(w[1]), float.Parse(w[2]), 0f));
                     break;
                 case "until-scene":
                     if (!EngineLoop.RunUntil(() => EngineLoop.CurrentScene == w[1], w.Length > 2 ? int.Parse(w[2]) : 6000))

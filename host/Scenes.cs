@@ -234,6 +234,10 @@ namespace Host
             _ = FairyDialogManager.instance;
             game.fairyDialog.gameObject.SetActive(false);
             game._itemManager.fairyGuide.gameObject.SetActive(false);
+            // The help pages (tips) are hidden until opened; the controller's tap waits while they or the fairy's dialog are open.
+            game.tipsDialog.gameObject.SetActive(false);
+            game._uiController.fairyObject = game.fairyDialog.gameObject;
+            game._uiController.tipsObject = game.tipsDialog.gameObject;
             foreach (var field in typeof(GameManager).GetFields(BindingFlags.Instance | BindingFlags.Public))
             {
                 if (field.Name.IndexOf("dialog", StringComparison.OrdinalIgnoreCase) >= 0 && field.GetValue(game) is GameObject dialog) dialog.SetActive(false);
@@ -253,6 +257,12 @@ namespace Host
             var rise = game._playerManager.gameObject.AddComponent<TweenPosition>();
             rise.enabled = false;
             EventDelegate.Set(rise.onFinished, new EventDelegate(game._playerManager, "EndWarp"));
+            // The UI camera that delivers touches (a world unit a pixel, the screen's centre at the origin) and the tap area's
+            // collider over the map view, the whole screen: a touch on the floor presses the tap area.
+            var eye = new GameObject("UICamera");
+            eye.AddComponent<Camera>().orthographicSize = Screen.height / 2f;
+            eye.AddComponent<UICamera>();
+            game._uiController.buttonTapMoveArea.gameObject.AddComponent<BoxCollider>().size = new Vector3(Screen.width, Screen.height, 0);
             // The game over dialog's answers: go home, or continue where the player fell.
             Frames.Button(game._dialogGameOver, "Home", game, "GoBackHome");
             Frames.Button(game._dialogGameOver, "Continue", game, "gameContinue");
