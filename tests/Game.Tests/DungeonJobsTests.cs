@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using RogueLib;
 using UnityEngine;
@@ -131,6 +132,20 @@ namespace Game.Tests
         {
             EnterDungeon(101);
             var before = Server("user/get_all");
+            var gameOver = FallInGameOver();
+            Click(gameOver.transform.FindChild("Home").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 3000));
+            // The run ended without a result: its stamina stays spent, nothing was paid, the next dungeon stays closed.
+            var after = Server("user/get_all");
+            Assert.Equal(25, (int)after["stamina"]);
+            Assert.Equal((int)before["gold"], (int)after["gold"]);
+            Assert.Equal((int)before["exp"], (int)after["exp"]);
+            Assert.Equal((int)before["dungeon_no"], (int)after["dungeon_no"]);
+        }
+
+        /// <summary>The player waits beside the floor's enemy until it falls: the game over dialog is shown.</summary>
+        static GameObject FallInGameOver()
+        {
             var gameOver = GameManager.Instance._dialogGameOver;
             for (int turn = 0; turn < 100 && !gameOver.activeSelf; turn++)
             {
@@ -141,15 +156,73 @@ namespace Game.Tests
             }
             Assert.True(EngineLoop.RunUntil(() => gameOver.activeSelf, 600));
             Assert.True(PlayerManager.Instance.playerClass.hitPoint <= 0);
+            return gameOver;
+        }
 
-            Click(gameOver.transform.FindChild("Home").gameObject);
-            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 3000));
-            // The run ended without a result: its stamina stays spent, nothing was paid, the next dungeon stays closed.
-            var after = Server("user/get_all");
-            Assert.Equal(25, (int)after["stamina"]);
-            Assert.Equal((int)before["gold"], (int)after["gold"]);
-            Assert.Equal((int)before["exp"], (int)after["exp"]);
-            Assert.Equal((int)before["dungeon_no"], (int)after["dungeon_no"]);
+        // Job 9: continuing from the game over, the player strikes the enemy beside it (a tap on it) and its turn comes again.
+        [Fact]
+        public void AfterContinuingFromAGameOverThePlayerStrikesAgain()
+        {
+            EnterDungeon(101);
+            Click(FallInGameOver().transform.FindChild("Continue").gameObject);
+            PlayersTurn();
+            var player = PlayerManager.Instance.playerClass;
+            var near = new[] { (1, 0), (-1, 0), (0, 1), (0, -1), (1, 1), (1, -1), (-1, 1), (-1, -1) };
+            var (dx, dy) = near.First(d => PlayerManager.Instance.IsReadyAttackForEnemy(d.Item1, d.Item2) != DIRECTION.NONE);
+            var enemy = RogueLib.EnemyManager.Instance.enemyClasses[RogueEngine.Instance.mapManager.mapArray[player.position.x + dx, player.position.y + dy].enemyNo];
+            var hp = enemy.hitPoint;
+            for (int turn = 0; turn < 5 && enemy.hitPoint == hp; turn++)
+            {
+                Tap(dx, dy);
+                PlayersTurn();
+            }
+            Assert.True(enemy.hitPoint < hp);
+        }
+
+        // Job 7: a warp trap hidden on the floor sends the player elsewhere; the warp ends and the player walks on.
+        [Fact]
+        public void AfterAWarpTrapThePlayerWalksOn()
+        {
+            // Dungeon 101's floors are drawn anew each run with one trap or two, a warp or a mine; dungeon 102's fixed floor holds a warp trap.
+            EnterDungeon(102);
+            var cells = RogueEngine.Instance.mapManager.mapArray;
+            var warp = PlayerDispManager.instance;
+            // The player walks onto the floor's warp traps (trap 2) until one warps it.
+            for (int x = 0; x < RogueLib.STATE.MapDefine.MAP_MAX_X; x++)
+                for (int y = 0; y < RogueLib.STATE.MapDefine.MAP_MAX_Y; y++)
+                    if (cells[x, y].trapExcelId == 2 && !warp.IsWarp) TestData.WalkTo(new POINT(x, y), () => warp.IsWarp);
+            Assert.True(warp.IsWarp);
+            TapBeside();
+        }
+
+        // Jobs 7, 8: a tap on the floor beside the player walks it there.
+        [Fact]
+        public void ATapOnTheFloorWalksThePlayerThere()
+        {
+            EnterDungeon(101);
+            TapBeside();
+        }
+
+        /// <summary>A tap (a click of the mouse) on the game screen dx, dy tiles from the player, who stands in its centre (a tile 75 pixels).</summary>
+        static void Tap(int dx, int dy)
+        {
+            Assert.True(EngineLoop.RunUntil(() => !GameManager.Instance.isDemo, 600));
+            Host.Program.Touch(new Vector3(UnityEngine.Screen.width / 2 + dx * 75, UnityEngine.Screen.height / 2 - dy * 75, 0));
+        }
+
+        /// <summary>On the player's turn, taps a plain floor tile a straight step away that it can walk now; on its next turn it stands there.</summary>
+        static void TapBeside()
+        {
+            PlayersTurn();
+            var player = PlayerManager.Instance.playerClass;
+            var at = new POINT(player.position.x, player.position.y);
+            var cells = RogueEngine.Instance.mapManager.mapArray;
+            var walk = RogueEngine.Instance.mapManager.StepWalkableNow();
+            var to = new[] { new POINT(at.x + 1, at.y), new POINT(at.x - 1, at.y), new POINT(at.x, at.y + 1), new POINT(at.x, at.y - 1) }
+                .First(p => walk(at, p) == 1 && cells[p.x, p.y].trapExcelId == 0 && cells[p.x, p.y].goalCommand == string.Empty);
+            Tap(to.x - at.x, to.y - at.y);
+            PlayersTurn();
+            Assert.True(player.position.Equals(to.x, to.y));
         }
 
         /// <summary>Dungeon 102's floor (its stage has a fixed seed): the player strikes the slime beside the start until it falls.</summary>

@@ -160,22 +160,29 @@ namespace Game.Tests
             for (int x = 0; x < RogueLib.STATE.MapDefine.MAP_MAX_X; x++)
                 for (int y = 0; y < RogueLib.STATE.MapDefine.MAP_MAX_Y; y++)
                     if (map.mapArray[x, y].goalCommand.Contains("stairs")) stairs = new POINT(x, y);
+            var stairDialog = GameManager.Instance._dialogStair;
+            WalkTo(stairs, () => stairDialog.activeSelf);
+            Assert.True(EngineLoop.RunUntil(() => stairDialog.activeSelf, 600));
+        }
+
+        /// <summary>In the dungeon, walks the floor's route to the point as WalkToStairs does, until the player stands there or done holds.</summary>
+        public static void WalkTo(POINT goal, Func<bool> done)
+        {
+            var map = RogueEngine.Instance.mapManager;
             var walk = map.StepWalkableNow();
             PathFinder.Stepable straight = (from, to) => from.x != to.x && from.y != to.y ? 9999 : walk(from, to);
             var player = PlayerManager.Instance.playerClass;
-            var stairDialog = GameManager.Instance._dialogStair;
-            for (int step = 0; step < 60 && !stairDialog.activeSelf; step++)
+            for (int step = 0; step < 60 && !done() && !player.position.Equals(goal.x, goal.y); step++)
             {
-                Assert.True(EngineLoop.RunUntil(() => stairDialog.activeSelf || (RogueEngine.Instance.phase == PHASE.PLAYER_ACTION_DECISION && GameManager.Instance.viewCommandList.Count == 0), 600));
-                if (stairDialog.activeSelf) break;
-                var route = map.PathFinder.FindPath(new POINT(player.position.x, player.position.y), stairs, 1000, straight);
+                Assert.True(EngineLoop.RunUntil(() => done() || (RogueEngine.Instance.phase == PHASE.PLAYER_ACTION_DECISION && GameManager.Instance.viewCommandList.Count == 0), 600));
+                if (done()) break;
+                var route = map.PathFinder.FindPath(new POINT(player.position.x, player.position.y), goal, 1000, straight);
                 // An enemy in the way: the player strikes it until the way is free.
                 if (route == null) { EngineLoop.QueueKey(KeyCode.Space, 3); EngineLoop.RunFrames(30); continue; }
                 var next = route[0].x == player.position.x && route[0].y == player.position.y ? route[1] : route[0];
                 EngineLoop.QueueKey(next.x > player.position.x ? KeyCode.RightArrow : next.x < player.position.x ? KeyCode.LeftArrow : next.y < player.position.y ? KeyCode.UpArrow : KeyCode.DownArrow, 3);
                 EngineLoop.RunFrames(30);
             }
-            Assert.True(EngineLoop.RunUntil(() => stairDialog.activeSelf, 600));
         }
 
         /// <summary>A field of the object or one of its base classes, public or not: state the screens keep to themselves.</summary>
