@@ -234,6 +234,10 @@ namespace Host
             _ = FairyDialogManager.instance;
             game.fairyDialog.gameObject.SetActive(false);
             game._itemManager.fairyGuide.gameObject.SetActive(false);
+            // The help pages (tips) are hidden until opened; the controller's tap waits while they or the fairy's dialog are open.
+            game.tipsDialog.gameObject.SetActive(false);
+            game._uiController.fairyObject = game.fairyDialog.gameObject;
+            game._uiController.tipsObject = game.tipsDialog.gameObject;
             foreach (var field in typeof(GameManager).GetFields(BindingFlags.Instance | BindingFlags.Public))
             {
                 if (field.Name.IndexOf("dialog", StringComparison.OrdinalIgnoreCase) >= 0 && field.GetValue(game) is GameObject dialog) dialog.SetActive(false);
@@ -249,6 +253,16 @@ namespace Host
                 button.transform.SetParent(game._dialogStair.transform, false);
                 EventDelegate.Set(button.AddComponent<UIButton>().onClick, new EventDelegate(game, answer.Item2));
             }
+            // The player's tween carries the warp's rise (off until a warp plays it); its end ends the warp.
+            var rise = game._playerManager.gameObject.AddComponent<TweenPosition>();
+            rise.enabled = false;
+            EventDelegate.Set(rise.onFinished, new EventDelegate(game._playerManager, "EndWarp"));
+            // The UI camera that delivers touches (a world unit a pixel, the screen's centre at the origin) and the tap area's
+            // collider over the map view, the whole screen: a touch on the floor presses the tap area.
+            var eye = new GameObject("UICamera");
+            eye.AddComponent<Camera>().orthographicSize = Screen.height / 2f;
+            eye.AddComponent<UICamera>();
+            game._uiController.buttonTapMoveArea.gameObject.AddComponent<BoxCollider>().size = new Vector3(Screen.width, Screen.height, 0);
             // The game over dialog's answers: go home, or continue where the player fell.
             Frames.Button(game._dialogGameOver, "Home", game, "GoBackHome");
             Frames.Button(game._dialogGameOver, "Continue", game, "gameContinue");
@@ -305,8 +319,16 @@ namespace Host
             new GameObject("MapChipManager").AddComponent<MapChipManager>();
             new GameObject("MapBGManager").AddComponent<MapBGManager>();
             new GameObject("PlayConfigManager").AddComponent<PlayConfigManager>();
-            // The brave chain gauge plays its animations on itself.
-            new GameObject("BraveChainGuage").AddComponent<BraveChainGuage>().gameObject.AddComponent<Animation>();
+            // The brave chain gauge plays its animations on itself. Its balls, one a point it can hold (three fangs of the data's
+            // largest gauge, 10), each in its slot with its back light, which a kill's charge flies to.
+            var brave = new GameObject("BraveChainGuage").AddComponent<BraveChainGuage>();
+            brave.gameObject.AddComponent<Animation>();
+            brave.Balls = new GameObject[30];
+            for (int i = 0; i < brave.Balls.Length; i++)
+            {
+                brave.Balls[i] = Frames.Child<UISprite>(Frames.Child<UIWidget>(brave.gameObject, "Slot" + i).gameObject, "Ball").gameObject;
+                Frames.Child<TweenAlpha>(brave.Balls[i], "Sprite(BackLight)");
+            }
             new GameObject("KillBonusManager").AddComponent<KillBonusManager>();
             // The skill scope's grid of glow cells (art not shipped: blank), two levels under the view holding the filter it hides.
             EngineLoop.CreateBlank("GuideGrid", EngineLoop.CreateBlank("Grid", EngineLoop.CreateBlank("MapView").transform).transform).AddComponent<GuideGridManager>();
