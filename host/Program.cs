@@ -94,12 +94,18 @@ namespace Host
             return 0;
         }
 
-        /// <summary>The Steam user the Steam stand-in reports, from the settings.</summary>
+        /// <summary>The Steam user and friends the Steam stand-in reports, from the settings.</summary>
         public static void SetSteamUser()
         {
             Steamworks.SteamStandIn.SteamId = ulong.Parse(Configure.Get("Steam.Id", "0"));
             Steamworks.SteamStandIn.PersonaName = Configure.Get("Steam.PersonaName", string.Empty);
             Steamworks.SteamStandIn.GameLanguage = Configure.Get("Steam.Language", "english");
+            // Steam.Friends: the user's friends, "id:name" each, separated by commas.
+            Steamworks.SteamStandIn.Friends.Clear();
+            foreach (string friend in Configure.Get("Steam.Friends", string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries))
+                Steamworks.SteamStandIn.Friends[ulong.Parse(friend.Split(':')[0])] = friend.Split(':')[1];
+            // Steam's lobby service: the game server stand-in's (Url.WebApi as it is at each call).
+            Steamworks.SteamStandIn.LobbyService = () => Configure.Get("Url.WebApi") + "/steam/";
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
-// Stand-in for the game server's web API: one player whose state is kept in memory, seeded from
-// seed.json. Each API name answers with the keys its caller in src/ reads; requests that change the
+// Stand-in for the game server's web API: the players, each an account that login finds by its device
+// id (the Steam id), whose state is kept in memory, seeded from seed.json (its "accounts" hold what a
+// device's account has of its own). Each API name answers with the keys its caller in src/ reads; requests that change the
 // state change it in the plainest way.
 using System;
 using System.Collections.Generic;
@@ -19,7 +20,10 @@ namespace GameServer
         readonly MasterRows master;
         readonly string seed;
         readonly Random random = new Random();
-        readonly HashSet<string> sessions = new HashSet<string>();
+        // Each session's device, and each device's account; state is the account of the call.
+        readonly Dictionary<string, string> sessions = new Dictionary<string, string>();
+        readonly Dictionary<string, JsonObject> accounts = new Dictionary<string, JsonObject>();
+        string device;
         readonly Dictionary<string, Func<JsonObject, JsonObject>> handlers;
         JsonObject state;
 
@@ -27,7 +31,8 @@ namespace GameServer
         {
             this.master = master;
             this.seed = seed;
-            Reset();
+            // What a call before any login (version) reads.
+            state = JsonNode.Parse(seed).AsObject();
             handlers = new Dictionary<string, Func<JsonObject, JsonObject>>
             {
                 ["version"] = Version,
@@ -111,18 +116,37 @@ namespace GameServer
         public string NewSession()
         {
             var id = Guid.NewGuid().ToString("N");
-            sessions.Add(id);
+            sessions.Add(id, device);
             return id;
         }
 
-        public bool IsSession(string id)
+        /// <summary>The session's account is the one the next call works on; false for no session.</summary>
+        public bool UseSession(string id)
         {
-            return sessions.Contains(id);
+            if (!sessions.TryGetValue(id, out device)) return false;
+            state = accounts[device];
+            return true;
         }
 
+        /// <summary>
+        /// The device's account anew from the seed, with what the seed's "accounts" give the device; a new
+        /// account takes the next id (the seed's player is the first), its user code and codes follow it.
+        /// </summary>
         void Reset()
         {
+            var id = accounts.TryGetValue(device, out var old) ? Int(old["profile"]["id"]) : accounts.Count + 1;
             state = JsonNode.Parse(seed).AsObject();
+            foreach (var own in state["accounts"]?[device]?.AsObject() ?? new JsonObject())
+            {
+                if (own.Key != "profile") state[own.Key] = own.Value.DeepClone();
+                else foreach (var field in own.Value.AsObject()) Profile[field.Key] = field.Value.DeepClone();
+            }
+            var code = Int(Profile["user_code"]) + id - Int(Profile["id"]);
+            Profile["id"] = id;
+            Profile["user_code"] = code;
+            Profile["invite_id"] = "INV" + code;
+            Profile["secret_code"] = "S" + code;
+            accounts[device] = state;
             Profile["last_stamina_changed_at"] = Now();
             Pvp["LastCpChangedAt"] = Now();
         }
@@ -496,6 +520,8 @@ namespace GameServer
 
         JsonObject Login(JsonObject req)
         {
+            device = (string)req["device_id"] ?? string.Empty;
+            if (!accounts.TryGetValue(device, out state)) Reset();
             var p = Profile;
             if (req["name"] != null && !string.IsNullOrEmpty((string)req["name"]))
             {
@@ -1024,45 +1050,44 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Everyone in the room who bet (users: user code -> {bet}) draws one fang; only this
-        /// player's is kept here, the others' are theirs to keep. This player's bet is a friend
-        /// ticket (item 1006) if there is one, else 5 emeralds. Each user and each fang is named
-        /// by user_id (this player's id; others by their code), as the room's clients match them.
+        /// Everyone in the room who bet (users: user code -> {bet}) draws one fang, which the user's
+        /// account keeps; a bet is a friend ticket (item 1006) if the user has one, else 5 emeralds.
+        /// Each user and each fang is named by user_id (the user's id), as the room's clients match
+        /// them, and each user's emeralds and tickets are given.
         /// </summary>
         JsonObject DrawWithFriend(JsonObject req)
         {
             var users = new JsonArray();
             var fangs = new JsonArray();
-            foreach (var kv in req["users"] as JsonObject ?? new JsonObject())
+            var caller = state;
+            try
             {
-                var userCode = int.Parse(kv.Key);
-                var me = userCode == Int(Profile["user_code"]);
-                var userId = me ? Int(Profile["id"]) : userCode;
-                var user = new JsonObject { ["user_id"] = userId, ["UserId"] = userId };
-                users.Add(user);
-                if (!(kv.Value?["bet"]?.GetValue<bool>() ?? false)) continue;
-                JsonObject fang;
-                if (me)
+                foreach (var kv in req["users"] as JsonObject ?? new JsonObject())
                 {
-                    if (!SpendItem(1006, 1) && !SpendEmerald(5)) return Error("Not enough emeralds.");
-                    fang = NewFang(RandomCardId()).DeepClone().AsObject();
+                    // The user's account works the user's part of the draw.
+                    state = accounts.Values.FirstOrDefault(a => Int(a["profile"]["user_code"]) == int.Parse(kv.Key));
+                    if (state == null) return Error("No such user: " + kv.Key);
+                    var userId = Int(Profile["id"]);
+                    var user = new JsonObject { ["user_id"] = userId, ["UserId"] = userId };
+                    users.Add(user);
+                    if (kv.Value?["bet"]?.GetValue<bool>() ?? false)
+                    {
+                        if (!SpendItem(1006, 1) && !SpendEmerald(5)) return Error("Not enough emeralds.");
+                        fangs.Add(new JsonObject
+                        {
+                            ["user_id"] = userId, ["UserId"] = userId, ["Type"] = -1, ["IsFirstLot"] = false,
+                            ["DrawerName"] = (string)Profile["name"], ["Fang"] = NewFang(RandomCardId()).DeepClone(),
+                        });
+                        AddStat("lot_friend", 1);
+                    }
+                    user["Emerald"] = Emerald;
+                    user["StackItem"] = StackItem(1006).DeepClone();
                 }
-                else
-                {
-                    fang = new JsonObject { ["Id"] = 0, ["CardId"] = RandomCardId(), ["Level"] = 1, ["SkillLevel"] = 1 };
-                }
-                fangs.Add(new JsonObject
-                {
-                    ["user_id"] = userId, ["UserId"] = userId, ["Type"] = -1, ["IsFirstLot"] = false,
-                    ["DrawerName"] = me ? (string)Profile["name"] : string.Empty, ["Fang"] = fang,
-                });
             }
-            foreach (var user in users.OfType<JsonObject>().Where(u => Int(u["UserId"]) == Int(Profile["id"])))
+            finally
             {
-                user["Emerald"] = Emerald;
-                user["StackItem"] = StackItem(1006).DeepClone();
+                state = caller;
             }
-            AddStat("lot_friend", 1);
             return WithEmerald(new JsonObject { ["users"] = users, ["fangs"] = fangs });
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for the game server: the web API that WebApiManager posts JSON to (WEBAPI_URL + "/" + name,
 // session cookie, plain JSON bodies: WebApiManager.UseAes=false) and the content store's download
-// address (the Cfs bucket under "/cfs/"). Listens on 127.0.0.1 only.
+// address (the Cfs bucket under "/cfs/"); under "/steam/" it also stands in for Steam's lobby service
+// (Lobbies.cs), which every game client's Steam stand-in shares. Listens on 127.0.0.1 only.
 // Usage: GameServer <port> [data dir]   (data dir: the repository's data/, found upward by default)
 using System;
 using System.IO;
@@ -30,6 +31,7 @@ namespace GameServer
             var seed = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json"));
             var api = new Api(new MasterRows(Path.Combine(dataDir, "master")), seed);
             var cfsDir = Path.Combine(dataDir, "cfs");
+            var lobbies = new Lobbies();
 
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
@@ -42,7 +44,7 @@ namespace GameServer
                 {
                     lock (api)
                     {
-                        Serve(context, api, cfsDir);
+                        Serve(context, api, lobbies, cfsDir);
                     }
                 }
                 catch (Exception e)
@@ -67,12 +69,13 @@ namespace GameServer
             return null;
         }
 
-        static void Serve(HttpListenerContext context, Api api, string cfsDir)
+        static void Serve(HttpListenerContext context, Api api, Lobbies lobbies, string cfsDir)
         {
             var request = context.Request;
             var response = context.Response;
             var path = Uri.UnescapeDataString(request.Url.AbsolutePath).Trim('/');
-            Console.WriteLine(request.HttpMethod + " /" + path);
+            // The Steam clients in a lobby ask for their callbacks every frame: those asks are not logged.
+            if (path != "steam/callbacks") Console.WriteLine(request.HttpMethod + " /" + path);
 
             if (request.HttpMethod == "GET" && path.StartsWith("cfs/"))
             {
@@ -99,7 +102,11 @@ namespace GameServer
             var req = string.IsNullOrWhiteSpace(body) ? new JsonObject() : JsonNode.Parse(body) as JsonObject ?? new JsonObject();
 
             JsonObject res;
-            if (path == "version" || path == "login" || path.StartsWith("analytics/"))
+            if (path.StartsWith("steam/"))
+            {
+                res = lobbies.Call(path.Substring(6), req);
+            }
+            else if (path == "version" || path == "login" || path.StartsWith("analytics/"))
             {
                 res = api.Call(path, req);
                 if (path == "login")
@@ -107,7 +114,7 @@ namespace GameServer
                     response.AppendHeader("Set-Cookie", SessionCookie + "=" + api.NewSession() + "; path=/");
                 }
             }
-            else if (request.Cookies[SessionCookie] == null || !api.IsSession(request.Cookies[SessionCookie].Value))
+            else if (request.Cookies[SessionCookie] == null || !api.UseSession(request.Cookies[SessionCookie].Value))
             {
                 res = new JsonObject { ["error"] = "require_relogin", ["message"] = "Log in again." };
             }

@@ -1,6 +1,7 @@
 // Stands in for Steamworks.NET's SteamAPI: Steam can't be had, so Init always succeeds for the one
-// local user (SteamStandIn), and RunCallbacks hands the results that the stand-in's calls queued to
-// the registered Callback<T> and CallResult<T> objects, in the order they were queued.
+// local user (SteamStandIn), and RunCallbacks hands the results that the stand-in's calls queued, and
+// what the lobby service told the user, to the registered Callback<T> and CallResult<T> objects, in
+// the order they were queued.
 using System;
 using System.Collections.Generic;
 
@@ -21,6 +22,7 @@ namespace Steamworks
         /// </summary>
         public static void RunCallbacks()
         {
+            SteamMatchmaking.FetchCallbacks();
             for (int count = pending.Count; count > 0; --count)
             {
                 pending.Dequeue()();

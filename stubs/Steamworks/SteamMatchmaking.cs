@@ -1,76 +1,65 @@
-// Stands in for Steamworks.NET's SteamMatchmaking: lobbies kept in memory, which the local user
-// creates, joins and leaves, with lobby data, member data, a member list and chat messages. What
-// Steam answers later comes back through SteamAPI.RunCallbacks: LobbyCreated_t to the CallResult
-// of CreateLobby, and LobbyEnter_t, LobbyDataUpdate_t, LobbyChatUpdate_t and LobbyChatMsg_t to the
-// registered Callbacks of the users they concern (the one who entered, or the lobby's members).
+// Stands in for Steamworks.NET's SteamMatchmaking: the lobbies are kept by Steam's lobby service,
+// whose stand-in the game server stand-in runs (stubs/GameServer/Lobbies.cs), so that every game client,
+// each its own program, shares them; this client asks it over HTTP (SteamStandIn.LobbyService) as the
+// local user. The local user creates, joins and leaves lobbies, with lobby data, member data, a member
+// list and chat messages. What Steam answers later comes back through SteamAPI.RunCallbacks:
+// LobbyCreated_t to the CallResult of CreateLobby, LobbyEnter_t to the one who entered, and
+// LobbyDataUpdate_t, LobbyChatUpdate_t and LobbyChatMsg_t, which the service tells each member of the
+// lobby, fetched while the local user is in a lobby.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using Newtonsoft.Json.Linq;
 
 namespace Steamworks
 {
     public static class SteamMatchmaking
     {
-        private class Lobby
+        private static readonly HttpClient http = new HttpClient();
+
+        // The lobbies the local user is in: while there are any, RunCallbacks asks what it was told.
+        private static readonly HashSet<ulong> joined = new HashSet<ulong>();
+
+        /// <summary>Asks the lobby service, as the local user.</summary>
+        private static JObject Call(string name, JObject req)
         {
-            public CSteamID Owner;
-            public ELobbyType Type;
-            public int MemberLimit;
-            public readonly List<CSteamID> Members = new List<CSteamID>();
-            public readonly Dictionary<string, string> Data = new Dictionary<string, string>();
-            public readonly Dictionary<CSteamID, Dictionary<string, string>> MemberData = new Dictionary<CSteamID, Dictionary<string, string>>();
-            public readonly List<ChatEntry> Chat = new List<ChatEntry>();
+            req["user"] = SteamUser.GetSteamID().m_SteamID;
+            HttpResponseMessage answer = http.PostAsync(SteamStandIn.LobbyService() + name, new StringContent(req.ToString())).Result;
+            return JObject.Parse(answer.Content.ReadAsStringAsync().Result);
         }
 
-        private struct ChatEntry
+        /// <summary>The lobby as its members read it, or null for an unknown lobby.</summary>
+        private static JObject Lobby(CSteamID steamIDLobby)
         {
-            public CSteamID User;
-            public EChatEntryType Type;
-            public byte[] Body;
+            JObject lobby = Call("lobby", new JObject { ["lobby"] = steamIDLobby.m_SteamID });
+            return lobby["members"] == null ? null : lobby;
         }
-
-        private static readonly Dictionary<CSteamID, Lobby> lobbies = new Dictionary<CSteamID, Lobby>();
-        private static ulong lastLobbyId;
 
         /// <summary>
         /// The local user creates the lobby, owns it and enters it.
         /// </summary>
         public static SteamAPICall_t CreateLobby(ELobbyType eLobbyType, int cMaxMembers)
         {
-            CSteamID id = new CSteamID(++lastLobbyId);
-            Lobby lobby = new Lobby { Owner = SteamUser.GetSteamID(), Type = eLobbyType, MemberLimit = cMaxMembers };
-            lobby.Members.Add(lobby.Owner);
-            lobbies.Add(id, lobby);
-            SteamAPICall_t call = SteamAPI.PostCallResult(new LobbyCreated_t { m_eResult = EResult.k_EResultOK, m_ulSteamIDLobby = id.m_SteamID });
-            SteamAPI.Post(new LobbyEnter_t { m_ulSteamIDLobby = id.m_SteamID, m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess }, lobby.Owner);
+            ulong id = (ulong)Call("create", new JObject { ["type"] = (int)eLobbyType, ["limit"] = cMaxMembers })["lobby"];
+            joined.Add(id);
+            SteamAPICall_t call = SteamAPI.PostCallResult(new LobbyCreated_t { m_eResult = EResult.k_EResultOK, m_ulSteamIDLobby = id });
+            SteamAPI.Post(new LobbyEnter_t { m_ulSteamIDLobby = id, m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess }, SteamUser.GetSteamID());
             return call;
         }
 
         /// <summary>
-        /// A lobby that isn't there, or is full, answers so in LobbyEnter_t.
+        /// A lobby that isn't there, or is full, answers so in LobbyEnter_t; the members are told of a new one.
         /// </summary>
         public static SteamAPICall_t JoinLobby(CSteamID steamIDLobby)
         {
             LobbyEnter_t enter = new LobbyEnter_t { m_ulSteamIDLobby = steamIDLobby.m_SteamID };
-            Lobby lobby;
-            CSteamID me = SteamUser.GetSteamID();
-            if (!lobbies.TryGetValue(steamIDLobby, out lobby))
+            enter.m_EChatRoomEnterResponse = (uint)Call("join", new JObject { ["lobby"] = steamIDLobby.m_SteamID })["response"];
+            if (enter.m_EChatRoomEnterResponse == (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess)
             {
-                enter.m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseDoesntExist;
+                joined.Add(steamIDLobby.m_SteamID);
             }
-            else if (!lobby.Members.Contains(me) && lobby.Members.Count >= lobby.MemberLimit)
-            {
-                enter.m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseFull;
-            }
-            else
-            {
-                if (!lobby.Members.Contains(me))
-                {
-                    lobby.Members.Add(me);
-                    SteamAPI.Post(new LobbyChatUpdate_t(), lobby.Members.ToArray());
-                }
-                enter.m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess;
-            }
-            SteamAPI.Post(enter, me);
+            SteamAPI.Post(enter, SteamUser.GetSteamID());
             return SteamAPI.PostCallResult(enter);
         }
 
@@ -79,44 +68,18 @@ namespace Steamworks
         /// </summary>
         public static void LeaveLobby(CSteamID steamIDLobby)
         {
-            Lobby lobby;
-            CSteamID me = SteamUser.GetSteamID();
-            if (!lobbies.TryGetValue(steamIDLobby, out lobby) || !lobby.Members.Remove(me))
-            {
-                return;
-            }
-            lobby.MemberData.Remove(me);
-            if (lobby.Members.Count == 0)
-            {
-                lobbies.Remove(steamIDLobby);
-                return;
-            }
-            if (lobby.Owner == me)
-            {
-                lobby.Owner = lobby.Members[0];
-            }
+            joined.Remove(steamIDLobby.m_SteamID);
+            Call("leave", new JObject { ["lobby"] = steamIDLobby.m_SteamID });
         }
 
         public static bool SetLobbyMemberLimit(CSteamID steamIDLobby, int cMaxMembers)
         {
-            Lobby lobby = OwnedLobby(steamIDLobby);
-            if (lobby == null)
-            {
-                return false;
-            }
-            lobby.MemberLimit = cMaxMembers;
-            return true;
+            return (bool)Call("limit", new JObject { ["lobby"] = steamIDLobby.m_SteamID, ["limit"] = cMaxMembers })["ok"];
         }
 
         public static bool SetLobbyType(CSteamID steamIDLobby, ELobbyType eLobbyType)
         {
-            Lobby lobby = OwnedLobby(steamIDLobby);
-            if (lobby == null)
-            {
-                return false;
-            }
-            lobby.Type = eLobbyType;
-            return true;
+            return (bool)Call("type", new JObject { ["lobby"] = steamIDLobby.m_SteamID, ["type"] = (int)eLobbyType })["ok"];
         }
 
         /// <summary>
@@ -124,14 +87,7 @@ namespace Steamworks
         /// </summary>
         public static bool SetLobbyData(CSteamID steamIDLobby, string pchKey, string pchValue)
         {
-            Lobby lobby = OwnedLobby(steamIDLobby);
-            if (lobby == null)
-            {
-                return false;
-            }
-            lobby.Data[pchKey] = pchValue;
-            SteamAPI.Post(new LobbyDataUpdate_t { m_ulSteamIDLobby = steamIDLobby.m_SteamID, m_ulSteamIDMember = steamIDLobby.m_SteamID, m_bSuccess = 1 }, lobby.Members.ToArray());
-            return true;
+            return (bool)Call("data", new JObject { ["lobby"] = steamIDLobby.m_SteamID, ["key"] = pchKey, ["value"] = pchValue })["ok"];
         }
 
         /// <summary>
@@ -139,13 +95,7 @@ namespace Steamworks
         /// </summary>
         public static string GetLobbyData(CSteamID steamIDLobby, string pchKey)
         {
-            Lobby lobby;
-            string value;
-            if (lobbies.TryGetValue(steamIDLobby, out lobby) && lobby.Data.TryGetValue(pchKey, out value))
-            {
-                return value;
-            }
-            return string.Empty;
+            return (string)Lobby(steamIDLobby)?["data"][pchKey] ?? string.Empty;
         }
 
         /// <summary>
@@ -153,32 +103,12 @@ namespace Steamworks
         /// </summary>
         public static void SetLobbyMemberData(CSteamID steamIDLobby, string pchKey, string pchValue)
         {
-            Lobby lobby;
-            CSteamID me = SteamUser.GetSteamID();
-            if (!lobbies.TryGetValue(steamIDLobby, out lobby) || !lobby.Members.Contains(me))
-            {
-                return;
-            }
-            Dictionary<string, string> data;
-            if (!lobby.MemberData.TryGetValue(me, out data))
-            {
-                data = new Dictionary<string, string>();
-                lobby.MemberData.Add(me, data);
-            }
-            data[pchKey] = pchValue;
-            SteamAPI.Post(new LobbyDataUpdate_t { m_ulSteamIDLobby = steamIDLobby.m_SteamID, m_ulSteamIDMember = me.m_SteamID, m_bSuccess = 1 }, lobby.Members.ToArray());
+            Call("member_data", new JObject { ["lobby"] = steamIDLobby.m_SteamID, ["key"] = pchKey, ["value"] = pchValue });
         }
 
         public static string GetLobbyMemberData(CSteamID steamIDLobby, CSteamID steamIDUser, string pchKey)
         {
-            Lobby lobby;
-            Dictionary<string, string> data;
-            string value;
-            if (lobbies.TryGetValue(steamIDLobby, out lobby) && lobby.MemberData.TryGetValue(steamIDUser, out data) && data.TryGetValue(pchKey, out value))
-            {
-                return value;
-            }
-            return string.Empty;
+            return (string)Lobby(steamIDLobby)?["member_data"][steamIDUser.ToString()]?[pchKey] ?? string.Empty;
         }
 
         /// <summary>
@@ -187,8 +117,8 @@ namespace Steamworks
         /// </summary>
         public static bool RequestLobbyData(CSteamID steamIDLobby)
         {
-            Lobby lobby;
-            if (!lobbies.TryGetValue(steamIDLobby, out lobby) || lobby.Members.Contains(SteamUser.GetSteamID()))
+            JObject lobby = Lobby(steamIDLobby);
+            if (lobby == null || lobby["members"].Any(m => (ulong)m == SteamUser.GetSteamID().m_SteamID))
             {
                 return false;
             }
@@ -198,22 +128,22 @@ namespace Steamworks
 
         public static CSteamID GetLobbyOwner(CSteamID steamIDLobby)
         {
-            Lobby lobby;
-            return lobbies.TryGetValue(steamIDLobby, out lobby) ? lobby.Owner : CSteamID.Nil;
+            JObject lobby = Lobby(steamIDLobby);
+            return lobby != null ? new CSteamID((ulong)lobby["owner"]) : CSteamID.Nil;
         }
 
         public static int GetNumLobbyMembers(CSteamID steamIDLobby)
         {
-            Lobby lobby;
-            return lobbies.TryGetValue(steamIDLobby, out lobby) ? lobby.Members.Count : 0;
+            JObject lobby = Lobby(steamIDLobby);
+            return lobby != null ? lobby["members"].Count() : 0;
         }
 
         public static CSteamID GetLobbyMemberByIndex(CSteamID steamIDLobby, int iMember)
         {
-            Lobby lobby;
-            if (lobbies.TryGetValue(steamIDLobby, out lobby) && iMember >= 0 && iMember < lobby.Members.Count)
+            JObject lobby = Lobby(steamIDLobby);
+            if (lobby != null && iMember >= 0 && iMember < lobby["members"].Count())
             {
-                return lobby.Members[iMember];
+                return new CSteamID((ulong)lobby["members"][iMember]);
             }
             return CSteamID.Nil;
         }
@@ -224,23 +154,7 @@ namespace Steamworks
         /// </summary>
         public static bool SendLobbyChatMsg(CSteamID steamIDLobby, byte[] pvMsgBody, int cubMsgBody)
         {
-            Lobby lobby;
-            CSteamID me = SteamUser.GetSteamID();
-            if (!lobbies.TryGetValue(steamIDLobby, out lobby) || !lobby.Members.Contains(me))
-            {
-                return false;
-            }
-            byte[] body = new byte[cubMsgBody];
-            Array.Copy(pvMsgBody, body, cubMsgBody);
-            lobby.Chat.Add(new ChatEntry { User = me, Type = EChatEntryType.k_EChatEntryTypeChatMsg, Body = body });
-            SteamAPI.Post(new LobbyChatMsg_t
-            {
-                m_ulSteamIDLobby = steamIDLobby.m_SteamID,
-                m_ulSteamIDUser = me.m_SteamID,
-                m_eChatEntryType = (byte)EChatEntryType.k_EChatEntryTypeChatMsg,
-                m_iChatID = (uint)(lobby.Chat.Count - 1),
-            }, lobby.Members.ToArray());
-            return true;
+            return (bool)Call("chat", new JObject { ["lobby"] = steamIDLobby.m_SteamID, ["body"] = Convert.ToBase64String(pvMsgBody, 0, cubMsgBody) })["ok"];
         }
 
         /// <summary>
@@ -249,42 +163,44 @@ namespace Steamworks
         /// </summary>
         public static int GetLobbyChatEntry(CSteamID steamIDLobby, int iChatID, out CSteamID pSteamIDUser, byte[] pvData, int cubData, out EChatEntryType peChatEntryType)
         {
-            Lobby lobby;
+            JObject lobby = Lobby(steamIDLobby);
             pSteamIDUser = CSteamID.Nil;
             peChatEntryType = default(EChatEntryType);
-            if (!lobbies.TryGetValue(steamIDLobby, out lobby) || iChatID < 0 || iChatID >= lobby.Chat.Count)
+            if (lobby == null || iChatID < 0 || iChatID >= lobby["chat"].Count())
             {
                 return 0;
             }
-            ChatEntry entry = lobby.Chat[iChatID];
-            pSteamIDUser = entry.User;
-            peChatEntryType = entry.Type;
-            int length = Math.Min(entry.Body.Length, cubData);
-            Array.Copy(entry.Body, pvData, length);
+            JToken entry = lobby["chat"][iChatID];
+            pSteamIDUser = new CSteamID((ulong)entry["user"]);
+            peChatEntryType = EChatEntryType.k_EChatEntryTypeChatMsg;
+            byte[] body = Convert.FromBase64String((string)entry["body"]);
+            int length = Math.Min(body.Length, cubData);
+            Array.Copy(body, pvData, length);
             return length;
         }
 
         /// <summary>The lobby the user is in (the first, if several), or Nil (SteamFriends' game info of a friend).</summary>
         internal static CSteamID LobbyOf(CSteamID user)
         {
-            foreach (KeyValuePair<CSteamID, Lobby> lobby in lobbies)
-            {
-                if (lobby.Value.Members.Contains(user))
-                {
-                    return lobby.Key;
-                }
-            }
-            return CSteamID.Nil;
+            return new CSteamID((ulong)Call("lobby_of", new JObject { ["friend"] = user.m_SteamID })["lobby"]);
         }
 
-        private static Lobby OwnedLobby(CSteamID steamIDLobby)
+        /// <summary>While the local user is in a lobby, queues what the lobby service told it since it last asked.</summary>
+        internal static void FetchCallbacks()
         {
-            Lobby lobby;
-            if (lobbies.TryGetValue(steamIDLobby, out lobby) && lobby.Owner == SteamUser.GetSteamID())
+            if (joined.Count == 0)
             {
-                return lobby;
+                return;
             }
-            return null;
+            foreach (JToken told in Call("callbacks", new JObject())["callbacks"])
+            {
+                switch ((string)told["type"])
+                {
+                    case "LobbyDataUpdate_t": SteamAPI.Post(told.ToObject<LobbyDataUpdate_t>()); break;
+                    case "LobbyChatUpdate_t": SteamAPI.Post(new LobbyChatUpdate_t()); break;
+                    case "LobbyChatMsg_t": SteamAPI.Post(told.ToObject<LobbyChatMsg_t>()); break;
+                }
+            }
         }
     }
 }

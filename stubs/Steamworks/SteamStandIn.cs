@@ -1,6 +1,7 @@
 // Not part of Steamworks: the settings of the Steam stand-in, which the host sets from the game's
-// settings and tests set for themselves. Steam's one local user and the language its client runs in;
-// a test may add the user's friends, and act as one of them by switching SteamId for its own calls.
+// settings and tests set for themselves. Steam's one local user, its friends, the language its client
+// runs in, and where Steam's lobby service is (the game server stand-in runs its stand-in).
+using System;
 using System.Collections.Generic;
 
 namespace Steamworks
@@ -17,8 +18,11 @@ namespace Steamworks
         /// (SteamApps.GetCurrentGameLanguage).</summary>
         public static string GameLanguage { get; set; } = "english";
 
-        /// <summary>The local user's friends on Steam, by id, with their names (none unless a test adds them).</summary>
+        /// <summary>The local user's friends on Steam, by id, with their names.</summary>
         public static readonly Dictionary<ulong, string> Friends = new Dictionary<ulong, string>();
+
+        /// <summary>The address of Steam's lobby service, to which a call's name is added (SteamMatchmaking).</summary>
+        public static Func<string> LobbyService { get; set; }
 
         internal static readonly HashSet<uint> InstalledDlc = new HashSet<uint>();
 
