@@ -1,9 +1,9 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
-using System.Text;
-using Newtonsoft.Json;
+using System.Net.Http;
 using Newtonsoft.Json.Linq;
-using Steamworks;
 using RenriRia.CS;
 using UniRx;
 using UnityEngine;
@@ -169,24 +169,33 @@ namespace Game.Tests
             Assert.Null(Server("user/get_all")["solo_duel_playing"]);
         }
 
-        const ulong FriendSteamId = 76561197960265730;
-        const int FriendCode = 200002;
+        const string Altar = "_HomeManager/PanelGacha(Clone)/altarManager/";
+        const string Bob = "76561197960265730";
 
-        /// <summary>The friend's own Steam client: the stand-in's one local user is the friend for these calls.</summary>
-        static void AsFriend(Action act)
+        /// <summary>
+        /// The friend, Bob, in its own program (a host run) with its own settings and folders: opens the
+        /// friend shrine, joins the room (lobby 1) from its list, bets, and opens its shrine once the draw is in.
+        /// </summary>
+        static Process StartBob(int port)
         {
-            var me = SteamStandIn.SteamId;
-            SteamStandIn.SteamId = FriendSteamId;
-            try { act(); } finally { SteamStandIn.SteamId = me; }
-        }
-
-        static string FriendData()
-        {
-            return JsonConvert.SerializeObject(new MultiplayerRoomPlayerData
+            var data = Path.Combine(Path.GetTempPath(), "DuelJobsTests", Guid.NewGuid().ToString("N"));
+            foreach (var file in Directory.GetFiles(Dir, "*", SearchOption.AllDirectories))
             {
-                userId = 2, userCode = FriendCode, name = "Friend", env = WebApiManager.WEBAPI_ENV,
-                deviceId = "friend-device", fangCardId = 11002, homeLevel = 10,
-            });
+                var to = Path.Combine(data, Path.GetRelativePath(Dir, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(file, to);
+            }
+            File.AppendAllText(Path.Combine(data, Configure.Filename), $"\nUrl.WebApi=http://127.0.0.1:{port}\nCfsClient=http://127.0.0.1:{port}/cfs/"
+                + $"\nSteam.Id={Bob}\nSteam.PersonaName=Bob\nSteam.Friends=76561197960265731:Alice\nis_friendGacha_active=true\n");
+            var script = "until-scene 02_Home; frames 60; click _HomeManager/Button(Gacha); frames 240; click _HomeManager/PanelGacha(Clone)/gachaInfoManager/LeftArrow; frames 120; "
+                + $"click {Altar}FriendGachaButtonContainer/Button(FriendGacha); frames 60; click {Altar}friendPanel/Container/Panel(Dialogs)/Sprite(DialogFriendTop)/RoomList/1; frames 60; "
+                + $"click {Altar}friendPanel/Room/BetButton; frames 3000; screen; click {Altar}friendPanel/GachaResultController/scrollView/spriteHokoraPrefab(Clone); frames 900; screen";
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true };
+            foreach (var arg in new[] { typeof(Host.Program).Assembly.Location, "--data", data, "--persistent", Path.Combine(data, "persistent"), "--scene", "01_Title", "--do", script, "--frames", "0" })
+            {
+                start.ArgumentList.Add(arg);
+            }
+            return Process.Start(start);
         }
 
         /// <summary>With the friend gacha on, opens the altar, turns it from the premium shrine to the friend shrine and opens its friend panel.</summary>
@@ -206,60 +215,44 @@ namespace Game.Tests
             return altar;
         }
 
-        // Job 14: a friend's room shows in the list; the player joins it through the Steam lobby and
-        // bets, the room's owner (the friend's client) draws, and the player's client shows its new
-        // fang, which the server holds, paid with 5 emeralds.
+        // Job 14: two players, each its own program with its own settings: the player, Alice (the seed's
+        // account at home level 10 with friend tickets), creates a room; her friend Bob's program finds it,
+        // joins and bets; she bets and starts the draw. Each shows its own new fang, which the server holds,
+        // paid with a friend ticket (hers) or 5 emeralds (his).
         [Fact]
-        public void FriendRoomDrawGivesThePlayerAFangTheServerHolds()
+        public void FriendRoomDrawGivesBothPlayersTheirFangsTheServerHolds()
         {
-            SteamStandIn.Friends.Clear();
-            SteamStandIn.Friends[FriendSteamId] = "Friend";
-            AsFriend(() => SteamMatchmaking.CreateLobby(ELobbyType.k_ELobbyTypePublic, 1));
-            SteamFriends.GetFriendGamePlayed(new CSteamID(FriendSteamId), out FriendGameInfo_t game);
-            var lobby = game.m_steamIDLobby;
-            AsFriend(() =>
-            {
-                SteamMatchmaking.SetLobbyMemberLimit(lobby, 4);
-                SteamMatchmaking.SetLobbyData(lobby, "data", FriendData());
-                SteamMatchmaking.SetLobbyMemberData(lobby, "data", FriendData());
-            });
+            var port = int.Parse(Configure.Get("Url.WebApi").Split(':')[2]);
+            Configure.Parse("Steam.Id=76561197960265731\nSteam.PersonaName=Alice");
+            Host.Program.SetSteamUser();
             GoHome();
             var fangs = Singleton<UserData>.Instance.Fangs.Count;
             var altar = OpenFriendAltar();
-
-            // The friend's room in the list; the player joins it and sees both players.
-            Assert.True(EngineLoop.RunUntil(() => GameObject.Find(lobby.ToString()) != null, 600));
-            Click(GameObject.Find(lobby.ToString()));
+            Click(altar.friendPanel.transform.Find("Container/Panel(Dialogs)/Sprite(DialogFriendTop)/Button(CreateRoom)").gameObject);
             var room = altar.friendPanel.GetComponentInChildren<FriendGachaRoomManager>(true);
             Assert.True(EngineLoop.RunUntil(() => room.gameObject.activeInHierarchy && room.LabelUser.text != "", 600));
-            Assert.Contains("Label(UserName) [UILabel] text=\"Friend\"", Screen());
-            Assert.Contains("Label(UserName) [UILabel] text=\"Player\"", Screen());
+
+            var bob = StartBob(port);
+            var bobScreen = bob.StandardOutput.ReadToEndAsync();
+            // A player's plate (named by its Steam id) shows the bet.
+            Func<string, bool> bet = user => room.transform.Find("Container").Cast<Transform>()
+                .Any(plate => plate.name == user && plate.Cast<Transform>().Any(c => c.name == "Sprite(Bet)" && c.gameObject.activeSelf));
+            // Bob's program takes its own time: Alice's waits for his bet while it runs.
+            EngineLoop.RunUntil(() => bet(Bob) || bob.HasExited, int.MaxValue);
+            Assert.True(bet(Bob), bob.HasExited ? bobScreen.Result : "");
             Click(room.BetButton);
-            EngineLoop.RunFrames(5);
+            Assert.True(EngineLoop.RunUntil(() => bet("76561197960265731"), 600));
+            Click(room.GoButton);
 
-            // The owner's client draws for the room's bets, as the members' lobby data give them, and tells the room.
-            var users = new JObject();
-            for (int i = 0; i < SteamMatchmaking.GetNumLobbyMembers(lobby); i++)
-            {
-                var data = JsonConvert.DeserializeObject<MultiplayerRoomPlayerData>(SteamMatchmaking.GetLobbyMemberData(lobby, SteamMatchmaking.GetLobbyMemberByIndex(lobby, i), "data"));
-                users[data.userCode.ToString()] = new JObject { ["bet"] = data.bet };
-            }
-            var draw = Server("lot/draw_with_friend", new JObject { ["users"] = users, ["level"] = 1 });
-            foreach (var user in draw["users"])
-            {
-                user["fangs"] = new JArray(draw["fangs"].Where(f => (int)f["user_id"] == (int)user["user_id"]));
-            }
-            var command = Encoding.UTF8.GetBytes(new JObject { ["command"] = "gacha", ["users"] = draw["users"], ["bonus_level"] = 1, ["bet_count"] = 1 }.ToString(Formatting.None));
-            AsFriend(() => SteamMatchmaking.SendLobbyChatMsg(lobby, command, command.Length));
-
-            // The player's client: the new fang in its box and in the result's shrine, under the player's name.
+            // Alice's program: her new fang in her box and in the result's shrine, under her name; the server holds it.
             Assert.True(EngineLoop.RunUntil(() => Singleton<UserData>.Instance.Fangs.Count == fangs + 1, 600));
             var fang = Singleton<UserData>.Instance.Fangs[fangs];
-            Assert.Matches(@"Sprite\(NameBase\)\s+Label \[UILabel\] text=""Player""", Screen());
-            Assert.Contains("labelBonusLevel [UILabel] text=\"Lv.1\"", Screen());
+            Assert.Matches(@"Sprite\(NameBase\)\s+Label \[UILabel\] text=""Alice""", Screen());
+            Assert.Contains("labelBonusLevel [UILabel] text=\"Lv.2\"", Screen());
             var server = Server("user/get_all");
             Assert.Contains(server["fangs"], f => (int)f["Id"] == fang.Id && (int)f["CardId"] == fang.CardId);
-            Assert.Equal(45, (int)server["emerald_free"] + (int)server["emerald_paid"]);
+            Assert.Equal(50, (int)server["emerald_free"]);
+            Assert.Contains(server["stack_items"], i => (int)i["StackItemId"] == 1006 && (int)i["Num"] == 1);
 
             // The shrine opens on a click and shows the fang's detail; once it is closed, the next click goes back to the room.
             var hokora = room.GachaResultController.scrollView.transform.FindChild("spriteHokoraPrefab(Clone)").gameObject;
@@ -274,9 +267,17 @@ namespace Game.Tests
             Assert.False(room.GachaResultController.gameObject.activeSelf);
             Assert.DoesNotContain(EngineLoop.Exceptions, e => e.StackTrace.Contains("Gacha") || e.StackTrace.Contains("FangDetail"));
 
+            // Bob's program: his shrine under his name, opened on his fang's detail; the server holds his fang.
+            Assert.True(bob.WaitForExit(60000));
+            Assert.Matches(@"Sprite\(NameBase\)\s+Label \[UILabel\] text=""Bob""", bobScreen.Result);
+            Assert.Matches("labelName \\[UILabel\\] text=\"[A-Z]", bobScreen.Result);
+            Assert.Contains("emeraldNumber [UILabel] text=\"45\"", bobScreen.Result);
+            Assert.Contains("[host] scene 02_Home, 0 exceptions", bobScreen.Result);
+            var http = new HttpClient();
+            http.PostAsync($"http://127.0.0.1:{port}/login", new StringContent("{\"device_id\":\"" + Bob + "\"}")).Result.Dispose();
+            var bobs = JObject.Parse(http.PostAsync($"http://127.0.0.1:{port}/user/get_all", new StringContent("{}")).Result.Content.ReadAsStringAsync().Result);
+            Assert.Equal(fangs + 1, bobs["fangs"].Count());
             SteamMultiplayer.Instance.LeaveRoom();
-            AsFriend(() => SteamMatchmaking.LeaveLobby(lobby));
-            SteamStandIn.Friends.Clear();
         }
 
         // Job 14: at home level 10 (a clear's 4500 experience, the level's row) the player creates a room and is in it.
