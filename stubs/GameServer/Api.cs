@@ -1,7 +1,7 @@
 // Stand-in for the game server's web API: the players, each an account that login finds by its device
 // id (the Steam id), whose state is kept in memory, seeded from seed.json (its "accounts" hold what a
-// device's account has of its own). Each API name answers with the keys its caller in src/ reads; requests that change the
-// state change it in the plainest way.
+// device's account has of its own). Each API name answers with the keys its caller in src/ reads;
+// requests that change the state change it in the plainest way.
 using System;
 using System.Collections.Generic;
 using System.Linq;
