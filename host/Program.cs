@@ -23,6 +23,7 @@ namespace Host
                     key KEYCODE [N]       press a key (UnityEngine.KeyCode name), held N frames
                     click PATH            click the object at PATH (as GameObject.Find names it)
                     click PATH#N          click the Nth (from 1) active object at PATH (of the siblings each name matches)
+                    type PATH TEXT        type TEXT into the input field (UIInput) at PATH
                     mouse X Y             click the mouse at a screen position (a touch on the collider there)
                     until-scene NAME [N]  run frames until NAME is loaded (at most N)
                     screen                print the screen as text
@@ -94,12 +95,18 @@ namespace Host
             return 0;
         }
 
-        /// <summary>The Steam user the Steam stand-in reports, from the settings.</summary>
+        /// <summary>The Steam user and friends the Steam stand-in reports, from the settings.</summary>
         public static void SetSteamUser()
         {
             Steamworks.SteamStandIn.SteamId = ulong.Parse(Configure.Get("Steam.Id", "0"));
             Steamworks.SteamStandIn.PersonaName = Configure.Get("Steam.PersonaName", string.Empty);
             Steamworks.SteamStandIn.GameLanguage = Configure.Get("Steam.Language", "english");
+            // Steam.Friends: the user's friends, "id:name" each, separated by commas.
+            Steamworks.SteamStandIn.Friends.Clear();
+            foreach (string friend in Configure.Get("Steam.Friends", string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries))
+                Steamworks.SteamStandIn.Friends[ulong.Parse(friend.Split(':')[0])] = friend.Split(':')[1];
+            // Steam's lobby service: the game server stand-in's (Url.WebApi as it is at each call).
+            Steamworks.SteamStandIn.LobbyService = () => Configure.Get("Url.WebApi") + "/steam/";
         }
 
         /// <summary>
