@@ -25,6 +25,8 @@ namespace Host
             // The hill's back button, shown over the fang menu and the armament screen, closes them.
             EventDelegate.Set(home.homeBackground.HillManager.BackButton.onClick, new EventDelegate(home.homeBackground.HillManager, "ClickBack"));
             home.dialogGetEmerald.gameObject.SetActive(false);
+            // The web view's panel, hidden until a page opens in it (HomeManager.OpenWebView opens only a hidden one).
+            home.panelInfoWeb.SetActive(false);
             // The login bonus cards: the day cell each grid copies, the buttons that go on.
             var bonus = home.loginBonusManager;
             foreach (var grid in new[] { bonus.NormalGrid, bonus.SpecialGrid })

@@ -193,7 +193,7 @@ namespace Host
         }
 
         /// <summary>Puts a count label on the badge sprite that is shown or hidden with it.</summary>
-        static void Badge(Transform label, Transform owner)
+        internal static void Badge(Transform label, Transform owner)
         {
             if (label.parent != owner) return;
             var badge = Child<UISprite>(owner.gameObject, label.name + "Badge");

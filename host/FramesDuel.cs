@@ -19,7 +19,13 @@ namespace Host
             EventDelegate.Set(Child<UIButton>(HomeManager.instance.gameObject, "Button(Tower)").onClick, () => WindowManager.PushFrame("SoloDuelMain")
                 .Subscribe(main => EventDelegate.Set(main.transform.Find("Button(Battle)").GetComponent<UIButton>().onClick, () => WindowManager.PushFrame("PvpReady"))));
             var tower = Frame<SoloDuelMainManager>("SoloDuelMain");
-            if (tower != null) Child<UIButton>(tower.gameObject, "Button(Battle)");
+            if (tower != null)
+            {
+                Child<UIButton>(tower.gameObject, "Button(Battle)");
+                // Its party button (the party screen in tower mode), its assist button (the friend assist frame, which has no
+                // behaviour in the project: a blank frame) and its detail button (the tower's page in the web view).
+                foreach (var name in new[] { "Equip", "Assist", "Detail" }) Button(tower.gameObject, "Button(" + name + ")", tower, "On" + name + "Click");
+            }
             FriendGacha();
         }
 
@@ -35,7 +41,10 @@ namespace Host
             var uiRoot = GameObject.Find("UI Root") ?? new GameObject("UI Root");
             EngineLoop.CreateBlank("Panel(20_OverKill)", uiRoot.transform).AddComponent<OverKillManager>();
             var result = EngineLoop.CreateBlank("Panel(91_SoloDuelResultDialog)", uiRoot.transform);
-            FramesPvp.ResultButtons(result.AddComponent<PVPResultDialogManager>(), pvp);
+            var dialog = result.AddComponent<PVPResultDialogManager>();
+            FramesPvp.ResultButtons(dialog, pvp);
+            // The win, lose and withdrawal marks are hidden until the result shows the one that applies.
+            foreach (var mark in new[] { dialog.objWin, dialog.objLose, dialog.objDrawal }) mark.SetActive(false);
             result.SetActive(false);
             // The lost floor's dialog (continue or retire), hidden until a floor is lost.
             Fill(pvp.dialogGameOver, 0);

@@ -16,7 +16,7 @@ namespace Host
         public static void Home()
         {
             // The home screen's PvP button opens the PvP top; the top's five fang buttons (its labels and icons are
-            // filled by Frame) and its buttons to the party screen, the duel start and the history.
+            // filled by Frame) and its buttons to the party screen, the duel start, the history and the ranking (a web page).
             EventDelegate.Set(Child<UIButton>(HomeManager.instance.gameObject, "Button(PvP)").onClick, () => WindowManager.PushFrame("Panel(31_PvP)"));
             // The frames' back button (shown over a second frame) goes back a frame.
             var windows = MonoSingleton<WindowManager>.instance;
@@ -24,8 +24,8 @@ namespace Host
             var top = Frame<PvpMainManager>("Panel(31_PvP)");
             if (top != null)
             {
-                top.fangButtons = Enumerable.Range(0, 5).Select(i => Part<FangButtonManager>(top.gameObject, "Fang" + i, 1)).ToArray();
-                foreach (var name in new[] { "Equip", "Battle", "History" }) Button(top.gameObject, "Button(" + name + ")", top, "On" + name + "Click");
+                top.fangButtons = Enumerable.Range(0, 5).Select(i => PlusBadge(Part<FangButtonManager>(top.gameObject, "Fang" + i, 1))).ToArray();
+                foreach (var name in new[] { "Equip", "Battle", "History", "Ranking" }) Button(top.gameObject, "Button(" + name + ")", top, "On" + name + "Click");
             }
             // The party screen: the party page it copies five times, with its five plates and fang buttons; the drag area's collider.
             var equip = Frame<PvpEquipManager>("Panel(32_PvpEquip)");
@@ -33,8 +33,9 @@ namespace Host
             {
                 var party = equip.pvpEquipPartyBase;
                 Fill(party, 1);
-                party.fangButtons = Enumerable.Range(0, 5).Select(i => Part<FangButtonManager>(party.gameObject, "Fang" + i, 1)).ToArray();
+                party.fangButtons = Enumerable.Range(0, 5).Select(i => PlusBadge(Part<FangButtonManager>(party.gameObject, "Fang" + i, 1))).ToArray();
                 party.fangPlates = Enumerable.Range(0, 5).Select(i => Part<EquipFangPlate>(party.gameObject, "Plate" + i, 1)).ToArray();
+                foreach (var plate in party.fangPlates) PlusBadge(plate.fangButton);
                 equip.scrollPanel.AddComponent<BoxCollider>();
                 EventDelegate.Set(equip.leftButton.onClick, new EventDelegate(equip, "OnLeftClick"));
                 EventDelegate.Set(equip.rightButton.onClick, new EventDelegate(equip, "OnRightClick"));
@@ -44,7 +45,7 @@ namespace Host
             var ready = Frame<PvpReadyManager>("PvpReady");
             if (ready != null)
             {
-                ready.fangButtons = Enumerable.Range(0, 5).Select(i => Part<FangButtonManager>(ready.gameObject, "Fang" + i, 1)).ToArray();
+                ready.fangButtons = Enumerable.Range(0, 5).Select(i => PlusBadge(Part<FangButtonManager>(ready.gameObject, "Fang" + i, 1))).ToArray();
                 EventDelegate.Set(Part<UIButton>(ready.gameObject, "Button(Battle)", 0).onClick, new EventDelegate(ready, "OnBattleClick"));
                 EventDelegate.Set(ready.leftButton.onClick, new EventDelegate(ready, "OnLeftClick"));
                 EventDelegate.Set(ready.rightButton.onClick, new EventDelegate(ready, "OnRightClick"));
@@ -55,6 +56,7 @@ namespace Host
             if (history != null)
             {
                 history.scrollPanel.gameObject.AddComponent<BoxCollider>();
+                PlusBadge(history.itemBase.targetFang);
                 EventDelegate.Set(history.itemBase.replayButton.onClick, new EventDelegate(history, "OnReplayClick"));
             }
             // The question when DP has run out: close (0), restore with an emerald (1), use a DP potion (2).
@@ -104,6 +106,13 @@ namespace Host
             var result = EngineLoop.CreateBlank("Panel(90_ResultDialog)", uiRoot.transform);
             ResultButtons(result.AddComponent<PVPResultDialogManager>(), pvp);
             result.SetActive(false);
+        }
+
+        /// <summary>A fang button whose plus label sits on a badge of its own: the button shows or hides the label's parent, not itself.</summary>
+        static FangButtonManager PlusBadge(FangButtonManager button)
+        {
+            FramesB.Badge(button.labelPlus.transform, button.transform);
+            return button;
         }
 
         /// <summary>A result dialog's Next (home) and Replay buttons, under buttonsNext where the dialog finds them.</summary>
