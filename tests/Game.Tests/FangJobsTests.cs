@@ -121,19 +121,19 @@ namespace Game.Tests
             EngineLoop.RunFrames(10);
             var merge = menu._mergeManager;
             Assert.Equal("75", merge.labelExp.text);
-            Assert.Equal("250", merge.labelNextExp.text);
+            Assert.Equal("100", merge.labelNextExp.text);
             // The shown cost: 50 × the base's level (1) for the one material.
             Assert.Equal("50", merge.labelGold.text);
             var gold = (int)Server("user/get_all")["gold"];
 
             StartMergeAndCloseItsPlay(merge);
 
-            // The merged fang is the base again, with the server's experience and level: 75 of the 250 to the next level;
+            // The merged fang is the base again, with the server's experience and level: 75 of the 100 to the next level;
             // the server took the shown cost.
             Assert.Null(Home.GetComponentInChildren<MergePlayManager>());
             Assert.Equal(2, merge.GetBaseMonsterFang().Id);
             Assert.Equal("1/ 20", merge.labelLevel.text);
-            Assert.Equal("175", merge.labelNextExp.text);
+            Assert.Equal("25", merge.labelNextExp.text);
             var server = Server("user/get_all");
             var fang = server["fangs"].First(f => (long)f["Id"] == 2);
             Assert.Equal(75, (int)fang["Exp"]);

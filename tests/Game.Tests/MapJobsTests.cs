@@ -29,6 +29,9 @@ namespace Game.Tests
             UICamera.Notify(bonus.NormalButton.gameObject, "OnClick", null);
             Assert.True(EngineLoop.RunUntil(() => !HomeManager.instance.is_disp_login_bonus, 600));
             EngineLoop.RunFrames(30);
+            // Then the day's news in the web view; the player closes it.
+            Click(HomeManager.instance.panelInfoWeb.transform.Find("Button(Close)").gameObject);
+            EngineLoop.RunFrames(30);
         }
 
         static JObject EventArea(JObject user) { return (JObject)user["event"]["EventAreas"].Single(a => (int)a["AreaId"] == 3); }

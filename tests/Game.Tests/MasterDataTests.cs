@@ -47,7 +47,7 @@ public class MasterDataTests
         Assert.Equal(new[] { "agl_normal", "atk_melee" }, wolf.PvpAttributes.Select(a => a.Id));
         Assert.Equal(new[] { 11002, 11003 }, wolf.LimitBreakUseFangIdsList[0].IdsList);
         Assert.Equal(18, ActionSkill.Dict[1].GetTurn(3));
-        Assert.Equal(250, MonsterLevel.List[2].ExpTotal);
+        Assert.Equal(100, MonsterLevel.List[2].ExpTotal);
         Assert.Equal(3, LoginSheet.Dict["normal1"].Bonuses.Count);
         Assert.Equal(7, UserStatTemplate.DictByName["dungeon_clear"].Id);
         Assert.Equal("attack2", EnemyAnim.Dict[1].AttackSprite.GetTable(1));

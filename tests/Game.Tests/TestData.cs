@@ -96,12 +96,12 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// On the server, the duel party's first fang (fang 1, a Flame Wolf) fed a level-45 Flame Wolf a dungeon
+        /// On the server, the duel party's first fang (fang 1, a Flame Wolf) fed a level-40 Flame Wolf a dungeon
         /// dropped: it is level 15, and the party outweighs the seed's duel rival.
         /// </summary>
         public static void LevelUpFirstFang()
         {
-            Server("game/result", new JObject { ["dungeon_id"] = 101, ["drop_fangs"] = new JArray { new JObject { ["EnemyId"] = 11001, ["Level"] = 45 } } });
+            Server("game/result", new JObject { ["dungeon_id"] = 101, ["drop_fangs"] = new JArray { new JObject { ["EnemyId"] = 11001, ["Level"] = 40 } } });
             var drop = Server("user/get_all")["fangs"].Last();
             Server("fangs/merge", new JObject { ["base_id"] = 1, ["merge_ids"] = new JArray { (long)drop["Id"] } });
         }
