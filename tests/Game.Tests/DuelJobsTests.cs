@@ -76,6 +76,22 @@ namespace Game.Tests
             return pvp;
         }
 
+        // Job 12: the tower's party button opens the party screen on the tower's party: turned to No.2 and filled
+        // (auto equip), No.2 is the tower's party while the duel party stays No.1; the back button returns to the tower.
+        [Fact]
+        public void TowerEquipSetsTheTowersParty()
+        {
+            GoHome();
+            var main = ClickToFrame(HomeManager.instance.transform.Find("Button(Tower)").gameObject, "SoloDuelMain");
+            var equip = ClickToFrame(main.transform.Find("Button(Equip)").gameObject, "Panel(32_PvpEquip)");
+            Click(equip.GetComponent<PvpEquipManager>().rightButton.gameObject);
+            Click(equip.transform.Find("Button(AutoEquip)").gameObject);
+            var pvp = Singleton<UserData>.Instance.Pvp;
+            Assert.Equal(new[] { 1, 0 }, new[] { pvp.CurrentSoloDuelParty, pvp.CurrentParty });
+            Assert.Equal(Singleton<UserData>.Instance.Fangs.Select(f => f.Id).OrderBy(id => id), pvp.Parties[1].Where(id => id != 0).OrderBy(id => id));
+            ClickToFrame(GameObject.Find("WindowManager").transform.Find("backButton").gameObject, "SoloDuelMain");
+        }
+
         // Job 12 (a): the floor's bosses (the solo duel rows of the run's stage) take the field against the
         // party; the battle is fought until the bosses fall.
         [Fact]
@@ -115,6 +131,7 @@ namespace Game.Tests
             var result = Util.UIFindName("Panel(91_SoloDuelResultDialog)").GetComponent<PVPResultDialogManager>();
             Assert.True(EngineLoop.RunUntil(() => result.gameObject.activeInHierarchy, 600));
             Assert.True(result.objWin.activeSelf);
+            Assert.False(result.objLose.activeSelf || result.objDrawal.activeSelf);
             Assert.Contains("labelMessage [UILabel] text=\"〜 Arena 〜\\nArena\"", Screen());
             // The dialog's Next; its Replay is hidden in the tower.
             Assert.True(EngineLoop.RunUntil(() => result.buttonsNext.activeInHierarchy, 2000));

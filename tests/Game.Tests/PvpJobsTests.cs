@@ -80,10 +80,12 @@ namespace Game.Tests
             Assert.Equal(User.Fangs.Select(f => f.Id).OrderBy(id => id), party.Where(id => id != 0).OrderBy(id => id));
             ClickToFrame(GameObject.Find("WindowManager").transform.Find("backButton").gameObject, "Panel(31_PvP)");
             Assert.Equal(party[0], top.GetComponent<PvpMainManager>().fangButtons[0].fang.Id);
+            Assert.True(top.GetComponent<PvpMainManager>().fangButtons[0].gameObject.activeSelf);
 
             var ready = ClickToFrame(top.transform.Find("Button(Battle)").gameObject, "PvpReady");
             Assert.Contains("hpLabel [UILabel] text=\"" + User.Fangs.Sum(f => f.Hp) + "\"", Screen());
             Assert.Equal(party[3], ready.GetComponent<PvpReadyManager>().fangButtons[3].fang.Id);
+            Assert.True(ready.GetComponent<PvpReadyManager>().fangButtons[3].gameObject.activeSelf);
             var pvp = StartBattle(ready);
             var history = Server("pvp/histories")["histories"][0];
             Assert.Equal((long)history["Id"], Singleton<PVPManagerParam>.Instance.PvpHistory.Id);
@@ -97,6 +99,8 @@ namespace Game.Tests
             Assert.Equal(1, (int)history["Winner"]);
             Assert.False(result.objWin.activeSelf);
             Assert.True(result.objLose.activeSelf);
+            // The level-1 fangs' plates: no exp of the 100 to level 2.
+            Assert.Contains("Label(exp) [UILabel] text=\"0/100\"", Screen());
             var me = history["Data"]["Users"][0];
             Assert.Contains("labelRankPoint [UILabel] text=\"" + (int)me["PointAfter"] + "/" + Master.PvpGrade.List[(int)me["GradeAfter"]].PromotePoint + "\"", Screen());
             Assert.False(Util.UIFindName("Button(Result)").GetComponent<UIButton>().isEnabled);
@@ -130,6 +134,18 @@ namespace Game.Tests
             Assert.True(Field<bool>(pvp, "is_pvp_win"));
             Assert.Equal(2, Server("pvp/histories")["histories"].Count());
             Assert.Equal(1, (int)Server("user/get_all")["pvp"]["Cp"]);
+        }
+
+        // Job 11: the PvP top's ranking button opens the league ranking page in the home's web view.
+        [Fact]
+        public void RankingButtonOpensTheRankingPage()
+        {
+            var loaded = new System.Collections.Generic.List<string>();
+            Application.logMessageReceived += (m, st, t) => { if (m.StartsWith("InfoWebView: load ")) loaded.Add(m); };
+            GoHome();
+            Click(OpenPvpTop().transform.Find("Button(Ranking)").gameObject);
+            Assert.True(HomeManager.instance.panelInfoWeb.activeSelf);
+            Assert.Equal("InfoWebView: load https://127.0.0.1/portal/info/pvp_top?lang=en (margin 20,80)", Assert.Single(loaded));
         }
 
         // Job 10 (b): with no DP left the duel does not start; the restore question fills DP for an emerald on the server.
