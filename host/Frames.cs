@@ -25,8 +25,9 @@ namespace Host
             // The hill's back button, shown over the fang menu and the armament screen, closes them.
             EventDelegate.Set(home.homeBackground.HillManager.BackButton.onClick, new EventDelegate(home.homeBackground.HillManager, "ClickBack"));
             home.dialogGetEmerald.gameObject.SetActive(false);
-            // The web view's panel, hidden until a page opens in it (HomeManager.OpenWebView opens only a hidden one); its close button.
+            // The web view's panel, hidden until a page opens: the page's title and the button that closes it.
             home.panelInfoWeb.SetActive(false);
+            Child<UILabel>(home.panelInfoWeb, "Label(Info)");
             Button(home.panelInfoWeb, "Button(Close)", home, "CloseWebView");
             // The login bonus cards: the day cell each grid copies, the buttons that go on.
             var bonus = home.loginBonusManager;

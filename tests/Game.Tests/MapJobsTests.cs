@@ -28,9 +28,9 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => bonus.NormalButton.gameObject.activeInHierarchy, 600));
             UICamera.Notify(bonus.NormalButton.gameObject, "OnClick", null);
             Assert.True(EngineLoop.RunUntil(() => !HomeManager.instance.is_disp_login_bonus, 600));
-            EngineLoop.RunFrames(30);
-            // Then the day's news in the web view; the player closes it.
-            Click(HomeManager.instance.panelInfoWeb.transform.Find("Button(Close)").gameObject);
+            // Then the day's news; the player closes it.
+            Assert.True(EngineLoop.RunUntil(() => HomeManager.instance.panelInfoWeb.activeInHierarchy, 600));
+            Click(GameObject.Find("_HomeManager/panelInfoWeb/Button(Close)"));
             EngineLoop.RunFrames(30);
         }
 
