@@ -335,24 +335,20 @@ namespace Game.Tests
         public void ADungeonSavedInARunIsResumedFromTheTitleOnTheNextStart()
         {
             EnterDungeon(101);
-            // The player reaches the stairs (which lets the game save), stays on this floor, and steps off.
+            var player = PlayerManager.Instance.playerClass;
+            var start = new POINT(player.position.x, player.position.y);
+            // The player reaches the stairs (which lets the game save), stays on this floor, and walks back two steps.
             TestData.WalkToStairs();
             Click(GameManager.Instance._dialogStair.transform.FindChild("No").gameObject);
-            var player = PlayerManager.Instance.playerClass;
             var stairs = new POINT(player.position.x, player.position.y);
-            foreach (var key in new[] { KeyCode.LeftArrow, KeyCode.RightArrow, KeyCode.UpArrow, KeyCode.DownArrow })
-            {
-                PlayersTurn();
-                EngineLoop.QueueKey(key, 3);
-                EngineLoop.RunFrames(60);
-                if (player.position.x != stairs.x || player.position.y != stairs.y) break;
-            }
+            TestData.WalkTo(start, () => Math.Max(Math.Abs(player.position.x - stairs.x), Math.Abs(player.position.y - stairs.y)) == 2);
             PlayersTurn();
             var at = new POINT(player.position.x, player.position.y);
-            // A tap on the stairs (what UIController's tap hands the engine) saves the run where the player stands.
-            Assert.True(RogueEngine.Instance.PlayerReadyAutoMove(stairs.x - at.x, stairs.y - at.y));
-            RogueEngine.Instance.PlayerAutoMoveRelative(stairs.x - at.x, stairs.y - at.y);
-            Assert.True(LoadSaveManager.Instance.Check());
+            // A tap on the stairs saves the run where the player stands (into the other save slot) and walks it there;
+            // from two steps away the tap is never taken as a strike at an enemy that stepped onto them.
+            var slot = RenriRia.CS.DataPrefs.GetNow("state")?.no;
+            Tap(stairs.x - at.x, stairs.y - at.y);
+            Assert.NotEqual(slot, RenriRia.CS.DataPrefs.GetNow("state")?.no);
 
             // The program ends there; on the next start the title offers to resume, and the player answers yes.
             StartAgain();
