@@ -456,12 +456,17 @@ namespace GameServer
             return present;
         }
 
+        /// <summary>The home levels whose total exp the player has reached, lowest first.</summary>
+        List<JsonObject> HomeLevelsReached(int exp)
+        {
+            return master.Rows("home_level").OfType<JsonObject>().Where(r => Int(r["exp_total"]) <= exp).OrderBy(r => Int(r["level"])).ToList();
+        }
+
         JsonObject User()
         {
             var p = Profile;
             var exp = Int(p["exp"]);
-            var home = master.Rows("home_level").OfType<JsonObject>().Where(r => Int(r["exp_total"]) <= exp)
-                .OrderBy(r => Int(r["level"])).LastOrDefault();
+            var home = HomeLevelsReached(exp).LastOrDefault();
             var quests = List("quests").OfType<JsonObject>().ToList();
             var res = new JsonObject
             {
@@ -834,7 +839,7 @@ namespace GameServer
             var res = User();
             foreach (var kv in before) res[kv.Key] = kv.Value.DeepClone();
             var exp = Int(p["exp"]);
-            var reached = master.Rows("home_level").OfType<JsonObject>().Where(r => Int(r["exp_total"]) <= exp).OrderBy(r => Int(r["level"])).ToList();
+            var reached = HomeLevelsReached(exp);
             res["home_level_history"] = new JsonArray(reached.Skip(Math.Max(0, reached.FindLastIndex(r => Int(r["exp_total"]) <= Int(before["exp_before"]))))
                 .Select(r => (JsonNode)new JsonObject
                 {
