@@ -29,8 +29,9 @@ namespace Host
             home.panelInfoWeb.SetActive(false);
             Child<UILabel>(home.panelInfoWeb, "Label(Info)");
             Button(home.panelInfoWeb, "Button(Close)", home, "CloseWebView");
-            // The login bonus cards: the day cell each grid copies, the buttons that go on.
+            // The login bonus cards (hidden until Setup shows them on a bonus day): the day cell each grid copies, the buttons that go on.
             var bonus = home.loginBonusManager;
+            bonus.gameObject.SetActive(false);
             foreach (var grid in new[] { bonus.NormalGrid, bonus.SpecialGrid })
             {
                 EngineLoop.CreateBlank("Cell", grid.transform).SetActive(false);
@@ -40,11 +41,12 @@ namespace Host
             // The stamina bar: its count tweens to a new value; its button offers to fill it.
             home.staminaBar.tweenTime = 0.5f;
             Button(home.staminaBar.gameObject, "Button(Recover)", home, "OpenStaminaRecoveryDialog");
-            // The present box: its button on the home screen, its list frame with a row template.
+            // The present box: its button on the home screen, its list frame with a row template and its back button.
             Button(home.gameObject, "Button(PresentBox)", home, "OpenPresentBox");
             var list = Frame<PresentListManager>("PresentBoxList");
             if (list != null)
             {
+                Button(list.gameObject, "Button(Back)", list, "ClickBackButton");
                 var row = list.presentButtonBase.AddComponent<PresentButton>();
                 Fill(row, 2);
                 EventDelegate.Set(list.presentButtonBase.AddComponent<UIButton>().onClick, new EventDelegate(row, "OnClickButton"));

@@ -164,6 +164,33 @@ namespace Game.Tests
             Assert.All(Server("user/update_all", new JObject { ["latest_present_id"] = 0 })["presents"], p => Assert.Equal((int)p["Id"] <= 5, (bool)p["Read"]));
         }
 
+        // The present box's back button takes the player home, where the home's buttons open their screens again.
+        [Fact]
+        public void PresentBoxBackButtonGoesHome()
+        {
+            GoHome();
+            var bonus = HomeManager.instance.loginBonusManager;
+            Assert.True(EngineLoop.RunUntil(() => bonus.NormalButton.gameObject.activeInHierarchy, 600));
+            Click(bonus.NormalButton.gameObject);
+            Assert.True(EngineLoop.RunUntil(() => HomeManager.instance.panelInfoWeb.activeInHierarchy, 600));
+            Click(GameObject.Find("_HomeManager/panelInfoWeb/Button(Close)"));
+            ReceiveNewestPresent();
+            Click(GameObject.Find("_HomeManager/PresentBoxList(Clone)/presentDialogManager/Button(Close)"));
+
+            Click(GameObject.Find("_HomeManager/PresentBoxList(Clone)/Button(Back)"));
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("PresentBoxList(Clone)") == null, 600));
+            ClickToFrame(HomeButton("Button(Gacha)"), "PanelGacha");
+        }
+
+        // On the day's second start (the bonus given at the first) the home shows no login bonus card.
+        [Fact]
+        public void SecondStartOfTheDayShowsNoLoginBonusCard()
+        {
+            GoHome(() => Server("user/login_bonus"));
+            Assert.True(EngineLoop.RunUntil(() => HomeManager.instance.panelInfoWeb.activeInHierarchy, 600));
+            Assert.DoesNotContain("NormalPanel", Screen());
+        }
+
         const string TicketList = "_HomeManager/panelShop/_shopManager/emeraldMenu/dialogBuyTicketList";
 
         /// <summary>Opens the shop from the home and turns to its item page (the emerald shop rows).</summary>
