@@ -34,12 +34,24 @@ namespace Host
                 var party = equip.pvpEquipPartyBase;
                 Fill(party, 1);
                 party.fangButtons = Enumerable.Range(0, 5).Select(i => PlusBadge(Part<FangButtonManager>(party.gameObject, "Fang" + i, 1))).ToArray();
+                // Each slot is a button that knows its index and tells its page it was clicked.
+                for (int i = 0; i < 5; i++)
+                {
+                    party.fangButtons[i].index = i;
+                    EventDelegate.Set(party.fangButtons[i].gameObject.AddComponent<UIButton>().onClick, new EventDelegate(party, "OnFangClick"));
+                }
                 party.fangPlates = Enumerable.Range(0, 5).Select(i => Part<EquipFangPlate>(party.gameObject, "Plate" + i, 1)).ToArray();
                 foreach (var plate in party.fangPlates) PlusBadge(plate.fangButton);
                 equip.scrollPanel.AddComponent<BoxCollider>();
                 EventDelegate.Set(equip.leftButton.onClick, new EventDelegate(equip, "OnLeftClick"));
                 EventDelegate.Set(equip.rightButton.onClick, new EventDelegate(equip, "OnRightClick"));
                 EventDelegate.Set(Part<UIButton>(equip.gameObject, "Button(AutoEquip)", 0).onClick, new EventDelegate(equip, "OnAutoEquipClick"));
+            }
+            // A filled slot's menu: close (0), equip (1), remove (2), detail (3).
+            var menu = Frame<GenericDialog>("DialogFangMenu");
+            for (int i = 0; menu != null && i < 4; i++)
+            {
+                EventDelegate.Set(Part<UIButton>(menu.gameObject, "Button:" + i, 0).onClick, new EventDelegate(menu, "OnButtonClick"));
             }
             // The duel start screen: its five fang buttons and its buttons.
             var ready = Frame<PvpReadyManager>("PvpReady");

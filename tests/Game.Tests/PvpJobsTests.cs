@@ -128,6 +128,63 @@ namespace Game.Tests
             Assert.Equal(party, pvp["Parties"][1].Select(id => (long)id));
         }
 
+        /// <summary>The party screen's first page's slot n, clicked: an empty one opens the fang list, a filled one its menu.</summary>
+        static void ClickSlot(GameObject equip, int n)
+        {
+            Click(equip.GetComponentsInChildren<PvpEquipPartyManager>().First(p => p.partyNo == 0).fangButtons[n].gameObject);
+            EngineLoop.RunFrames(30);
+        }
+
+        /// <summary>The filled slot's menu's answer (1 equip, 2 remove), clicked.</summary>
+        static void MenuAnswer(int n)
+        {
+            Click(GameObject.Find("DialogFangMenu(Clone)").transform.Find("Button:" + n).gameObject);
+            EngineLoop.RunFrames(30);
+        }
+
+        /// <summary>The fang list's button of fang id, clicked.</summary>
+        static void PickFang(long id)
+        {
+            Click(HomeManager.instance._monsterManager.GetComponentsInChildren<MonsterButton>().First(b => b.Fang != null && b.Fang.Id == id).gameObject);
+            EngineLoop.RunFrames(30);
+        }
+
+        // Job 10: a party of four set slot by slot: fang 4 into the empty fourth slot from the fang list, then into the
+        // first through its menu's equip (swapping with fang 1); the duel holds that party, places all four and both sides lose HP.
+        [Fact]
+        public void PartyOfFourSetSlotBySlotFights()
+        {
+            GoHome();
+            var top = OpenPvpTop();
+            var equip = ClickToFrame(top.transform.Find("Button(Equip)").gameObject, "Panel(32_PvpEquip)");
+            ClickSlot(equip, 3);
+            PickFang(4);
+            ClickSlot(equip, 0);
+            MenuAnswer(1);
+            PickFang(4);
+            Assert.Equal(new long[] { 4, 2, 3, 1, 0 }, User.Pvp.Parties[0]);
+            ClickToFrame(GameObject.Find("WindowManager").transform.Find("backButton").gameObject, "Panel(31_PvP)");
+            var pvp = StartBattle(ClickToFrame(top.transform.Find("Button(Battle)").gameObject, "PvpReady"));
+            var fought = Server("pvp/histories")["histories"][0]["Data"]["Users"][0]["Fangs"];
+            Assert.Equal(new long[] { 4, 2, 3, 1, 0 }, fought.Select(f => f.HasValues ? (long)f["Id"] : 0L));
+            PlayToTheEnd(pvp);
+            var parties = RogueLib.PVPEngine.partys.FindAllParty();
+            Assert.Equal(4, RogueLib.PVPEngine.characters.FindInParty(parties[0].partyNo).Count);
+            Assert.All(parties, p => Assert.True(p.GetTotalHitPointNow() < p.GetTotalMaxHitPoint()));
+        }
+
+        // Job 10: a filled slot's menu's remove leaves the slot empty.
+        [Fact]
+        public void RemoveFromTheSlotMenuEmptiesTheSlot()
+        {
+            GoHome();
+            var equip = ClickToFrame(OpenPvpTop().transform.Find("Button(Equip)").gameObject, "Panel(32_PvpEquip)");
+            ClickSlot(equip, 1);
+            MenuAnswer(2);
+            Assert.Equal(new long[] { 1, 0, 3, 0, 0 }, User.Pvp.Parties[0]);
+            Assert.Null(equip.GetComponentsInChildren<PvpEquipPartyManager>().First(p => p.partyNo == 0).fangButtons[1].fang);
+        }
+
         // Job 11: the history lists each duel with its own outcome (a lost one, then one won with a stronger
         // party); a row's replay shows the stored party and plays the stored duel again (its seed and parties)
         // to the same end, under the winner the history names, spending no DP and keeping no new duel.
