@@ -168,6 +168,29 @@ namespace Game.Tests
             Assert.Null(Server("user/get_all")["solo_duel_playing"]);
         }
 
+        // Job 12 (issue 34): a fifth fang (a dungeon's drop), the tower's party auto-equipped with all five: the
+        // floor places every fang on its own start point of the arena, and both sides lose HP.
+        [Fact]
+        public void TowerFloorWithFiveFangsPlacesAndFightsThemAll()
+        {
+            GoHome(() => Server("game/result", new JObject { ["dungeon_id"] = 101, ["drop_fangs"] = new JArray { new JObject { ["EnemyId"] = 11003 } } }));
+            var main = ClickToFrame(HomeManager.instance.transform.Find("Button(Tower)").gameObject, "SoloDuelMain");
+            var equip = ClickToFrame(main.transform.Find("Button(Equip)").gameObject, "Panel(32_PvpEquip)");
+            Click(equip.transform.Find("Button(AutoEquip)").gameObject);
+            ClickToFrame(GameObject.Find("WindowManager").transform.Find("backButton").gameObject, "SoloDuelMain");
+            var ready = ClickToFrame(main.transform.Find("Button(Battle)").gameObject, "PvpReady");
+            Click(ready.transform.FindChild("Button(Battle)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Pvp && PVPManager.HasInstance && Field<bool>(PVPManager.Instance, "is_play_game"), 3000));
+
+            var party = RogueLib.PVPEngine.characters.FindInParty(1);
+            Assert.Equal(5, party.Count);
+            Assert.All(party, c => Assert.Equal(c.enemyNo, RogueLib.PVPEngine.mapManager.mapArray[c.enemyClass.position.x, c.enemyClass.position.y].enemyNo));
+            var pvp = (PVPManager)PVPManager.Instance;
+            for (int i = 0; i < 2; i++) Click(Util.UIFindName("Button(Speed)"));
+            Assert.True(EngineLoop.RunUntil(() => Field<bool>(pvp, "is_gameover"), 20000));
+            Assert.All(RogueLib.PVPEngine.partys.FindAllParty(), p => Assert.True(p.GetTotalHitPointNow() < p.GetTotalMaxHitPoint()));
+        }
+
         // Job 12: with no fang in the party's first slot the ready screen says so and starts no run: the ready
         // screen's right arrow turns to the second party, which a new player has left empty.
         [Fact]
