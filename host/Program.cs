@@ -24,7 +24,7 @@ namespace Host
                     click PATH            click the object at PATH (as GameObject.Find names it)
                     click PATH#N          click the Nth (from 1) active object at PATH (of the siblings each name matches)
                     type PATH TEXT        type TEXT into the input field (UIInput) at PATH
-                    mouse X Y             click the mouse at a screen position (a touch on the collider there)
+                    mouse X Y             move the mouse to a screen position and click (hover, then a touch on the collider there)
                     until-scene NAME [N]  run frames until NAME is loaded (at most N)
                     screen                print the screen as text
   --frames N      frames to run after the commands (default 300)
@@ -122,13 +122,19 @@ namespace Host
         }
 
         /// <summary>
-        /// A click of the mouse at a screen position as NGUI's camera delivers a touch: the button goes down over the collider
-        /// under the point, which is pressed; the frame after, the button is up, and after that frame's scripts the collider
-        /// is released and clicked.
+        /// A click of the mouse at a screen position as NGUI's camera delivers a touch: the mouse moves there (the collider it
+        /// leaves is hovered out, the one under the point hovered over), the button goes down over that collider, which is
+        /// pressed; the frame after, the button is up, and after that frame's scripts the collider is released and clicked.
         /// </summary>
         public static void Touch(Vector3 at)
         {
+            GameObject left = UICamera.hoveredObject;
             GameObject hit = UICamera.Raycast(at) ? UICamera.hoveredObject : null;
+            if (hit != left)
+            {
+                UICamera.Notify(left, "OnHover", false);
+                UICamera.Notify(hit, "OnHover", true);
+            }
             EngineLoop.QueueClick(at);
             UICamera.Notify(hit, "OnPress", true);
             EngineLoop.RunUntil(() => EngineLoop.PendingInput == 0, 1000);

@@ -284,20 +284,36 @@ namespace Host
             bossPanel.transform.SetParent(game.transform, false);
             game._bosshpGaugeController.transform.SetParent(bossPanel.transform, false);
 
+            // The fang detail a chosen medal opens waits closed in its container beside the scene's dialogs.
+            FramesFang.Detail(game._fangDetail, game.gameObject);
+
             // The three fang medals of the party, each with its gauge and labels.
             var medals = MonoSingleton<FangMedalManager>.Instance;
             medals.spriteFangs = new FangMedalSprite[3];
-            // The skill dialog's popup action button, which the dialog shows as it closes.
-            medals.skillManager.objPopupActionButton = EngineLoop.CreateBlank("objPopupActionButton", medals.skillManager.transform);
+            // The skill dialog is the scene's one (the game manager's, with its popup action button), not a blank of the medals' own.
+            UnityEngine.Object.DestroyImmediate(medals.skillManager.gameObject);
+            medals.skillManager = game.dialogActiveSKill.GetComponent<ActiveSkillDialogManager>();
             medals.enemyManagers = new EnemyManager[3];
+            medals.skillButtonSprite = new UISprite[3];
+            medals.skillButtonSpriteReady = new UISprite[3];
+            medals.skillButtonLabel = new UILabel[3];
             for (int i = 0; i < 3; i++)
             {
                 var slot = new GameObject("Fang" + (i + 1));
                 slot.transform.SetParent(medals.transform, false);
                 medals.spriteFangs[i] = slot.AddComponent<FangMedalSprite>();
-                // The medal is a sprite the player presses.
-                slot.AddComponent<UISprite>();
+                // The medal is a sprite the player points at and presses, in a row at the screen's bottom left over the tap area,
+                // its collider where it is drawn.
+                var sprite = slot.AddComponent<UISprite>();
+                sprite.width = sprite.height = 100;
+                sprite.depth = 1;
+                slot.transform.localPosition = new Vector3(80 + i * 110 - Screen.width / 2, 80 - Screen.height / 2, 0);
+                slot.AddComponent<BoxCollider>().size = new Vector3(100, 100, 0);
                 slot.AddComponent<UIButton>();
+                // Its skill button on the skill button panel: the cooldown label, or the ready mark.
+                medals.skillButtonSprite[i] = Frames.Child<UISprite>(medals.skillButtonPanel, "SkillButton" + (i + 1));
+                medals.skillButtonSpriteReady[i] = Frames.Child<UISprite>(medals.skillButtonSprite[i].gameObject, "Ready");
+                medals.skillButtonLabel[i] = Frames.Child<UILabel>(medals.skillButtonSprite[i].gameObject, "Label");
             }
         }
 
@@ -330,8 +346,12 @@ namespace Host
                 Frames.Child<TweenAlpha>(brave.Balls[i], "Sprite(BackLight)");
             }
             new GameObject("KillBonusManager").AddComponent<KillBonusManager>();
-            // The skill scope's grid of glow cells (art not shipped: blank), two levels under the view holding the filter it hides.
-            EngineLoop.CreateBlank("GuideGrid", EngineLoop.CreateBlank("Grid", EngineLoop.CreateBlank("MapView").transform).transform).AddComponent<GuideGridManager>();
+            // The skill scope's grid of glow cells (art not shipped: blank), two levels under the view holding the filter it hides;
+            // its glow sprite carries the atlas the grid draws from.
+            var guide = EngineLoop.CreateBlank("GuideGrid", EngineLoop.CreateBlank("Grid", EngineLoop.CreateBlank("MapView").transform).transform);
+            guide.AddComponent<GuideGridManager>();
+            var glow = guide.transform.FindChild("CursorBase/Sprite(Light)").GetComponent<UISprite>();
+            glow.atlas = glow.gameObject.AddComponent<UIAtlas>();
             EnemyPrefab();
         }
 

@@ -249,6 +249,37 @@ namespace Game.Tests
             Assert.True(slime.IsDead);
         }
 
+        // Job 7: the keys choose a fang medal (Q one way, E the other) and the attack key uses its skill on the slime the player faces.
+        [Fact]
+        public void AFangsSkillChosenByKeyStrikesTheSlime()
+        {
+            // The tester setting readies the fangs' skills as the run sets them.
+            Configure.Parse("tester.FastSkill=true");
+            EnterDungeon(102);
+            Configure.Parse("tester.FastSkill=false");
+            var slime = RogueLib.EnemyManager.Instance.enemyClasses[1];
+            var hp = slime.hitPoint;
+            var medals = FangMedalManager.Instance;
+            Assert.True(EngineLoop.RunUntil(() => !GameManager.Instance.isDemo, 600));
+            foreach (var key in new[] { KeyCode.Q, KeyCode.E, KeyCode.E })
+            {
+                PlayersTurn();
+                EngineLoop.QueueKey(key, 3);
+                EngineLoop.RunFrames(30);
+            }
+            // Q chose the third medal, E the first, E the second (Aqua Slime's Water Shot): its skill button shows it ready, its detail is open.
+            Assert.Equal(1, medals.Index);
+            Assert.Equal("button_round_green", medals.skillButtonSprite[1].spriteName);
+            Assert.Contains("labelName [UILabel] text=\"Aqua Slime\"", Screen());
+            EngineLoop.QueueKey(KeyCode.Space, 3);
+            Assert.True(EngineLoop.RunUntil(() => slime.hitPoint < hp, 600));
+            Assert.Equal(15, PlayerManager.Instance.playerClass.equippedFangs[1].skillCooldown);
+            // The skill button and the skill dialog are closed (the keys move and strike again), and the player walks on.
+            Assert.False(medals.skillButtonSprite[1].gameObject.activeSelf);
+            Assert.False(GameManager.Instance.isSkillDiaLogOpen);
+            TapBeside();
+        }
+
         // Job 7: a Herb picked up on the floor is used from the item menu by clicks.
         [Fact]
         public void AHerbPickedUpOnTheFloorIsUsedFromTheItemMenu()
