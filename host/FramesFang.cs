@@ -97,10 +97,13 @@ namespace Host
             OwnWidgets(monsters);
             monsters._sellManager._monsterManager = monsters;
             OwnWidgets(monsters._sellManager);
-            // The list lives in the fang menu's panel, which the add-ability frame pushes; its detail panel waits closed; its success rate sits on a balloon.
+            // The list lives in the fang menu's panel, which the add-ability frame pushes; its success rate sits on a balloon.
             monsters.transform.SetParent(home.panelMonsterMenu.transform, false);
             monsters.gameObject.SetActive(true);
-            monsters.panelDetail.SetActive(false);
+            // Its detail panel (the PvP party's and the friends' fang detail) waits closed under the home, over any screen.
+            Object.DestroyImmediate(monsters.panelDetail);
+            monsters._detailManager._monsterManager = monsters;
+            monsters.panelDetail = Detail(monsters._detailManager, home.gameObject);
             Plate<UISprite>(monsters, monsters.successRateLabel);
             var merge = monsters._mergeManager;
             merge._monsterManager = monsters;
@@ -143,29 +146,33 @@ namespace Host
             Tab(fangMenu.SellIcon, fangMenu, "SetSellMode");
         }
 
-        /// <summary>A fang detail window (the fang menu's, the home's draw result) waiting closed in a container under parent, with its parts.</summary>
-        internal static void Detail(FangDetailManager detail, GameObject parent)
+        /// <summary>
+        /// A fang detail window (the fang menu's, the home's draw result, the fang list's: a FangDetailManager or a
+        /// MonsterDetailManager, which have the same parts) waiting closed in a container under parent, with its parts; the container.
+        /// </summary>
+        internal static GameObject Detail(MonoBehaviour window, GameObject parent)
         {
-            OwnWidgets(detail);
+            dynamic detail = window;
+            OwnWidgets(window);
             // The window waits under its container, which Open shows and CloseWindow hides.
-            detail.ParenetContainer = new GameObject("FangDetail");
-            detail.ParenetContainer.SetActive(false);
-            detail.ParenetContainer.transform.SetParent(parent.transform, false);
-            detail.transform.SetParent(detail.ParenetContainer.transform, false);
-            detail.gameObject.SetActive(true);
-            Button(detail.gameObject, "ButtonClose", detail, "CloseWindow");
-            EventDelegate.Set(detail.spriteButtonProtect.gameObject.AddComponent<UIButton>().onClick, new EventDelegate(detail, "ProtectMonster"));
+            var container = new GameObject("FangDetail");
+            if (window is FangDetailManager fangDetail) fangDetail.ParenetContainer = container;
+            container.SetActive(false);
+            container.transform.SetParent(parent.transform, false);
+            window.transform.SetParent(container.transform, false);
+            window.gameObject.SetActive(true);
+            Button(window.gameObject, "ButtonClose", window, "CloseWindow");
+            EventDelegate.Set(((UISprite)detail.spriteButtonProtect).gameObject.AddComponent<UIButton>().onClick, new EventDelegate(window, "ProtectMonster"));
             // The serif, its special text and the MVP label each sit on their own plate; the auto-direction sprite on its button, beside its lock label.
-            Plate<UISprite>(detail, detail.labelSerif);
-            Plate<UISprite>(detail, detail.labelSpecialText);
-            Plate<UISprite>(detail, detail.labelMVP);
-            new GameObject("Label(Lock)").AddComponent<UILabel>().transform.SetParent(Plate<UIButton>(detail, detail.spriteButtonAutoDir).transform, false);
-            new GameObject("ButtonPlate").transform.SetParent(detail.generalWindow.transform, false);
+            foreach (UILabel label in new[] { detail.labelSerif, detail.labelSpecialText, detail.labelMVP }) Plate<UISprite>(window, label);
+            new GameObject("Label(Lock)").AddComponent<UILabel>().transform.SetParent(Plate<UIButton>(window, (UISprite)detail.spriteButtonAutoDir).transform, false);
+            new GameObject("ButtonPlate").transform.SetParent(((GameObject)detail.generalWindow).transform, false);
             // The rarity auras behind the figure, and a background for each view mode.
-            detail.effectAuraObjects = Enumerable.Range(0, 3).Select(i => Child<ParticleSystem>(detail.gameObject, "EffectAura" + i)).ToArray();
-            detail.bgObject = Enumerable.Range(0, 4).Select(i => Child<UISprite>(detail.gameObject, "Bg" + i)).ToArray();
+            detail.effectAuraObjects = Enumerable.Range(0, 3).Select(i => Child<ParticleSystem>(window.gameObject, "EffectAura" + i)).ToArray();
+            detail.bgObject = Enumerable.Range(0, 4).Select(i => Child<UISprite>(window.gameObject, "Bg" + i)).ToArray();
             // The fang's figure is the enemy prefab, whose script animates the sprite under SpriteContainer/Sprite (as in the game scene).
             Scenes.EnemyPrefab();
+            return container;
         }
 
         /// <summary>

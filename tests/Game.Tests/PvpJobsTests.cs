@@ -135,7 +135,7 @@ namespace Game.Tests
             EngineLoop.RunFrames(30);
         }
 
-        /// <summary>The filled slot's menu's answer (1 equip, 2 remove), clicked.</summary>
+        /// <summary>The filled slot's menu's answer (1 equip, 2 remove, 3 detail), clicked.</summary>
         static void MenuAnswer(int n)
         {
             Click(GameObject.Find("DialogFangMenu(Clone)").transform.Find("Button:" + n).gameObject);
@@ -173,12 +173,17 @@ namespace Game.Tests
             Assert.All(parties, p => Assert.True(p.GetTotalHitPointNow() < p.GetTotalMaxHitPoint()));
         }
 
-        // Job 10: a filled slot's menu's remove leaves the slot empty.
+        // Job 10: a filled slot's menu's detail shows the fang's detail window until its close; then the menu's remove leaves the slot empty.
         [Fact]
         public void RemoveFromTheSlotMenuEmptiesTheSlot()
         {
             GoHome();
             var equip = ClickToFrame(OpenPvpTop().transform.Find("Button(Equip)").gameObject, "Panel(32_PvpEquip)");
+            ClickSlot(equip, 1);
+            MenuAnswer(3);
+            Assert.Contains("labelName [UILabel] text=\"" + User.FindFangById(2).Name + "\"", Screen());
+            Click(HomeManager.instance._monsterManager._detailManager.transform.Find("ButtonClose").gameObject);
+            Assert.False(HomeManager.instance._monsterManager._detailManager.gameObject.activeInHierarchy);
             ClickSlot(equip, 1);
             MenuAnswer(2);
             Assert.Equal(new long[] { 1, 0, 3, 0, 0 }, User.Pvp.Parties[0]);
