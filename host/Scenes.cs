@@ -104,13 +104,14 @@ namespace Host
                 var pvp = Root<PVPManager>("GameManager");
                 LinkManagers();
                 Art(pvp);
-                // Each party's HP gauge (with its label) and fang medals.
+                // Each party's HP gauge (its bar and label) and fang medals.
                 pvp.partyGuage = new PVPPartyHitPointGuage[2];
                 for (int i = 0; i < 2; i++)
                 {
                     var party = new GameObject("Party" + (i + 1));
                     party.transform.SetParent(pvp.transform, false);
                     Frames.Child<UILabel>(party, "Label(HitPoint)");
+                    party.AddComponent<UIProgressBar2>();
                     pvp.partyGuage[i] = party.AddComponent<PVPPartyHitPointGuage>();
                     var medal = party.AddComponent<PVPFangMedalManager>();
                     medal.pvpPartyNo = i + 1;

@@ -171,6 +171,8 @@ namespace Game.Tests
             var parties = RogueLib.PVPEngine.partys.FindAllParty();
             Assert.Equal(4, RogueLib.PVPEngine.characters.FindInParty(parties[0].partyNo).Count);
             Assert.All(parties, p => Assert.True(p.GetTotalHitPointNow() < p.GetTotalMaxHitPoint()));
+            // The screen's party gauge shows the party's HP left.
+            Assert.Contains("Label(HitPoint) [UILabel] text=\"" + parties[0].GetTotalHitPointNow() + "/" + parties[0].GetTotalMaxHitPoint() + "\"", Screen());
         }
 
         // Job 10: a filled slot's menu's detail shows the fang's detail window until its close; then the menu's remove leaves the slot empty.
