@@ -68,6 +68,9 @@ namespace Game.Tests
             {
                 Assert.True(EngineLoop.RunUntil(() => PVPManagerParam.Instance.SoloDuelHistory != null, 600));
                 foreach (var status in PVPManagerParam.Instance.SoloDuelHistory.FangStatuses) status.Hp = partyHp;
+                // The draws fixed (the floor's seed and the engine's random), so the one-HP party's floor ends the same way each run.
+                PVPManagerParam.Instance.SoloDuelHistory.Seed = "1";
+                UnityEngine.Random.InitState(1);
             }
             Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Pvp && PVPManager.HasInstance && Field<bool>(PVPManager.Instance, "is_play_game"), 3000));
             var pvp = (PVPManager)PVPManager.Instance;
