@@ -109,7 +109,7 @@ namespace Host
             return part;
         }
 
-        /// <summary>The belt over the fang menu: its panel of the three equipped fangs' slots (Fang01 to 03), each a button with the fang's icon on its back and its kind.</summary>
+        /// <summary>The belt over the fang menu: its panel of the three equipped fangs' slots (Fang01 to 03), each a button with the fang's icon on its back and its kind, which opens its fang's detail.</summary>
         static void MenuBelt(PanelMonster panel)
         {
             var belt = panel.monsterMenuBeltManager;
@@ -117,7 +117,7 @@ namespace Host
             belt.NormalPanel = fangs.gameObject;
             fangs.objects = Enumerable.Range(1, 3).Select(i =>
             {
-                var slot = Child<UIButton>(fangs.gameObject, "Fang" + i.ToString("00")).gameObject;
+                var slot = Button(fangs.gameObject, "Fang" + i.ToString("00"), belt, "OpenMonsterInfo");
                 slot.AddComponent<MonsterButtonSimple>();
                 var icon = Child<UISprite>(slot, "spriteMonster");
                 Child<UISprite>(icon.gameObject, "Sprite(Back)");

@@ -110,6 +110,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FangMenuBeltSlotOpensTheDetailOfItsFang()
+        {
+            OpenFangMenu();
+            var detail = Home._monsterManager._detailManager;
+            // The belt's third slot holds the Leaf Sprite (3), not the first slot's Flame Wolf.
+            Click(Home.panelMonsterMenu.transform.Find("monsterMenuBeltManager/NormalPanel/Fang03").gameObject);
+            EngineLoop.RunFrames(10);
+            Assert.True(detail.transform.parent.gameObject.activeSelf);
+            Assert.Equal(User.FindFangById(3).Name, detail.labelName.text);
+            Assert.Equal("1/25", detail.labelLevel.text);
+
+            Click(detail.transform.Find("ButtonClose").gameObject);
+            EngineLoop.RunFrames(10);
+            Assert.False(detail.transform.parent.gameObject.activeSelf);
+            Assert.True(Home.panelMonsterMenu.activeInHierarchy);
+        }
+
+        [Fact]
         public void FangMergeFeedsTheBaseAndShowsTheServersLevelAndExp()
         {
             // On the merge tab, fang 4 (an Aqua Slime, not equipped) feeds fang 2 (an Aqua Slime).
