@@ -311,8 +311,15 @@ namespace Host
                 slot.transform.localPosition = new Vector3(80 + i * 110 - Screen.width / 2, 80 - Screen.height / 2, 0);
                 slot.AddComponent<BoxCollider>().size = new Vector3(100, 100, 0);
                 slot.AddComponent<UIButton>();
-                // Its skill button on the skill button panel: the cooldown label, or the ready mark.
+                // Its skill button on the skill button panel: the cooldown label, or the ready mark. It is drawn above its medal,
+                // its collider where it is drawn, and its click uses the skill of its slot (from 0).
                 medals.skillButtonSprite[i] = Frames.Child<UISprite>(medals.skillButtonPanel, "SkillButton" + (i + 1));
+                medals.skillButtonSprite[i].width = medals.skillButtonSprite[i].height = 80;
+                medals.skillButtonSprite[i].depth = 1;
+                medals.skillButtonSprite[i].transform.localPosition = new Vector3(80 + i * 110 - Screen.width / 2, 190 - Screen.height / 2, 0);
+                medals.skillButtonSprite[i].gameObject.AddComponent<BoxCollider>().size = new Vector3(80, 80, 0);
+                int no = i;
+                EventDelegate.Set(medals.skillButtonSprite[i].gameObject.AddComponent<UIButton>().onClick, () => medals.ClickSkillButton(no));
                 medals.skillButtonSpriteReady[i] = Frames.Child<UISprite>(medals.skillButtonSprite[i].gameObject, "Ready");
                 medals.skillButtonLabel[i] = Frames.Child<UILabel>(medals.skillButtonSprite[i].gameObject, "Label");
             }

@@ -249,7 +249,7 @@ namespace Game.Tests
             Assert.True(slime.IsDead);
         }
 
-        // Job 7: the keys choose a fang medal (Q one way, E the other) and the attack key uses its skill on the slime the player faces.
+        // Job 7: the keys choose a fang medal (Q one way, E the other) and the attack key, or its skill button, uses its skill on the slime the player faces.
         [Fact]
         public void AFangsSkillChosenByKeyStrikesTheSlime()
         {
@@ -277,6 +277,15 @@ namespace Game.Tests
             // The skill button and the skill dialog are closed (the keys move and strike again), and the player walks on.
             Assert.False(medals.skillButtonSprite[1].gameObject.activeSelf);
             Assert.False(GameManager.Instance.isSkillDiaLogOpen);
+            // Q chooses the third medal again; the mouse on its skill button (drawn above the medal) uses its skill as Space does.
+            PlayersTurn();
+            Assert.True(EngineLoop.RunUntil(() => !GameManager.Instance.isDemo, 600));
+            EngineLoop.QueueKey(KeyCode.Q, 3);
+            EngineLoop.RunFrames(30);
+            hp = slime.hitPoint;
+            Host.Program.Touch(new Vector3(300, 190, 0));
+            Assert.True(EngineLoop.RunUntil(() => slime.hitPoint < hp, 600));
+            Assert.Equal(20, PlayerManager.Instance.playerClass.equippedFangs[2].skillCooldown);
             TapBeside();
         }
 
