@@ -1349,13 +1349,14 @@ namespace GameServer
 
         /// <summary>
         /// A tower run with the current party: the fangs' statuses from their levels, the first stage
-        /// of the solo_duel rows (its bosses).
+        /// of the solo_duel rows (its bosses). A party with no fang is refused.
         /// </summary>
         JsonObject SoloDuelStart(JsonObject req)
         {
             var parties = Pvp["Parties"] as JsonArray ?? new JsonArray();
             var party = parties.Count > 0 ? parties[Math.Min(Int(Profile["current_solo_duel_party_idx"]), parties.Count - 1)] as JsonArray : null;
             var fangs = Ids(party).Select(id => Find("fangs", id)).ToList();
+            if (fangs.All(f => f == null)) return Error("No fang in the party.");
             var statuses = new JsonArray();
             foreach (var fang in fangs.Concat(Enumerable.Repeat<JsonObject>(null, Math.Max(0, 5 - fangs.Count))).Take(5))
             {

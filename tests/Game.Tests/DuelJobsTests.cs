@@ -212,6 +212,26 @@ namespace Game.Tests
             Assert.Null(Server("user/get_all")["solo_duel_playing"]);
         }
 
+        // Job 12 (issue 38): the tower's Equip turns the tower's party to No.2, left empty, while the duel party the ready
+        // screen checks (No.1) has fangs: the server refuses the run, its notice shows and the ready screen stays.
+        [Fact]
+        public void TowerStartIsRefusedForAnEmptyTowerParty()
+        {
+            GoHome();
+            var main = ClickToFrame(HomeManager.instance.transform.Find("Button(Tower)").gameObject, "SoloDuelMain");
+            var equip = ClickToFrame(main.transform.Find("Button(Equip)").gameObject, "Panel(32_PvpEquip)");
+            Click(equip.GetComponent<PvpEquipManager>().rightButton.gameObject);
+            ClickToFrame(GameObject.Find("WindowManager").transform.Find("backButton").gameObject, "SoloDuelMain");
+            var ready = ClickToFrame(main.transform.Find("Button(Battle)").gameObject, "PvpReady");
+            Click(ready.transform.FindChild("Button(Battle)").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => CommonDialog.Instance.gameObject.activeInHierarchy, 600));
+
+            Assert.Contains("Label(Message) [UILabel] text=\"No fang in the party.\"", Screen());
+            Assert.Equal(Host.Scenes.Home, EngineLoop.CurrentScene);
+            Assert.True(ready.gameObject.activeInHierarchy);
+            Assert.Null(Server("user/get_all")["solo_duel_playing"]);
+        }
+
         const string Altar = "_HomeManager/PanelGacha(Clone)/altarManager/";
         const string Bob = "76561197960265730";
 
