@@ -47,6 +47,9 @@ namespace Host
             if (list != null)
             {
                 Button(list.gameObject, "Button(Back)", list, "ClickBackButton");
+                // The receive-all button (shown while unread presents wait) and the filter button (unread only / read only).
+                EventDelegate.Set(list.ButtonAllRead.AddComponent<UIButton>().onClick, new EventDelegate(list, "OpenAllPresent"));
+                EventDelegate.Set(list.buttonSprite.onClick, new EventDelegate(list, "OnChangeUnreadFilter"));
                 var row = list.presentButtonBase.AddComponent<PresentButton>();
                 Fill(row, 2);
                 EventDelegate.Set(list.presentButtonBase.AddComponent<UIButton>().onClick, new EventDelegate(row, "OnClickButton"));

@@ -164,6 +164,37 @@ namespace Game.Tests
             Assert.All(Server("user/update_all", new JObject { ["latest_present_id"] = 0 })["presents"], p => Assert.Equal((int)p["Id"] <= 5, (bool)p["Read"]));
         }
 
+        // Receive-all (presents/read_by_ids) gives the seed's five and the day's login bonus (its card tapped) once; the
+        // dialog sums them, the unread list is empty and the button hidden; the filter button then lists the read ones.
+        [Fact]
+        public void ReceiveAllGivesEachUnreadPresentOnce()
+        {
+            GoHome();
+            var bonus = HomeManager.instance.loginBonusManager;
+            Assert.True(EngineLoop.RunUntil(() => bonus.NormalButton.gameObject.activeInHierarchy, 600));
+            Click(bonus.NormalButton.gameObject);
+            Assert.True(EngineLoop.RunUntil(() => User.Presents.Count == 6, 600));
+            Click(HomeButton("Button(PresentBox)"));
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("Present006") != null, 600));
+            var all = GameObject.Find("_HomeManager/PresentBoxList(Clone)/ButtonAllRead");
+            Click(all);
+            Assert.True(EngineLoop.RunUntil(() => User.Presents.All(p => p.Read), 600));
+            EngineLoop.RunFrames(10);
+
+            Assert.Contains("Text [UILabel] text=\"x2000\"", Screen());
+            Assert.DoesNotMatch("Present00[1-6]", Screen());
+            Assert.False(all.activeSelf);
+            var server = Server("user/get_all");
+            Assert.Equal(7000, (int)server["gold"]);
+            Assert.Equal(60, (int)server["emerald_free"] + (int)server["emerald_paid"]);
+            Assert.Equal(4, (int)server["stack_items"].First(i => (int)i["StackItemId"] == 2002)["Num"]);
+            Assert.Equal(2, server["armaments"].Count(a => (int)a["ArmId"] == 1));
+            Assert.All(Server("user/update_all", new JObject { ["latest_present_id"] = 0 })["presents"], p => Assert.True((bool)p["Read"]));
+
+            Click(GameObject.Find("_HomeManager/PresentBoxList(Clone)/buttonSprite"));
+            Assert.Contains("Present006", Screen());
+        }
+
         // The present box's back button takes the player home, where the home's buttons open their screens again.
         [Fact]
         public void PresentBoxBackButtonGoesHome()
