@@ -1,4 +1,3 @@
-using Master;
 using UnityEngine;
 
 /// <summary>
@@ -13,16 +12,11 @@ public class ArmIconManager : MonoImortalSingleton<ArmIconManager> {
 	}
 
 	/// <summary>
-	/// "arm_icon_{画像番号4桁}"。ArmId 0 と知らない ArmId は "arm_icon_0000"
+	/// "arm{ArmId, four digits}": the present box reads the ArmId back from it. ArmId 0 gives "arm0000".
 	/// </summary>
 	public SpriteInfo GetSpriteInfo(int armId) {
-		ArmamentTemplate template;
-		int imageId = 0;
-		if (armId != 0 && ArmamentTemplate.Dict != null && ArmamentTemplate.Dict.TryGetValue(armId, out template)) {
-			imageId = template.ImageId;
-		}
 		var info = new SpriteInfo();
-		info.IconSprite = string.Format("arm_icon_{0:D4}", imageId);
+		info.IconSprite = string.Format("arm{0:D4}", armId);
 		info.IconAtlas = FangIconManager.instance.GetAtlas(info.IconSprite);
 		return info;
 	}
