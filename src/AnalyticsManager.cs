@@ -26,6 +26,7 @@ public class AnalyticsManager : MonoAutoSingleton<AnalyticsManager>
 
 	void HandleLog(string logString, string stackTrace, LogType type)
 	{
+		if (logString != null && logString.StartsWith("[Analytics]", StringComparison.Ordinal)) return;
 		Log("HandleLog " + logString + " / " + type);
 		if (type != LogType.Error && type != LogType.Exception) return;
 		
