@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Newtonsoft.Json.Linq;
@@ -29,6 +30,7 @@ public class ArmamentInfoManager : FrameWindowBase
     [System.NonSerialized]
     public bool nolockedit = false;
 	bool changed;
+    List<GameObject> abilityInfos = new List<GameObject>();
 
     public UnityEngine.ParticleSystem[] effectAuraObjects = new UnityEngine.ParticleSystem[2];
     public UnityEngine.ParticleSystem effectAura;
@@ -179,11 +181,19 @@ public class ArmamentInfoManager : FrameWindowBase
             // at 127 - 2*106 = -85.
             var y = 127;
             var i = 0;
-            // Each call creates new slot objects from the pools and does not release earlier ones,
-            // so repeated redraws add rows on top of the existing ones.
+            // Each call removes the slot objects of the previous call before creating new ones.
+            foreach (var old in abilityInfos)
+            {
+                if (old != null)
+                {
+                    Destroy(old);
+                }
+            }
+            abilityInfos.Clear();
             foreach (var ability in abilities)
             {
                 var info = CreateAbilityInfo(ability, i);
+                abilityInfos.Add(info);
                 info.transform.SetParent(background.transform, false);
                 info.transform.localPosition = new UnityEngine.Vector3(0f, y, 0);
                 info.SetActive(true);
