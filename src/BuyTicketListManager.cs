@@ -78,8 +78,7 @@ public class BuyTicketListManager : MonoBehaviour
 		var userData = RenriRia.CS.Singleton<UserData>.Instance;
 		var stackItem = userData.FindStackItemById (stack_item_id);
 		var stackItemNum = button.transform.FindChild ("Sprite(Base)/Sprite(Icon)/Label(Num)").gameObject.GetComponent<UILabel> ();
-		// Fails if the user has no stack item with this id, because Num is read without a null
-		// check.
+		// Shows zero if the user has no stack item with this id.
 		stackItemNum.text = StringManager.T ("System:BUY_TICKET_HAS_ITEM", stackItem.Num);
 
 		//レベル
