@@ -73,7 +73,9 @@ public class EffectAutoMoveManager : MonoBehaviour {
 
 	public void AllDisable() {
 		for(int i=0;i<poolObject.Count;i++){
-			poolObject[i].SetActive(false);
+			if (!IsDestroiedObject(poolObject[i])) {
+				poolObject[i].SetActive(false);
+			}
 		}
 	}
 
