@@ -453,9 +453,8 @@ public class FairyManager : MonoBehaviour
 
         if (tips.Count > 0)
         {
-            // Random.Range with ints excludes the max, so the last two tips are never picked. With
-            // one tip the range is (0,-1) and returns 0.
-            var tip = tips[UnityEngine.Random.Range(0, tips.Count - 2)];
+            // Random.Range with ints excludes the max, so every tip in the group can be picked.
+            var tip = tips[UnityEngine.Random.Range(0, tips.Count)];
             var cpos = tip.IndexOf(':');
             if (cpos > -1)
             {
