@@ -208,6 +208,10 @@ public class FangDetailManager : MonoBehaviour
 		{
 			closeAction = onCloseAction;
 		}
+		else
+		{
+			closeAction = null;
+		}
 
 		if (_monsterManager != null)
 		{
