@@ -254,9 +254,9 @@ public class FangGetResultManager : MonoBehaviour
 				armaments[i] = null;
 			}
 			fang_open_counter=0;
-			// This sets the max to 0, not -1, so a later StartOpenFang passes its guard even if no
-			// item has been made yet.
-			fang_open_max=0;
+			// This resets the max to -1, so a later StartOpenFang does not start until an item has
+			// been made.
+			fang_open_max=-1;
 			is_open = false;
 
 			//魔具獲得＆合成後のポイント更新
