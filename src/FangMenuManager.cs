@@ -528,13 +528,13 @@ public class FangMenuManager : MonoBehaviour
             _monsterButtonMarker[makedLineNo + 1] = null;
         }
 
-        // Rows here use monsterBox / 5 and 150-unit spacing, while makeMonsterFangList uses / 3
-        // and 170. The two layouts differ.
-        for (int i = 0; i < monsterBox / 5; i++)
+        // Rows here use monsterBox / 3 and 170-unit spacing, the same layout as
+        // makeMonsterFangList.
+        for (int i = 0; i < monsterBox / 3; i++)
         {
             if (_monsterButtonMarker[i] == null)
             {
-                var pos = new Vector3(0, -150 * grid_scale * i, 0);
+                var pos = new Vector3(0, -170 * grid_scale * i, 0);
                 //モンスターマーカーを作成
                 var monsterBoxMarker = (GameObject)Instantiate(MonsterDataMarker, pos, Quaternion.identity);
                 monsterBoxMarker.transform.parent = scrollView.transform;
@@ -646,6 +646,7 @@ public class FangMenuManager : MonoBehaviour
                 }
                 break;
             case Mode.MERGE_FEED_MULTI:
+                UpdateMonsterList();
                 UpdateEquippedMonster(false);
                 _mergeManager.SetNowFeedMark(true);
                 if (IsCustomSoul == false && IsChangeJewel == false)
@@ -837,6 +838,7 @@ public class FangMenuManager : MonoBehaviour
     public void SetTopMenuMode()
     {
         updateMode(Mode.MENU);
+        currentFangPanelMenu = FangPanelMenu.None;
         limit_cost = 0;
         ClearPanel();
         MonoSingleton<HomeManager>.instance.SetBackButton(true);
