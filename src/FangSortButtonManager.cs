@@ -100,13 +100,13 @@ public class FangSortButtonManager : MonoBehaviour
             var enumString = btn.name.Split(':')[1];
             var sortKey = (SortKey)Enum.Parse(typeof(SortKey), enumString);
             var sprite = btn.GetComponent<UISprite>();
-            if (Option.SortKey == sortKey)
+            if (opt.SortKey == sortKey)
             {
                 var spriteName = btn.normalSprite = sprite.spriteName = "sort_base_on_btn";
 
                 var localizeTerm = btn.transform.FindChild("Label").GetComponent<Localize>().Term;
                 SelectedSortButtonLabel.text = LocalizationManager.GetTranslation(localizeTerm);
-                if (Option.IsDesc)
+                if (opt.IsDesc)
                 {
                     SelectedSortButtonArrow.text = "▼";
                 }
@@ -122,7 +122,7 @@ public class FangSortButtonManager : MonoBehaviour
 
         if (this.OnUpdatedSort != null)
         {
-            this.OnUpdatedSort(Option);
+            this.OnUpdatedSort(opt);
         }
     }
 
