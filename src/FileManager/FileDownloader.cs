@@ -190,7 +190,7 @@ namespace FileManager
                     this.miniPanel.SetActive(true);
                     break;
                 case FileDownloaderMode.Mini:
-                    this.mainPanel.SetActive(true);
+                    this.mainPanel.SetActive(false);
                     this.miniPanel.SetActive(true);
                     // Pins the mini panel to the top-left of the downloader camera, moved 20 units
                     // right and 20 down.
