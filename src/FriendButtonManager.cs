@@ -623,7 +623,7 @@ public class FangButton : MonoBehaviour {
 	{
 		// Skips when the button is already disabled, so an earlier SetDisable (busy, cost over) is
 		// never lifted here. SetLimitBreakItem follows the same rule.
-		if (!myButton.isEnabled)
+		if (!myButton.isEnabled || myButton.defaultColor == Color.gray)
 		{
 			return;
 		}
@@ -652,7 +652,7 @@ public class FangButton : MonoBehaviour {
 
 	public void SetLimitBreakItem()
 	{
-		if (!myButton.isEnabled)
+		if (!myButton.isEnabled || myButton.defaultColor == Color.gray)
 		{
 			return;
 		}
