@@ -203,7 +203,7 @@ public class FriendGachaResultController : MonoBehaviour {
 			}
 			objHokoras.Clear();
 			hokora_open_counter = 0;
-			hokora_open_max = 0;
+			hokora_open_max = -1;
 			is_open = false;
 			is_skip_demo = false;
 			gameObject.SetActive(false);
