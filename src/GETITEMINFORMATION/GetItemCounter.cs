@@ -310,8 +310,8 @@ namespace GETITEMINFORMATION {
                         foreach (string key_ in itemDict.Keys)
                         {
                             bw.Write(key_);
-                            bw.Write((ushort)itemDict[key_].totalCount);
-                            bw.Write((ushort)itemDict[key_].nowPlayCount);
+                            bw.Write((ushort)Math.Min(itemDict[key_].totalCount, ushort.MaxValue));
+                            bw.Write((ushort)Math.Min(itemDict[key_].nowPlayCount, ushort.MaxValue));
                             byte flg = 0;
                             if (itemDict[key_].newGetFlag) { flg |= 0x01; }
                             if (itemDict[key_].newPlayGetFlag) { flg |= 0x02; }
