@@ -42,6 +42,12 @@ public class GachaAnimatedFangManager : MonoBehaviour
                 }
 
                 var jsonString2 = CS.Singleton<UserData>.Instance.GetTimeTableContent(target);
+
+                if (string.IsNullOrEmpty(jsonString2))
+                {
+                    continue;
+                }
+
                 var allgacha = JArray.Parse(jsonString2);
 
                 foreach (JObject gacha in allgacha)
