@@ -990,7 +990,11 @@ public partial class GameManager : MonoSingleton<GameManager> {
 			if ( is_wrong )
 			{
 				// オートパイロットを停止する
-				GameObject.Find( "AutoPilotManager" ).SetActive(false);
+				GameObject auto_pilot = GameObject.Find( "AutoPilotManager" );
+				if ( auto_pilot != null )
+				{
+					auto_pilot.SetActive(false);
+				}
 			}
 		}
 	}
