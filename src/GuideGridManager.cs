@@ -16,12 +16,11 @@ public class GuideGridManager : MonoSingleton<GuideGridManager>
     NGUIMapUISprite spriteDrawer;
 
     /// <summary>
-    /// RoundToInt(7.5) rounds to the even 8, so the offsets are 8 and 6 (5.5 rounds to 6), not the
-    /// true centres 7 and 5.
+    /// Integer division gives the offsets 7 and 5, the true centres of the grid.
     /// </summary>
-    public int OffsetWidth { get { return Mathf.RoundToInt(MAX_GRID_WIDTH / 2f); } }
+    public int OffsetWidth { get { return MAX_GRID_WIDTH / 2; } }
 
-    public int OffsetHeight { get { return Mathf.RoundToInt(MAX_GRID_HEIGHT / 2f); } }
+    public int OffsetHeight { get { return MAX_GRID_HEIGHT / 2; } }
 
     void Start()
     {
