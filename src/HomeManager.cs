@@ -1962,7 +1962,7 @@ public class HomeManager : MonoSingleton<HomeManager> {
             webView.SetMarginPosition(20, 80);
             if (string.IsNullOrEmpty(url)) {
                 webView.Load(Configure.Get("Url.WebPortal") + "/");
-            } else if (url.Contains("api.")) {
+            } else if (url.Contains("api.") && IsBackendUrl(url)) {
                 webView.Load(url);
             } else {
                 if (!url.StartsWith("http")) {
@@ -1996,6 +1996,14 @@ public class HomeManager : MonoSingleton<HomeManager> {
                 fairyManager.SetText(fairy);
             fairyManager.Switch(FairyPosition.Front, false);
         }
+    }
+
+    private static bool IsBackendUrl(string url) {
+        Uri target, backend;
+        if (!Uri.TryCreate(url, UriKind.Absolute, out target)) return false;
+        if (!Uri.TryCreate(WebApiManager.BuildBackendUrl("/", null), UriKind.Absolute, out backend)) return false;
+        return target.Scheme == backend.Scheme && target.Port == backend.Port
+            && string.Equals(target.Host, backend.Host, StringComparison.OrdinalIgnoreCase);
     }
 
     public void CloseWebView() {
