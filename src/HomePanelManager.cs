@@ -209,7 +209,8 @@ public class HomePanelManager : MonoBehaviour
           {
             // Auto-destroyed panels are deactivated first and destroyed when that completes;
             // opening a modal over them keeps them alive for the way back.
-            DeactivateFrame(CurrentPanel).SelectMany(DestroyFrame(CurrentPanel));
+            var leaving = CurrentPanel;
+            DeactivateFrame(leaving).SelectMany(_ => DestroyFrame(leaving)).Subscribe();
           }
           else if (!modal)
           {
@@ -493,7 +494,8 @@ public class HomePanelManager : MonoBehaviour
     }
 
 
-    var ending = wrap(deactivate);
+    // Shared, so a caller that chains on it does not run the frame's deactivation a second time.
+    var ending = wrap(deactivate).Replay(1);
     ending.Subscribe(_ =>
     {
       // Deactivation notifies the panel before disabling it, after the frame's own deactivate
@@ -501,6 +503,7 @@ public class HomePanelManager : MonoBehaviour
       frame.Panel.SendMessage("BeforeFrameDeactive", SendMessageOptions.DontRequireReceiver);
       frame.Panel.gameObject.SetActive(false);
     });
+    ending.Connect();
     return ending;
   }
 
