@@ -28,6 +28,7 @@ public class HomeShopManager : MonoBehaviour
 
 	private List<PresentAction> items;
 	Sequence seq;
+	private Sequence blinkSeq;
         private UIEventTrigger eventTrigger;
 	void Start ()
 	{
@@ -41,6 +42,10 @@ public class HomeShopManager : MonoBehaviour
 
     void OnDestroy()
     {
+        if (this.blinkSeq != null)
+        {
+            this.blinkSeq.Kill();
+        }
         // These new EventDelegate objects may not match the ones added in Start.
         this.eventTrigger.onPress.Remove(new EventDelegate(this.OnPress));
         this.eventTrigger.onRelease.Remove(new EventDelegate(this.OnRelease));
@@ -76,6 +81,7 @@ public class HomeShopManager : MonoBehaviour
 		float secondInterval = (float)rand.NextDouble() * 4.0f;
 
 		var seq = DOTween.Sequence();
+		this.blinkSeq = seq;
 		seq.Append(DOTween.To(() => SpecialBackgroundOn.alpha, x => SpecialBackgroundOn.alpha = x, 0, 0.2f).SetEase(Ease.Flash));
 		seq.AppendInterval(firstInterval);
 		seq.Append(DOTween.To(() => SpecialBackgroundOn.alpha, x => SpecialBackgroundOn.alpha = x, 1, 0.2f).SetEase(Ease.Flash));
