@@ -380,7 +380,7 @@ public class InputManager : MonoBehaviour
 		// After WaitClearLock, input stays cleared until a frame with no key down, so a held key
 		// is not taken as a new press.
 		if(isClearWait) {
-			if(isPushAny()) {
+			if((keyBuffer[1] & ~((1 << 9) | (1 << 11))) != 0) {
 				return;
 			}
 			isClearWait = false;
