@@ -136,7 +136,10 @@ public class ItemBoxManager : FrameWindowBase
     }).ToList().ForEach((stackItem) => {
       var itemManager = itemManagers.Find(x => x.stackItem.Id == stackItem.Id);
       if (itemManager != null)
+      {
         Destroy(itemManager.gameObject);
+        itemManagers.Remove(itemManager);
+      }
     });
 
     // Rows go back to the pool in place of being destroyed; the pool reuses them on the next
@@ -186,7 +189,7 @@ public class ItemBoxManager : FrameWindowBase
       }
     }
 
-    var scrollPanelHeight = Mathf.Max(sortedItems.Count() * (count * -63) - (35), 704);
+    var scrollPanelHeight = Mathf.Max(count * 63 + (35), 704);
 
     // Centering by half the height keeps the panel's top edge fixed at y = 0.
     scrollPanel.transform.localPosition = new Vector3(0, -scrollPanelHeight / 2);
@@ -217,6 +220,7 @@ public class ItemBoxManager : FrameWindowBase
 
   void ReleaseCachedObject(GameObject obj)
   {
+    obj.SetActive(false);
     cache.Push(obj);
   }
 
