@@ -203,8 +203,8 @@ public class ItemMenuManager : MonoSingleton<ItemMenuManager>
 
 	/// <summary>
 	/// Takes a 1-based slot number. When a card is equipped it caches that card's id, cost and
-	/// property at index slot - 1. When the slot is empty the cache is left unchanged and 0 is
-	/// returned.
+	/// property at index slot - 1. When the slot is empty the cache for that slot is cleared and 0
+	/// is returned.
 	/// </summary>
 	int getEnemyNoEquip(int fang_no)
 	{
@@ -221,6 +221,9 @@ public class ItemMenuManager : MonoSingleton<ItemMenuManager>
 			return enemy_no;
 		}
 
+		this.fangCardID[fangIndex] = 0;
+		this.fangCost[fangIndex] = 0;
+		this.fangProperty[fangIndex] = null;
 		return 0;
 	}
 
@@ -516,6 +519,7 @@ public class ItemMenuManager : MonoSingleton<ItemMenuManager>
         this.CloseItem();
 
         isOpen = false;
+        this.isTargetMode = false;
         SoundManager.PlaySE("button_on");
         if (this._detailManager != null) {
             this._detailManager.gameObject.SetActive(false);
@@ -629,6 +633,7 @@ public class ItemMenuManager : MonoSingleton<ItemMenuManager>
         }
 
 		if (isTargetMode) {
+			this.isOpen = false;
 			this.OpenItemMenu(true, false);
 		}
 
