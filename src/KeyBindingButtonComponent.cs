@@ -73,6 +73,11 @@ public class KeyBindingButtonComponent : MonoBehaviour
       }
       else {
         LeftLabel.text = string.Empty;
+        string buttonAssetName;
+        if (joypatAssetDict.TryGetValue(keyCodes[0], out buttonAssetName)) {
+          rightIcon.spriteName = buttonAssetName;
+          rightIcon.gameObject.SetActive(true);
+        }
       }
     }
     else {
