@@ -117,7 +117,7 @@ public class KeyBindingManager : MonoBehaviour {
     }
 
     void UnSelect(){
-        isBusy = false;
+        isBusy = true;
         KeyBindingButtonComponents[buttonIndex].DisActivateSelectedUI();
     }
 
