@@ -214,7 +214,7 @@ public class LoginBonusManager : MonoBehaviour
         // A different next sheet id means this sheet ends today, which switches the helper to the
         // LOGIN_BONUS_NEW messages.
         bool new_sheet = sheetElem.NextSheet.SheetId != sheetElem.SheetId;
-        next_reward = next_dinfo.itemName;
+        next_reward = next_dinfo != null ? next_dinfo.itemName : string.Empty;
         // Index counts only bonuses that have display info, so skipped entries shift later day
         // numbers and stamps down.
         int index = 1;
@@ -329,7 +329,7 @@ public class LoginBonusManager : MonoBehaviour
         LoginSheet next_sheet = LoginSheet.Dict[sheetElem.NextSheet.SheetId];
         PresentAction.DisplayInfo next_dinfo = next_sheet.Bonuses[sheetElem.NextSheet.Num].Action.GetDisplayInfo();
         bool new_sheet = sheetElem.NextSheet.SheetId != sheetElem.SheetId;
-        next_reward = next_dinfo.itemName;
+        next_reward = next_dinfo != null ? next_dinfo.itemName : string.Empty;
         int index = 1;
         foreach (LoginBonus bonus in sheet.Bonuses)
         {
