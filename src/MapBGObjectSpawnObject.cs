@@ -62,8 +62,8 @@ public class MapBGObjectSpawnObject : MapBGObjectBase
 				Vector3 localPos = tr.localPosition;
 				// Wraps by shifting the origin half a screen. With width 800, x 390 moved 20 gives
 				// (410+400)%800-400 = -390.
-				localPos.x = ( localPos.x + moveX + windowSize.x ) % Screen.width - windowSize.x;
-				localPos.y = ( localPos.y + moveY + windowSize.y ) % Screen.height - windowSize.y;
+				localPos.x = Mathf.Repeat( localPos.x + moveX + windowSize.x , Screen.width ) - windowSize.x;
+				localPos.y = Mathf.Repeat( localPos.y + moveY + windowSize.y , Screen.height ) - windowSize.y;
 				tr.localPosition = localPos;
 			}
 
