@@ -30,14 +30,24 @@ public class MessageLogManager : MonoBehaviour
 
 	public void Start()
 	{
-		MonoSingleton<GameManager>.Instance.logBuffer.OnMessageAdded += delegate(object sender, EventArgs arg)
-		{
-			OnMessageUpdate();
-		};
+		MonoSingleton<GameManager>.Instance.logBuffer.OnMessageAdded += HandleMessageAdded;
 		// The first update happens while hide is still false, so Hide runs afterwards and the log
 		// starts hidden until the next message.
 		OnMessageUpdate();
 		Hide();
+	}
+
+	private void HandleMessageAdded(object sender, EventArgs arg)
+	{
+		OnMessageUpdate();
+	}
+
+	private void OnDestroy()
+	{
+		if (MonoSingleton<GameManager>.HasInstance)
+		{
+			MonoSingleton<GameManager>.Instance.logBuffer.OnMessageAdded -= HandleMessageAdded;
+		}
 	}
 
 	public void Hide()
