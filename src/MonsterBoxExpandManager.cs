@@ -35,7 +35,7 @@ public class MonsterBoxExpandManager : MonoBehaviour
 		}
 		else
 		{
-			MonoSingleton<HomeManager>.Instance.OpenShop();
+			this.objectMonsterBoxMaxLimit.SetActive(false);
 		}
 	}
 	
