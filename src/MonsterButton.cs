@@ -259,7 +259,7 @@ public class MonsterButton : MonoBehaviour
         {
             labelToppaCount.text = string.Empty + paramLimitBreak;
             labelToppaCount.transform.parent.gameObject.SetActive(true);
-            if (is_plus)
+            if (is_plus && !notButton)
             {
                 // When a plus badge also exists, limit break starts hidden so the blink in Update
                 // begins with the plus badge.
