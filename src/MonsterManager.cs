@@ -851,6 +851,7 @@ public class MonsterManager : MonoBehaviour
                     }
                     else
                     {
+                        panelAbilityAdd.transform.FindChild("Sprite(AddAbilityManager)/Container(NoAbillity)").gameObject.SetActive(false);
                         abilityNameLabel.text = info.Ability.Name;
                         abilityDescLabel.text = string.Format(info.Ability.Desc, info.Ability.NumOfLevel(1));
                         successRateLabel.text = "" + Mathf.RoundToInt(info.TotalProbability * 100.0f);
