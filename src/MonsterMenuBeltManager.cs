@@ -21,10 +21,13 @@ public class MonsterMenuBeltManager : MonoBehaviour
     void Update()
     {
         this.updateFlag = false;
-        // Slots without an equipped item are skipped, so clearing a slot never triggers a refresh;
+        // A slot that becomes empty triggers a refresh once, which records it as -1;
         // card_id must be at least as long as objects.
         for(var i=0; i<this.NormalPanel.GetComponent<MonsterMenuBeltManagerFang>().objects.Length; ++i) {
             if(UserData.Instance.EquipFangs[i] == null) {
+                if(this.card_id[i] != -1) {
+                    this.updateFlag = true;
+                }
                 continue;
             }
             if(this.card_id[i] != UserData.Instance.EquipFangs[i].Id) {
