@@ -36,7 +36,7 @@ public class NewFangGetResultManager : MonoBehaviour {
 		// Waits while a rotation is running or the detail dialog is open.
 		if (this.busy || MonoSingleton<HomeManager>.Instance.DialogFangDetail.IsShow) return;
 
-		if (this.fang_open_counter < this.fang_open_max)
+		if (this.fang_open_counter <= this.fang_open_max)
 		{
 			// Half a second before the next reveal, a newly discovered fang from the last reveal
 			// opens its detail; Discovery is cleared so it shows once.
@@ -57,7 +57,7 @@ public class NewFangGetResultManager : MonoBehaviour {
 					}
 				}
 			}
-			if (this.fang_open_starttime + this.fang_open_durationtime < Time.time && this.fang_open_counter <= this.fang_open_max)
+			if (this.fang_open_starttime + this.fang_open_durationtime < Time.time && this.fang_open_counter < this.fang_open_max)
 			{
 				// An 11-result pull opens the last one in place without rotating.
 				if (this.fang_open_counter == (this.fang_open_max - 1) && this.fang_open_max - 1 == 10)
