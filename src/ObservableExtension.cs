@@ -20,24 +20,38 @@ public static class ObservableExtension
         // source ends.
         return Observable.Create<T>(observer => {
             WindowManager.LockScreen();
-            return observable.Subscribe(
+            var unlocked = false;
+            Action unlock = () =>
+            {
+                if (!unlocked)
+                {
+                    unlocked = true;
+                    WindowManager.UnlockScreen();
+                }
+            };
+            var subscription = observable.Subscribe(
                 (value) =>
                 {
                     observer.OnNext(value);
                 },
                 (ex) =>
                 {
-                    // The screen is unlocked before the error is rethrown, so a failing source
+                    // The screen is unlocked before the error is passed on, so a failing source
                     // does not leave input blocked.
-                    WindowManager.UnlockScreen();
-                    throw ex;
+                    unlock();
+                    observer.OnError(ex);
                 },
                 () =>
                 {
-                    WindowManager.UnlockScreen();
+                    unlock();
                     observer.OnCompleted();
                 }
             );
+            return Disposable.Create(() =>
+            {
+                subscription.Dispose();
+                unlock();
+            });
         });
     }
 
@@ -47,7 +61,12 @@ public static class ObservableExtension
     public static IObservable<T> Delay<T>(this IObservable<T> observable, float sec)
     {
         // The real-time delay is divided by timeScale so that it follows game time; at timeScale
-        // 0.5, 2 seconds becomes 4 real seconds. A timeScale of 0 gives an infinite span.
+        // 0.5, 2 seconds becomes 4 real seconds. At timeScale 0 game time stands still, so each
+        // value's delay starts once it runs again.
+        if (Time.timeScale == 0f)
+        {
+            return observable.SelectMany(value => Observable.EveryUpdate().Where(_ => Time.timeScale != 0f).First().SelectMany(_ => Observable.Return(value).Delay(sec)));
+        }
         return observable.Delay(TimeSpan.FromSeconds((double)(sec / Time.timeScale)));
     }
 

@@ -6,5 +6,10 @@ namespace UniRx
     public static class Disposable
     {
         public static readonly IDisposable Empty = System.Reactive.Disposables.Disposable.Empty;
+
+        public static IDisposable Create(Action dispose)
+        {
+            return System.Reactive.Disposables.Disposable.Create(dispose);
+        }
     }
 }
