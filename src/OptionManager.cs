@@ -389,6 +389,7 @@ public class OptionManager : FrameWindowBase
         speedList.items.Add(I2.Loc.LocalizationManager.GetTranslation("1008_Game_Options_Speed_Standard"));
         speedList.items.Add(I2.Loc.LocalizationManager.GetTranslation("1009_Game_Options_Speed_Fast"));
         int speed = PlayerPrefs.GetInt(keySpeedSetting, 0);
+        tempSpeedSetting = speed;
         speedList.value = speedList.items[speed];
         speedLabel.text = speedList.value;
     }
