@@ -87,7 +87,7 @@ public partial class PVPFangMedalManager : MonoBehaviour
 							if(character.enemyClass.pvpData.skillTurn > 0) {
 								spriteFangs[qq].spriteSkillReady.gameObject.SetActive(false);
 								spriteFangs[qq].labelRestSkillTurn.gameObject.SetActive(true);
-								spriteFangs[qq].labelRestSkillTurn.text = "";
+								spriteFangs[qq].labelRestSkillTurn.text = string.Empty + character.enemyClass.pvpData.skillTurn;
 								// skillTurn caches the last shown count per slot so the scale
 								// tween plays only when the count changes. A cached -1, set by
 								// ClearEnchantBurst, skips the tween for the first value after a
@@ -288,7 +288,7 @@ public partial class PVPFangMedalManager : MonoBehaviour
 							spriteFangs[qq].GetComponent<UIButton>().isEnabled = false;
 						}
 					} else {
-						spriteFangs[qq].GetComponent<UIButton>().isEnabled = false;
+						spriteFangs[qq].GetComponent<UIButton>().isEnabled = true;
 						spriteFangs[qq].gameObject.GetComponent<UISprite>().color = new Color(1.0f,1.0f,1.0f);
 
 						// The charge mode comes from configuration. In "GAUGE" mode the bar shows
@@ -842,9 +842,9 @@ public partial class PVPFangMedalManager : MonoBehaviour
 		
 		SoundManager.PlaySE("button_on");
 		
-		// Marks the skill as used by the assist, and the loop then hides the GO label in any of
+		// Clears the queued assist skill, and the loop then hides the GO label in any of
 		// the first three slots that hold eno.
-		character.enemyClass.pvpData.IsAssistPvpSkill = true;
+		character.enemyClass.pvpData.IsAssistPvpSkill = false;
 
 		for(int i=0; i<3; i++) {
 			if(enemyNo[i] == eno) {
