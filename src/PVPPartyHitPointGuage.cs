@@ -58,6 +58,7 @@ public class PVPPartyHitPointGuage : MonoBehaviour
 	public int MaxValue {
 		set {
 			this.maxValue = value;
+			this.now_value = -1;
 			UpdateGueage ();
 		}
 	}
