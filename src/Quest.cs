@@ -271,10 +271,10 @@ public class QuestManager : FrameWindowBase {
             items = allItems;
             // Each set flag narrows the list further, so flags combine as an intersection.
             if ((questModeFlag & (int)(QuestShowMode.New)) != 0) {
-                items = items.Where(i => i.Status == QuestStatus.Given || i.Status == QuestStatus.Achieved).ToList();
+                items = items.Where(i => i.Status == QuestStatus.Found || i.Status == QuestStatus.Opened || i.Status == QuestStatus.Given || i.Status == QuestStatus.Achieved).ToList();
             }
             if ((questModeFlag & (int)(QuestShowMode.Clear)) != 0) {
-                items = items.Where(i => i.Status != QuestStatus.Achieved).ToList();
+                items = items.Where(i => i.Status != QuestStatus.Given).ToList();
             }
             if ((questModeFlag & (int)(QuestShowMode.Done)) != 0) {
                 items = items.Where(i => i.Status != QuestStatus.Given && i.Status != QuestStatus.Hidden).ToList();
@@ -393,6 +393,7 @@ public class QuestManager : FrameWindowBase {
 
             if (uiButton == null) {
                 itemObj.Status = QuestStatus.Given;
+                if (!itemManagers.Contains(itemManager)) { itemManagers.Add(itemManager); }
             }
             else {
                 uiButton.gameObject.SetActive(false);
@@ -405,6 +406,7 @@ public class QuestManager : FrameWindowBase {
                     itemObj.Status = QuestStatus.Given;
                     UnityEngine.Object.Destroy(confettiPS.gameObject);
                     UnityEngine.Object.Destroy(animObj);
+                    if (!itemManagers.Contains(itemManager)) { itemManagers.Add(itemManager); }
                     FilterQuestList();
                 }));
             }
