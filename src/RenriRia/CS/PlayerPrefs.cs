@@ -30,8 +30,13 @@ namespace RenriRia.CS {
 		/// </summary>
 		static PlayerPrefs() {
 			if (System.IO.File.Exists(FileName)) {
-				prefsData = JsonConvert.DeserializeObject<Dictionary<string, string>>(
-					System.Text.Encoding.UTF8.GetString(FileCrypt.DecryptAES(System.IO.File.ReadAllBytes(FileName), AESKEY, AESIV)));
+				try {
+					prefsData = JsonConvert.DeserializeObject<Dictionary<string, string>>(
+						System.Text.Encoding.UTF8.GetString(FileCrypt.DecryptAES(System.IO.File.ReadAllBytes(FileName), AESKEY, AESIV)));
+				}
+				catch (System.Exception) {
+					// An unreadable file is treated like a missing one.
+				}
 			}
 		}
 

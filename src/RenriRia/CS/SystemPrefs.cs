@@ -23,7 +23,13 @@ namespace RenriRia.CS {
 				WebApiManager.WEBAPI_ENV + "_system.dat"
 			);
 			if (System.IO.File.Exists(fileName)) {
-				Deserialize(System.Text.Encoding.UTF8.GetString(FileCrypt.DecryptAES(System.IO.File.ReadAllBytes(fileName), AESKEY, AESIV)));
+				try {
+					Deserialize(System.Text.Encoding.UTF8.GetString(FileCrypt.DecryptAES(System.IO.File.ReadAllBytes(fileName), AESKEY, AESIV)));
+				}
+				catch (System.Exception) {
+					// An unreadable file is treated like a missing one.
+					prefsHashtable.Clear();
+				}
 			}
 		}
 
