@@ -959,6 +959,7 @@ public class ResultManager : SingletonMonoBehaviour<ResultManager>
 		if (Configure.GetBool("Result.Test", false))
 		{
 			finishExpGauge = true;
+			activeTweenUIExpGauge = false;
 			yield break;
 		}
 
@@ -981,6 +982,7 @@ public class ResultManager : SingletonMonoBehaviour<ResultManager>
 				yield return 0;
 				if (finishExpGauge)
 				{
+					activeTweenUIExpGauge = false;
 					yield break;
 				}
 			}
@@ -994,10 +996,9 @@ public class ResultManager : SingletonMonoBehaviour<ResultManager>
 			ResultData.HomeLevel hl = ResultData.Instance.HomeLevelHistory[1];
 			makeEffectLevelUp(beforeLevel, level, hl.StaminaMax, hl.CostMax);
 
-			// loc starts at 1 and is incremented after each read, so the popup for reaching level
-			// L uses the history entry one step behind it. For example, going from Lv1 to Lv3
-			// shows the Lv3 popup with index 1 again.
-			int loc = 1;
+			// loc starts at 2, since index 1 was used for the first level gained, and is
+			// incremented after each read, so each later popup uses its own history entry.
+			int loc = 2;
 			while (level < afterLevel)
 			{
 				if (true == alreadySkip)
@@ -1014,6 +1015,7 @@ public class ResultManager : SingletonMonoBehaviour<ResultManager>
 					yield return 0;
 					if (finishExpGauge)
 					{
+						activeTweenUIExpGauge = false;
 						yield break;
 					}
 				}
@@ -1043,6 +1045,7 @@ public class ResultManager : SingletonMonoBehaviour<ResultManager>
 				yield return 0;
 				if (finishExpGauge)
 				{
+					activeTweenUIExpGauge = false;
 					yield break;
 				}
 			}
@@ -1063,6 +1066,7 @@ public class ResultManager : SingletonMonoBehaviour<ResultManager>
 				yield return 0;
 				if (finishExpGauge)
 				{
+					activeTweenUIExpGauge = false;
 					yield break;
 				}
 			}
@@ -1070,7 +1074,7 @@ public class ResultManager : SingletonMonoBehaviour<ResultManager>
 		SetNumLabel (resultLabelLevel, afterLevel);
 		SetNumGauge (resultUIExpGauge, afterExpGauge);
 		// finishExpGauge is set only after the last level-up popup reference is gone. Start is
-		// waiting on activeTweenUIExpGauge, which is cleared only here and not on any early yield
+		// waiting on activeTweenUIExpGauge, which is cleared here and on every early yield
 		// break.
 		while (null != effectLevelUp)
 		{
