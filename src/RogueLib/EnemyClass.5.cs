@@ -391,8 +391,8 @@ namespace RogueLib
         /// <param name="itemId">アイテムID</param>
         void WasAttackedForItem(int itemId, int count) {
             ExcelDataManager xlsDataMGR = ExcelDataManager.Instance;
-            // The count is clamped, but this path never multiplies damage by it, so the SLING
-            // damage is for one hit.
+            // The count is clamped, so the SLING damage below is multiplied by at least one and
+            // never zeroed or negated by count.
             count = Math.Max(1, count);
             
             // プレイヤーの方向を向く
@@ -471,7 +471,7 @@ namespace RogueLib
                     }
                 }
                 // 威力算出
-				damage = Calculation.CalcPercent( damage, power );
+				damage = Calculation.CalcPercent( damage, power ) * count;
                 
                 // HP減算
                 int lastHitPoint = hitPoint;
