@@ -106,11 +106,13 @@ namespace RogueLib
         public void GatherInformation(EnemyClass master, CharacterData target)
         {
             // Position-based cache: when neither enemy nor player has moved since the last call,
-            // only per-turn fields are cleared and the costly room, distance and line-of-fire
-            // results are kept.
+            // only per-turn fields are cleared and the costly room, distance and player-only
+            // line-of-fire results are kept; the line of fire that counts enemies is recomputed,
+            // because other enemies may have moved.
             if(this.oldEnemyPosition.Equals(master.position) == true && this.oldPlayerPosition.Equals(target.position) == true)
             {
                 this.Reset(false);
+                this.isLineOfFireForPlayerAndEnemy = master.IsLineOfFireTarget(target, 5, true, true, false) != LINETYPE.NONE ? true : false;
             }
             else
             {
