@@ -514,8 +514,6 @@ namespace RogueLib {
 
 			this.excelEnemyData = excelDataManager.GetEnemyData ( excelId );
 
-			this.position.Set ( fromTarget.position );
-
 			this.Copy ( fromTarget, this.excelEnemyData );
 
 			// 見た目

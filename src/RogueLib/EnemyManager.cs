@@ -444,9 +444,8 @@ namespace RogueLib
 			}
 			var driverParam = MapManager.Instance.StageData.DriverParam;
 			// Only a stage DriverParam that is a JSON object is read; any other text skips
-			// respawn. An empty string would throw here, since index 0 is read before any length
-			// check.
-			if (driverParam[0] == '{') {
+			// respawn. An empty string also skips respawn.
+			if (!string.IsNullOrEmpty(driverParam) && driverParam[0] == '{') {
 				var json = JsonConvert.DeserializeObject<JObject>(driverParam);
 				if (json["respawnEnemy"] != null) {
 					string[] paramArr = json["respawnEnemy"].ToString().Split(',');
@@ -765,7 +764,7 @@ namespace RogueLib
 					for (int try_ = 0; try_ < 3; ++try_) {
 						int tx = baseX + _points[POINTS_NO, try_, 0];
 						int ty = baseY + _points[POINTS_NO, try_, 1];
-						if (mapManager.mapArray[tx, ty].enemyNo == 0) {
+						if (mapManager.mapArray[tx, ty].enemyNo == 0 && mapManager.IsMovableEnemy(enemyClasses[enemyNoDistance.Key].walkflyType, tx, ty)) {
 							byte enemyno = mapManager.mapArray[enemyClasses[enemyNoDistance.Key].position.x, enemyClasses[enemyNoDistance.Key].position.y].enemyNo;
 							mapManager.mapArray[enemyClasses[enemyNoDistance.Key].position.x, enemyClasses[enemyNoDistance.Key].position.y].enemyNo = 0;
 							enemyClasses[enemyNoDistance.Key].position.Set(tx, ty);
@@ -801,8 +800,8 @@ namespace RogueLib
 				enemyClass.position.Set(points_x, points_y);
 				enemyClass.excelId = this.enemyClasses[enemyNo].excelId;
 				
-				// SplitCopy is called with the new slot's own object as its argument.
-				enemyClass.SplitCopy(this.enemyClasses[targetEnemyNo]);
+				// SplitCopy is called with the splitting enemy as its argument.
+				enemyClass.SplitCopy(this.enemyClasses[enemyNo]);
 				enemyClass.ExecuteScript("CreateAfter", enemyClass);
 
 				AddActiveList(enemyClass);
