@@ -306,16 +306,16 @@ namespace RogueLib
                 {
                     var bagItem = this as RogueLib.PLAYER.BAG;
                     if (bagItem != null) {
-                        // The container is looked up by itemNo - 1 as a bag index, so this relies
+                        // The container is looked up by parentNo - 1 as a bag index, so this relies
                         // on bag slots being numbered from 1 in bag order.
-                        var data = RogueEngine.Instance.playerManager.playerClass.bag[itemNo - 1];
+                        var data = RogueEngine.Instance.playerManager.playerClass.bag[parentNo - 1];
                         if (data.ExcelData.ParamJson["property"] != null) {
                             var val = data.ExcelData.ParamJson["property"].GetOrDefault<int>("in_item_stolen", 0);
                             return Calculation.CalcPercent(percentOfStolen, val);
                         }
                     } else {
-                        if (RogueEngine.Instance.mapManager.itemDict.ContainsKey(itemNo)) {
-                            var mapItem = RogueEngine.Instance.mapManager.itemDict[itemNo];
+                        if (RogueEngine.Instance.mapManager.itemDict.ContainsKey(parentNo)) {
+                            var mapItem = RogueEngine.Instance.mapManager.itemDict[parentNo];
                             if (mapItem.ExcelData.ParamJson["property"] != null) {
                                 var val = mapItem.ExcelData.ParamJson["property"].GetOrDefault<int>("in_item_stolen", 0);
                                 return Calculation.CalcPercent(percentOfStolen, val);
