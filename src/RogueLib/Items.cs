@@ -198,7 +198,7 @@ namespace RogueLib {
                                 // In the game scene, weights of stack-growth items, armaments and
                                 // ITEM-type items are scaled by the player's matching rate and
                                 // rounded down, so a low rate can bring a weight to 0.
-                                if (DfangUtil.GetSceneName() == "03_Game") {
+                                if (addItem != null && DfangUtil.GetSceneName() == "03_Game") {
                                         float rate =1f;
                                     // 所持数増加品
                                     if(addItem.FittingType == "ex_stack_item"){
