@@ -458,10 +458,10 @@ namespace RogueLib.MAP.Generator {
         }
         else if (toDirection == (int)DIRECTION.WEST) {
           this.point[0] = fromPoint;
-          // For SOUTH with WEST, the step-out goes -1 in y and the target step-out +1 in x, which
-          // is the opposite of the other SOUTH case.
-          this.point[1] = new CPOINT(fromPoint).moveVertical(-1);			// from 南点
-          this.point[3] = new CPOINT(toPoint).moveHorizontal(+1);		// to 西点
+          // For SOUTH with WEST, the step-out goes +1 in y and the target step-out -1 in x, so
+          // only the target step differs from the other SOUTH case.
+          this.point[1] = new CPOINT(fromPoint).moveVertical(+1);			// from 南点
+          this.point[3] = new CPOINT(toPoint).moveHorizontal(-1);		// to 西点
           this.point[4] = toPoint;
           this.point[2] = new CPOINT(this.point[0].x, this.point[4].y);						// コーナー
 
