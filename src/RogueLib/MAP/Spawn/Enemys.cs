@@ -361,7 +361,7 @@ namespace RogueLib.MAP.Spawn
 	        	}
       			// The new enemy is found again through the enemyNo that Create wrote into the map
       			// cell.
-      			eneMane.enemyClasses[ (int)(mapMane.mapArray[ point.x, point.y].enemyNo) ].ModifyDriverParams(margedPartyDriverParams[enemyPoints[i].Value]);
+      			eneMane.enemyClasses[ (int)(mapMane.mapArray[ point.x, point.y].enemyNo) ].ModifyDriverParams(margedPartyDriverParams[0]);
             if (mapMane.mapArray[ point.x, point.y].enemyDirection != DIRECTION.NONE )
             {
 				      eneMane.enemyClasses[ (int)(mapMane.mapArray[ point.x, point.y].enemyNo) ].direction = mapMane.mapArray[ point.x, point.y].enemyDirection;
