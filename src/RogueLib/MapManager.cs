@@ -1140,8 +1140,8 @@ namespace RogueLib
         private void CommandExecuteCalcRef()
         {
             // '*' and '/' apply as soon as the next operator or the end is reached. '+', '-' and
-            // '%' are kept and applied at the end from last to first. For example, "2+3*4" works
-            // out as 3*4=12, then 2+12=14.
+            // '%' are kept until the next one of them or the end, so they apply from left to
+            // right. For example, "2+3*4" works out as 3*4=12, then 2+12=14.
             var reverseStack = new Stack<string>();
             string calcData = String.Empty;
             string operato = String.Empty;
@@ -1171,6 +1171,10 @@ namespace RogueLib
                     if (operato != String.Empty)
                     {
                         CommandExecuteCalcOperate(operato);
+                    }
+                    while (0 < reverseStack.Count)
+                    {
+                        CommandExecuteCalcOperate(reverseStack.Pop());
                     }
                     reverseStack.Push(cs);
                     operato = String.Empty;
@@ -3031,10 +3035,10 @@ namespace RogueLib
                     }
                 }
             }
-            if (isPutOn)
+            if (parentItemData != null && isPutOn)
             {
-                // parentItemData is read here with no null check, so this path expects a folder
-                // among itemDatas.
+                // The put_on and throw commands come from the folder, so they run only when a
+                // folder is among itemDatas.
                 var cmdToken = parentItemData.ExcelData.ActionCommand("put_on");
                 if (cmdToken != null)
                 {
@@ -3047,7 +3051,7 @@ namespace RogueLib
                     }
                 }
             }
-            else
+            else if (parentItemData != null)
             {
                 var cmdToken = parentItemData.ExcelData.ActionCommand("throw");
                 if (cmdToken != null)
@@ -4586,7 +4590,7 @@ namespace RogueLib
                 }
                 // Moves until the next step holds an enemy or walkMoveBit does not allow that
                 // direction. The last reachable tile is returned.
-                if ((mapArray[tempX, tempY].walkMoveBit &
+                if ((mapArray[tempPosition.x, tempPosition.y].walkMoveBit &
                     (byte)direction) == (byte)0)
                 {
                     return tempPosition;
