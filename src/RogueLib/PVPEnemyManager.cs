@@ -267,7 +267,7 @@ namespace RogueLib
 			// オブジェクトの設定の向きを優先する
 			if (MapManager.Instance.mapArray[targetpoint.x,targetpoint.y].enemyDirection != DIRECTION.NONE) 
 			{
-				enemyClasses [MapManager.Instance.mapArray[targetpoint.x,targetpoint.y].enemyNo].direction = MapManager.Instance.mapArray[targetpoint.x,targetpoint.y].enemyDirection;
+				ec.direction = MapManager.Instance.mapArray[targetpoint.x,targetpoint.y].enemyDirection;
 			}
 
 			// 行動順リストに敵NOを追加
