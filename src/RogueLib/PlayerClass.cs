@@ -154,6 +154,7 @@ namespace RogueLib{
 				// Searches up to 10 for the nearest cell a walker can move to. Room entry below is
 				// judged from this corrected cell.
 				this.position = m.PathFinder.FindNearest(this.position, 10, false, m.FloorIsMovableNow(WALKFLY.WALK));
+				inRoomNo = m.mapArray[position.x, position.y].roomNo;
 
 				var c2 = new COMMAND.DATA("P148");
 				c2.FromToDirection(p0, position, direction);
