@@ -523,7 +523,7 @@ namespace RogueLib
 #endregion
         public void setPlayerFolderItemForSilent(int targetItemNo, int folderItemNo) {
             PLAYER.BAG[] bags = this.FindItemInBag(this.commandParams[1]);
-            if (bags.Length == 1 && bags[0].IsInReadyItem && bags[1].IsIntoReadyItem) {
+            if (bags.Length == 1 && bags[0].IsInReadyItem && bags[0].IsIntoReadyItem) {
                 this.IntoItem(this.commandParams[1], this.commandParams[2], false);
             }
         }
