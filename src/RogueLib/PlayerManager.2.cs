@@ -114,7 +114,7 @@ namespace RogueLib
 			if (folderItem != null)
 			{
 				data = new DATA(ACTION.SYSTEM, "S22");
-				data.dataYml = "{\"itemNo\":\"" + playerClass.bag[bagIndex].itemNo + ", \"parentItemNo\":\"" + playerClass.bag[bagIndex].parentNo + "}";
+				data.dataYml = "{\"itemNo\":\"" + playerClass.bag[bagIndex].itemNo + "\", \"parentItemNo\":\"" + playerClass.bag[bagIndex].parentNo + "\"}";
 				Helper.Add(data);
 
 				// IsPutAway marks that the pouch's put_away action has already run for this item,
@@ -505,6 +505,10 @@ namespace RogueLib
 			else
 			{
 				mapManager.itemDict.Remove(itemNo);
+				if (mergeCount == 0)
+				{
+					return;
+				}
 			}
 
 			//--------------------------------
