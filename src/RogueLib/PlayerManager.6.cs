@@ -78,7 +78,7 @@ namespace RogueLib
 						if( !playerClass.bag[inventoryNo - 1].IsJudge ) {
 							playerClass.bag[inventoryNo - 1].IsJudge = true;
 							DATA pData1 = new DATA( ACTION.SYSTEM, "S21" );
-							pData1.dataYml = "{\"itemCode\":\""+playerClass.bag[inventoryNo - 1].ExcelData.ItemCode+"}";
+							pData1.dataYml = "{\"itemCode\":\""+playerClass.bag[inventoryNo - 1].ExcelData.ItemCode+"\"}";
 							Helper.Add( pData1 );
 						}
 						string itemName = this.getInventoryName(inventoryNo);
@@ -275,7 +275,7 @@ namespace RogueLib
 								if( bag1.IsJudge == false ) {
 									bag1.IsJudge = true;
 									DATA pData1 = new DATA( ACTION.SYSTEM, "S21" );
-									pData1.dataYml = "{\"itemCode\":\""+bag1.ExcelData.ItemCode+"}";
+									pData1.dataYml = "{\"itemCode\":\""+bag1.ExcelData.ItemCode+"\"}";
 									Helper.Add( pData1 );
 								}
 								this.playerClass.IsUsedItem = true;
@@ -336,7 +336,7 @@ namespace RogueLib
 								if( throwTargetPosition.Value != 0 && !backupBag.IsJudge ) {
 									backupBag.IsJudge = true;
 									DATA pData1 = new DATA( ACTION.SYSTEM, "S21" );
-									pData1.dataYml = "{\"itemCode\":\""+backupBag.ExcelData.ItemCode+"}";
+									pData1.dataYml = "{\"itemCode\":\""+backupBag.ExcelData.ItemCode+"\"}";
 									Helper.Add( pData1 );
 								}
 								string name = backupBag.JudgedName;
@@ -429,7 +429,7 @@ namespace RogueLib
 						if( this.playerClass.bag[inventoryNo-1].IsJudge == false ) {
 							this.playerClass.bag[inventoryNo-1].IsJudge = true;
 							DATA pData1 = new DATA(ACTION.SYSTEM, "S21");
-							pData1.dataYml = "{\"itemCode\":\""+this.playerClass.bag[inventoryNo-1].ExcelData.ItemCode+"}";
+							pData1.dataYml = "{\"itemCode\":\""+this.playerClass.bag[inventoryNo-1].ExcelData.ItemCode+"\"}";
 							Helper.Add(pData1);
 						}
 						//---
@@ -573,7 +573,7 @@ namespace RogueLib
 								if( mapItem1.IsJudge == false ) {
 									mapItem1.IsJudge = true;
 									DATA pData1 = new DATA( ACTION.SYSTEM, "S21" );
-									pData1.dataYml = "{\"itemCode\":\""+mapItem1.ExcelData.ItemCode+"}";
+									pData1.dataYml = "{\"itemCode\":\""+mapItem1.ExcelData.ItemCode+"\"}";
 									Helper.Add( pData1 );
 								}
 								this.playerClass.IsUsedItem = true;
@@ -874,8 +874,9 @@ namespace RogueLib
 			}
 			else if( this.commandParams[0] == 13 ) {
 				this.StopDashMode();
+				this.commandParams[0] = 0;
 				// commandParams[1] is the target slot and commandParams[2] the item to put into
-				// it. commandParams[0] is not reset in this branch.
+				// it.
 				BAG[] bag = this.FindItemInBag( this.commandParams[1] ); //taregetInventoryNo
 				if( bag != null ) {
 					// Only a single readied container takes an item. The turn is used whenever the
