@@ -710,7 +710,7 @@ namespace RogueLib
 
                         //保護チェック [+**20180513+]
                         int result = FangProtectCheck(entry.Key, false, true);
-                        if (result == 1)//絶対保護
+                        if (result == 1 || result > 2)//絶対保護
                         {
                             DATA exc_01 = new DATA("P76");//「│絶対守護の牙　の効果により効いていない」
                             exc_01.FromDirection(playerClass.position, playerClass.direction);

@@ -58,7 +58,7 @@ using DG.Tweening;
 							// message. A return of 2 means a passive skill protected, and its
 							// message has already been queued by the check.
 							int protect = FangProtectCheck (pair.Key, false);
-							if (protect == 1) {
+							if (protect == 1 || protect > 2) {
 								isAttack = true;
 								COMMAND.DATA protectCommand = new COMMAND.DATA ("P76");
 								protectCommand.FromDirection (playerClass.position, playerClass.direction);
@@ -287,7 +287,7 @@ using DG.Tweening;
 					return;
 				}
 				int protect = FangProtectCheck ("MISSILE", true, true);
-				if (protect == 1) {
+				if (protect == 1 || protect > 2) {
 					COMMAND.Helper.Add ("P76");
 					return;
 				} else if (protect == 2) {
