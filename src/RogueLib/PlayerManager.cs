@@ -261,7 +261,7 @@ namespace RogueLib
 					target.parentNo = 0;
 
 					command = new COMMAND.DATA (COMMAND.ACTION.SYSTEM, "S22");
-					command.dataYml = "{\"itemNo\":\"" + target.itemNo + ", \"parentItemNo\":\"" + target.parentNo + "}";
+					command.dataYml = "{\"itemNo\":\"" + target.itemNo + "\", \"parentItemNo\":\"" + target.parentNo + "\"}";
 					COMMAND.Helper.Add (command);
 
 					if (showMessage) {
@@ -321,7 +321,7 @@ namespace RogueLib
 			target.parentNo = intoItemNo;
 
 			command = new COMMAND.DATA (COMMAND.ACTION.SYSTEM, "S22");
-			command.dataYml = "{\"itemNo\":\"" + target.itemNo + ", \"parentItemNo\":\"" + target.parentNo + "}";
+			command.dataYml = "{\"itemNo\":\"" + target.itemNo + "\", \"parentItemNo\":\"" + target.parentNo + "\"}";
 			COMMAND.Helper.Add (command);
 
 			if (showMessage) {
@@ -401,7 +401,7 @@ namespace RogueLib
 		public MAP.ITEM.DATA[] AddItem(MAP.ITEM.DATA[] itemDatas)
 		{
 			// フォルダを探したとき
-			MAP.ITEM.DATA folder = itemDatas.FirstOrDefault (d => d.ExcelData.IsFolder == true);
+			MAP.ITEM.DATA folder = itemDatas.FirstOrDefault (d => (d.ExcelData != null) && (d.ExcelData.IsFolder == true));
 
 			int i = 0;
 			int itemNo;
@@ -543,7 +543,7 @@ namespace RogueLib
 		public bool AddItemFromEnemy(MAP.ITEM.DATA[] itemDatas)
 		{
 			// フォルダを探したとき
-			MAP.ITEM.DATA folder = itemDatas.FirstOrDefault (d => d.ExcelData.IsFolder == true);
+			MAP.ITEM.DATA folder = itemDatas.FirstOrDefault (d => (d.ExcelData != null) && (d.ExcelData.IsFolder == true));
 
 			int i = 0;
 			int itemNo;
