@@ -504,7 +504,7 @@ namespace RogueLib
 							else
 							{
 								isCriticalHit = PVPPlayerManager.Instance.IfDefenseCriticalHit(this, excelId);
-								CharacterData owner = ((PlayerData as EnemyClass).IsSplitAdoptedChild() ? PVPPlayerManager.Instance.GetSplitOwner() : PlayerData);
+								CharacterData owner = ((PlayerData as EnemyClass).IsSplitAdoptedChild() ? PVPPlayerManager.Instance.GetSplitOwner() ?? PlayerData : PlayerData);
 								damageInfo = CalculationBattle.CalcDamage(this, owner, isCriticalHit);
 								damageInfo.Element = GetElement();
 							}
@@ -749,7 +749,7 @@ namespace RogueLib
 								CharacterData characterData = PlayerData;
 								if (!PVPPlayerManager.Instance.IsSplitOwner())
 								{
-									characterData = PVPPlayerManager.Instance.GetSplitOwner();
+									characterData = PVPPlayerManager.Instance.GetSplitOwner() ?? PlayerData;
 								}
 								int enemyNo2 = ((EnemyClass)characterData).enemyNo;
 								characterData.AddDamage(damageInfo);

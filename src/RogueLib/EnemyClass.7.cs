@@ -853,10 +853,10 @@ public	partial class EnemyClass : RogueLib.ENEMY.DATA {
 
 			//自分が吸収済みだった場合、世界一体の分裂体をさがさないといけない。
 			if(PVPEnemyManager.Instance.FindEnemy(enemyNo).IsSplitAdoptedChild()) {
-				// For an adopted child, the search looks in party 2, and it throws if no owner is
+				// For an adopted child, the search looks in party 2, and gives null if no owner is
 				// found there.
 				return PVPEngine.characters.FindInParty (2).Find(
-                    (character) => character.enemyClass.IsSplitOwner()).enemyClass;
+                    (character) => character.enemyClass.IsSplitOwner())?.enemyClass;
 			} else {
 				// 元の陣営から
 				var party = PVPEngine.partys.FromEnemy(enemyNo);

@@ -235,7 +235,7 @@ namespace RogueLib {
 			if (enemy.IsSplitChild())
 			{
 				Debug.Log(string.Format("{0}は、DriverParamにSPLIT:CHILD / ADOPTED_CHILDがあるので、処理をボス本体へ流しました。", enemy.Name));
-				return PVPEngine.characters.FindInParty(2).Find((RoguePVP.Character character) => { return character.enemyClass.IsSplitOwner(); }).enemyClass;
+				return PVPEngine.characters.FindInParty(2).Find((RoguePVP.Character character) => { return character.enemyClass.IsSplitOwner(); })?.enemyClass;
 			}
 			Party party = PVPEngine.partys.FromEnemy(enemyNo);
 			if (party==null)
