@@ -409,9 +409,9 @@ namespace RogueLib
 			{
 				//種類が足りない場合、loopが続いていても効果を実行しない
 				int need_brave = Scope.param.GetOrDefault("need_brave", 0);
-				// A need_brave requirement here needs a chain strictly above the value, while the
-				// Next check below and ExecuteBraveStatus accept equal values.
-				if (need_brave == 0 || need_brave > 0 && fromCharacter != null && fromCharacter.Type == CharacterType.Player && ((PlayerClass)fromCharacter).braveChainCount > need_brave)
+				// A need_brave requirement here needs a chain of at least the value, like the
+				// Next check below and ExecuteBraveStatus.
+				if (need_brave == 0 || need_brave > 0 && fromCharacter != null && fromCharacter.Type == CharacterType.Player && ((PlayerClass)fromCharacter).braveChainCount >= need_brave)
 				{
 					Scope.loop--;
 					List<POINT> t = Scope.FindTargets(_from, dir);
