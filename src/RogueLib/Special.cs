@@ -328,8 +328,9 @@ namespace RogueLib {
                         // Party 2 faces +1 and every other party faces -1.
                         TeamDir = myCharacter.partyNo == 2 ? 1 : -1;
                         Targets = Targets.Concat(Path.FindAll(p => {
-                            // Unlike the ENEMY branch, there is no bounds check before indexing
-                            // here.
+                            // As in the ENEMY branch, tiles outside the map array are dropped
+                            // before indexing.
+                            if(p.x <0 || p.y < 0 || p.x >= 42 || p.y >= 68) { return false; }
                             byte no = map.mapArray[p.x, p.y].enemyNo;
                             if (no == 0) { return false; }
                             var e = PVPEngine.enemyManager.enemyClasses[no];
