@@ -65,12 +65,12 @@ namespace RogueLib.SpecialItems
                 if (param == 0) {
                     continue;
                 }
-                // Adds to durability directly, not through AddDurability, so the 0..99 clamp does
-                // not apply here. The upper cap used is MergeCount.
+                // Adds to durability directly, not through AddDurability, so only the upper
+                // bound of the 0..99 clamp is applied here.
                 bagItem.durability += param;
-                if (bagItem.durability > bagItem.ExcelData.MergeCount) {
-                    param = bagItem.durability - bagItem.ExcelData.MergeCount;
-                    bagItem.durability = bagItem.ExcelData.MergeCount;
+                if (bagItem.durability > 99) {
+                    param = bagItem.durability - 99;
+                    bagItem.durability = 99;
                 }
                 // Reports the change under the same notification as a stack change; after capping,
                 // param holds the amount over the cap.
