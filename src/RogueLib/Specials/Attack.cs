@@ -53,9 +53,9 @@ namespace RogueLib.Specials {
                     }
                     damage.Amplifier = damage.Amplifier * overKillRateLevel * overKillRateTotal;
                 } else {
-                    // The factor works out to rate * combo. With 0.1 and combo 3, the amplifier is
-                    // scaled by 0.3.
-                    damage.Amplifier = damage.Amplifier * overKillRateLevel * (1.00f + (overKillRateCombo * PVPEngine.Instance.OverKillCombo - 1.00f));  // overKillCompoundRateがすでに定義されていなければY=alpha*X+beta
+                    // The factor is 1 + rate * (combo - 1). With 0.1 and combo 3, the amplifier is
+                    // scaled by 1.2.
+                    damage.Amplifier = damage.Amplifier * overKillRateLevel * (1.00f + overKillRateCombo * (PVPEngine.Instance.OverKillCombo - 1.00f));  // overKillCompoundRateがすでに定義されていなければY=alpha*X+beta
                 }
 
                 target.AddDamage(fromCharacter, damage);

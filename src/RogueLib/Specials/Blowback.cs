@@ -151,9 +151,9 @@ namespace RogueLib.Specials
 				}
 				else
 				{
-					// Linear mode adds feverRate*combo-1 to 1.0; e.g. rate 0.1 and combo 5 gives
-					// 0.5.
-					damage.Amplifier = damage.Amplifier * levelAmplifier * (1.0f + (feverRate * PVPEngine.Instance.OverKillCombo - 1.0f));
+					// Linear mode adds feverRate*(combo-1) to 1.0; e.g. rate 0.1 and combo 5 gives
+					// 1.4.
+					damage.Amplifier = damage.Amplifier * levelAmplifier * (1.0f + feverRate * (PVPEngine.Instance.OverKillCombo - 1.0f));
 				}
 			}
 
