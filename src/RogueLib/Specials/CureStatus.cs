@@ -90,9 +90,10 @@ namespace RogueLib.Specials
 						case "SLOW":
 							target.ClearSlow();
 							break;
-						// Only the spelling "SLEEP_PARALYSYS" matches here, and unknown names
+						// Both "SLEEP_PARALYSYS" and "SLEEP_PARALYSIS" match here, and unknown names
 						// clear nothing but still show a message.
 						case "SLEEP_PARALYSYS":
+						case "SLEEP_PARALYSIS":
 							target.ClearSleepParalysis(false);
 							break;
 						case "SEAL":
