@@ -35,9 +35,9 @@ namespace RogueLib.Specials
 
                 //耐性を突破出来るか判定（解除率）
                 if (!RogueDataManager.Random.Probability(unprotrate)) {
-                    // The cast to EnemyClass means a player target would fail here when the
-                    // unprotect roll misses.
-                    isProt = (target as EnemyClass).IsProtectedForElementType(RogueLib.ELEMENT.TYPE.CONFUSE, null);
+                    // Only enemy targets are checked for resistance when the unprotect roll misses.
+                    EnemyClass enemy = target as EnemyClass;
+                    isProt = enemy != null && enemy.IsProtectedForElementType(RogueLib.ELEMENT.TYPE.CONFUSE, null);
                 }
 
                 if (!isProt) {
