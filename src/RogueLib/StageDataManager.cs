@@ -635,10 +635,11 @@ public class StageDataManager : MonoBehaviour
 				Debug.Log("<color=red><b>"+a.Key+" "+a.Value.Id+" "+a.Value.AreaNo+"</b></color>");
 			}
 		}
-        // Looks the id up among area ids, not dungeon ids, and returns 0 when it is absent.
-        if (areaDataDict.ContainsKey(dungeonId))
+        // Looks the id up among dungeon ids and returns its owning area's id, or 0 when it is absent.
+        DungeonData dungeon;
+        if (dungeonDataDict.TryGetValue(dungeonId, out dungeon) && dungeon.area != null)
         {
-            return areaDataDict[dungeonId].Id;
+            return dungeon.area.Id;
         }
         return 0;
     }
