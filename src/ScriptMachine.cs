@@ -474,9 +474,13 @@ public class ScriptMachine : MonoBehaviour
 
     // JSONユーティリティ
     public static object JsonSelect(JToken token, string path) {
-        // SelectToken returns null for a path that does not match, and reading .Type on it would
-        // then throw.
+        // SelectToken returns null for a path that does not match, and that null is returned
+        // before .Type is read.
         var result = token.SelectToken(path);
+        if (result == null)
+        {
+            return null;
+        }
 
         switch (result.Type)
         {
