@@ -210,13 +210,14 @@ public class ShopTicketButton : MonoBehaviour {
         {
             limitObject.SetActive(true);
             limitTxt.text = StringManager.T("System:BUY_TICKET_NOT_ENOUGH_HOME_LEVEL", shopItem.RequireHomeLevel);
-            // The collider is only disabled here; the other branch never re-enables it, so a
-            // reused button stays unclickable once it has been locked.
+            // The collider is disabled while locked; the other branch enables it again, so a
+            // reused button becomes clickable once the requirement is met.
             collider.enabled = false;
         }
         else
         {
             limitObject.SetActive(false);
+            collider.enabled = true;
         }
     }
 }
