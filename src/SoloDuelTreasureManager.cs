@@ -257,11 +257,10 @@ public class SoloDuelTreasureManager : FrameWindowBase {
 			// トレジャーポイント再計算
 			// 途中でポイントが境目を超える場合は演出処理も行う
 			int nextTreasurePoint = prepareTreasurePoint + bonus.Point;
-			// The tween only runs when this bonus carries the points past the next multiple of
+			// The tween only runs when this bonus carries the points to or past the next multiple of
 			// 100. From 50, a bonus of 100 gives 50+100 = 150 > 100, so it animates. From 0, a
-			// bonus of 100 gives exactly 100, which is not above the border, so the value is set
-			// directly.
-			if (prepareTreasurePoint % TreasurePointBorder + bonus.Point > TreasurePointBorder)
+			// bonus of 100 gives exactly 100, which reaches the border, so it also animates.
+			if (prepareTreasurePoint % TreasurePointBorder + bonus.Point >= TreasurePointBorder)
 			{
 				// 一段ずつ加算アニメーション行う
 				var id =
