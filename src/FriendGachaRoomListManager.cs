@@ -218,6 +218,13 @@ public class FriendGachaRoomListManager : MonoBehaviour {
         SteamMultiplayer.Instance.JoinRoom(
             roomId,
             (room) => {
+                // A refused entry (the room is gone or full) gives no room: the list comes back.
+                if (room == null) {
+                    joining = false;
+                    friendGachaPanel.SetActive(true);
+                    connectRoomList();
+                    return;
+                }
                 FriendGachaRoom.OpenRoom(room, this);
                 joining = false;
                 CloseRoomList();
@@ -246,6 +253,13 @@ public class FriendGachaRoomListManager : MonoBehaviour {
         creating = true;
         SteamMultiplayer.Instance.CreateRoom((room) =>
         {
+            // A failed creation gives no room: the list comes back.
+            if (room == null) {
+                creating = false;
+                friendGachaPanel.SetActive(true);
+                connectRoomList();
+                return;
+            }
             FriendGachaRoom.OpenRoom(room, this);
             creating = false;
             CloseRoomList();

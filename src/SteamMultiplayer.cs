@@ -110,7 +110,8 @@ public class SteamMultiplayer : MonoBehaviour
     /// </summary>
     public void OnDisable()
     {
-        s_instance = null;
+        if (s_instance == this)
+            s_instance = null;
         joinRoomCallback = null;
         updateRoomCallback = null;
         updateFriendRoomsAction = null;
@@ -219,11 +220,17 @@ public class SteamMultiplayer : MonoBehaviour
 
     /// <summary>
     /// Publishes the host profile under the lobby key "data", which friends read in SearchRoom.
-    /// joinRoomCallback runs from OnLobbyEnter, not here.
+    /// joinRoomCallback runs from OnLobbyEnter, not here; a failed creation gives it null.
     /// </summary>
     void OnLobbyCreated(LobbyCreated_t pCallback, bool bIOFailure)
     {
         Debug.Log("[" + LobbyCreated_t.k_iCallback + " - LobbyCreated] - " + pCallback.m_eResult + " -- " + pCallback.m_ulSteamIDLobby);
+        if (bIOFailure || pCallback.m_eResult != EResult.k_EResultOK)
+        {
+            Debug.LogError("Lobby creation failed: " + pCallback.m_eResult + " -- " + bIOFailure);
+            joinRoomCallback?.Invoke(null);
+            return;
+        }
 
         SteamMatchmaking.SetLobbyMemberLimit(new CSteamID(pCallback.m_ulSteamIDLobby), 4);
         SteamMatchmaking.SetLobbyType(new CSteamID(pCallback.m_ulSteamIDLobby), ELobbyType.k_ELobbyTypeFriendsOnly);
@@ -255,11 +262,18 @@ public class SteamMultiplayer : MonoBehaviour
 
     /// <summary>
     /// Only the first entry builds currentRoom and fires joinRoomCallback. players stays null until
-    /// ListLobbyPlayers runs, so BetCount, BonusLevel and IsOpen cannot be used before then.
+    /// ListLobbyPlayers runs, so BetCount, BonusLevel and IsOpen cannot be used before then. A
+    /// refused entry gives joinRoomCallback null.
     /// </summary>
     void OnLobbyEnter(LobbyEnter_t pCallback)
     {
         Debug.Log("[" + LobbyEnter_t.k_iCallback + " - LobbyEnter] - " + pCallback.m_ulSteamIDLobby + " -- " + pCallback.m_rgfChatPermissions + " -- " + pCallback.m_bLocked + " -- " + pCallback.m_EChatRoomEnterResponse);
+        if (pCallback.m_EChatRoomEnterResponse != (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess)
+        {
+            Debug.LogError("Lobby enter failed: " + pCallback.m_EChatRoomEnterResponse);
+            joinRoomCallback?.Invoke(null);
+            return;
+        }
 
         if (currentRoom == null)
         {
@@ -310,6 +324,7 @@ public class SteamMultiplayer : MonoBehaviour
     public void SearchFriendRoom(Action<List<MultiplayerRoom>> updateAction)
     {
         searchCooldown = 0;
+        friendRooms = null;
         updateFriendRoomsAction = updateAction;
         search = true;
     }
@@ -491,8 +506,7 @@ public class SteamMultiplayer : MonoBehaviour
     }
 
     /// <summary>
-    /// Text over 4096 bytes is cut off. The whole buffer is decoded, so the string is padded with
-    /// '\0' characters after the message.
+    /// Text over 4096 bytes is cut off. Only the bytes returned by Steam are decoded.
     /// </summary>
     void OnLobbyChatMsg(LobbyChatMsg_t pCallback)
     {
@@ -504,7 +518,7 @@ public class SteamMultiplayer : MonoBehaviour
         Debug.Log("GetLobbyChatEntry(" + new CSteamID(pCallback.m_ulSteamIDLobby) + ", " + (int)pCallback.m_iChatID + ", out SteamIDUser, Data, Data.Length, out ChatEntryType) : "
             + res + " -- " + ChatSteamIdReceived + " -- " + System.Text.Encoding.UTF8.GetString(Data) + " -- " + EChatEntryTypeReceived);
 
-        messageCallback?.Invoke(currentRoom, System.Text.Encoding.UTF8.GetString(Data));
+        messageCallback?.Invoke(currentRoom, System.Text.Encoding.UTF8.GetString(Data, 0, Math.Max(res, 0)));
     }
 
 
