@@ -119,10 +119,10 @@ public class SummonTransition : PanelTransition, IPanelAnimation
 	
 		var seq = DOTween.Sequence();
 	
-		// With no source panel the empty sequence is returned without unlocking, so the screen
-		// stays locked.
+		// With no source panel the screen is unlocked and the empty sequence is returned.
 		if (src == null)
 		{
+			HomeManager.instance.panelManager.UnlockScreen(this);
 			return seq;
 		}
 
