@@ -729,12 +729,12 @@ public class UIController : MonoBehaviour {
         DIRECTION attackDir = DIRECTION.NONE;
 
         TutorialLookAt(x, y);
-        // Unlike a real tap, the y offset is passed to the engine without negation.
-        attackDir = PlayerManager.Instance.IsReadyAttackForEnemy(x, y);
+        // As with a real tap, the y offset is negated before it is passed to the engine.
+        attackDir = PlayerManager.Instance.IsReadyAttackForEnemy(x, -y);
         if (attackDir != DIRECTION.NONE) {
             RogueEngine.Instance.PlayerAutoAttack(attackDir);
         } else {
-            RogueEngine.Instance.PlayerAutoMoveRelative(x, y);
+            RogueEngine.Instance.PlayerAutoMoveRelative(x, -y);
         }
     }
 
