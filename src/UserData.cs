@@ -137,9 +137,9 @@ public class UserData : Singleton<UserData>
                 return Stamina;
             }
 
-            // Regeneration is measured against the server clock (local time plus TimeDiff), not
-            // the raw device clock, so changing the device time does not grant stamina.
-            double diff = (ServerNow - LastStaminaChangedAt).TotalSeconds;
+            // Regeneration is measured against the local clock, on which LastStaminaChangedAt is
+            // stored, so TimeDiff does not enter the elapsed time.
+            double diff = (DateTime.Now - LastStaminaChangedAt).TotalSeconds;
             // A negative elapsed time means the stamina timestamp is ahead of the estimated server
             // time; the stored value is returned unchanged rather than subtracting stamina.
             if (diff < 0) {
@@ -158,8 +158,7 @@ public class UserData : Singleton<UserData>
         get {
             var now = System.DateTime.Now;
             // This is the time at which stamina would be full: LastStaminaChangedAt plus one
-            // interval for each missing point. It reads DateTime.Now, while StaminaNow reads
-            // ServerNow, so the two only agree when TimeDiff is near zero.
+            // interval for each missing point. It reads DateTime.Now, as StaminaNow does.
             var nextRegenTime = LastStaminaChangedAt.AddSeconds(Configure.GetInt("Home.RegainStaminaPerSec", 600) * (StaminaMax - Stamina));
             // Taking the remainder by the interval turns "seconds until full" into "seconds until
             // the next point". For example, 1,250 seconds left with a 600-second interval gives
@@ -1087,8 +1086,8 @@ public class UserData : Singleton<UserData>
         TimeTravel = false;
 
         // This rebuilds the server's timestamp on the local clock. It takes the server-side age of
-        // the last change and subtracts it from local now, so StaminaNow, which adds TimeDiff
-        // back, sees the same elapsed time.
+        // the last change and subtracts it from local now, so StaminaNow, which reads the local
+        // clock, sees the same elapsed time.
         LastStaminaChangedAt = DateTime.Now - (now - System.DateTime.Parse((string)json["last_stamina_changed_at"])); // 体力回復のタイミング
 
         CostMax = (int)json["cost_max"];        // 最大コスト
@@ -1467,12 +1466,8 @@ public class UserData : Singleton<UserData>
                                     switch (item.Special) {
                                         case "stamina":
                                             user.Stamina = (int)res["stamina"];
-                                            // This value is parsed as is and is not shifted onto
-                                            // the local clock the way Init and Update shift it.
-                                            // Regeneration timing after using the item depends on
-                                            // the server sending a value that already matches the
-                                            // device clock.
-                                            user.LastStaminaChangedAt = DateTime.Parse((string)res["last_stamina_changed_at"]);
+                                            // Shifted onto the local clock, as Init and Update do.
+                                            user.LastStaminaChangedAt = DateTime.Now - (user.ServerNow - DateTime.Parse((string)res["last_stamina_changed_at"]));
                                             hm.updateStaminaInfo(false);
                                             if (res.GetOrDefault<bool>("used", false)) {
                                                 SoundManager.PlaySE("recoveryHp");
@@ -1488,7 +1483,7 @@ public class UserData : Singleton<UserData>
                                             break;
                                         default:
                                             user.Stamina = (int)res["stamina"];
-                                            user.LastStaminaChangedAt = DateTime.Parse((string)res["last_stamina_changed_at"]);
+                                            user.LastStaminaChangedAt = DateTime.Now - (user.ServerNow - DateTime.Parse((string)res["last_stamina_changed_at"]));
 
                                             // レアアップ系はupdateにのみあるのでここで更新しておく
                                             user.RateUpType = res.GetOrDefault<string>("rate_up_type", string.Empty);
