@@ -115,8 +115,10 @@ public class WeaponAbilityGrowManager : MonoBehaviour {
         {
             mergeIconManager.OnClicked -= UnEquipFang;
         }
-        // These += have no matching -= here except the one in OnDisable, so each later SetUp call
-        // adds one more handler.
+        // These handlers also come off before going back on, so each SetUp call leaves exactly one.
+        equipListManager.OnWeaponClicked -= WeaponClickedOnAbility;
+        AddAbilityManager.ArmamentUpdated -= RefreshBaseArmament;
+        AddAbilityByMaterialManager.ArmamentUpdated -= RefreshBaseArmament;
         equipListManager.OnWeaponClicked += WeaponClickedOnAbility;
         AddAbilityManager.ArmamentUpdated += RefreshBaseArmament;
         AddAbilityByMaterialManager.ArmamentUpdated += RefreshBaseArmament;
