@@ -383,10 +383,11 @@ public class WeaponEquipListManager : MonoBehaviour
 	{
 		var icon = item.GameObj.GetComponent<WeaponIconManager>();
 		icon.item = arm;
-		// Long tap clears the new mark and rebuilds the list, releasing the icons.
+		// Long tap clears the new mark and rebuilds and redraws the list.
 		icon.OnLongtap = _ => { 
 			icon.item.Unopen = false;
 			CollectItems();
+			RedrawAllItems();
 		};
 		icon.Refresh();
 		
@@ -632,6 +633,10 @@ public class WeaponEquipListManager : MonoBehaviour
 		foreach (var id in multiSelectItems)
 		{
 			var arm = user.Armaments.FirstOrDefault(a => a.Id == id);
+			if (arm == null)
+			{
+				continue;
+			}
 			if (arm.Rarity >= 3)
 			{
 				caution = 1;
@@ -695,9 +700,9 @@ public class WeaponEquipListManager : MonoBehaviour
 	{
 		var user = Singleton<UserData>.Instance;
 
-		// num is the array length, ten slots, including empty ones.
-		var num = multiSelectItems.Length;
-		var sum = multiSelectItems.Select(id => user.Armaments.Find(a => a.Id == id).Gold).Sum();
+		// num counts only the slots that hold an owned armament.
+		var num = multiSelectItems.Count(id => user.Armaments.Any(a => a.Id == id));
+		var sum = multiSelectItems.Select(id => user.Armaments.Find(a => a.Id == id)).Where(a => a != null).Sum(a => a.Gold);
 
 		CommonDialog.Instance.Open2(
 			StringManager.T("System:ARM_SELL_CONFIRM_TITLE"),
@@ -762,6 +767,7 @@ public class WeaponEquipListManager : MonoBehaviour
 					(n) => {
 						// Rebuilt again on close to refresh the list and the count label.
 						CollectItems();
+						RedrawAllItems();
 					},
 					"DEFAULT_CLOSE");
 			});
