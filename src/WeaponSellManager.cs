@@ -52,7 +52,7 @@ public class WeaponSellManager : MonoBehaviour
 				if (isRightClick) {
 					// A right click only opens the info view; a left click removes the weapon and
 					// pushes the new slot array back to the list.
-					var target = weaponIcons.Where(icons => icons.item.Id == id).FirstOrDefault();
+					var target = weaponIcons.Where(icons => icons.item != null && icons.item.Id == id).FirstOrDefault();
 
 					ArmamentInfoManager.Open(target.item, false, false)
 					.Subscribe(_ =>
@@ -308,7 +308,8 @@ public class WeaponSellManager : MonoBehaviour
 			return;
 		}
 		
-		ResetWeapon(index);
+		Remove(targetSellWeapons[index]);
+		equipListManager.UpdateMultiSelectItems(targetSellWeapons);
 	}
 	
 	void UpdateUI() {
