@@ -284,7 +284,7 @@ public class WebApiManager : MonoAutoSingleton<WebApiManager> {
                 var timeDrifting = timeDelta - RenriRia.CS.Singleton<UserData>.Instance.TimeDiff;
                 int timeDriftingAbs;
 
-                timeDriftingAbs = Mathf.Abs(timeDrifting.Minutes);
+                timeDriftingAbs = Mathf.Abs((int)timeDrifting.TotalMinutes);
                 if(timeDriftingAbs >= Configure.GetInt("Network.AllowedTimeDrifting", 5)) {
                     Debug.LogError("Time drifting detected: " + timeDriftingAbs + "min");
                     var Title = I2.Loc.LocalizationManager.GetTranslation("Error_Network_Maintenance_Title");
@@ -610,7 +610,7 @@ public class WebApiManager : MonoAutoSingleton<WebApiManager> {
             });
         }
 
-        if(result["fangs"] == null || result["equip_fangs"] == null) {
+        if(result == null || result["fangs"] == null || result["equip_fangs"] == null) {
             yield break;
         }
 
