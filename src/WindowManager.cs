@@ -403,9 +403,9 @@ public class WindowManager :  MonoSingleton<WindowManager> {
   public void DoChangeBackground(string background, Color backgroundColor) {
     if(curBackground != background) {
       if(curBackground != null) {
-        // Throws if the current name was never registered, although the new name is checked with
-        // ContainsKey further down.
-        UIWidget bg = backgroundDict[curBackground];
+        // A current name that was never registered has no widget to hide.
+        UIWidget bg;
+        if(backgroundDict.TryGetValue(curBackground, out bg)) {
         bg.depth = 0;
         // The old backdrop fades out only when no new one replaces it; otherwise it drops to depth
         // 0 under the incoming one and is hidden after the 0.2 second fade.
@@ -414,6 +414,7 @@ public class WindowManager :  MonoSingleton<WindowManager> {
         Observable.Return(Unit.Default).Delay(TimeSpan.FromSeconds(0.2f)).Subscribe(_ => {
           bg.gameObject.SetActive(false);
         });
+        }
       } else {
         Observable.Return(Unit.Default).Delay(TimeSpan.FromSeconds(0.2f)).Subscribe(_ => {
           if(mainBg != null)
