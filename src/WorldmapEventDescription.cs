@@ -288,7 +288,7 @@ public class WorldmapEventDescription : MonoBehaviour
 			if(open && number > 0)
 			{
 				titleWid.transform.DOLocalMoveY(0f,1f);
-				seq.Append( this.ShowChallenge (skip) );
+				positionChallengeTween = this.ShowChallenge (skip);
 			}
 
 			
