@@ -129,9 +129,9 @@ public class WorldmapManager : MonoBehaviour
                 return true;
             }
 
-            // Reads areas[cleared] with no bounds check, so the stored area number must stay below
-            // areas.Count here.
-            for (var i = cleared; i >= 0; --i)
+            // Starts from cleared, clamped to the last index of areas, and walks down to the
+            // first area.
+            for (var i = Math.Min(cleared, StageDataManager.Instance.areas.Count - 1); i >= 0; --i)
             {
                 if (StageDataManager.Instance.areas[i].WorldmapId == x.Id)
                 {
