@@ -145,6 +145,12 @@ public class WorldmapMap : MonoBehaviour
 			return;
 		}
 
+		if (Worldmap == null || Worldmap.Id != worldmapId)
+		{
+			Worldmap = StageDataManager.Instance.worldmapList.FirstOrDefault(x => x.Id == worldmapId);
+			ZoomOut();
+		}
+
 		if (skip)
 		{
 			transform.localPosition = targetPosition;
