@@ -78,6 +78,34 @@ namespace Game.Tests
             Assert.Equal(75, (int)server["stamina"]);
         }
 
+        // Job 21: once the last DP potion is used, its row goes and each other item is listed once.
+        [Fact]
+        public void ItemBoxListsTheOtherItemsOnceTheLastDpPotionIsUsed()
+        {
+            // The player has fought two duels (2 DP spent); the client takes its DP at its next start (login).
+            TestData.Server("pvp/battle");
+            TestData.Server("pvp/battle");
+            var server = "Url.WebApi=" + Configure.Get("Url.WebApi") + "\nCfsClient=" + Configure.Get("CfsClient");
+            TestData.NewStartWith(Application.persistentDataPath);
+            Configure.Parse(server);
+            User.Clear();
+            TestData.GoHome();
+            var home = MonoSingleton<HomeManager>.Instance;
+
+            TestData.Click(GameObject.Find("_HomeManager/Button(ItemBoxManager)"));
+            Assert.True(EngineLoop.RunUntil(() => home.GetComponentsInChildren<ItemBoxItemManager>(true).Any(r => r.name == "Item:4"), 600));
+            EngineLoop.RunFrames(10);
+            for (int i = 0; i < 2; i++)
+            {
+                UICamera.Notify(home.GetComponentsInChildren<ItemBoxItemManager>().First(r => r.name == "Item:4").useButton.gameObject, "OnClick", null);
+                EngineLoop.RunFrames(10);
+                UICamera.Notify(CommonDialog.Instance.Ok2Button, "OnClick", null);
+                EngineLoop.RunFrames(60);
+            }
+
+            Assert.Equal(new[] { "Stamina Potion", "Tower Key", "Gacha Ticket" }, home.GetComponentsInChildren<ItemBoxItemManager>().Select(r => r.itemName.text));
+        }
+
         [Fact]
         public void MissionsListTheServersQuests()
         {

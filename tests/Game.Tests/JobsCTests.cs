@@ -82,6 +82,20 @@ namespace Game.Tests
             Assert.Equal(new List<KeyCode> { KeyCode.U }, new KeyCodeManager().GetKeyCodes(InputManager.KEYTYPE.action_use));
         }
 
+        // Job 22: after Escape has cancelled the row, the next key press binds nothing either.
+        [Fact]
+        public void KeyPressedAfterEscapeOnAKeyBindingRowBindsNothing()
+        {
+            ReachHome();
+            var options = OpenOptions();
+            Bind(options, "System:OPTION_USE", KeyCode.Escape);
+            EngineLoop.QueueKey(KeyCode.K);
+            EngineLoop.RunFrames(3);
+
+            Assert.Equal("U", Row(options, "System:OPTION_USE").LeftLabel.text);
+            Assert.False(options.SaveButton.isEnabled);
+        }
+
         /// <summary>
         /// Behind the piracy check: the first scene's resident objects, the game server stand-in on
         /// this machine, the master tables bound from the content store, the login (version, login, user/get_all) and
