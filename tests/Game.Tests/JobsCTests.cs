@@ -96,6 +96,18 @@ namespace Game.Tests
             Assert.False(options.SaveButton.isEnabled);
         }
 
+        // Job 22: the fast game speed saved earlier stays saved when the player turns on the effect option and saves.
+        [Fact]
+        public void SavingAnotherOptionKeepsTheSavedGameSpeed()
+        {
+            ReachHome(() => RenriRia.CS.PlayerPrefs.SetInt("game_play_config_speed", 1));
+            var options = OpenOptions();
+            TestData.Click(options.transform.Find("Button(Effect)").gameObject);
+            TestData.Click(options.SaveButton.gameObject);
+
+            Assert.Equal(1, RenriRia.CS.PlayerPrefs.GetInt("game_play_config_speed", 0));
+        }
+
         /// <summary>
         /// Behind the piracy check: the first scene's resident objects, the game server stand-in on
         /// this machine, the master tables bound from the content store, the login (version, login, user/get_all) and
