@@ -386,5 +386,28 @@ namespace Game.Tests
             Assert.True(PortableEmeraldShopManager.Instance.dialog.activeInHierarchy);
             Assert.DoesNotContain(EngineLoop.Exceptions, e => e.StackTrace.Contains("FriendGachaRoomListManager"));
         }
+
+        // Job 14: the friend's room in the list is full (four players): joining it is refused, so no room
+        // opens and the room list, with the friend's room, is back.
+        [Fact]
+        public void FullFriendRoomIsNotJoinedAndTheListStays()
+        {
+            Configure.Parse("Steam.Friends=" + Bob + ":Bob");
+            Host.Program.SetSteamUser();
+            GoHome();
+            var http = new HttpClient();
+            Func<string, JObject, JObject> steam = (call, req) => JObject.Parse(http.PostAsync(Configure.Get("Url.WebApi") + "/steam/" + call, new StringContent(req.ToString())).Result.Content.ReadAsStringAsync().Result);
+            var lobby = (ulong)steam("create", new JObject { ["user"] = ulong.Parse(Bob), ["type"] = 0, ["limit"] = 4 })["lobby"];
+            steam("data", new JObject { ["user"] = ulong.Parse(Bob), ["lobby"] = lobby, ["key"] = "data", ["value"] = "{\"env\":\"default\",\"name\":\"Bob\",\"fangCardId\":11001}" });
+            for (int user = 1; user <= 3; user++) steam("join", new JObject { ["user"] = user, ["lobby"] = lobby });
+            var altar = OpenFriendAltar();
+            var top = altar.friendPanel.transform.Find("Container/Panel(Dialogs)/Sprite(DialogFriendTop)");
+            Assert.True(EngineLoop.RunUntil(() => top.Find("RoomList/" + lobby) != null, 600));
+
+            Click(top.Find("RoomList/" + lobby).gameObject);
+            EngineLoop.RunFrames(30);
+            Assert.False(altar.friendPanel.GetComponentInChildren<FriendGachaRoomManager>(true).gameObject.activeSelf);
+            Assert.True(top.Find("RoomList/" + lobby).gameObject.activeInHierarchy);
+        }
     }
 }
