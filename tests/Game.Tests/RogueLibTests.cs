@@ -241,6 +241,25 @@ public class RogueLibTests
     }
 
     [Fact]
+    public void ALoneItemPutIntoAPouchIsMovedAgainSilently()
+    {
+        var engine = Scene(NewFolder());
+        StartDungeon(engine);
+        engine.ItemAdd("POUCH");
+        engine.ItemAdd("HERB");
+        var bag = engine.playerManager.playerClass.bag;
+        int pouch = bag.First(b => b.excelId == 4).itemNo;
+        int herb = bag.First(b => b.excelId == 2).itemNo;
+
+        // The item menu's put of the Herb into the pouch takes the turn; a mix's silent move of it follows.
+        engine.ItemPlayerFolderItem(herb, pouch);
+        PlayTurn(engine);
+        engine.MoveItemForSilent(herb, pouch);
+        PlayTurn(engine);
+        Assert.Equal(2, engine.playerManager.GetItemNum());
+    }
+
+    [Fact]
     public void APvpBattleOfTwoPartiesEndsWithAWinner()
     {
         var data = RepoData();
