@@ -171,7 +171,7 @@ namespace Game.Tests
             Assert.Null(Server("user/get_all")["solo_duel_playing"]);
         }
 
-        // Job 12 (issue 34): a fifth fang (a dungeon's drop), the tower's party auto-equipped with all five: the
+        // Job 12: a fifth fang (a dungeon's drop), the tower's party auto-equipped with all five: the
         // floor places every fang on its own start point of the arena, and both sides lose HP.
         [Fact]
         public void TowerFloorWithFiveFangsPlacesAndFightsThemAll()
@@ -212,7 +212,7 @@ namespace Game.Tests
             Assert.Null(Server("user/get_all")["solo_duel_playing"]);
         }
 
-        // Job 12 (issue 38): the tower's Equip turns the tower's party to No.2, left empty, while the duel party the ready
+        // Job 12: the tower's Equip turns the tower's party to No.2, left empty, while the duel party the ready
         // screen checks (No.1) has fangs: the server refuses the run, its notice shows and the ready screen stays.
         [Fact]
         public void TowerStartIsRefusedForAnEmptyTowerParty()
