@@ -254,7 +254,7 @@ namespace Game.Tests
                 + $"click {Altar}FriendGachaButtonContainer/Button(FriendGacha); frames 60; click {Altar}friendPanel/Container/Panel(Dialogs)/Sprite(DialogFriendTop)/RoomList/1; frames 60; "
                 + $"click {Altar}friendPanel/Room/BetButton; frames 3000; screen; click {Altar}friendPanel/GachaResultController/scrollView/spriteHokoraPrefab(Clone); frames 900; screen";
             var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true };
-            foreach (var arg in new[] { typeof(Host.Program).Assembly.Location, "--data", data, "--persistent", Path.Combine(data, "persistent"), "--scene", "01_Title", "--do", script, "--frames", "0" })
+            foreach (var arg in new[] { typeof(Host.Program).Assembly.Location, "--data", data, "--persistent", Path.Combine(data, "persistent"), "--scene", Host.Scenes.Title, "--do", script, "--frames", "0" })
             {
                 start.ArgumentList.Add(arg);
             }

@@ -65,7 +65,7 @@ public class RogueLibTests
         var data = RepoData();
         EngineLoop.SetFolders(data, persistent);
         _G.Cfs = new Cfs.Cfs(Path.Combine(data, "cfs"), new Uri("http://127.0.0.1/"), "local");
-        EngineLoop.RegisterScene("03_Game", () =>
+        EngineLoop.RegisterScene(Host.Scenes.Game, () =>
         {
             var game = new GameObject("GameManager").AddComponent<GameManager>();
             Unique(game);
@@ -76,7 +76,7 @@ public class RogueLibTests
             new GameObject("InputManager").AddComponent<InputManager>()._uiController = game._uiController;
             new GameObject("BraveChainGuage").AddComponent<BraveChainGuage>();
         });
-        EngineLoop.LoadScene("03_Game");
+        EngineLoop.LoadScene(Host.Scenes.Game);
         Add(MasterDataManager.Instance).Bind();
         Add(ExcelDataManager.Instance).Bind();
         Add(StageDataManager.Instance).Bind();
@@ -265,14 +265,14 @@ public class RogueLibTests
         var data = RepoData();
         EngineLoop.SetFolders(data, NewFolder());
         _G.Cfs = new Cfs.Cfs(Path.Combine(data, "cfs"), new Uri("http://127.0.0.1/"), "local");
-        EngineLoop.RegisterScene("05_Pvp", () =>
+        EngineLoop.RegisterScene(Host.Scenes.Pvp, () =>
         {
             var pvp = new GameObject("PVPManager").AddComponent<PVPManager>();
             Unique<GameManager>(pvp);
             Unique(pvp._playerManager);
             Unique(pvp._uiController);
         });
-        EngineLoop.LoadScene("05_Pvp");
+        EngineLoop.LoadScene(Host.Scenes.Pvp);
         Add(MasterDataManager.Instance).Bind();
         Add(ExcelDataManager.Instance).Bind();
         Add(StageDataManager.Instance).Bind();
