@@ -96,7 +96,7 @@ public class AssistGaugeManager : MonoBehaviour
 
                 // Only the newest lit segment pulses, and only on an increase.
                 if (i == gauge_point-1 && isAdd) {
-                    TweenScale ts = objGauge[i].GetComponent<TweenScale>() as TweenScale;
+                    TweenScale ts = objGauge[i].GetComponent<TweenScale>();
                     ts.ResetToBeginning();
                     ts.PlayForward();
                 }

@@ -244,7 +244,7 @@ public class FangGetResultManager : MonoBehaviour
 		{
 			SoundManager.PlayBGM("bgm_home");
 			this.gameObject.SetActive(false);
-			((HomeManager)MonoSingleton<HomeManager>.Instance).panelManager.CloseModal();
+			MonoSingleton<HomeManager>.Instance.panelManager.CloseModal();
 			// Only slots 0..fang_open_max are used, so the cleanup stops there.
 			for(int i=0;i<=fang_open_max;i++)
 			{

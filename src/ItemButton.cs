@@ -18,7 +18,7 @@ public class ItemButton : MonoBehaviour {
 		buttonNo = button;
 		itemNo = item_no;
 		itemName.text = item_name;
-		((UIButton)gameObject.GetComponent<UIButton>()).enabled = true;
+		gameObject.GetComponent<UIButton>().enabled = true;
 
 		if(excel_id > 0){
 			var excel = ExcelDataManager.Instance;
@@ -39,7 +39,7 @@ public class ItemButton : MonoBehaviour {
 	void OnClick()
 	{
 		// The click sound plays only while the button component is enabled.
-		if(((UIButton)gameObject.GetComponent<UIButton>()).enabled)
+		if(gameObject.GetComponent<UIButton>().enabled)
 		{
 			SoundManager.PlaySE ("button_on");
 		}
@@ -47,11 +47,11 @@ public class ItemButton : MonoBehaviour {
 
 	public void SetDeactive()
 	{
-		((UIButton)gameObject.GetComponent<UIButton>()).enabled = false;
+		gameObject.GetComponent<UIButton>().enabled = false;
 	}
 
 	public void SetActive()
 	{
-		((UIButton)gameObject.GetComponent<UIButton>()).enabled = true;
+		gameObject.GetComponent<UIButton>().enabled = true;
 	}
 }

@@ -14,8 +14,8 @@ public class PVPPartyHitPointGuage : MonoBehaviour
 	{
 		// Fetched once here; if the component or the child label is missing, the gauge simply
 		// skips those updates.
-		progressBar = (UIProgressBar2)this.GetComponent<UIProgressBar2> ();
-		labelHitPoint = (UILabel)this.transform.FindChild ("Label(HitPoint)").GetComponent<UILabel> ();
+		progressBar = this.GetComponent<UIProgressBar2> ();
+		labelHitPoint = this.transform.FindChild ("Label(HitPoint)").GetComponent<UILabel> ();
 	
 		// -1 can never equal a real HP value, so the first UpdateGueage always redraws.
 		now_value = -1;

@@ -314,7 +314,7 @@ public class PVPResultDialogManager : MonoBehaviour {
 				platePrefab.transform.localScale = Vector3.one;
 				platePrefab.transform.localPosition = new Vector3 (0, -90 * count, 0);
 
-				TweenAlpha tweenPanelAlpha = (TweenAlpha)platePrefab.GetComponent<TweenAlpha> ();
+				TweenAlpha tweenPanelAlpha = platePrefab.GetComponent<TweenAlpha> ();
 				tweenPanelAlpha.delay = 0.1f * count;
 
 				platePrefab.SetActive (true);

@@ -46,7 +46,7 @@ public class WorldmapManager : MonoBehaviour
     public void OnEnable()
     {
         // ハックだけど
-        if (((HomeManager)MonoSingleton<HomeManager>.Instance) == null) // 起動直後に開いてしまうとだめ
+        if (MonoSingleton<HomeManager>.Instance == null) // 起動直後に開いてしまうとだめ
         {
             return;
         }

@@ -301,9 +301,9 @@ namespace RogueLib
 											PlayerManager.SpecialFangPair current2 = enumerator2.Current;
 											if (Configure.GetBool("Game.Debug.PassiveSkillLog"))
 											{
-												Debug.Log((object)"\"type\":\"emergency\"判定");
-												Debug.Log((object)("発動条件:HPが" + PlayerData.maxHitPoint * current2.Special.maxHpRate / 100 + "以下"));
-												Debug.Log((object)("発動確率:" + JsonExtension.GetOrDefault(current2.Special.param, "prob", 30) + "%"));
+												Debug.Log("\"type\":\"emergency\"判定");
+												Debug.Log("発動条件:HPが" + PlayerData.maxHitPoint * current2.Special.maxHpRate / 100 + "以下");
+												Debug.Log("発動確率:" + JsonExtension.GetOrDefault(current2.Special.param, "prob", 30) + "%");
 											}
 											// This check uses <= where the fang check above uses
 											// <. The chance defaults to 30 when the param has no
@@ -482,7 +482,7 @@ namespace RogueLib
 									{
 										Configure.Condition("Game.System.DriverParam", delegate
 										{
-											Debug.Log((object)("[DriverParam] SILENCE2 t発動:" + result + " enemyNo;" + enemyNo));
+											Debug.Log("[DriverParam] SILENCE2 t発動:" + result + " enemyNo;" + enemyNo);
 										});
 										silence2RateCount = result;
 									}
@@ -695,7 +695,7 @@ namespace RogueLib
 												{
 													Configure.Condition("Game.System.DriverParam", delegate
 													{
-														Debug.Log((object)("[DriverParam] SILENCE2 e発動:" + result2 + " enemyNo;" + enemyNo));
+														Debug.Log("[DriverParam] SILENCE2 e発動:" + result2 + " enemyNo;" + enemyNo);
 													});
 													Dictionary<string, string> driverParam3 = new Dictionary<string, string>
 													{
@@ -727,7 +727,7 @@ namespace RogueLib
 										{
 											Configure.Condition("Game.System.DriverParam", delegate
 											{
-												Debug.Log((object)("[DriverParam] SILENCE2 c発動:" + result3 + " enemyNo;" + enemyNo));
+												Debug.Log("[DriverParam] SILENCE2 c発動:" + result3 + " enemyNo;" + enemyNo);
 											});
 											Dictionary<string, string> driverParam5 = new Dictionary<string, string>
 											{
@@ -807,7 +807,7 @@ namespace RogueLib
 													{
 														Configure.Condition("Game.System.DriverParam", delegate
 														{
-															Debug.Log((object)("[DriverParam] SILENCE2 e発動:" + result4 + " enemyNo;" + enemyNo));
+															Debug.Log("[DriverParam] SILENCE2 e発動:" + result4 + " enemyNo;" + enemyNo);
 														});
 														Dictionary<string, string> driverParam7 = new Dictionary<string, string>
 														{
@@ -842,7 +842,7 @@ namespace RogueLib
 											{
 												Configure.Condition("Game.System.DriverParam", delegate
 												{
-													Debug.Log((object)("[DriverParam] SILENCE2 c発動:" + result5 + " enemyNo;" + enemyNo));
+													Debug.Log("[DriverParam] SILENCE2 c発動:" + result5 + " enemyNo;" + enemyNo);
 												});
 												Dictionary<string, string> driverParam9 = new Dictionary<string, string>
 												{
@@ -868,7 +868,7 @@ namespace RogueLib
 										{
 											if (Configure.GetBool("Dev"))
 											{
-												Debug.Log((object)("no:" + enemyClass3.enemyNo + "/not killed: " + enemyClass3.hitPoint + "/param:" + enemyClass3.DriverParamToString()));
+												Debug.Log("no:" + enemyClass3.enemyNo + "/not killed: " + enemyClass3.hitPoint + "/param:" + enemyClass3.DriverParamToString());
 											}
 											int targetNo = enemyClass3.enemyNo;
 											EnemyClass enemyClass4 = PVPEnemyManager.Instance.enemyClasses[targetNo];
@@ -905,7 +905,7 @@ namespace RogueLib
 											if (Configure.GetBool("Dev"))
 											{
 												EnemyClass enemyClass6 = PVPEngine.enemyManager.FindEnemy(targetNo);
-												Debug.Log((object)("Set Target:" + targetNo + "/ param:" + enemyClass6.DriverParamToString()));
+												Debug.Log("Set Target:" + targetNo + "/ param:" + enemyClass6.DriverParamToString());
 											}
 											PVPEngine.Instance.IsSkipTurnToNext = true;
 											PVPEngine.Instance.TargetEnemyNo = targetNo;

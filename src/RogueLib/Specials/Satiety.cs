@@ -12,7 +12,7 @@ namespace RogueLib.Specials
                 PlayerClass player = (target as PlayerClass);
 
                 // 至少
-                int atLeast = param.GetOrDefault<int>("at_least", (int)0);
+                int atLeast = param.GetOrDefault<int>("at_least", 0);
 
                 int n = player.satiety;
                 player.satiety += amount;
@@ -32,7 +32,7 @@ namespace RogueLib.Specials
                 int actual = player.satiety - n;
 
                 // 満腹度非表示
-                if (!param.GetOrDefault<bool>("no_effect", (bool)false))
+                if (!param.GetOrDefault<bool>("no_effect", false))
                 {
 						SpecialUtil.ShowMessage("P154", new string[] { target.Name, "" + actual});
 						SpecialUtil.ShowEffect(target.position, GetEffectName("45_EffectSatiety"), GetSoundName("recoveryHp"), 0.4f, null);
