@@ -406,14 +406,14 @@ public class WindowManager :  MonoSingleton<WindowManager> {
         // A current name that was never registered has no widget to hide.
         UIWidget bg;
         if(backgroundDict.TryGetValue(curBackground, out bg)) {
-        bg.depth = 0;
-        // The old backdrop fades out only when no new one replaces it; otherwise it drops to depth
-        // 0 under the incoming one and is hidden after the 0.2 second fade.
-        if(background == null)
-          TweenAlpha.Begin(bg.gameObject, 0.2f, 0.0f);
-        Observable.Return(Unit.Default).Delay(TimeSpan.FromSeconds(0.2f)).Subscribe(_ => {
-          bg.gameObject.SetActive(false);
-        });
+          bg.depth = 0;
+          // The old backdrop fades out only when no new one replaces it; otherwise it drops to depth
+          // 0 under the incoming one and is hidden after the 0.2 second fade.
+          if(background == null)
+            TweenAlpha.Begin(bg.gameObject, 0.2f, 0.0f);
+          Observable.Return(Unit.Default).Delay(TimeSpan.FromSeconds(0.2f)).Subscribe(_ => {
+            bg.gameObject.SetActive(false);
+          });
         }
       } else {
         Observable.Return(Unit.Default).Delay(TimeSpan.FromSeconds(0.2f)).Subscribe(_ => {
