@@ -178,9 +178,9 @@ public partial class GameManager : MonoSingleton<GameManager> {
             foreach (var s in stackItems)
             {
                 // The reward item is left out here, because its before and after counts are
-                // shown separately.
+                // shown separately. A copy is listed, so stackItems keeps the server totals.
                 if (s.StackItemId == result_data.StackItemId) continue;
-                otherList.Add(s);
+                otherList.Add(new UserData.StackItem { Id = s.Id, StackItemId = s.StackItemId, Num = s.Num, Template = s.Template });
             }
 
             foreach(var o in otherList)
