@@ -209,8 +209,8 @@ public class PresentListManager : FrameWindowBase {
                 var ids = JsonUtil.Deserialize<List<int>>(res["ids"]);
                 var openedPresents = Singleton<UserData>.Instance.Presents
                             .Where(p1 => ids.Contains(p1.Id)).SelectMany(x => x.ActionInfo.GetDisplayInfoList()).ToList();
-                // Results are matched to ids by position; count advances only for results with an
-                // action, so a null action shifts every later pairing by one.
+                // Results are matched to ids by position; count advances for every result, so a
+                // null action leaves its gift unopened locally without shifting later pairings.
                 foreach (UserData.PresentCommandResult commandResult in presentResult) {
                     if (commandResult.Action != null) {
                         var targetPresets = Singleton<UserData>.Instance.Presents.Find(f => f.Id == ids[count]);
@@ -234,8 +234,8 @@ public class PresentListManager : FrameWindowBase {
                         beforeEmerald = Singleton<UserData>.Instance.Emerald;
                         beforeGold = Singleton<UserData>.Instance.Gold;
                         beforeScale = Singleton<UserData>.Instance.Scale;
-                        count++;
                     }
+                    count++;
 
                 }
                 this.SetPresentButtons();
