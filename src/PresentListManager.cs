@@ -289,7 +289,7 @@ public class PresentListManager : FrameWindowBase {
             PresentAction.DisplayInfo info = new PresentAction.DisplayInfo();
             int scale = scaleInfo.Select(x => x.num).Sum();
             info = scaleInfo[0];
-            info.itemName = StringManager.T("System:PRESENT_GOLD", scale);
+            info.itemName = StringManager.T("System:PRESENT_SCALE", scale);
             info.num = scale;
             infoList.Add(info);
         }
