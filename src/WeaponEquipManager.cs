@@ -41,7 +41,11 @@ public class WeaponEquipManager : MonoBehaviour {
             Util.FindByName(descManager.gameObject , "Label(Blank)").SetActive(false);
             Util.FindByName(descManager.gameObject , "Button(Release)").SetActive(false);
         }
-        changed = false;
+        // Only the frame's activation (the call that resets the position) starts a new visit; a
+        // return from another tab keeps the unsaved change for the frame's deactivation.
+        if (resetPosition) {
+            changed = false;
+        }
         var anyArm = new WeaponEquipListInfo(Mode.Equip , string.Empty , string.Empty , false , null , null , null);
         equipListManager.SetData(anyArm);
         equipListManager.OnWeaponClicked += SetArmament;

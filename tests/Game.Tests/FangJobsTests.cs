@@ -369,6 +369,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ArmamentEquipSetChangedBeforeAnotherTabIsSavedWhenTheScreenCloses()
+        {
+            // The sword goes in the empty set No. 2's weapon slot; then the merge tab and back to the equip tab.
+            var top = OpenArmaments();
+            var equip = top.equipManager;
+            Click(equip.transform.Find("Button(Right)").gameObject);
+            EngineLoop.RunFrames(10);
+            Click(ArmamentIcon(top, 1));
+            EngineLoop.RunFrames(10);
+            Tab(top.mergeIcon);
+            Tab(top.equipIcon);
+            Assert.Equal("No. 2", equip.currentSetLabel.text);
+
+            Click(Home.panelManager.Hill.BackButton.gameObject);
+            EngineLoop.RunFrames(60);
+
+            var server = Server("user/get_all");
+            Assert.Equal(new[] { 1, 0 }, server["equip_armaments"][1].Select(i => (int)i));
+            Assert.Equal(1, (int)server["current_equip_arm_set"]);
+        }
+
+        [Fact]
         public void ArmamentAbilityGrowsOnTheServerFromAFang()
         {
             // On the ability tab the sword (Attack Up 1/5) is the base and fang 4 feeds it.
