@@ -1255,7 +1255,7 @@ public class FangMergeManager : MonoBehaviour {
 				return;
 			}
 		}
-        else if (base_fang.Level >= base_fang.MaxLevel && base_fang.SkillLevel >= base_fang.Skill.LevelMax)
+        else if (base_fang.Level >= base_fang.MaxLevel && (base_fang.Skill == null || base_fang.SkillLevel >= base_fang.Skill.LevelMax))
         {
             CommonDialog.Instance.Open(StringManager.T("System:FANG_LEVEL_MAX"), StringManager.T("System:FANG_EXP_MAX"), delegate(int n) {
                 this.isBusy = false;
