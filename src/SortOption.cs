@@ -147,6 +147,12 @@ public class SortOption
 		case SortKey.ABILITY_UP:
 			d = compare (getAbilityUp (b) - getAbilityUp (a), b.Level - a.Level, b.CardId - a.CardId, b.Id - a.Id);
 			break;
+		case SortKey.WEAPON_ABILITY:
+			d = compare (Master.AbilityTemplate.Dict [b.Template.WeaponAbilityId].Rarity - Master.AbilityTemplate.Dict [a.Template.WeaponAbilityId].Rarity, b.Template.WeaponAbilityId - a.Template.WeaponAbilityId, b.CardId - a.CardId, b.Id - a.Id);
+			break;
+		case SortKey.SHIELD_ABILITY:
+			d = compare (Master.AbilityTemplate.Dict [b.Template.ShieldAbilityId].Rarity - Master.AbilityTemplate.Dict [a.Template.ShieldAbilityId].Rarity, b.Template.ShieldAbilityId - a.Template.ShieldAbilityId, b.CardId - a.CardId, b.Id - a.Id);
+			break;
 		}
 		// Ascending order reverses every tie-break key as well, not just the primary one.
 		if (!IsDesc)
