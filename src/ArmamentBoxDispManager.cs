@@ -19,13 +19,12 @@ public class ArmamentBoxDispManager : MonoBehaviour {
 	public UILabel Close;
 	
 	/// <summary>
-	/// Opens the shop, then the expansion dialog.
+	/// Opens the expansion dialog; with no emeralds, the shop instead.
 	/// </summary>
 	public static void OpenDialog() {
 
 		SoundManager.PlaySE( "button_on" );
 
-		MonoSingleton<HomeManager>.Instance.OpenUrl ("/shop");
 		ResourceCache.CreateAsComponent<GenericDialog> ("ArmamentBoxExpansion").Subscribe ( dialog => {
 			var userData = UserData.Instance;
 			if ( ArmamentBox.IsBoxLimitReached == true ) {
@@ -39,6 +38,7 @@ public class ArmamentBoxDispManager : MonoBehaviour {
 			// With no emeralds at all, the choice dialog is skipped. Smaller shortages are handled
 			// later in Confirm.
 			if ( myEmerald == 0 ) {
+				MonoSingleton<HomeManager>.Instance.OpenUrl ("/shop");
 				CommonDialog.Instance.Open(StringManager.T("System:NOT_ENOUGH_EMERALD_TITLE"),
 				                           StringManager.T("System:NOT_ENOUGH_EMERALD_IN_SHOP"),
 				                           null, "DEFAULT_CLOSE");

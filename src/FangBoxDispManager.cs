@@ -28,8 +28,6 @@ public class FangBoxDispManager : MonoBehaviour
     {
         SoundManager.PlaySE("button_on");
 
-        MonoSingleton<HomeManager>.Instance.OpenUrl("/shop");
-
         ResourceCache.CreateAsComponent<GenericDialog>("FangBoxExpansion").Subscribe(delegate(GenericDialog dialog)
         {
             var user = Singleton<UserData>.Instance;
@@ -42,6 +40,7 @@ public class FangBoxDispManager : MonoBehaviour
             }
 
             if (user.Emerald == 0) {
+                MonoSingleton<HomeManager>.Instance.OpenUrl("/shop");
                 CommonDialog.Instance.Open(StringManager.T("System:NOT_ENOUGH_EMERALD_TITLE"), StringManager.T("System:NOT_ENOUGH_EMERALD_IN_SHOP"), null, "DEFAULT_CLOSE");
                 return;
             }

@@ -278,6 +278,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FangBoxDialogGoesToTheShopOnlyWithoutEmeralds()
+        {
+            // With emeralds the dialog opens over the fang menu, which its close leaves open.
+            var dialog = OpenFangBoxDialog();
+            Assert.False(Home.panelShop.activeInHierarchy);
+            Click(dialog.transform.Find("Button:0").gameObject);
+            EngineLoop.RunFrames(10);
+            Assert.True(Home._fangMenuManager.gameObject.activeInHierarchy);
+
+            // Ten premium draws took all 50 emeralds: the box button sends the player to the shop.
+            Server("lot/draw", new JObject { ["kind"] = "PREMIUM", ["num"] = 10 });
+            Home.RefreshUserData();
+            Assert.True(EngineLoop.RunUntil(() => User.Emerald == 0 && !WindowManager.IsScreenLocked(), 3000));
+            Click(Home._fangMenuManager.transform.Find("ButtonBoxExpand").gameObject);
+            EngineLoop.RunFrames(60);
+            Assert.Contains("System:NOT_ENOUGH_EMERALD_TITLE", Screen());
+            Assert.True(Home.panelShop.activeInHierarchy);
+        }
+
+        [Fact]
         public void ArmamentBoxGrowsByFiveForAnEmeraldFromTheListsBoxButton()
         {
             var top = OpenArmaments();
