@@ -502,9 +502,7 @@ public class WindowManager :  MonoSingleton<WindowManager> {
     if(lockScreenOption.OnClick != null)
       lockScreenOption.OnClick();
     if(lockScreenOption.UnlockOnTap) {
-      // Counted up first so that the unlock call leaves the count where it was; this tap then
-      // hides the overlay only when the count is already zero or below.
-      screenLockCount++;
+      // The tap releases the lock that set this option; the overlay hides once no other lock is held.
       DoUnlockScreen();
     }
   }
