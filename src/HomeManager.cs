@@ -2302,6 +2302,9 @@ public class HomeManager : MonoSingleton<HomeManager> {
         OpenUrl(url);
     }
 
+    // The handlers that a "/send" link may call.
+    static readonly string[] linkMessages = { "GotoSoloDuel", "OpenDraFanWebView", "CloseWebViewAndOpenEventSelect" };
+
     // 内部メソッド
     public void OpenUrl(string urlStr) {
 
@@ -2347,7 +2350,7 @@ public class HomeManager : MonoSingleton<HomeManager> {
                 }
                 break;
             case "/send":
-                if (qs.ContainsKey("msg")) {
+                if (qs.ContainsKey("msg") && linkMessages.Contains(qs["msg"])) {
                     gameObject.SendMessage(qs["msg"]);
                 }
                 break;

@@ -272,6 +272,18 @@ namespace Game.Tests
             Assert.Equal(1, (int)Ask("solo_duel/restore", new JObject { ["id"] = run.Id })["solo_duel"]["StageNum"]);
         }
 
+        // A launch link that sends to a home screen method that is no link's handler (here the options button's) calls nothing.
+        [Fact]
+        public void LaunchLinkSendsOnlyToTheLinksHandlers()
+        {
+            ReachHome(() => PlayerPrefs.SetString("dragonfang", "dragonfang://send?msg=OpenOption"));
+            Assert.True(EngineLoop.RunUntil(() => !PlayerPrefs.HasKey("dragonfang"), 6000));
+            EngineLoop.RunFrames(30);
+
+            Assert.Equal(Host.Scenes.Home, EngineLoop.CurrentScene);
+            Assert.DoesNotContain("NewOptionPanel(Clone)", EngineLoop.DumpScreen());
+        }
+
         // Job 24: from the emerald dialog a link opens, the invite dialog shows the player's own code and takes a friend's:
         // the server gives its reward (50 emeralds) and counts it, and the emerald dialog shows the day's code as used.
         [Fact]
