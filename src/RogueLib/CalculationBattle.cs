@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using RenriRia;
@@ -31,11 +32,11 @@ namespace RogueLib
 		/// <summary>
 		/// The index is the value from ELEMENT_AMPLIFIER: 0 means weak, 1 neutral, 2 strong. The
 		/// config string must hold at least three comma-separated floats, or the table lookups go
-		/// out of range. It is parsed once when the class initialises, and float.Parse uses the
-		/// current culture.
+		/// out of range. It is parsed once when the class initialises, with dots as decimal points
+		/// whatever the current culture.
 		/// </summary>
 		private static float[] AmplifierRate = Configure.Get("Game.AmplifierRate", "0.75,1.0,1.5").Split(',')
-											.Select(s => float.Parse(s)).ToArray();
+											.Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
 
 		/// <summary>
 		/// 属性相性による補正値取得
@@ -584,11 +585,11 @@ namespace RogueLib
                             }
                             else if (pair.Key == "amp")
                             {
-                                if (!float.TryParse(pair.Value, out dammage)) dammage = 1.0f;
+                                if (!float.TryParse(pair.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out dammage)) dammage = 1.0f;
                             }
                             else if (pair.Key == "limitbreak_bonus")
                             {
-                                float.TryParse(pair.Value, out amp);
+                                float.TryParse(pair.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out amp);
                             }
                             else
                             {
@@ -636,11 +637,11 @@ namespace RogueLib
                             }
                             else if (pair.Key == "amp")
                             {
-                                if (!float.TryParse(pair.Value, out dammage)) dammage = 1.0f;
+                                if (!float.TryParse(pair.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out dammage)) dammage = 1.0f;
                             }
                             else if (pair.Key == "limitbreak_bonus")
                             {
-                                float.TryParse(pair.Value, out amp);
+                                float.TryParse(pair.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out amp);
                             }
                             else
                             {
@@ -686,11 +687,11 @@ namespace RogueLib
                         }
                         else if (pair.Key == "amp")
                         {
-                            if (!float.TryParse(pair.Value, out dammage)) dammage = 1.0f;
+                            if (!float.TryParse(pair.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out dammage)) dammage = 1.0f;
                         }
                         else if (pair.Key == "limitbreak_bonus")
                         {
-                            float.TryParse(pair.Value, out amp);
+                            float.TryParse(pair.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out amp);
                         }
                         else
                         {
