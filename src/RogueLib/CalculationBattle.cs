@@ -290,7 +290,7 @@ namespace RogueLib
 			PlayerManager player = PlayerManager.Instance;
 			// The array has a fixed size of 4: slot 0 for the weapon and slots 1 to 3 for fangs. A
 			// fourth non-null fang would go out of range. Slots for fangs that have not bursted
-			// stay null, so readers must check each entry.
+			// keep the default entry, whose Num is 0.
 			DamageInfo[] damages = new DamageInfo[4];
 			damages [0] = new DamageInfo(0, 1, ELEMENT.TYPE.NONE,true,false);
 			int t = 1;
