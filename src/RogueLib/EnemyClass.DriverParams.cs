@@ -48,18 +48,18 @@ public	partial class EnemyClass : RogueLib.ENEMY.DATA {
 
 			//中立
 			if (pvpData.outside == true) {
-				// For an outside unit that uses its skill, the check is inverted: if any provided
-				// condition is already met it returns false, otherwise it falls through to the
-				// full check below, which then needs every condition met.
+				// For an outside unit that uses its skill, every provided condition must be met;
+				// like the assist below, it then fires without the probability roll.
 				if (pvpData.IsUsePvpSkill == true) {
 					var providedList = pvpData.fang.PvpSkill.ParamJson ["provided"];
 					if (providedList == null) {
 						return false;
 					}
 					foreach (var provided in providedList) {
-						if (providedPvpSkill (provided))
+						if (providedPvpSkill (provided)==false)
 							return false;
 					}
+					return true;
 				}
 				//確定なら行動できた
 				else if (pvpData.IsAssistPvpSkill == true) {
