@@ -427,19 +427,20 @@ using DG.Tweening;
 
 			/// <summary>
 			/// Entries below 1 multiply the guard rate and entries of 1 or above add to weak. The
-			/// brave variant of the key is used when enough brave chain is held. The suffix is then
-			/// kept for the later skills in this loop.
+			/// brave variant of the key is used, skill by skill, when enough brave chain is held for
+			/// that skill.
 			/// </summary>
 			private DamageRate GetFangGuardRate(string key,DamageRate Damagerate ,Predicate<KeyValuePair<string,JToken>> filer ){
 				var specials = CollectPassiveSkills("on_guard");
 				foreach(var pair in specials){
 					var param = pair.Special.param;
+					string paramKey = key;
 					//勇気の残り判定
 					if(playerClass.braveChainCount >= param.GetOrDefault("need_brave",0 ) && param[key+"_brave"] != null ){
-						key += "_brave";
+						paramKey += "_brave";
 					}
-					if(param[key] != null){
-						foreach(KeyValuePair<string, JToken> kv in (JObject)param[key]){
+					if(param[paramKey] != null){
+						foreach(KeyValuePair<string, JToken> kv in (JObject)param[paramKey]){
 							if(filer(kv)){
 								float rate = (float)kv.Value;
 								if( rate < 1f ){
