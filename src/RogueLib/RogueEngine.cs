@@ -718,9 +718,7 @@ namespace RogueLib
 				systemData.playGuid = playGuid;
 			
 			systemData.playTime = playTime;
-			// The continueCount value is written to stageStepCount and then replaced at once by
-			// stageStepCount, so the continue count from the save is not applied here.
-			systemData.stageStepCount = continueCount;
+			systemData.continueCount = continueCount;
 			systemData.stageStepCount = stageStepCount;
 			systemData.floorStepCount = floorStepCount;
 
