@@ -22,10 +22,10 @@ namespace RogueLib.Specials
                     {
                         player.satiety = atLeast;
                     }
-                    if (player.satiety > player.maxSatiety)
-                    {
-                        player.satiety = player.maxSatiety;
-                    }
+                }
+                if (player.satiety > player.maxSatiety)
+                {
+                    player.satiety = player.maxSatiety;
                 }
                 // The shown gain reflects the clamping, e.g. with satiety 90, max 100 and amount
                 // 30, the gain is 10.
