@@ -371,6 +371,19 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => RogueEngine.Instance.phase == PHASE.PLAYER_ACTION_DECISION && GameManager.Instance.viewCommandList.Count == 0, 600));
         }
 
+        /// <summary>The program ends; on the next start the title offers to resume, and the player answers yes.</summary>
+        void ResumeOnTheNextStart()
+        {
+            StartAgain();
+            Assert.True(Host.Scenes.StartBehindCheck(6000));
+            Host.Scenes.ChangeScene(Host.Scenes.Title);
+            Assert.True(Host.Scenes.TouchTitle(6000));
+            Assert.True(EngineLoop.RunUntil(() => CommonDialog.Instance != null && CommonDialog.Instance.gameObject.activeInHierarchy, 60));
+            Assert.Equal("System:RESTORE_CONFIRM_TITLE", CommonDialog.Instance.TitleLabel.text);
+            Click(CommonDialog.Instance.Ok2Button);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Game && GameManager.HasInstance && GameManager.Instance.IsRunMainLoopFlag, 3000));
+        }
+
         [Fact]
         public void ADungeonSavedInARunIsResumedFromTheTitleOnTheNextStart()
         {
@@ -390,20 +403,26 @@ namespace Game.Tests
             Tap(stairs.x - at.x, stairs.y - at.y);
             Assert.NotEqual(slot, RenriRia.CS.DataPrefs.GetNow("state")?.no);
 
-            // The program ends there; on the next start the title offers to resume, and the player answers yes.
-            StartAgain();
-            Assert.True(Host.Scenes.StartBehindCheck(6000));
-            Host.Scenes.ChangeScene(Host.Scenes.Title);
-            Assert.True(Host.Scenes.TouchTitle(6000));
-            Assert.True(EngineLoop.RunUntil(() => CommonDialog.Instance != null && CommonDialog.Instance.gameObject.activeInHierarchy, 60));
-            Assert.Equal("System:RESTORE_CONFIRM_TITLE", CommonDialog.Instance.TitleLabel.text);
-            Click(CommonDialog.Instance.Ok2Button);
-            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Game && GameManager.HasInstance && GameManager.Instance.IsRunMainLoopFlag, 3000));
+            ResumeOnTheNextStart();
 
             player = PlayerManager.Instance.playerClass;
             Assert.Equal(1001, RogueEngine.Instance.Stage.stageId);
             Assert.Equal(at.x, player.position.x);
             Assert.Equal(at.y, player.position.y);
+        }
+
+        // Job 9 and the resume: continuing from the game over saves the run; resumed on the next start, it still counts that continue.
+        [Fact]
+        public void ARunContinuedFromAGameOverIsResumedWithItsContinueCounted()
+        {
+            EnterDungeon(101);
+            Click(FallInGameOver().transform.FindChild("Continue").gameObject);
+            PlayersTurn();
+            Assert.Equal(1, RogueEngine.Instance.SystemData.continueCount);
+
+            ResumeOnTheNextStart();
+            Assert.Equal(1001, RogueEngine.Instance.Stage.stageId);
+            Assert.Equal(1, RogueEngine.Instance.SystemData.continueCount);
         }
     }
 }

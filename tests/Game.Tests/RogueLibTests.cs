@@ -259,8 +259,8 @@ public class RogueLibTests
         Assert.Equal(2, engine.playerManager.GetItemNum());
     }
 
-    [Fact]
-    public void APvpBattleOfTwoPartiesEndsWithAWinner()
+    /// <summary>PVPManager's start of a battle: the PvP scene, the master data, the engine, its stage and rule.</summary>
+    static PVPEngine PvpScene()
     {
         var data = RepoData();
         EngineLoop.SetFolders(data, NewFolder());
@@ -283,7 +283,7 @@ public class RogueLibTests
         mapObject.transform.SetParent(engine.transform, false);
         PVPEngine.mapManager = mapObject.AddComponent<MapManager>();
 
-        // PVPManager's start of a battle: reset, stage, rule, both parties on the field, start.
+        // Reset, stage, rule.
         engine.ResetGame();
         engine.ResetDungeon();
         Assert.True(engine.StageLoad(9001));
@@ -293,10 +293,23 @@ public class RogueLibTests
         param.seed = Seed;
         Assert.True(engine.CreateStage(param));
         engine.SetRule(RoguePVP.Rule.BATTLETYPE.TEAMDEATHMATCH, RoguePVP.Rule.TURNTYPE.ROUNDROBIN, 30);
-        var fangs = JArray.Parse(@"[
+        return engine;
+    }
+
+    static List<MonsterFang> PvpFangs()
+    {
+        return JArray.Parse(@"[
             { ""Id"": 1, ""CardId"": 11001, ""Level"": 1, ""SkillLevel"": 1 },
             { ""Id"": 2, ""CardId"": 11002, ""Level"": 1, ""SkillLevel"": 1 },
             { ""Id"": 3, ""CardId"": 11003, ""Level"": 1, ""SkillLevel"": 1 } ]").ToObject<List<MonsterFang>>();
+    }
+
+    [Fact]
+    public void APvpBattleOfTwoPartiesEndsWithAWinner()
+    {
+        var engine = PvpScene();
+        var fangs = PvpFangs();
+        // Both parties on the field, start.
         for (int partyNo = 1; partyNo <= 2; partyNo++)
             for (int i = 0; i < fangs.Count; i++)
                 Assert.NotNull(engine.SetCharacter(partyNo, fangs[i], i == 0));
@@ -321,5 +334,93 @@ public class RogueLibTests
         Assert.Single(standing);
         Assert.True(PVPEngine.rule.nowTurn < 30);
     }
-}
 
+    [Fact]
+    public void ACoverWhoseSkillIsChargedAgainFiresItWhenItsConditionIsMet()
+    {
+        var engine = PvpScene();
+        var fangs = PvpFangs();
+        Assert.NotNull(engine.SetCharacter(1, fangs[0], true));
+        Assert.True(engine.SetCoverCharacter(1, fangs[1]));
+        var cover = PVPEngine.characters.FindInCoverParty(1).Single().enemyClass;
+        // The cover's skill (a charge of 3) has been used once and its turns have run down again; its condition is one charge.
+        Configure.Parse("PVP.Rule.ChargeSkillMode=TURN");
+        var provided = cover.pvpData.fang.PvpSkill.ParamJson["provided"];
+        try
+        {
+            cover.pvpData.fang.PvpSkill.ParamJson["provided"] = JArray.Parse(@"[ { ""target"": ""self"", ""type"": ""turn"" } ]");
+            cover.pvpData.IsUsePvpSkill = true;
+            cover.pvpData.skillTurn = 0;
+
+            Assert.True(cover.IsProvidedPvpSkill());
+            Assert.Equal(1, PVPEngine.partys.FromEnemy(cover.enemyNo).countSkill3);
+        }
+        finally
+        {
+            cover.pvpData.fang.PvpSkill.ParamJson["provided"] = provided;
+            Configure.Parse("PVP.Rule.ChargeSkillMode=");
+        }
+    }
+
+    /// <summary>A passive skill (a soul) of the given parameters, as the master data holds one.</summary>
+    static Master.PassiveSkill Soul(string param)
+    {
+        return Newtonsoft.Json.JsonConvert.DeserializeObject<Master.PassiveSkill>(new JObject { ["Param"] = param }.ToString(),
+            new Newtonsoft.Json.JsonSerializerSettings { ConstructorHandling = Newtonsoft.Json.ConstructorHandling.AllowNonPublicDefaultConstructor });
+    }
+
+    [Fact]
+    public void TwoGuardSkillsBothGuardWhileTheFirstIsHeldAtItsBraveRate()
+    {
+        var engine = Scene(NewFolder());
+        StartDungeon(engine);
+        var fangs = engine.playerManager.playerClass.equippedFangs;
+        string area = "" + engine.mapManager.DungeonData.area.Id;
+        // The first fang guards this area by half with the brave chain it needs (none), the second by half always.
+        fangs[0].fang.PSkill = Soul(@"{ ""on_guard"": [ { ""type"": ""guard"", ""need_brave"": 0, ""area_brave"": { """ + area + @""": 0.5 } } ] }");
+        fangs[1].fang.PSkill = Soul(@"{ ""on_guard"": [ { ""type"": ""guard"", ""area"": { """ + area + @""": 0.5 } } ] }");
+        var enemy = engine.enemyManager.enemyClasses.First(e => e != null && e.hitPoint > 0);
+
+        Assert.Equal(0.25f, engine.playerManager.FangGuardCheck(enemy), 3);
+    }
+
+    [Fact]
+    public void FoodEatenNearlyFullFillsSatietyOnlyToItsMaximum()
+    {
+        var engine = Scene(NewFolder());
+        StartDungeon(engine);
+        var player = engine.playerManager.playerClass;
+        player.satiety = player.maxSatiety - 10;
+        CommandQueueManager.Instance.ClearCommandQueue();
+
+        foreach (var food in SpecialUtil.CreatePassiveSpecial(JToken.Parse(@"{ ""type"": ""satiety"", ""amount"": 30 }"), player))
+            food.EffectToCharacter(player);
+
+        Assert.Equal(player.maxSatiety, player.satiety);
+        var shown = CommandQueueManager.Instance.commandQueue.Single(c => c.messageId == "P154");
+        Assert.Equal("10", (string)JObject.Parse(shown.paramYml)["1"]);
+    }
+
+    [Fact]
+    public void ElementRatesAreReadWithDotsOnADeviceThatWritesDecimalCommas()
+    {
+        Scene(NewFolder());
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        var rates = typeof(CalculationBattle).TypeInitializer;
+        try
+        {
+            // The program starts on a German device: its rates are read then.
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            rates.Invoke(null, null);
+
+            Assert.Equal(1.5f, CalculationBattle.ElementAmplifier(RogueLib.ELEMENT.TYPE.FIRE, RogueLib.ELEMENT.TYPE.TREE));
+            Assert.Equal(0.75f, CalculationBattle.ElementAmplifier(RogueLib.ELEMENT.TYPE.TREE, RogueLib.ELEMENT.TYPE.FIRE));
+            Assert.Equal(1.0f, CalculationBattle.ElementAmplifier(RogueLib.ELEMENT.TYPE.FIRE, RogueLib.ELEMENT.TYPE.FIRE));
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+            rates.Invoke(null, null);
+        }
+    }
+}
