@@ -111,12 +111,12 @@ namespace Host
 
         /// <summary>
         /// A click on go as NGUI's camera delivers a touch: the press, held for a frame (buttons
-        /// read as held show it then), the release, then the click.
+        /// read as held show it then) or for the given frames (a long press), the release, then the click.
         /// </summary>
-        public static void Click(GameObject go)
+        public static void Click(GameObject go, int frames = 1)
         {
             UICamera.Notify(go, "OnPress", true);
-            EngineLoop.RunFrames(1);
+            EngineLoop.RunFrames(frames);
             UICamera.Notify(go, "OnPress", false);
             UICamera.Notify(go, "OnClick", null);
         }

@@ -18,13 +18,14 @@ public class FairyAutoPlayButton : MonoBehaviour {
 			pressedTime = 0f;
 		});
 		EventDelegate.Set (trigger.onRelease, new EventDelegate.Callback (delegate {
-			ShortPress ();		
+			if (pressed) ShortPress ();		
 		}));
 	}
 
 	void Update () {
 
-		// Held for 0.5 seconds fires the long press; it clears pressed, so it fires once per hold.
+		// Held for 0.5 seconds fires the long press; it clears pressed, so it fires once per hold
+		// and the release fires no short press.
 		if (pressed && pressedTime >= 0.5f) {
 			LongPress ();
 		} else if (pressed) {

@@ -355,6 +355,55 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// Dungeon 102 cleared (the slime struck down, its stairs taken, the result's next button) and started again from
+        /// the map's home: a dungeon cleared shows the fairy's auto button. Its player's turn.
+        /// </summary>
+        static GameObject EnterClearedDungeon()
+        {
+            EnterDungeon(102);
+            StrikeTheSlime();
+            TestData.WalkToStairs();
+            Click(GameManager.Instance._dialogStair.transform.FindChild("Yes").gameObject);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.FramesDungeon.Result && ResultManager.Instance != null, 3000));
+            var drops = ResultManager.Instance.DialogGacha10Result.GetComponent<FangGetResultManager>();
+            Assert.True(EngineLoop.RunUntil(() => drops.fangDetail != null && drops.fangDetail.gameObject.activeInHierarchy, 1200));
+            Click(drops.fangDetail.transform.FindChild("ButtonClose").gameObject);
+            var next = GameObject.Find("Button (Next)").GetComponent<UIButton>();
+            Assert.True(EngineLoop.RunUntil(() => next.enabled, 1200));
+            Click(next.gameObject);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Home && HomeManager.HasInstance, 3000));
+            EngineLoop.RunFrames(30);
+            Click(HomeButton("Button(AreaSelect)"));
+            WaitMap(WorldmapMode.Story);
+            HomeManager.instance.GotoDungeon(102, true);
+            EngineLoop.RunFrames(30);
+            Click(Belt.buttonStart);
+            Assert.True(EngineLoop.RunUntil(() => EngineLoop.CurrentScene == Host.Scenes.Game && GameManager.HasInstance && GameManager.Instance.IsRunMainLoopFlag, 3000));
+            PlayersTurn();
+            Assert.True(EngineLoop.RunUntil(() => !GameManager.Instance.isDemo, 600));
+            Assert.True(GameManager.Instance.fairyAutoButton.gameObject.activeInHierarchy);
+            return GameManager.Instance.fairyAutoButton.gameObject;
+        }
+
+        // Job 7: a long press of the fairy's auto button turns auto play off and fires no auto action as it is let go
+        // (an auto action leaves the direction mode the player chose by a tap on its own tile).
+        [Fact]
+        public void ALongPressOfTheAutoButtonFiresNoAutoActionOnRelease()
+        {
+            var button = EnterClearedDungeon();
+            var game = GameManager.Instance;
+            Host.Program.Click(button, 60);
+            Assert.True(game.IsAutoPlayFlag);
+            Tap(0, 0);
+            var arrow = PlayerDispManager.instance.objChangeDirArrow;
+            Assert.True(arrow.activeSelf);
+            Host.Program.Click(button, 60);
+            EngineLoop.RunFrames(30);
+            Assert.False(game.IsAutoPlayFlag);
+            Assert.True(arrow.activeSelf);
+        }
+
+        /// <summary>
         /// A new start of the program on the same machine: a clean engine world that keeps the
         /// persistent folder (settings and the dungeon's save), against the same server.
         /// </summary>
