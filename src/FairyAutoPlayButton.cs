@@ -33,17 +33,17 @@ public class FairyAutoPlayButton : MonoBehaviour {
 		}
 
 		// KeyPressed must be called every frame while the key is held; a frame without it counts
-		// as release and fires the short press.
+		// as release and fires the short press, unless the hold passed 0.5 seconds and fired the
+		// long press in the frame it did.
 		if (keypressed) {
-			if (pressedTime >= 0.5f) {
+			if (pressedTime < 0.5f && pressedTime + Time.deltaTime >= 0.5f) {
 				LongPress ();
-				KeyReleased ();
 			}
 			pressedTime += Time.deltaTime;
 			keypressed = false;
 		} else {
 			if(keystart == false) {
-				ShortPress ();
+				if (pressedTime < 0.5f) ShortPress ();
 				KeyReleased ();
 				keypressed = false;
 			}

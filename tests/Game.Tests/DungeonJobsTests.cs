@@ -385,6 +385,26 @@ namespace Game.Tests
             return GameManager.Instance.fairyAutoButton.gameObject;
         }
 
+        // Job 7: the auto key (Tab) held past half a second turns auto play on once, however long it is held.
+        [Fact]
+        public void TheAutoKeyHeldLongTurnsAutoPlayOnOnce()
+        {
+            EnterClearedDungeon();
+            var game = GameManager.Instance;
+            Assert.False(game.IsAutoPlayFlag);
+            EngineLoop.QueueKey(KeyCode.Tab, 90);
+            // Held for a second and a half and let go: each frame's change of auto play is counted.
+            var turns = 0;
+            var auto = false;
+            for (int frame = 0; frame < 120; frame++)
+            {
+                EngineLoop.RunFrames(1);
+                if (game.IsAutoPlayFlag != auto) { auto = game.IsAutoPlayFlag; turns++; }
+            }
+            Assert.Equal(1, turns);
+            Assert.True(game.IsAutoPlayFlag);
+        }
+
         // Job 7: a long press of the fairy's auto button turns auto play off and fires no auto action as it is let go
         // (an auto action leaves the direction mode the player chose by a tap on its own tile).
         [Fact]
