@@ -43,7 +43,7 @@ public class VaseItemListManager : MonoBehaviour {
                 labelHeader.text = bag.JudgedName + string.Format("[{0}/{1}]", bag.stackCount - RogueLib.RogueEngine.Instance.playerManager.RemainFolderCount(bag.itemNo), bag.stackCount);
 
                 if (buttonPut == null) {
-                    buttonPut = transform.parent.FindChild("Button/Button(Push))").gameObject;
+                    buttonPut = transform.parent.FindChild("Button/Button(Push)").gameObject;
                 }
 
                 MonoSingleton<ItemMenuManager>.Instance.PutMode(RogueLib.RogueEngine.Instance.playerManager.RemainFolderCount(bag.itemNo) > 0, bag.itemNo);
