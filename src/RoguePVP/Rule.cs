@@ -168,7 +168,8 @@ namespace RoguePVP {
 			while(true){
 				sequentialIndex++;
 				// Stops after a full lap back to the starting slot, which happens when nobody can
-				// act.
+				// act. Slot 0 is met again only after the wrap below, so a start there stops
+				// once that slot, checked again, cannot act either.
 				if (idx == sequentialIndex) {
 					break;
 				}
@@ -180,6 +181,7 @@ namespace RoguePVP {
 				}
 				if (sequentialCharacterList [sequentialIndex] == 0) {
 					//ターン無し
+					if (idx == sequentialIndex) break;
 					continue;
 				}
 
@@ -188,6 +190,7 @@ namespace RoguePVP {
 				turnPartyNo = PVPEngine.partys.NextCharacterEnemyNo (sequentialCharacterList [sequentialIndex]);
 				if (PVPEngine.enemyManager.enemyClasses[sequentialCharacterList [sequentialIndex]].IsDead) {
 					//死亡してる
+					if (idx == sequentialIndex) break;
 					continue;
 				}
 
@@ -215,12 +218,14 @@ namespace RoguePVP {
 				}
 				if (sequentialCharacterList [idx2] == 0) {
 					//ターン無し
+					if (idx == idx2) break;
 					continue;
 				}
 
 				turnPartyNo = PVPEngine.partys.NextCharacterEnemyNo (sequentialCharacterList [idx2]);
 				if (PVPEngine.enemyManager.enemyClasses[sequentialCharacterList [idx2]].IsDead) {
 					//死亡してる
+					if (idx == idx2) break;
 					continue;
 				}
 
@@ -293,12 +298,14 @@ namespace RoguePVP {
 				}
 				if (sequentialCharacterList [sequentialIndex] == 0) {
 					//ターン無し
+					if (idx == sequentialIndex) break;
 					continue;
 				}
 
 				turnPartyNo = PVPEngine.partys.NextCharacterEnemyNo (sequentialCharacterList [sequentialIndex]);
 				if (PVPEngine.enemyManager.enemyClasses[sequentialCharacterList [sequentialIndex]].IsDead) {
 					//死亡してる
+					if (idx == sequentialIndex) break;
 					continue;
 				}
 
