@@ -18,13 +18,14 @@ public class FairyAutoPlayButton : MonoBehaviour {
 			pressedTime = 0f;
 		});
 		EventDelegate.Set (trigger.onRelease, new EventDelegate.Callback (delegate {
-			ShortPress ();		
+			if (pressed) ShortPress ();		
 		}));
 	}
 
 	void Update () {
 
-		// Held for 0.5 seconds fires the long press; it clears pressed, so it fires once per hold.
+		// Held for 0.5 seconds fires the long press; it clears pressed, so it fires once per hold
+		// and the release fires no short press.
 		if (pressed && pressedTime >= 0.5f) {
 			LongPress ();
 		} else if (pressed) {
@@ -32,17 +33,17 @@ public class FairyAutoPlayButton : MonoBehaviour {
 		}
 
 		// KeyPressed must be called every frame while the key is held; a frame without it counts
-		// as release and fires the short press.
+		// as release and fires the short press, unless the hold passed 0.5 seconds and fired the
+		// long press in the frame it did.
 		if (keypressed) {
-			if (pressedTime >= 0.5f) {
+			if (pressedTime < 0.5f && pressedTime + Time.deltaTime >= 0.5f) {
 				LongPress ();
-				KeyReleased ();
 			}
 			pressedTime += Time.deltaTime;
 			keypressed = false;
 		} else {
 			if(keystart == false) {
-				ShortPress ();
+				if (pressedTime < 0.5f) ShortPress ();
 				KeyReleased ();
 				keypressed = false;
 			}
