@@ -262,30 +262,6 @@ public class RogueLibTests
     /// <summary>PVPManager's start of a battle: the PvP scene, the master data, the engine, its stage and rule.</summary>
     static PVPEngine PvpScene()
     {
-        PlayPvpBattle();
-        var standing = PVPEngine.partys.FindAllParty().Where(p => p.GetTotalHitPointNow() > 0).ToList();
-        Assert.Single(standing);
-        Assert.True(PVPEngine.rule.nowTurn < 30);
-    }
-
-    [Fact]
-    public void ARoundRobinTurnChangeFromTheFirstSlotWithEveryoneDownStopsAfterALap()
-    {
-        PlayPvpBattle();
-        // Every fighter down (the winners too), the turn at the list's first slot: one lap, one turn more, back at that slot.
-        foreach (var fighter in PVPEngine.enemyManager.FindAllEnemy()) fighter.hitPoint = 0;
-        var rule = PVPEngine.rule;
-        rule.sequentialIndex = 0;
-        var turn = rule.nowTurn;
-        var change = System.Threading.Tasks.Task.Run(() => rule.TurnChange());
-        Assert.True(change.Wait(10000));
-        Assert.Equal(0, rule.sequentialIndex);
-        Assert.Equal(turn + 1, rule.nowTurn);
-    }
-
-    /// <summary>PVPManager's start of a round-robin battle of two parties of three, played until the engine calls the game over.</summary>
-    static void PlayPvpBattle()
-    {
         var data = RepoData();
         EngineLoop.SetFolders(data, NewFolder());
         _G.Cfs = new Cfs.Cfs(Path.Combine(data, "cfs"), new Uri("http://127.0.0.1/"), "local");
@@ -330,6 +306,30 @@ public class RogueLibTests
 
     [Fact]
     public void APvpBattleOfTwoPartiesEndsWithAWinner()
+    {
+        PlayPvpBattle();
+        var standing = PVPEngine.partys.FindAllParty().Where(p => p.GetTotalHitPointNow() > 0).ToList();
+        Assert.Single(standing);
+        Assert.True(PVPEngine.rule.nowTurn < 30);
+    }
+
+    [Fact]
+    public void ARoundRobinTurnChangeFromTheFirstSlotWithEveryoneDownStopsAfterALap()
+    {
+        PlayPvpBattle();
+        // Every fighter down (the winners too), the turn at the list's first slot: one lap, one turn more, back at that slot.
+        foreach (var fighter in PVPEngine.enemyManager.FindAllEnemy()) fighter.hitPoint = 0;
+        var rule = PVPEngine.rule;
+        rule.sequentialIndex = 0;
+        var turn = rule.nowTurn;
+        var change = System.Threading.Tasks.Task.Run(() => rule.TurnChange());
+        Assert.True(change.Wait(10000));
+        Assert.Equal(0, rule.sequentialIndex);
+        Assert.Equal(turn + 1, rule.nowTurn);
+    }
+
+    /// <summary>A round-robin battle of two parties of three, played until the engine calls the game over.</summary>
+    static void PlayPvpBattle()
     {
         var engine = PvpScene();
         var fangs = PvpFangs();
