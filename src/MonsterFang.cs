@@ -736,9 +736,8 @@ public class MonsterFang
 
     public bool IsIncludeVersion(string version)
     {
-        // float.Parse uses the current culture, so a version like "3.04" may fail or parse
-        // differently where the decimal separator is a comma.
-        var v = float.Parse(version);
+        // The version is read with a dot as decimal point whatever the current culture.
+        var v = float.Parse(version, System.Globalization.CultureInfo.InvariantCulture);
         switch (RarityString)
         {
             case "N":

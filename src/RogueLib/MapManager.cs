@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -601,7 +602,7 @@ namespace RogueLib
             float speedF;
             // A speed that cannot be parsed, or a negative speed, resets the map chip animation
             // time scale instead of changing it.
-            if (float.TryParse(speed, out speedF))
+            if (float.TryParse(speed, NumberStyles.Float, CultureInfo.InvariantCulture, out speedF))
             {
                 if (speedF >= 0)
                 {
@@ -1660,7 +1661,7 @@ namespace RogueLib
                             PlayerManager.Instance.StopDashMode();
                             if (json.ContainsKey("idDelay"))
                             {
-                                AddDelayEvent("EventCommandMessage", Single.Parse((string)json["idDelay"]), (string)json["id"]);
+                                AddDelayEvent("EventCommandMessage", Single.Parse((string)json["idDelay"], CultureInfo.InvariantCulture), (string)json["id"]);
                             }
                             else
                             {
@@ -1672,7 +1673,7 @@ namespace RogueLib
                             PlayerManager.Instance.StopDashMode();
                             if (json.ContainsKey("messageDelay"))
                             {
-                                AddDelayEvent("EventCommandTextMessage", Single.Parse((string)json["messageDelay"]), (string)json["message"]);
+                                AddDelayEvent("EventCommandTextMessage", Single.Parse((string)json["messageDelay"], CultureInfo.InvariantCulture), (string)json["message"]);
                             }
                             else
                             {
@@ -1684,7 +1685,7 @@ namespace RogueLib
                             PlayerManager.Instance.StopDashMode();
                             if (json.ContainsKey("fairyDelay"))
                             {
-                                AddDelayEvent("EventCommandFairy", Single.Parse((string)json["fairyDelay"]), (string)json["fairy"]);
+                                AddDelayEvent("EventCommandFairy", Single.Parse((string)json["fairyDelay"], CultureInfo.InvariantCulture), (string)json["fairy"]);
                             }
                             else
                             {
@@ -1696,7 +1697,7 @@ namespace RogueLib
                             PlayerManager.Instance.StopDashMode();
                             if (json.ContainsKey("movieDelay"))
                             {
-                                AddDelayEvent("EventCommandMovie", Single.Parse((string)json["movieDelay"]), (string)json["movie"]);
+                                AddDelayEvent("EventCommandMovie", Single.Parse((string)json["movieDelay"], CultureInfo.InvariantCulture), (string)json["movie"]);
                             }
                             else
                             {
@@ -1707,7 +1708,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("mapChipAnimationSpeedDelay"))
                             {
-                                AddDelayEvent("EventCommandMapChipAnimationSpeed", Single.Parse((string)json["mapChipAnimationSpeedDelay"]), (string)json["mapChipAnimationSpeed"]);
+                                AddDelayEvent("EventCommandMapChipAnimationSpeed", Single.Parse((string)json["mapChipAnimationSpeedDelay"], CultureInfo.InvariantCulture), (string)json["mapChipAnimationSpeed"]);
                             }
                             else
                             {
@@ -1735,7 +1736,7 @@ namespace RogueLib
                             PlayerManager.Instance.StopDashMode();
                             if (json.ContainsKey("False_idDelay"))
                             {
-                                AddDelayEvent("EventCommandMessage", Single.Parse((string)json["False_idDelay"]), (string)json["False_id"]);
+                                AddDelayEvent("EventCommandMessage", Single.Parse((string)json["False_idDelay"], CultureInfo.InvariantCulture), (string)json["False_id"]);
                             }
                             else
                             {
@@ -1747,7 +1748,7 @@ namespace RogueLib
                             PlayerManager.Instance.StopDashMode();
                             if (json.ContainsKey("False_messageDelay"))
                             {
-                                AddDelayEvent("EventCommandTextMessage", Single.Parse((string)json["False_messageDelay"]), (string)json["False_message"]);
+                                AddDelayEvent("EventCommandTextMessage", Single.Parse((string)json["False_messageDelay"], CultureInfo.InvariantCulture), (string)json["False_message"]);
                             }
                             else
                             {
@@ -1759,7 +1760,7 @@ namespace RogueLib
                             PlayerManager.Instance.StopDashMode();
                             if (json.ContainsKey("False_fairyDelay"))
                             {
-                                AddDelayEvent("EventCommandFairy", Single.Parse((string)json["False_fairyDelay"]), (string)json["False_fairy"]);
+                                AddDelayEvent("EventCommandFairy", Single.Parse((string)json["False_fairyDelay"], CultureInfo.InvariantCulture), (string)json["False_fairy"]);
                             }
                             else
                             {
@@ -1771,7 +1772,7 @@ namespace RogueLib
                             PlayerManager.Instance.StopDashMode();
                             if (json.ContainsKey("False_movieDelay"))
                             {
-                                AddDelayEvent("EventCommandMovie", Single.Parse((string)json["False_movieDelay"]), (string)json["False_movie"]);
+                                AddDelayEvent("EventCommandMovie", Single.Parse((string)json["False_movieDelay"], CultureInfo.InvariantCulture), (string)json["False_movie"]);
                             }
                             else
                             {
@@ -1782,7 +1783,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("mapChipAnimationSpeedDelay"))
                             {
-                                AddDelayEvent("EventCommandMapChipAnimationSpeed", Single.Parse((string)json["mapChipAnimationSpeedDelay"]), (string)json["mapChipAnimationSpeed"]);
+                                AddDelayEvent("EventCommandMapChipAnimationSpeed", Single.Parse((string)json["mapChipAnimationSpeedDelay"], CultureInfo.InvariantCulture), (string)json["mapChipAnimationSpeed"]);
                             }
                             else
                             {
@@ -1824,7 +1825,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("luaDelay"))
                             {
-                                AddDelayEvent("EventCommandLuaCommand", Single.Parse((string)json["luaDelay"]), (string)json["lua"], new POINT(targetX, targetY));
+                                AddDelayEvent("EventCommandLuaCommand", Single.Parse((string)json["luaDelay"], CultureInfo.InvariantCulture), (string)json["lua"], new POINT(targetX, targetY));
                             }
                             else
                             {
@@ -1837,7 +1838,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("directteleportDelay"))
                             {
-                                AddDelayEvent("EventCommandDirectTeleport", Single.Parse((string)json["directteleportDelay"]), (string)json["directteleport"], new POINT(targetX, targetY));
+                                AddDelayEvent("EventCommandDirectTeleport", Single.Parse((string)json["directteleportDelay"], CultureInfo.InvariantCulture), (string)json["directteleport"], new POINT(targetX, targetY));
                             }
                             else
                             {
@@ -1848,7 +1849,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("teleportDelay"))
                             {
-                                AddDelayEvent("EventCommandTeleport", Single.Parse((string)json["teleportDelay"]), (string)json["teleport"]);
+                                AddDelayEvent("EventCommandTeleport", Single.Parse((string)json["teleportDelay"], CultureInfo.InvariantCulture), (string)json["teleport"]);
                             }
                             else
                             {
@@ -1859,7 +1860,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("animationDelay"))
                             {
-                                AddDelayEvent("EventCommandAnimation", Single.Parse((string)json["animationDelay"]), (string)json["animation"], new POINT(targetX, targetY));
+                                AddDelayEvent("EventCommandAnimation", Single.Parse((string)json["animationDelay"], CultureInfo.InvariantCulture), (string)json["animation"], new POINT(targetX, targetY));
                             }
                             else
                             {
@@ -1870,7 +1871,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("changebaseDelay"))
                             {
-                                AddDelayEvent("EventCommandChangeBase", Single.Parse((string)json["changebaseDelay"]), (string)json["changebase"], new POINT(targetX, targetY));
+                                AddDelayEvent("EventCommandChangeBase", Single.Parse((string)json["changebaseDelay"], CultureInfo.InvariantCulture), (string)json["changebase"], new POINT(targetX, targetY));
                             }
                             else
                             {
@@ -1881,7 +1882,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("changebackDelay"))
                             {
-                                AddDelayEvent("EventCommandChangeBack", Single.Parse((string)json["changebackDelay"]), (string)json["changeback"], new POINT(targetX, targetY));
+                                AddDelayEvent("EventCommandChangeBack", Single.Parse((string)json["changebackDelay"], CultureInfo.InvariantCulture), (string)json["changeback"], new POINT(targetX, targetY));
                             }
                             else
                             {
@@ -1892,7 +1893,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("changebackfrontDelay"))
                             {
-                                AddDelayEvent("EventCommandChangeBackFront", Single.Parse((string)json["changebackfrontDelay"]), (string)json["changebackfront"], new POINT(targetX, targetY));
+                                AddDelayEvent("EventCommandChangeBackFront", Single.Parse((string)json["changebackfrontDelay"], CultureInfo.InvariantCulture), (string)json["changebackfront"], new POINT(targetX, targetY));
                             }
                             else
                             {
@@ -1903,7 +1904,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("changefrontDelay"))
                             {
-                                AddDelayEvent("EventCommandChangeFront", Single.Parse((string)json["changefrontDelay"]), (string)json["changefront"], new POINT(targetX, targetY));
+                                AddDelayEvent("EventCommandChangeFront", Single.Parse((string)json["changefrontDelay"], CultureInfo.InvariantCulture), (string)json["changefront"], new POINT(targetX, targetY));
                             }
                             else
                             {
@@ -1914,7 +1915,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("erasebaseDelay"))
                             {
-                                AddDelayEvent("EventCommandEraseBase", Single.Parse((string)json["erasebaseDelay"]), (string)json["erasebase"], new POINT(targetX, targetY));
+                                AddDelayEvent("EventCommandEraseBase", Single.Parse((string)json["erasebaseDelay"], CultureInfo.InvariantCulture), (string)json["erasebase"], new POINT(targetX, targetY));
                             }
                             else
                             {
@@ -1925,7 +1926,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("erasebackDelay"))
                             {
-                                AddDelayEvent("EventCommandEraseBack", Single.Parse((string)json["erasebackDelay"]), (string)json["eraseback"], new POINT(targetX, targetY));
+                                AddDelayEvent("EventCommandEraseBack", Single.Parse((string)json["erasebackDelay"], CultureInfo.InvariantCulture), (string)json["eraseback"], new POINT(targetX, targetY));
                             }
                             else
                             {
@@ -1936,7 +1937,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("erasebackfrontDelay"))
                             {
-                                AddDelayEvent("EventCommandEraseBackFront", Single.Parse((string)json["erasebackfrontDelay"]), (string)json["erasebackfront"], new POINT(targetX, targetY));
+                                AddDelayEvent("EventCommandEraseBackFront", Single.Parse((string)json["erasebackfrontDelay"], CultureInfo.InvariantCulture), (string)json["erasebackfront"], new POINT(targetX, targetY));
                             }
                             else
                             {
@@ -1947,7 +1948,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("erasefrontDelay"))
                             {
-                                AddDelayEvent("EventCommandEraseFront", Single.Parse((string)json["erasefrontDelay"]), (string)json["erasefront"], new POINT(targetX, targetY));
+                                AddDelayEvent("EventCommandEraseFront", Single.Parse((string)json["erasefrontDelay"], CultureInfo.InvariantCulture), (string)json["erasefront"], new POINT(targetX, targetY));
                             }
                             else
                             {
@@ -1958,7 +1959,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("eraseeventDelay"))
                             {
-                                AddDelayEvent("EventCommandEraseEvent", Single.Parse((string)json["eraseeventDelay"]), (string)json["eraseevent"], new POINT(targetX, targetY));
+                                AddDelayEvent("EventCommandEraseEvent", Single.Parse((string)json["eraseeventDelay"], CultureInfo.InvariantCulture), (string)json["eraseevent"], new POINT(targetX, targetY));
                             }
                             else
                             {
@@ -1969,7 +1970,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("floortypeDelay"))
                             {
-                                AddDelayEvent("EventCommandFloorTypeEvent", Single.Parse((string)json["floortypeDelay"]), (string)json["floortype"], new POINT(targetX, targetY));
+                                AddDelayEvent("EventCommandFloorTypeEvent", Single.Parse((string)json["floortypeDelay"], CultureInfo.InvariantCulture), (string)json["floortype"], new POINT(targetX, targetY));
                             }
                             else
                             {
@@ -1980,7 +1981,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("damagefloorDelay"))
                             {
-                                AddDelayEvent("EventCommandDamagefloor", Single.Parse((string)json["damagefloorDelay"]), (string)json["damagefloor"], new POINT(targetX, targetY));
+                                AddDelayEvent("EventCommandDamagefloor", Single.Parse((string)json["damagefloorDelay"], CultureInfo.InvariantCulture), (string)json["damagefloor"], new POINT(targetX, targetY));
                             }
                             else
                             {
@@ -1991,7 +1992,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("bgmDelay"))
                             {
-                                AddDelayEvent("EventCommandBgm", Single.Parse((string)json["bgmDelay"]), (string)json["bgm"]);
+                                AddDelayEvent("EventCommandBgm", Single.Parse((string)json["bgmDelay"], CultureInfo.InvariantCulture), (string)json["bgm"]);
                             }
                             else
                             {
@@ -2002,7 +2003,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("soundDelay"))
                             {
-                                AddDelayEvent("EventCommandSound", Single.Parse((string)json["soundDelay"]), (string)json["sound"]);
+                                AddDelayEvent("EventCommandSound", Single.Parse((string)json["soundDelay"], CultureInfo.InvariantCulture), (string)json["sound"]);
                             }
                             else
                             {
@@ -2014,7 +2015,7 @@ namespace RogueLib
                             PlayerManager.Instance.StopDashMode();
                             if (json.ContainsKey("idDelay"))
                             {
-                                AddDelayEvent("EventCommandMessage", Single.Parse((string)json["idDelay"]), (string)json["id"]);
+                                AddDelayEvent("EventCommandMessage", Single.Parse((string)json["idDelay"], CultureInfo.InvariantCulture), (string)json["id"]);
                             }
                             else
                             {
@@ -2026,7 +2027,7 @@ namespace RogueLib
                             PlayerManager.Instance.StopDashMode();
                             if (json.ContainsKey("messageDelay"))
                             {
-                                AddDelayEvent("EventCommandTextMessage", Single.Parse((string)json["messageDelay"]), (string)json["message"]);
+                                AddDelayEvent("EventCommandTextMessage", Single.Parse((string)json["messageDelay"], CultureInfo.InvariantCulture), (string)json["message"]);
                             }
                             else
                             {
@@ -2038,7 +2039,7 @@ namespace RogueLib
                             PlayerManager.Instance.StopDashMode();
                             if (json.ContainsKey("fairyDelay"))
                             {
-                                AddDelayEvent("EventCommandFairy", Single.Parse((string)json["fairyDelay"]), (string)json["fairy"]);
+                                AddDelayEvent("EventCommandFairy", Single.Parse((string)json["fairyDelay"], CultureInfo.InvariantCulture), (string)json["fairy"]);
                             }
                             else
                             {
@@ -2050,7 +2051,7 @@ namespace RogueLib
                             PlayerManager.Instance.StopDashMode();
                             if (json.ContainsKey("movieDelay"))
                             {
-                                AddDelayEvent("EventCommandMovie", Single.Parse((string)json["movieDelay"]), (string)json["movie"]);
+                                AddDelayEvent("EventCommandMovie", Single.Parse((string)json["movieDelay"], CultureInfo.InvariantCulture), (string)json["movie"]);
                             }
                             else
                             {
@@ -2061,7 +2062,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("mapChipAnimationSpeedDelay"))
                             {
-                                AddDelayEvent("EventCommandMapChipAnimationSpeed", Single.Parse((string)json["mapChipAnimationSpeedDelay"]), (string)json["mapChipAnimationSpeed"]);
+                                AddDelayEvent("EventCommandMapChipAnimationSpeed", Single.Parse((string)json["mapChipAnimationSpeedDelay"], CultureInfo.InvariantCulture), (string)json["mapChipAnimationSpeed"]);
                             }
                             else
                             {
@@ -2072,7 +2073,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("driverParamDelay"))
                             {
-                                AddDelayEvent("EventCommandDriverParam", Single.Parse((string)json["driverParamDelay"]), (string)json["driverParam"], new POINT(targetX, targetY));
+                                AddDelayEvent("EventCommandDriverParam", Single.Parse((string)json["driverParamDelay"], CultureInfo.InvariantCulture), (string)json["driverParam"], new POINT(targetX, targetY));
                             }
                             else
                             {
@@ -2083,7 +2084,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("enchantParamDelay"))
                             {
-                                AddDelayEvent("EventCommandEnchantParam", Single.Parse((string)json["enchantParamDelay"]), (string)json["enchantParam"], new POINT(targetX, targetY));
+                                AddDelayEvent("EventCommandEnchantParam", Single.Parse((string)json["enchantParamDelay"], CultureInfo.InvariantCulture), (string)json["enchantParam"], new POINT(targetX, targetY));
                             }
                             else
                             {
@@ -2136,7 +2137,7 @@ namespace RogueLib
                             PlayerManager.Instance.StopDashMode();
                             if (json.ContainsKey("False_idDelay"))
                             {
-                                AddDelayEvent("EventCommandMessage", Single.Parse((string)json["False_idDelay"]), (string)json["False_id"]);
+                                AddDelayEvent("EventCommandMessage", Single.Parse((string)json["False_idDelay"], CultureInfo.InvariantCulture), (string)json["False_id"]);
                             }
                             else
                             {
@@ -2148,7 +2149,7 @@ namespace RogueLib
                             PlayerManager.Instance.StopDashMode();
                             if (json.ContainsKey("False_messageDelay"))
                             {
-                                AddDelayEvent("EventCommandTextMessage", Single.Parse((string)json["False_messageDelay"]), (string)json["False_message"]);
+                                AddDelayEvent("EventCommandTextMessage", Single.Parse((string)json["False_messageDelay"], CultureInfo.InvariantCulture), (string)json["False_message"]);
                             }
                             else
                             {
@@ -2160,7 +2161,7 @@ namespace RogueLib
                             PlayerManager.Instance.StopDashMode();
                             if (json.ContainsKey("False_fairyDelay"))
                             {
-                                AddDelayEvent("EventCommandFairy", Single.Parse((string)json["False_fairyDelay"]), (string)json["False_fairy"]);
+                                AddDelayEvent("EventCommandFairy", Single.Parse((string)json["False_fairyDelay"], CultureInfo.InvariantCulture), (string)json["False_fairy"]);
                             }
                             else
                             {
@@ -2172,7 +2173,7 @@ namespace RogueLib
                             PlayerManager.Instance.StopDashMode();
                             if (json.ContainsKey("False_movieDelay"))
                             {
-                                AddDelayEvent("EventCommandMovie", Single.Parse((string)json["False_movieDelay"]), (string)json["False_movie"]);
+                                AddDelayEvent("EventCommandMovie", Single.Parse((string)json["False_movieDelay"], CultureInfo.InvariantCulture), (string)json["False_movie"]);
                             }
                             else
                             {
@@ -2183,7 +2184,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("mapChipAnimationSpeedDelay"))
                             {
-                                AddDelayEvent("EventCommandMapChipAnimationSpeed", Single.Parse((string)json["mapChipAnimationSpeedDelay"]), (string)json["mapChipAnimationSpeed"]);
+                                AddDelayEvent("EventCommandMapChipAnimationSpeed", Single.Parse((string)json["mapChipAnimationSpeedDelay"], CultureInfo.InvariantCulture), (string)json["mapChipAnimationSpeed"]);
                             }
                             else
                             {
@@ -2194,7 +2195,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("driverParamDelay"))
                             {
-                                AddDelayEvent("EventCommandDriverParam", Single.Parse((string)json["driverParamDelay"]), (string)json["driverParam"], new POINT(targetX, targetY));
+                                AddDelayEvent("EventCommandDriverParam", Single.Parse((string)json["driverParamDelay"], CultureInfo.InvariantCulture), (string)json["driverParam"], new POINT(targetX, targetY));
                             }
                             else
                             {
@@ -2205,7 +2206,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("enchantParamDelay"))
                             {
-                                AddDelayEvent("EventCommandEnchantParam", Single.Parse((string)json["enchantParamDelay"]), (string)json["enchantParam"], new POINT(targetX, targetY));
+                                AddDelayEvent("EventCommandEnchantParam", Single.Parse((string)json["enchantParamDelay"], CultureInfo.InvariantCulture), (string)json["enchantParam"], new POINT(targetX, targetY));
                             }
                             else
                             {
@@ -2293,7 +2294,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("luaDelay"))
                             {
-                                AddDelayEvent("EventCommandLuaCommand", Single.Parse((string)json["luaDelay"]), (string)json["lua"], new POINT(targetX, targetY));
+                                AddDelayEvent("EventCommandLuaCommand", Single.Parse((string)json["luaDelay"], CultureInfo.InvariantCulture), (string)json["lua"], new POINT(targetX, targetY));
                             }
                             else
                             {
@@ -2310,7 +2311,7 @@ namespace RogueLib
                             {
                                 if (json.ContainsKey("createGoalDelay"))
                                 {
-                                    AddDelayEvent("EventCommandGoal", Single.Parse((string)json["createGoalDelay"]),
+                                    AddDelayEvent("EventCommandGoal", Single.Parse((string)json["createGoalDelay"], CultureInfo.InvariantCulture),
                                         triggerEventList[i].goalCommand, new POINT(px, py));
                                 }
                                 else
@@ -2324,7 +2325,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("teleportDelay"))
                             {
-                                AddDelayEvent("EventCommandTeleport", Single.Parse((string)json["teleportDelay"]), (string)json["teleport"]);
+                                AddDelayEvent("EventCommandTeleport", Single.Parse((string)json["teleportDelay"], CultureInfo.InvariantCulture), (string)json["teleport"]);
                             }
                             else
                             {
@@ -2335,7 +2336,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("animationDelay"))
                             {
-                                AddDelayEvent("EventCommandAnimation", Single.Parse((string)json["animationDelay"]), (string)json["animation"], new POINT(px, py));
+                                AddDelayEvent("EventCommandAnimation", Single.Parse((string)json["animationDelay"], CultureInfo.InvariantCulture), (string)json["animation"], new POINT(px, py));
                             }
                             else
                             {
@@ -2346,7 +2347,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("changebaseDelay"))
                             {
-                                AddDelayEvent("EventCommandChangeBase", Single.Parse((string)json["changebaseDelay"]), (string)json["changebase"], new POINT(px, py));
+                                AddDelayEvent("EventCommandChangeBase", Single.Parse((string)json["changebaseDelay"], CultureInfo.InvariantCulture), (string)json["changebase"], new POINT(px, py));
                             }
                             else
                             {
@@ -2357,7 +2358,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("changebackDelay"))
                             {
-                                AddDelayEvent("EventCommandChangeBack", Single.Parse((string)json["changebackDelay"]), (string)json["changeback"], new POINT(px, py));
+                                AddDelayEvent("EventCommandChangeBack", Single.Parse((string)json["changebackDelay"], CultureInfo.InvariantCulture), (string)json["changeback"], new POINT(px, py));
                             }
                             else
                             {
@@ -2368,7 +2369,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("changebackfrontDelay"))
                             {
-                                AddDelayEvent("EventCommandChangeBackFront", Single.Parse((string)json["changebackfrontDelay"]), (string)json["changebackfront"], new POINT(px, py));
+                                AddDelayEvent("EventCommandChangeBackFront", Single.Parse((string)json["changebackfrontDelay"], CultureInfo.InvariantCulture), (string)json["changebackfront"], new POINT(px, py));
                             }
                             else
                             {
@@ -2379,7 +2380,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("changefrontDelay"))
                             {
-                                AddDelayEvent("EventCommandChangeFront", Single.Parse((string)json["changefrontDelay"]), (string)json["changefront"], new POINT(px, py));
+                                AddDelayEvent("EventCommandChangeFront", Single.Parse((string)json["changefrontDelay"], CultureInfo.InvariantCulture), (string)json["changefront"], new POINT(px, py));
                             }
                             else
                             {
@@ -2390,7 +2391,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("erasebaseDelay"))
                             {
-                                AddDelayEvent("EventCommandEraseBase", Single.Parse((string)json["erasebaseDelay"]), (string)json["erasebase"], new POINT(px, py));
+                                AddDelayEvent("EventCommandEraseBase", Single.Parse((string)json["erasebaseDelay"], CultureInfo.InvariantCulture), (string)json["erasebase"], new POINT(px, py));
                             }
                             else
                             {
@@ -2401,7 +2402,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("erasebackDelay"))
                             {
-                                AddDelayEvent("EventCommandEraseBack", Single.Parse((string)json["erasebackDelay"]), (string)json["eraseback"], new POINT(px, py));
+                                AddDelayEvent("EventCommandEraseBack", Single.Parse((string)json["erasebackDelay"], CultureInfo.InvariantCulture), (string)json["eraseback"], new POINT(px, py));
                             }
                             else
                             {
@@ -2412,7 +2413,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("erasebackfrontDelay"))
                             {
-                                AddDelayEvent("EventCommandEraseBackFront", Single.Parse((string)json["erasebackfrontDelay"]), (string)json["erasebackfront"], new POINT(px, py));
+                                AddDelayEvent("EventCommandEraseBackFront", Single.Parse((string)json["erasebackfrontDelay"], CultureInfo.InvariantCulture), (string)json["erasebackfront"], new POINT(px, py));
                             }
                             else
                             {
@@ -2423,7 +2424,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("erasefrontDelay"))
                             {
-                                AddDelayEvent("EventCommandEraseFront", Single.Parse((string)json["erasefrontDelay"]), (string)json["erasefront"], new POINT(px, py));
+                                AddDelayEvent("EventCommandEraseFront", Single.Parse((string)json["erasefrontDelay"], CultureInfo.InvariantCulture), (string)json["erasefront"], new POINT(px, py));
                             }
                             else
                             {
@@ -2434,7 +2435,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("eraseeventDelay"))
                             {
-                                AddDelayEvent("EventCommandEraseEvent", Single.Parse((string)json["eraseeventDelay"]), (string)json["eraseevent"], new POINT(px, py));
+                                AddDelayEvent("EventCommandEraseEvent", Single.Parse((string)json["eraseeventDelay"], CultureInfo.InvariantCulture), (string)json["eraseevent"], new POINT(px, py));
                             }
                             else
                             {
@@ -2445,7 +2446,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("floortypeDelay"))
                             {
-                                AddDelayEvent("EventCommandFloorTypeEvent", Single.Parse((string)json["floortypeDelay"]), (string)json["floortype"], new POINT(px, py));
+                                AddDelayEvent("EventCommandFloorTypeEvent", Single.Parse((string)json["floortypeDelay"], CultureInfo.InvariantCulture), (string)json["floortype"], new POINT(px, py));
                             }
                             else
                             {
@@ -2456,7 +2457,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("damagefloorDelay"))
                             {
-                                AddDelayEvent("EventCommandDamagefloor", Single.Parse((string)json["damagefloorDelay"]), (string)json["damagefloor"], new POINT(targetX, targetY));
+                                AddDelayEvent("EventCommandDamagefloor", Single.Parse((string)json["damagefloorDelay"], CultureInfo.InvariantCulture), (string)json["damagefloor"], new POINT(targetX, targetY));
                             }
                             else
                             {
@@ -2471,7 +2472,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("bgmDelay"))
                             {
-                                AddDelayEvent("EventCommandBgm", Single.Parse((string)json["bgmDelay"]), (string)json["bgm"]);
+                                AddDelayEvent("EventCommandBgm", Single.Parse((string)json["bgmDelay"], CultureInfo.InvariantCulture), (string)json["bgm"]);
                             }
                             else
                             {
@@ -2482,7 +2483,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("soundDelay"))
                             {
-                                AddDelayEvent("EventCommandSound", Single.Parse((string)json["soundDelay"]), (string)json["sound"]);
+                                AddDelayEvent("EventCommandSound", Single.Parse((string)json["soundDelay"], CultureInfo.InvariantCulture), (string)json["sound"]);
                             }
                             else
                             {
@@ -2493,7 +2494,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("idDelay"))
                             {
-                                AddDelayEvent("EventCommandMessage", Single.Parse((string)json["idDelay"]), (string)json["id"]);
+                                AddDelayEvent("EventCommandMessage", Single.Parse((string)json["idDelay"], CultureInfo.InvariantCulture), (string)json["id"]);
                             }
                             else
                             {
@@ -2504,7 +2505,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("messageDelay"))
                             {
-                                AddDelayEvent("EventCommandTextMessage", Single.Parse((string)json["messageDelay"]), (string)json["message"]);
+                                AddDelayEvent("EventCommandTextMessage", Single.Parse((string)json["messageDelay"], CultureInfo.InvariantCulture), (string)json["message"]);
                             }
                             else
                             {
@@ -2515,7 +2516,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("fairyDelay"))
                             {
-                                AddDelayEvent("EventCommandFairy", Single.Parse((string)json["fairyDelay"]), (string)json["fairy"]);
+                                AddDelayEvent("EventCommandFairy", Single.Parse((string)json["fairyDelay"], CultureInfo.InvariantCulture), (string)json["fairy"]);
                             }
                             else
                             {
@@ -2526,7 +2527,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("movieDelay"))
                             {
-                                AddDelayEvent("EventCommandMovie", Single.Parse((string)json["movieDelay"]), (string)json["movie"]);
+                                AddDelayEvent("EventCommandMovie", Single.Parse((string)json["movieDelay"], CultureInfo.InvariantCulture), (string)json["movie"]);
                             }
                             else
                             {
@@ -2537,7 +2538,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("mapChipAnimationSpeedDelay"))
                             {
-                                AddDelayEvent("EventCommandMapChipAnimationSpeed", Single.Parse((string)json["mapChipAnimationSpeedDelay"]), (string)json["mapChipAnimationSpeed"]);
+                                AddDelayEvent("EventCommandMapChipAnimationSpeed", Single.Parse((string)json["mapChipAnimationSpeedDelay"], CultureInfo.InvariantCulture), (string)json["mapChipAnimationSpeed"]);
                             }
                             else
                             {
@@ -2548,7 +2549,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("driverParamDelay"))
                             {
-                                AddDelayEvent("EventCommandDriverParam", Single.Parse((string)json["driverParamDelay"]), (string)json["driverParam"], new POINT(px, py));
+                                AddDelayEvent("EventCommandDriverParam", Single.Parse((string)json["driverParamDelay"], CultureInfo.InvariantCulture), (string)json["driverParam"], new POINT(px, py));
                             }
                             else
                             {
@@ -2559,7 +2560,7 @@ namespace RogueLib
                         {
                             if (json.ContainsKey("enchantParamDelay"))
                             {
-                                AddDelayEvent("EventCommandEnchantParam", Single.Parse((string)json["enchantParamDelay"]), (string)json["enchantParam"], new POINT(px, py));
+                                AddDelayEvent("EventCommandEnchantParam", Single.Parse((string)json["enchantParamDelay"], CultureInfo.InvariantCulture), (string)json["enchantParam"], new POINT(px, py));
                             }
                             else
                             {
